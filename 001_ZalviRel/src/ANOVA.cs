@@ -1,0 +1,118 @@
+using System;
+using Pelvitia.Fortran;
+using Pelvitia.Fortran.Attributes;
+using static Pelvitia.Fortran.ExtraIntrinsics;
+using static Pelvitia.Fortran.Ops;
+using static Pelvitia.Fortran.Pow;
+using static Pelvitia.Fortran.SectionOps;
+using static Pelvitia.Fortran.Strings;
+using static Pelvitia.Fortran.GlobalsSupport;
+
+[Class(ClassAttribute.ClassKind.FortranModule)]
+public sealed class ANOVA {
+
+    [Procedure(false, false, false, true)]
+    public ANOVA() {
+    }
+
+    #region Entry Points
+
+    /// <summary>
+    /// This overload builds default descriptors for a rank-3 PSV and a rank-2 MLE, then forwards to
+    /// the descriptor-taking overload.
+    /// </summary>
+    [Procedure(false, false, false, false)]
+    public static void ac(
+        [Array(ArrayAttribute.ArrayShape.Explicit, 3, lower = new int[] { 1, 1, 1 }, upper = new int[] { 0, 0, 0 }, lowerkind = new int[] { 1, 1, 1 }, upperkind = new int[] { 3, 3, 3 })] [Argument(ArgumentAttribute.Intent.Unspecified)] double[] inpPSV,
+        [Argument(ArgumentAttribute.Intent.Unspecified)] [Array(ArrayAttribute.ArrayShape.Explicit, 2, lower = new int[] { 1, 1 }, upper = new int[] { 0, 0 }, lowerkind = new int[] { 1, 1 }, upperkind = new int[] { 3, 3 })] double[] inpMLE,
+        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpReaders,
+        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpTreatments,
+        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpCases,
+        [Argument(ArgumentAttribute.Intent.Unspecified)] ref bool inpDebug) {
+        FortranVariableDescriptor psvDescriptor = new FortranVariableDescriptor(3, 0, 0);
+        FortranVariableDescriptor mleDescriptor = new FortranVariableDescriptor(2, 0, 0);
+        ac(inpPSV, inpMLE, ref inpReaders, ref inpTreatments, ref inpCases, ref inpDebug, psvDescriptor, mleDescriptor);
+    }
+
+    /// <summary>
+    /// Copies the caller's arrays into the shared MRMC_ANOVA state, then runs the analysis and
+    /// writes the text report. The shared state is overwritten on every call.
+    /// </summary>
+    [Procedure(false, false, false, false)]
+    public static void ac(
+        [Argument(ArgumentAttribute.Intent.Unspecified)] [Array(ArrayAttribute.ArrayShape.Explicit, 3, lower = new int[] { 1, 1, 1 }, upper = new int[] { 0, 0, 0 }, lowerkind = new int[] { 1, 1, 1 }, upperkind = new int[] { 3, 3, 3 })] double[] inpPSV,
+        [Array(ArrayAttribute.ArrayShape.Explicit, 2, lower = new int[] { 1, 1 }, upper = new int[] { 0, 0 }, lowerkind = new int[] { 1, 1 }, upperkind = new int[] { 3, 3 })] [Argument(ArgumentAttribute.Intent.Unspecified)] double[] inpMLE,
+        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpReaders,
+        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpTreatments,
+        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpCases,
+        [Argument(ArgumentAttribute.Intent.Unspecified)] ref bool inpDebug,
+        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor __6,
+        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor __7) {
+        // The descriptor gives the position of the first element, so a caller's array can start
+        // partway into its backing buffer.
+        int psvPosition = __6.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
+        int mlePosition = __7.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
+        int treatmentStride = inpTreatments;
+        // This is the stride of the third index in the input. It is the size of one full
+        // treatments-by-readers slab.
+        int readerStride = inpReaders * treatmentStride;
+
+            // conversions
+
+            MRMC_ANOVA.MRMC_ANOVA.Cases = inpCases;
+            // The counts must be set before AllocateArrays, because the extents read below come
+            // from the descriptors that allocation produces.
+            MRMC_ANOVA.MRMC_ANOVA.Readers = inpReaders;
+            MRMC_ANOVA.MRMC_ANOVA.Treatments = inpTreatments;
+            MRMC_ANOVA.MRMC_ANOVA.AllocateArrays();
+
+            // copy inpPSV to PSV
+
+            double[] PSV = MRMC_ANOVA.MRMC_ANOVA.PSV;
+            FortranVariableDescriptor _FVD_for_PSV = MRMC_ANOVA.MRMC_ANOVA._FVD_for_PSV;
+            int psvOffset = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
+            int psvStride1 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.CoefficientInElementComputation, 1);
+            int psvStride2 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.CoefficientInElementComputation, 2);
+            int psvStride3 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.CoefficientInElementComputation, 3);
+            // The loops run over the allocated extents, not over the input counts, so the input
+            // must hold at least that many elements past its start position.
+            int psvExtent1 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Extent, 1);
+            int psvExtent2 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Extent, 2);
+            int psvExtent3 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Extent, 3);
+            for (int k = 0; k < psvExtent3; k++) {
+                for (int j = 0; j < psvExtent2; j++) {
+                    for (int i = 0; i < psvExtent1; i++) {
+                        // The input is read as a dense column-major block: the first index has
+                        // stride 1, the second has stride inpTreatments and the third has stride
+                        // inpReaders*inpTreatments. With 2 treatments and 3 readers, element
+                        // (i,j,k) is read at psvPosition + i + 2j + 6k. The target uses its own
+                        // descriptor coefficients, so its layout can differ from the input's.
+                        PSV[psvOffset + k * psvStride3 + j * psvStride2 + i * psvStride1] = inpPSV[psvPosition + k * readerStride + j * treatmentStride + i];
+                    }
+                }
+            }
+
+            // copy inpMLE to MLE
+
+            double[] MLE = MRMC_ANOVA.MRMC_ANOVA.MLE;
+            FortranVariableDescriptor _FVD_for_MLE = MRMC_ANOVA.MRMC_ANOVA._FVD_for_MLE;
+            int mleOffset = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
+            int mleStride1 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.CoefficientInElementComputation, 1);
+            int mleStride2 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.CoefficientInElementComputation, 2);
+            int mleExtent1 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.Extent, 1);
+            int mleExtent2 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.Extent, 2);
+            for (int j = 0; j < mleExtent2; j++) {
+                for (int i = 0; i < mleExtent1; i++) {
+                    // MLE reuses the PSV second-index stride, inpTreatments, as its own
+                    // second-index stride.
+                    MLE[mleOffset + j * mleStride2 + i * mleStride1] = inpMLE[mlePosition + j * treatmentStride + i];
+                }
+            }
+            // Both arrays must be fully copied before this call, because the computation reads
+            // only the shared state.
+            ComputeANOVA.ComputeANOVA();
+            OutputANOVAtxt.OutputANOVAtxt();
+    }
+
+    #endregion
+}

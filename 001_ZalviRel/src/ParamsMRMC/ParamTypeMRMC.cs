@@ -1,0 +1,223 @@
+using System.Runtime.InteropServices;
+using Pelvitia.Fortran;
+using Pelvitia.Fortran.Attributes;
+using Pelvitia.Fortran.Intrinsic.Type;
+
+
+namespace ParamsMRMC
+{
+    /// <summary>
+    /// Value type, so an assignment copies the fields but shares the fileName array until n copies
+    /// the bytes into it.
+    /// </summary>
+    [StructLayout(LayoutKind.Auto)]
+    [Class(ClassAttribute.ClassKind.Type, false, BaseClassName = "System.ValueType")]
+    public struct ParamTypeMRMC
+    {
+        //a type holding all the information required by the AIF common library
+
+        //file name containing the truth and the calls
+        [OriginalType(OriginalTypeAttribute.FortranType.Character, 64)]
+        public byte[] fileName;
+        public int analysisType;
+        public int methodology;
+        public double specificity;
+        public double sensitivity;
+
+        // for when only one operating point is given
+        public int whenOneParameter;
+        public double chanceCrossingThreshold;
+        public double desiredDeltaRatio;
+        public int partialAreaType;
+        public double partialAreaLowerBoundary;
+        public double partialAreaUpperBoundary;
+        public int pseudoMethod;
+        /// <summary>
+        /// fileName must be allocated as a 64-byte array before the n overloads or o copy into it.
+        /// </summary>
+        [Procedure(false, false, false, true)]
+        private void InitializeFields()
+        {
+            fileName = new byte[64];
+        }
+
+        [Procedure(false, false, false, true)]
+        public ParamTypeMRMC()
+        {
+            // Zeroes every numeric field before the name buffer is allocated.
+            this = default(ParamTypeMRMC);
+            InitializeFields();
+        }
+
+        /// <summary>
+        /// Field-by-field copy of From into To. The name is copied into To's existing buffer, so
+        /// To.fileName must already hold 64 bytes, and the two records keep separate name arrays.
+        /// </summary>
+        [Procedure(false, false, false, true)]
+        public static void n([OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+                [Argument(ArgumentAttribute.Intent.Out)] ref ParamTypeMRMC To, [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+                [Argument(ArgumentAttribute.Intent.In)] ref ParamTypeMRMC From)
+        {
+            byte[] toName = To.fileName;
+            byte[] fromName = From.fileName;
+            Character.CopyX9(toName, 0, 64, fromName, 0, 64);
+            To.analysisType = From.analysisType;
+            To.methodology = From.methodology;
+            To.specificity = From.specificity;
+            To.sensitivity = From.sensitivity;
+            To.whenOneParameter = From.whenOneParameter;
+            To.chanceCrossingThreshold = From.chanceCrossingThreshold;
+            To.desiredDeltaRatio = From.desiredDeltaRatio;
+            To.partialAreaType = From.partialAreaType;
+            To.partialAreaLowerBoundary = From.partialAreaLowerBoundary;
+            To.partialAreaUpperBoundary = From.partialAreaUpperBoundary;
+            To.pseudoMethod = From.pseudoMethod;
+        }
+
+        /// <summary>
+        /// Copies one record into every element of To, starting at the descriptor offset. The loop
+        /// runs To.Length times, so any offset other than zero reaches past the end of the array.
+        /// </summary>
+        [Procedure(false, false, false, true)]
+        public static void n(
+               [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+                    [Argument(ArgumentAttribute.Intent.Out)]
+                    [Array(ArrayAttribute.ArrayShape.UnknownShape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 2 })] ParamTypeMRMC[] To
+            , [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+                    [Argument(ArgumentAttribute.Intent.In)] ref ParamTypeMRMC From
+            , [OriginalType(OriginalTypeAttribute.FortranType.Object)]
+                    [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor __2
+        )
+        {
+            int lastIndex;
+            int remaining;
+            int i;
+            int start_index = __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            lastIndex = To.Length - 1;
+
+            for (i = 0, remaining = lastIndex + 1; (remaining > 0); remaining = remaining + -1, i = i + 1)
+            {
+                n(
+                     ref To[i + start_index]
+                    , ref From);
+            }
+
+        }
+
+        /// <summary>
+        /// Element-wise copy. The count comes from From.Length, so To must hold at least as many
+        /// elements from its offset as From does.
+        /// </summary>
+        [Procedure(false, false, false, true)]
+        public static void n(
+               [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+                    [Argument(ArgumentAttribute.Intent.Out)]
+                    [Array(ArrayAttribute.ArrayShape.UnknownShape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 2 })] ParamTypeMRMC[] To
+            , [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+                    [Argument(ArgumentAttribute.Intent.In)]
+                    [Array(ArrayAttribute.ArrayShape.UnknownShape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 2 })] ParamTypeMRMC[] From
+            , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor __2
+            , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor __3
+        )
+        {
+            int lastIndex;
+            int remaining;
+            int i;
+            int start_index = __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int start_index_0 = __3.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            lastIndex = From.Length - 1;
+
+            for (i = 0, remaining = lastIndex + 1; (remaining > 0); remaining = remaining + -1, i = i + 1)
+            {
+                n(ref
+                     To[i + start_index],
+                    ref From[i + start_index_0]);
+            }
+
+        }
+
+        /// <summary>
+        /// Builds a record from separate values. The name is copied from the descriptor offset into
+        /// a 64-byte field.
+        /// </summary>
+        [Procedure(false, false, false, true)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Object)]
+        public static ParamTypeMRMC o([Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Character, -1)] byte[] fileName
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] int analysisType
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] int methodology
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double specificity
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double sensitivity
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] int whenOneParameter
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double chanceCrossingThreshold
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double desiredDeltaRatio
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] int partialAreaType
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double partialAreaLowerBoundary
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double partialAreaUpperBoundary
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] int pseudoMethod
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor __12
+            )
+        {
+            int start_index = __12.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int stop_index = __12.GetInfo(FortranVariableDescriptor.Request.Length, 1);
+            var o = new ParamTypeMRMC();
+
+            byte[] target = o.fileName;
+            byte[] source = fileName;
+            // Names shorter than 64 bytes are blank-padded by the copy, and longer ones are cut
+            // off at 64.
+            Character.CopyX9(target, 0, 64, source, start_index, stop_index);
+            o.analysisType = analysisType;
+            o.methodology = methodology;
+            o.specificity = specificity;
+            o.sensitivity = sensitivity;
+            o.whenOneParameter = whenOneParameter;
+            o.chanceCrossingThreshold = chanceCrossingThreshold;
+            o.desiredDeltaRatio = desiredDeltaRatio;
+            o.partialAreaType = partialAreaType;
+            o.partialAreaLowerBoundary = partialAreaLowerBoundary;
+            o.partialAreaUpperBoundary = partialAreaUpperBoundary;
+            o.pseudoMethod = pseudoMethod;
+
+
+
+
+
+            return o;
+
+        }
+
+        /// <summary>
+        /// Convenience overload that describes the whole fileName array, at offset 0 for its full
+        /// length.
+        /// </summary>
+        [Procedure(false, false, false, true)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Object)]
+        public static ParamTypeMRMC o([Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Character, 0)] byte[] fileName
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] int analysisType
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] int methodology
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double specificity
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double sensitivity
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] int whenOneParameter
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double chanceCrossingThreshold
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double desiredDeltaRatio
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] int partialAreaType
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double partialAreaLowerBoundary
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] double partialAreaUpperBoundary
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] int pseudoMethod
+            )
+        {
+            FortranVariableDescriptor descriptor;
+            int temp_fileName_len = fileName.Length;
+            descriptor = new FortranVariableDescriptor(0, 0, temp_fileName_len);
+
+            ParamTypeMRMC result = o(fileName, analysisType,
+                methodology, specificity, sensitivity, whenOneParameter, chanceCrossingThreshold,
+                desiredDeltaRatio, partialAreaType, partialAreaLowerBoundary, partialAreaUpperBoundary,
+                pseudoMethod, descriptor);
+
+            return result;
+
+        }
+    }
+
+}

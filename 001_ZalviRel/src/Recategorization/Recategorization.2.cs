@@ -1,0 +1,66 @@
+using System.Runtime.CompilerServices;
+using Pelvitia.Fortran;
+using Pelvitia.Fortran.Attributes;
+using Pelvitia.Fortran.Intrinsic;
+using Pelvitia.Fortran.IO;
+using MRMC_Input;
+
+namespace Recategorization {
+	internal sealed partial class Recategorization {
+
+		[ProcedureAttribute(false, false, false, true)]
+		static internal void RecatRealEvenMRMC()
+		{
+			double categorySize = Recategorization.categorySize;
+
+			for (int iit = 1, eit___1 = MRMC_Input.MRMC_Input.NumberOfReaders; iit <= eit___1; iit++)
+			{
+				for (int isit = 1, eit___0 = MRMC_Input.MRMC_Input.NumberOfCases; isit <= eit___0; isit++)
+				{
+					for (int jrt = 1, eit__ = MRMC_Input.MRMC_Input.NumberOfTreatments; jrt <= eit__; jrt++)
+					{
+						// Indices go in the order treatment, reader, case.
+						double x = MRMC_Input.MRMC_Input.InputData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_InputData,jrt,iit,isit)];
+
+						x = 1.0+x/categorySize;
+						// The remainder is taken on the raw rating because x has already been
+						// scaled. A rating on a boundary drops to the lower category. With size
+						// 0.5, a rating of 1.5 gives 1+3=4 and is lowered to 3, while 1.2 gives
+						// 3.4 and stays unrounded.
+						if (Numeric.Mod(MRMC_Input.MRMC_Input.InputData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_InputData,jrt,iit,isit)],categorySize) == 0.0)
+						{
+							x = x-1.0;
+						}
+						// A rating of zero is a boundary, so it drops from 1 to 0. It is raised
+						// back to 1 so the lowest category is 1.
+						if (x == 0.0)
+						{
+							x = 1.0;
+						}
+						MRMC_Input.MRMC_Input.RecategorizedData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_RecategorizedData,jrt,iit,isit)] = x;
+					} // for (int jrt = 1, ...
+
+				} // for (int isit = 1, ...
+
+			} // for (int iit = 1, ...
+
+		} // procedure RecatRealEvenMRMC
+
+		// Position of element (i,j,k) of a three-dimensional Fortran array in its backing storage
+		static private int ElementIndex(FortranVariableDescriptor descriptor, int i, int j, int k)
+		{
+			int stride1 = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 1);
+			int stride2 = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 2);
+			int stride3 = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 3);
+
+			// Subtracting the lower bounds maps the first element to the descriptor's offset,
+			// whatever the bounds are.
+			return descriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1)
+				+ (i*stride1 + j*stride2 + k*stride3)
+				- (stride1*descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1)
+				 + stride2*descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2)
+				 + stride3*descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3));
+		} // function ElementIndex
+
+	} // module Recategorization
+} // namespace Recategorization

@@ -1,0 +1,117 @@
+using Pelvitia.Fortran;
+using Pelvitia.Fortran.IO;
+using System.Windows.Forms;
+
+using Pelvitia.Fortran.Attributes;
+
+namespace Recategorization
+{
+	internal sealed partial class Recategorization
+	{
+		[Procedure(false,false,false,true)]
+		internal static void RecatRealFine20MRMC()
+		{
+			double maxValue = maxCat;
+			int readerCount = MRMC_Input.MRMC_Input.NumberOfReaders;
+			for (int reader = 1; reader <= readerCount; reader++)
+			{
+				int caseCount = MRMC_Input.MRMC_Input.NumberOfCases;
+				for (int caseIndex = 1; caseIndex <= caseCount; caseIndex++)
+				{
+					int treatmentCount = MRMC_Input.MRMC_Input.NumberOfTreatments;
+					for (int treatment = 1; treatment <= treatmentCount; treatment++)
+					{
+						double[] inputData = MRMC_Input.MRMC_Input.InputData;
+						FortranVariableDescriptor inputDescriptor = MRMC_Input.MRMC_Input._FVD_for_InputData;
+						double value = inputData[ElementIndex(inputDescriptor, treatment, reader, caseIndex)];
+
+						double category = RealFine20Category(value, maxValue);
+						// A result of 0 leaves the existing recategorized entry for that element
+						// unchanged.
+						if (category > 0.0)
+						{
+							double[] recategorizedData = MRMC_Input.MRMC_Input.RecategorizedData;
+							FortranVariableDescriptor recategorizedDescriptor = MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
+							recategorizedData[ElementIndex(recategorizedDescriptor, treatment, reader, caseIndex)] = category;
+						}
+					}
+				}
+			}
+		}
+
+		// Returns the category (1 to 20) for a score, or 0 when the score falls between bands.
+		private static double RealFine20Category(double value, double maxValue)
+		{
+			// Zero is tested first and gets category 1 even when it lies below the 0.01 lower
+			// bound of category 2.
+			if (value == 0.0)
+				return 1.0;
+			// Bounds are float constants widened to double, so a score of exactly maxValue times a
+			// decimal fraction may land just outside a band.
+			if (value >= maxValue * 0.01f && value <= maxValue * 0.04f)
+				return 2.0;
+			// Categories 3, 18 and 20 need exact equality, so any score near but not equal to
+			// these points falls through to 0.
+			if (value == maxValue * 0.05f)
+				return 3.0;
+			if (value >= maxValue * 0.06f && value <= maxValue * 0.10f)
+				return 4.0;
+			if (value >= maxValue * 0.11f && value <= maxValue * 0.15f)
+				return 5.0;
+			if (value >= maxValue * 0.16f && value <= maxValue * 0.20f)
+				return 6.0;
+			if (value >= maxValue * 0.21f && value <= maxValue * 0.25f)
+				return 7.0;
+			if (value >= maxValue * 0.26f && value <= maxValue * 0.30f)
+				return 8.0;
+			if (value >= maxValue * 0.31f && value <= maxValue * 0.40f)
+				return 9.0;
+			if (value >= maxValue * 0.41f && value <= maxValue * 0.50f)
+				return 10.0;
+			if (value >= maxValue * 0.51f && value <= maxValue * 0.60f)
+				return 11.0;
+			if (value >= maxValue * 0.61f && value <= maxValue * 0.70f)
+				return 12.0;
+			if (value >= maxValue * 0.71f && value <= maxValue * 0.75f)
+				return 13.0;
+			if (value >= maxValue * 0.76f && value <= maxValue * 0.80f)
+				return 14.0;
+			if (value >= maxValue * 0.81f && value <= maxValue * 0.85f)
+				return 15.0;
+			if (value >= maxValue * 0.86f && value <= maxValue * 0.90f)
+				return 16.0;
+			if (value >= maxValue * 0.91f && value <= maxValue * 0.94f)
+				return 17.0;
+			if (value == maxValue * 0.95f)
+				return 18.0;
+			if (value >= maxValue * 0.96f && value <= maxValue * 0.99f)
+				return 19.0;
+			if (value == maxValue * 1.0)
+				return 20.0;
+			// Scores in gaps such as 0.04 to 0.06 of the maximum, negatives and scores above the
+			// maximum return 0.
+			return 0.0;
+		}
+
+		// Flat position of element (treatment, reader, case) in a three-dimensional Fortran array.
+		private static int ElementIndex(FortranVariableDescriptor descriptor, int treatment, int reader, int caseIndex)
+		{
+			// The three DataDesignator results are discarded; only the offset, begin and
+			// multiplier queries feed the index.
+			descriptor.GetInfo(FortranVariableDescriptor.Request.DataDesignator,1);
+			descriptor.GetInfo(FortranVariableDescriptor.Request.DataDesignator,2);
+			descriptor.GetInfo(FortranVariableDescriptor.Request.DataDesignator,3);
+			int offset1 = descriptor.GetInfo(FortranVariableDescriptor.Request.DataOffset,1);
+			int offset2 = descriptor.GetInfo(FortranVariableDescriptor.Request.DataOffset,2);
+			int offset3 = descriptor.GetInfo(FortranVariableDescriptor.Request.DataOffset,3);
+			// Index is the array's begin plus each subscript times its stride, minus each lower
+			// bound (the multiplier queries) times its stride, so the first element maps to the
+			// begin.
+			return descriptor.GetInfo(FortranVariableDescriptor.Request.DataBegin,1)
+				+ (treatment * offset1 + reader * offset2 + caseIndex * offset3)
+				- (offset1 * descriptor.GetInfo(FortranVariableDescriptor.Request.StepMultiphaser,1)
+					+ offset2 * descriptor.GetInfo(FortranVariableDescriptor.Request.StepMultiphaser,2)
+					+ offset3 * descriptor.GetInfo(FortranVariableDescriptor.Request.StepMultiphaser,3));
+		}
+	}
+}

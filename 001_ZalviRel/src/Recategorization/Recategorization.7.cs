@@ -1,0 +1,94 @@
+namespace Recategorization {
+    using Pelvitia.Fortran;
+    using Pelvitia.Fortran.Intrinsic;
+    using Pelvitia.Fortran.IO;
+    using Pelvitia.Fortran.Attributes;
+
+    internal sealed partial class Recategorization {
+
+        [ProcedureAttribute(false, false, false, true)]
+        internal static void WriteCSVMRMC([ArgumentAttribute(ArgumentAttribute.Intent.In)] ref int csvUnit, [ArgumentAttribute(ArgumentAttribute.Intent.In)] ref int highCat) {
+            double scalar_double;
+            int index_2, index_1, index_0, scalar_integer, scalar_integer0;
+            double[] temporary;
+            byte[] noAdvance = null;
+
+            int headerStatus0 = 0;
+            long headerLength0 = 0L, headerContext0 = 0L, headerRecord0 = 0L;
+            FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 883, 0, ref headerStatus0, headerLength0, ref headerContext0, noAdvance, ref headerRecord0, 0L, 0L, 0, 0L, 16);
+            scalar_integer0 = MRMC_Input.MRMC_Input.ReverseConfidencePolarity;
+            FormattedSequential.jwe_isfm(32, 3, false, ref scalar_integer0, 0L, 0L, 4, ref headerStatus0, ref headerContext0, ref headerRecord0);
+            scalar_integer = highCat;
+            FormattedSequential.jwe_isfm(96, 3, false, ref scalar_integer, 0L, 0L, 4, ref headerStatus0, ref headerContext0, ref headerRecord0);
+            FormattedSequential.jwe_isfm(0, ref headerStatus0, ref headerContext0, ref headerRecord0);
+
+            int headerStatus1 = 0;
+            long headerLength1 = 0L, headerContext1 = 0L, headerRecord1 = 0L;
+            FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 884, 0, ref headerStatus1, headerLength1, ref headerContext1, noAdvance, ref headerRecord1, 0L, 0L, 0, 0L, 4);
+            scalar_integer0 = MRMC_Input.MRMC_Input.NumberOfNormalCases;
+            FormattedSequential.jwe_isfm(96, 3, false, ref scalar_integer0, 0L, 0L, 4, ref headerStatus1, ref headerContext1, ref headerRecord1);
+            FormattedSequential.jwe_isfm(0, ref headerStatus1, ref headerContext1, ref headerRecord1);
+
+            int headerStatus2 = 0;
+            long headerLength2 = 0L, headerContext2 = 0L, headerRecord2 = 0L;
+            FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 885, 0, ref headerStatus2, headerLength2, ref headerContext2, noAdvance, ref headerRecord2, 0L, 0L, 0, 0L, 4);
+            scalar_integer0 = MRMC_Input.MRMC_Input.NumberOfTreatments;
+            FormattedSequential.jwe_isfm(96, 3, false, ref scalar_integer0, 0L, 0L, 4, ref headerStatus2, ref headerContext2, ref headerRecord2);
+            FormattedSequential.jwe_isfm(0, ref headerStatus2, ref headerContext2, ref headerRecord2);
+
+            int headerStatus3 = 0;
+            long headerLength3 = 0L, headerContext3 = 0L, headerRecord3 = 0L;
+            FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 886, 0, ref headerStatus3, headerLength3, ref headerContext3, noAdvance, ref headerRecord3, 0L, 0L, 0, 0L, 4);
+            scalar_integer0 = MRMC_Input.MRMC_Input.NumberOfReaders;
+            FormattedSequential.jwe_isfm(96, 3, false, ref scalar_integer0, 0L, 0L, 4, ref headerStatus3, ref headerContext3, ref headerRecord3);
+            FormattedSequential.jwe_isfm(0, ref headerStatus3, ref headerContext3, ref headerRecord3);
+
+            int headerStatus4 = 0;
+            long headerLength4 = 0L, headerContext4 = 0L, headerRecord4 = 0L;
+            FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 887, 0, ref headerStatus4, headerLength4, ref headerContext4, noAdvance, ref headerRecord4, 0L, 0L, 0, 0L, 4);
+            scalar_integer0 = MRMC_Input.MRMC_Input.NumberOfCases;
+            FormattedSequential.jwe_isfm(96, 3, false, ref scalar_integer0, 0L, 0L, 4, ref headerStatus4, ref headerContext4, ref headerRecord4);
+            FormattedSequential.jwe_isfm(0, ref headerStatus4, ref headerContext4, ref headerRecord4);
+
+            int for_limit_0, for_limit_1, for_limit_2;
+            FortranVariableDescriptor _FVD_RecategorizedData0;
+            int lastStatus = 0;
+            long lastLength = 0L, lastContext = 0L, lastRecord = 0L;
+            int cellStatus = 0;
+            long cellLength = 0L, cellContext = 0L, cellRecord = 0L;
+            byte[] advanceNo;
+
+            for_limit_0 = MRMC_Input.MRMC_Input.NumberOfReaders;
+            for (index_0 = 1; index_0 <= for_limit_0; index_0++) {
+                for_limit_1 = MRMC_Input.MRMC_Input.NumberOfCases;
+                for (index_1 = 1; index_1 <= for_limit_1; index_1++) {
+                    for_limit_2 = MRMC_Input.MRMC_Input.NumberOfTreatments;
+                    for (index_2 = 1; index_2 <= for_limit_2; index_2++) {
+                        if (index_2 % MRMC_Input.MRMC_Input.NumberOfTreatments == 0) {
+                            FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 895, 0, ref lastStatus, lastLength, ref lastContext, noAdvance, ref lastRecord, 0L, 0L, 0, 0L, 4);
+                            _FVD_RecategorizedData0 = MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
+                            temporary = MRMC_Input.MRMC_Input.RecategorizedData;
+                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 1);
+                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 2);
+                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 3);
+                            scalar_double = temporary[_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Offset, 1) + index_2 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) + index_0 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) + index_1 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) - (_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))];
+                            FormattedSequential.jwe_isfm(96, 10, false, ref scalar_double, 0L, 0L, 8, ref lastStatus, ref lastContext, ref lastRecord);
+                            FormattedSequential.jwe_isfm(0, ref lastStatus, ref lastContext, ref lastRecord);
+                        } else {
+                            advanceNo = Pelvitia.Fortran.Character.GetBytes("no");
+                            FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 897, 0, ref cellStatus, cellLength, ref cellContext, advanceNo, ref cellRecord, 0L, 0L, 0, 0L, 8);
+                            _FVD_RecategorizedData0 = MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
+                            temporary = MRMC_Input.MRMC_Input.RecategorizedData;
+                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 1);
+                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 2);
+                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 3);
+                            scalar_double = temporary[_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Offset, 1) + index_2 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) + index_0 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) + index_1 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) - (_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))];
+                            FormattedSequential.jwe_isfm(96, 10, false, ref scalar_double, 0L, 0L, 8, ref cellStatus, ref cellContext, ref cellRecord);
+                            FormattedSequential.jwe_isfm(0, ref cellStatus, ref cellContext, ref cellRecord);
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

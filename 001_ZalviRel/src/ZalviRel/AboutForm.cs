@@ -1,0 +1,110 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Pelvitia.Fortran;
+using Pelvitia.Fortran.Attributes;
+namespace ZalviRel {
+	[Class(Pelvitia.Fortran.Attributes.ClassAttribute.ClassKind.TypeDecl, true, BaseClassName = "System.Windows.Forms.Form")]
+	public class AboutForm : System.Windows.Forms.Form {
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)]
+		[Pointer]
+		internal System.Windows.Forms.Label label1;
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)]
+		[Pointer]
+		internal System.Windows.Forms.Label label2;
+		[Pointer]
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)]
+		internal System.Windows.Forms.Label label3;
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)]
+		[Pointer]
+		internal System.Windows.Forms.LinkLabel obvovioObmevexLinkLabel;
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)]
+		[Pointer]
+		internal System.Windows.Forms.LinkLabel almevikLinkLabel;
+		[Pointer]
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)]
+		internal System.Windows.Forms.Label buildLabel;
+		[Pointer]
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Type)]
+		internal System.ComponentModel.Container components;
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Type)]
+		internal Pelvitia.Fortran.FortranVariableDescriptor _FVD_for_label1;
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Type)]
+		internal Pelvitia.Fortran.FortranVariableDescriptor _FVD_for_label2;
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Type)]
+		internal Pelvitia.Fortran.FortranVariableDescriptor _FVD_for_label3;
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Type)]
+		internal Pelvitia.Fortran.FortranVariableDescriptor _FVD_for_obvovioObmevexLinkLabel;
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Type)]
+		internal Pelvitia.Fortran.FortranVariableDescriptor _FVD_for_almevikLinkLabel;
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Type)]
+		internal Pelvitia.Fortran.FortranVariableDescriptor _FVD_for_buildLabel;
+		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Type)]
+		internal Pelvitia.Fortran.FortranVariableDescriptor _FVD_for_components;
+		[Procedure(HasExplicitInterface = true)]
+		internal void Dispose([Argument(ArgumentAttribute.Intent.InOut)] ref bool disposing) {
+			bool hasPassedArgument_disposing = true;
+			// Runs only when disposing is true. On a finalizer-style call with false, neither the
+			// components nor the base form are released here.
+			if ((disposing == hasPassedArgument_disposing)) {
+				// The container may be null when no component was registered with it, so it is
+				// checked before disposing.
+				if ((this.components != null)) {
+					this.components.Dispose();
+				}
+				base.Dispose(disposing);
+			}
+		}
+		/// <summary>
+		/// Opens the first laboratory's software page when its link is clicked. The sender and the
+		/// event arguments are not read.
+		/// </summary>
+		[Procedure(HasExplicitInterface = true)]
+		internal void obvovioObmevexLinkLabel_LinkClicked([Target][Argument(ArgumentAttribute.Intent.InOut)][OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] object sender, [Argument(ArgumentAttribute.Intent.InOut)][OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] [Target] System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
+			Pelvitia.Fortran.FortranVariableDescriptor t = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
+			System.Diagnostics.ProcessStartInfo psinfo = new System.Diagnostics.ProcessStartInfo();
+			// The browser is named explicitly rather than passing the URL as the file name. The
+			// link therefore opens in that browser, not the user's default one, and Process.Start
+			// throws if the executable cannot be found.
+			psinfo.FileName = "iexplore.exe";
+			psinfo.Arguments = "http://roc-lab.example/software.htm";
+			// The returned Process is held only in locals. The handler neither waits for the
+			// browser nor closes the handle, so the dialog stays responsive while the page loads.
+			System.Diagnostics.Process MyProcess = System.Diagnostics.Process.Start(psinfo);
+			Pelvitia.Fortran.FortranVariableDescriptor NULL00 = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
+			Pelvitia.Fortran.FortranVariableDescriptor temp00=new  Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
+			temp00.CopyFrom(NULL00);
+			System.Diagnostics.Process NULL100 = MyProcess;
+			return;
+		}
+		/// <summary>
+		/// Same as the handler above, but opens the second laboratory's page. Keep the two handlers
+		/// in step when changing how pages are launched.
+		/// </summary>
+		[Procedure(HasExplicitInterface = true)]
+		internal void almevikLinkLabel_LinkClicked([Argument(ArgumentAttribute.Intent.InOut)][OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] [Target] object sender, [OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] [Target][Argument(ArgumentAttribute.Intent.InOut)] System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
+			Pelvitia.Fortran.FortranVariableDescriptor t = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
+			System.Diagnostics.ProcessStartInfo psinfo = new System.Diagnostics.ProcessStartInfo();
+			psinfo.FileName = "iexplore.exe";
+			psinfo.Arguments = "http://imaging-lab.example";
+			System.Diagnostics.Process MyProcess = System.Diagnostics.Process.Start(psinfo);
+			Pelvitia.Fortran.FortranVariableDescriptor NULL00 = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
+			Pelvitia.Fortran.FortranVariableDescriptor temp00=new  Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
+			temp00.CopyFrom(NULL00);
+			System.Diagnostics.Process NULL100 = MyProcess;
+			return;
+		}
+		/// <summary>
+		/// Has no body, so clicking this label has no effect.
+		/// </summary>
+		[Procedure(HasExplicitInterface = true)]
+		internal void label1_Click([Argument(ArgumentAttribute.Intent.InOut)][Target][OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] object sender, [Target][OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)][Argument(ArgumentAttribute.Intent.InOut)] System.EventArgs e) {
+		}
+		/// <summary>
+		/// Has no body, so clicking this label has no effect.
+		/// </summary>
+		[Procedure(HasExplicitInterface = true)]
+		internal void label2_Click([Target][Argument(ArgumentAttribute.Intent.InOut)][OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] object sender, [Target][Argument(ArgumentAttribute.Intent.InOut)] [OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] System.EventArgs e) {
+		}
+	}
+}
