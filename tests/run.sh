@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Builds the solution and runs the xunit tests under Mono, in a virtual display.
+set -e
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+dotnet build ZalviRel.slnx -c Release -nologo -v q
+out=tests/ZalviRel.Tests/bin/Release/net48
+rm -f "$out/results.xml"
+set +e
+xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+  "$out/ZalviRel.Tests.dll" -parallel none -noshadow -xml "$out/results.xml"
+rc=$?
+set -e
+python3 - "$out/results.xml" <<'PY'
+import sys, xml.etree.ElementTree as ET
+a = ET.parse(sys.argv[1]).getroot().find("assembly")
+print(f"{a.get('passed')} passed, {a.get('failed')} failed, {a.get('skipped')} skipped")
+PY
+exit $rc
