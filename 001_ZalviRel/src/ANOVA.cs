@@ -1,12 +1,6 @@
 using System;
 using Pelvitia.Fortran;
 using Pelvitia.Fortran.Attributes;
-using static Pelvitia.Fortran.ExtraIntrinsics;
-using static Pelvitia.Fortran.Ops;
-using static Pelvitia.Fortran.Pow;
-using static Pelvitia.Fortran.SectionOps;
-using static Pelvitia.Fortran.Strings;
-using static Pelvitia.Fortran.GlobalsSupport;
 
 [Class(ClassAttribute.ClassKind.FortranModule)]
 public sealed class ANOVA {

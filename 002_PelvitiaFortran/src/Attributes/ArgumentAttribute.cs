@@ -17,7 +17,9 @@ namespace Pelvitia.Fortran.Attributes
             /// <summary>
             /// None is a separate value, distinct from the default 0, which no enum member covers.
             /// </summary>
-            None   = 4
+            None   = 4,
+            IN = In, INPUT = In, INOUT = InOut, Inout = InOut, OUT = Out,
+            Unspecified = None, UNREFERENCED = None
         }
 
         private Intent intent;

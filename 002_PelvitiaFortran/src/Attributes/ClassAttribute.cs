@@ -7,7 +7,7 @@ namespace Pelvitia.Fortran.Attributes
     /// Describes what a generated class stands for, along with its default access and associated
     /// names.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct)]
     public class ClassAttribute : Attribute
     {
 
@@ -20,13 +20,17 @@ namespace Pelvitia.Fortran.Attributes
             Module             = 5,
             Common             = 6,
             Equivalence        = 7,
-            SavedObject        = 8
+            SavedObject        = 8,
+            MODULE = Module, FortranModule = Module, Module1 = Module, STATIC = Module, PUBLIC_FINAL = Module,
+            TYPE = DerivedType, Type = DerivedType, TypeDecl = DerivedType, Form = DerivedType,
+            Subprogram = ExternalSubroutine, TopLevel = ExternalSubroutine, NativeClass = ExternalSubroutine
         }
 
         public enum Accessibility
         {
             Private = 1,
-            Public  = 2
+            Public  = 2,
+            PUBLIC = Public, Default = Public
         }
 
         private ClassKind kind;
@@ -49,6 +53,14 @@ namespace Pelvitia.Fortran.Attributes
         {
             this.kind    = kind;
             this.extends = extends;
+        }
+
+        public ClassAttribute(ClassKind kind) : this(kind, false) { }
+
+        public ClassAttribute(ClassKind kind, Accessibility defaultaccessibility)
+        {
+            this.kind = kind;
+            this.defaultaccessibility = defaultaccessibility;
         }
 
         /// <summary>

@@ -8,7 +8,8 @@ namespace Pelvitia.Fortran.Attributes
     /// instance carries either identity and type, or only the prefix flags.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class
-                    | AttributeTargets.Method)]
+                    | AttributeTargets.Method
+                    | AttributeTargets.Constructor)]
     public class ProcedureAttribute : Attribute
     {
 
@@ -74,6 +75,13 @@ namespace Pelvitia.Fortran.Attributes
             this.isrecursive   = isrecursive;
             this.isoverridable = isoverridable;
         }
+
+        public ProcedureAttribute() { }
+
+        /// <summary>
+        /// Set by name in attribute syntax on procedures whose interface is explicit.
+        /// </summary>
+        public bool HasExplicitInterface;
 
         public string  Name
         {

@@ -7,7 +7,7 @@ namespace Pelvitia.Fortran.Attributes
     /// Records one module use: the module name, its order, whether it is an only-list, and parallel
     /// arrays of operators, local names and use names.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class)]
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class UseAttribute : Attribute
     {
         private string   name;
@@ -36,6 +36,11 @@ namespace Pelvitia.Fortran.Attributes
             this.OPERATOR  = OPERATOR;
             this.localname = localname;
             this.usename   = usename;
+        }
+
+        public UseAttribute(string name)
+        {
+            this.name = name;
         }
 
         public string   Name
