@@ -271,6 +271,34 @@ namespace Pelvitia.Fortran.Intrinsic {
     }
 
     /// <summary>
+    /// TRIM
+    /// </summary>
+    /// <param name="result">receives the string without its trailing blanks, from index 0</param>
+    /// <param name="result_length">set to the length of the trimmed string</param>
+    /// <param name="str">byte array that represents object string</param>
+    /// <param name="str_firstposition">first position of parameter</param>
+    /// <param name="str_length">length of parameter</param>
+    public static void Trim(byte[] result, ref int result_length, byte[] str, int str_firstposition, int str_length) {
+      result_length = Len_Trim(str, str_firstposition, str_length);
+      Array.Copy(str, str_firstposition, result, 0, result_length);
+    }
+
+    /// <summary>
+    /// LEN_TRIM
+    /// </summary>
+    /// <param name="str">byte array that represents object string</param>
+    /// <param name="str_firstposition">first position of parameter</param>
+    /// <param name="str_length">length of parameter</param>
+    /// <returns>the length without trailing blanks (32); 0 when all bytes are blanks</returns>
+    public static int Len_Trim(byte[] str, int str_firstposition, int str_length) {
+      int i = str_length;
+      while (i > 0 && str[str_firstposition + i - 1] == 32) {
+        i--;
+      }
+      return i;
+    }
+
+    /// <summary>
     /// ADJUSTL
     /// </summary>
     /// <param name="str">byte array that represents object string</param>

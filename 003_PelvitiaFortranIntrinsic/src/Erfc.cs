@@ -166,6 +166,23 @@ namespace Pelvitia.Fortran.Intrinsic {
         }
 
         /// <summary>
+        /// 2 to the power x[0] + x[1]; texppm passes -x*x/ln2, which makes this exp(-x*x). The
+        /// argument is rounded to k/16 with k = 16n + j: aTexp[j] + bTexp[j] is 2^(j/16) as a short
+        /// head and a tail, the remainder (at most 1/32) goes through a series for 2^r - 1, and
+        /// 2^n is applied last, so results below the normal range come out subnormal.
+        /// </summary>
+        private static double texp(double[] x)
+        {
+            double k = Math.Round(x[0] * 16.0);
+            double r = ((x[0] - k / 16.0) + x[1]) * 0.6931471805599453;
+            int ik = (int)k;
+            int j = ik & 15;
+            double p = ((((((r / 7.0 + 1.0) * r / 6.0 + 1.0) * r / 5.0 + 1.0) * r / 4.0 + 1.0) * r / 3.0 + 1.0) * r / 2.0 + 1.0) * r;
+            double y = aTexp[j] + (bTexp[j] + (aTexp[j] + bTexp[j]) * p);
+            return y * Math.Pow(2.0, (ik - j) / 16);
+        }
+
+        /// <summary>
         /// Multiplies two pairs of high and low doubles. p[0] receives the rounded product and p[1]
         /// its remaining error.
         /// </summary>

@@ -356,7 +356,7 @@ namespace Pelvitia.Fortran.Intrinsic
 		/// leaves its range long before the double form.
 		/// </summary>
 		public static float Gamma(float x) {
-			return Pelvitia.Fortran.Intrinsic.Gamma.jwe_Gamma(x);
+			return (float)Pelvitia.Fortran.Intrinsic.Gamma.jwe_Gamma(x);
 		}
 
 		public static double Gamma(double x) {
@@ -364,7 +364,7 @@ namespace Pelvitia.Fortran.Intrinsic
 		}
 
 		public static float Lgamma(float x) {
-			return Pelvitia.Fortran.Intrinsic.Lgamma.jwe_Lgamma(x);
+			return (float)Pelvitia.Fortran.Intrinsic.Lgamma.jwe_Lgamma(x);
 		}
 
 		public static double Lgamma(double x) {

@@ -32,5 +32,29 @@ namespace Pelvitia.Fortran.Intrinsic
             // The smallest subnormal is the floor of the result.
             return BitConverter.ToSingle(BitConverter.GetBytes(1), 0);
         }
+
+        /// <summary>
+        /// The double form of the same rule, 2^(e-52); zero gets the smallest normal double.
+        /// </summary>
+        public static double jwe_Spacing(double x)
+        {
+            if (x == 0)
+            {
+                return BitConverter.Int64BitsToDouble(0x0010000000000000L);
+            }
+
+            int exp = (int)((BitConverter.DoubleToInt64Bits(x) >> 52) & 0x7ff) - 1023 + 1 - 53;
+            if (exp > -1023)
+            {
+                return BitConverter.Int64BitsToDouble((long)(1023 + exp) << 52);
+            }
+
+            if (exp > -1075)
+            {
+                return BitConverter.Int64BitsToDouble(0x0010000000000000L >> (-exp - 1022));
+            }
+
+            return BitConverter.Int64BitsToDouble(1);
+        }
     }
 }

@@ -1,5 +1,5 @@
 using System;
-namespace Pelvitia.Fortran.Intrinsic
+namespace Pelvitia.Fortran
 {
     /// <summary>
     /// No extra state; all three constructors pass straight through to Exception.

@@ -1,5 +1,5 @@
 using System;
-namespace Pelvitia.Fortran.Intrinsic
+namespace Pelvitia.Fortran
 {
     /// <summary>
     /// Holds nothing beyond Exception; constructors forward message and inner exception directly.
