@@ -105,7 +105,7 @@ public sealed class GetPseudovalues
 
 		if (!Input.inputError)
 		{
-			Header.Header();
+			Header.MRMC_program();
 			if (Shared.expired)
 			{
 				WriteExpiredNotice(DataUnit, 211);
@@ -196,7 +196,7 @@ public sealed class GetPseudovalues
 					FortranVariableDescriptor ratingsView = new FortranVariableDescriptor(0, Input._FVD_for_Ratings.GetInfo(BaseIndex, 1), 0);
 					FortranVariableDescriptor pseudoValuesView = new FortranVariableDescriptor(0, Input._FVD_for_PseudoValues.GetInfo(BaseIndex, 1), 0);
 					FortranVariableDescriptor categoryNamesView = new FortranVariableDescriptor(0, Input._FVD_for_CategoryNames.GetInfo(BaseIndex, 1), 0);
-					JACKKNIFE.JACKKNIFE(Input.Ratings, Input.PseudoValues, ref Input.NumberOfCases, ref recatCategories, ref Input.ReverseConfidencePolarity, ref numNormal, Input.CategoryNames, ref poolValue, ref degenerate, ref rawMean, ref adjustedMean, ref fitFailed, ref Input.TypeOfInput, observedRoc, theoreticalRoc, fittedCurve, ref param1, ref param2, ratingsView, pseudoValuesView, categoryNamesView, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0));
+					JACKKNIFE.ComputePseudovalues(Input.Ratings, Input.PseudoValues, ref Input.NumberOfCases, ref recatCategories, ref Input.ReverseConfidencePolarity, ref numNormal, Input.CategoryNames, ref poolValue, ref degenerate, ref rawMean, ref adjustedMean, ref fitFailed, ref Input.TypeOfInput, observedRoc, theoreticalRoc, fittedCurve, ref param1, ref param2, ratingsView, pseudoValuesView, categoryNamesView, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0));
 
 					if (DebugState.DebugJackknife)
 					{

@@ -402,7 +402,7 @@ public sealed class UseObserved {
         int analysisType = paramRec.analysisType;
         switch (analysisType) {
         case 0:
-            TrapezoidalArea.TrapezoidalArea(dataArray, ref NO_CAT, ref TrapArea, new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+            TrapezoidalArea.Run(dataArray, ref NO_CAT, ref TrapArea, new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
             if (Debugging.Debugging.DebugJackknife) {
                 object debugUnit = DebugUnit;
                 byte[] noFormat = null;
@@ -416,7 +416,7 @@ public sealed class UseObserved {
             }
             break;
         case 1:
-            TrapezoidalSensitivity.TrapezoidalSensitivity(dataArray, ref NO_CAT, ref TrapSens, new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+            TrapezoidalSensitivity.Run(dataArray, ref NO_CAT, ref TrapSens, new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
             if (Debugging.Debugging.DebugJackknife) {
                 object debugUnit = DebugUnit;
                 byte[] noFormat = null;
@@ -430,7 +430,7 @@ public sealed class UseObserved {
             }
             break;
         case 2:
-            TrapezoidalSpecificity.TrapezoidalSpecificity(dataArray, ref NO_CAT, ref TrapSpec, new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+            TrapezoidalSpecificity.Run(dataArray, ref NO_CAT, ref TrapSpec, new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
             if (Debugging.Debugging.DebugJackknife) {
                 object debugUnit = DebugUnit;
                 byte[] noFormat = null;

@@ -10,7 +10,7 @@ public sealed class main
     /// Entry point. STAThread is required because Windows Forms windows are run from this thread.
     /// </summary>
     [STAThread()]
-    public static void u()
+    public static void Main()
     {
         int timeLen;
         int usedLen;
@@ -359,10 +359,10 @@ public sealed class main
             // Order matters here: recategorization is initialised before pseudovalues are
             // computed, and ANOVA runs only when pseudovalue computation reports no fatal error.
             Recategorization.Recategorization.InitializeRecategorization();
-            GetPseudovalues.GetPseudovalues(ref fatalError);
+            GetPseudovalues.Run(ref fatalError);
             if ((!(fatalError)))
             {
-                ExecuteANOVA.ExecuteANOVA();
+                ExecuteANOVA.al();
             }
             else if (Debugging.Debugging.Debug)
             {

@@ -2,7 +2,6 @@ using Pelvitia.Fortran;
 using Pelvitia.Fortran.Attributes;
 using Pelvitia.Fortran.IO;
 using Pelvitia.Fortran.Intrinsic;
-using Pelvitia.Fortran.Intrinsic.Type;
 
 namespace AIF_Format
 {

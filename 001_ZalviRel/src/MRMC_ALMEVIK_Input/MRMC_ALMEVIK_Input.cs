@@ -160,6 +160,13 @@ namespace MRMC_ALMEVIK_Input
             TypeDefsMRMC.TypeDefsMRMC.DataFileRec.InputData = inputData;
             TypeDefsMRMC.TypeDefsMRMC.DataFileRec.LowValue = LowValue;
             TypeDefsMRMC.TypeDefsMRMC.DataFileRec.NumberOfCategories = NumberOfCategories;
+            TypeDefsMRMC.TypeDefsMRMC.DataFileRec.HighValue = HighValue;
+            TypeDefsMRMC.TypeDefsMRMC.DataFileRec.ReverseConfidencePolarity = ReverseConfidencePolarity;
+            TypeDefsMRMC.TypeDefsMRMC.DataFileRec.NumberOfNormalCases = NumberOfNormalCases;
+            TypeDefsMRMC.TypeDefsMRMC.DataFileRec.NumberOfAbnormalCases = NumberOfAbnormalCases;
+            TypeDefsMRMC.TypeDefsMRMC.DataFileRec.NumberOfTreatments = NumberOfTreatments;
+            TypeDefsMRMC.TypeDefsMRMC.DataFileRec.NumberOfReaders = NumberOfReaders;
+            TypeDefsMRMC.TypeDefsMRMC.DataFileRec.NumberOfCases = NumberOfCases;
         }
         [Procedure(false, false, false, true)]
         public static void ParseData(

@@ -167,7 +167,7 @@ namespace MRMC_Input {
             Character.CopyX9(Globals.Globals.pathName, 0, 256, trimmedPath, 0, trimmedPathLength);
             // The comparisons below are against lowercase literals, so ".LRC" and ".TXT" only
             // match after this lowercasing.
-            ForceLowerCase.ForceLowerCase(extLabel, new FortranVariableDescriptor(0, 0, 4));
+            ForceLowerCase.v(extLabel, new FortranVariableDescriptor(0, 0, 4));
 
             byte[] trimmedBase = new byte[124];
             int trimmedBaseLength = 0;
@@ -269,7 +269,7 @@ namespace MRMC_Input {
         /// AllocateArrays or the arrays are sized from stale counts.
         /// </summary>
         private static void LoadDataFileRecord() {
-            ReadInputFile.ReadInputFile(FileNameData.FileNameData.fileName, extLabel, ref inputFileError, new FortranVariableDescriptor(0, 0, 256), new FortranVariableDescriptor(0, 0, 4));
+            ReadInputFile.ReadInputFile.ReadFile(FileNameData.FileNameData.fileName, extLabel, ref inputFileError, new FortranVariableDescriptor(0, 0, 256), new FortranVariableDescriptor(0, 0, 4));
             if (Debugging.Debugging.Debug)
             {
                 ShowState("DataFileRec%ReverseConfidencePolarity", ref TypeDefsMRMC.TypeDefsMRMC.DataFileRec.ReverseConfidencePolarity);

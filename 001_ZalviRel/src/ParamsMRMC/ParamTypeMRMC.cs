@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 using Pelvitia.Fortran;
 using Pelvitia.Fortran.Attributes;
-using Pelvitia.Fortran.Intrinsic.Type;
 
 
 namespace ParamsMRMC

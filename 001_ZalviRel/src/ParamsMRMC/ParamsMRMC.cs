@@ -32,7 +32,7 @@ namespace ParamsMRMC
 
 		internal static bool pseudoMethodUnlocked;
 
-		public static ParamTypeMRMC ParamRecMRMC;
+		public static ParamTypeMRMC ParamRecMRMC = new ParamTypeMRMC();
 
 		/// <summary>
 		/// Restores defaults and reopens every setter; call before any set, since the lock flags

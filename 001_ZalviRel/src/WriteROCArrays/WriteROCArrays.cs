@@ -1,7 +1,5 @@
 using Pelvitia.Fortran;
 using Pelvitia.Fortran.IO;
-using static Pelvitia.Fortran.Intrinsic;
-using static Pelvitia.Fortran.Precision;
 
 namespace WriteROCArrays
 {
@@ -9,6 +7,34 @@ namespace WriteROCArrays
     {
         public const int ColumnsPerLine = 10;
         public const int numSpaces = 8;
+
+        /// <summary>
+        /// One WRITE statement on the unit: format "*" is list-directed, any other is a format text;
+        /// data, when given, is the one integer or real item; advance "no" leaves the record open.
+        /// </summary>
+        private static void WriteFormatted(int unit, string format, string advance = null, object data = null)
+        {
+            int status = 0;
+            long position = 0L, record = 0L;
+            byte first = (byte)(data == null ? 96 : 32);
+            if (format == "*")
+            {
+                ListDirected.jwe_ilst(first, 1, 0, unit, 1, null, 0, 0, 0, ref status, 0L, ref position, null, ref record, 0L, 0L, 0, 0L, 0);
+                ListDirected.jwe_ilst(0, ref status, ref position, ref record);
+                return;
+            }
+            byte[] formatBytes = Character.GetBytes(format);
+            FormattedSequential.jwe_isfm(first, 1, 0, unit, 0, formatBytes, 0, 0, 0, ref status, 0L, ref position, advance == null ? null : Character.GetBytes(advance), ref record, 0L, 0L, 0, 0L, formatBytes.Length);
+            if (data is int intItem)
+            {
+                FormattedSequential.jwe_isfm(96, 3, false, ref intItem, 0L, 0L, 4, ref status, ref position, ref record);
+            }
+            else if (data is double realItem)
+            {
+                FormattedSequential.jwe_isfm(96, 10, false, ref realItem, 0L, 0L, 8, ref status, ref position, ref record);
+            }
+            FormattedSequential.jwe_isfm(0, ref status, ref position, ref record);
+        }
 
         public static void WriteIntArray(int[] IntArray, int[] LabelArray, ref int highIndex, ref int outputUnit)
         {

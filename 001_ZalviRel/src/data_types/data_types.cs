@@ -1,7 +1,6 @@
 using Pelvitia.Fortran;
 using Pelvitia.Fortran.Attributes;
 using Pelvitia.Fortran.Intrinsic;
-using Pelvitia.Fortran.Intrinsic.Type;
 
 
 namespace data_types

@@ -72,7 +72,6 @@ namespace io{
             print_res_line(msg,new FortranVariableDescriptor(0,0,0));
         }
         static void write_line(int unit,int line,byte[] text,FortranVariableDescriptor text_info){
-            int length=text_info.GetInfo(FortranVariableDescriptor.Request.Length,1);
             byte[] none=null;
             long unused=0,cursor=0,result=0;
             int state=0;
@@ -80,10 +79,8 @@ namespace io{
             // Statement setup: unit, the "(80a)" format and the caller's line number for error
             // reports; the next call moves the text and the last one ends the record.
             FormattedSequential.jwe_isfm((byte)32,(byte)1,(byte)0,target,(byte)2,line_format,0,line,0,ref state,unused,ref cursor,none,ref result,0L,0L,0,0L,6);
-            // The write reads exactly the descriptor's length; the no-descriptor overloads pass a
-            // zero descriptor, so what reaches the file then rests on the runtime's handling of
-            // that length.
-            FormattedSequential.jwe_isfm((byte)96,(byte)17,false,text,(long)length,0L,line_length,ref state,ref cursor,ref result);
+            // The text starts at the descriptor's offset and is written as a line_length field.
+            FormattedSequential.jwe_isfm((byte)96,(byte)17,false,text,(long)text_info.GetInfo(FortranVariableDescriptor.Request.Offset,1),0L,line_length,ref state,ref cursor,ref result);
             FormattedSequential.jwe_isfm((byte)0,ref state,ref cursor,ref result);
         }
     }

@@ -3,8 +3,6 @@ using System.Runtime.CompilerServices;
 using Pelvitia.Fortran;
 using Pelvitia.Fortran.Attributes;
 using Pelvitia.Fortran.Intrinsic;
-using Pelvitia.Fortran.Intrinsic.Generic;
-using Pelvitia.Fortran.Intrinsic.Overload;
 using Pelvitia.Fortran.IO;
 namespace ixvenix
 {
