@@ -14,7 +14,7 @@ public sealed partial class JACKKNIFE {
 		}
 		/// <summary>
 		/// Public entry point that takes the caller's arrays and scalars and forwards them,
-		/// together with six fresh descriptors, to the overload that does the full computation.
+		/// together with six fresh descriptors, to ComputePseudovalues, which does the full computation.
 		/// Every argument is declared InOut, so the callee may overwrite any of them, including the
 		/// inputs.
 		/// </summary>
@@ -34,7 +34,7 @@ public sealed partial class JACKKNIFE {
 			FortranVariableDescriptor aDesc = new FortranVariableDescriptor(2, 0, 0);
 			// The descriptors must follow the eighteen data arguments in this fixed order, q, p,
 			// f, e, b, a. The rank-1 descriptors come first and the rank-2 ones after.
-			am(RATING, ROCPAR, ref numCases, ref numCat, ref ReverseConfidencePolarity, ref numNormal, CategoryNames, ref Pool_result, ref zeroPoint, ref rawPseudoMean, ref adjPseudoMean, ref CountsError, ref TypeOfInput, ObsROC, TheorROC, CurvePoints, ref curveParam1, ref curveParam2, qDesc, pDesc, fDesc, eDesc, bDesc, aDesc);
+			ComputePseudovalues(RATING, ROCPAR, ref numCases, ref numCat, ref ReverseConfidencePolarity, ref numNormal, CategoryNames, ref Pool_result, ref zeroPoint, ref rawPseudoMean, ref adjPseudoMean, ref CountsError, ref TypeOfInput, ObsROC, TheorROC, CurvePoints, ref curveParam1, ref curveParam2, qDesc, pDesc, fDesc, eDesc, bDesc, aDesc);
 			return;
 		}
 #endregion

@@ -1,7 +1,6 @@
 using System;
 using Pelvitia.Fortran.Intrinsic;
 using Pelvitia.Fortran.IO;
-using Character = Pelvitia.Fortran.Character;
 using FortranVariableDescriptor = Pelvitia.Fortran.FortranVariableDescriptor;
 
 /// <summary>
@@ -171,7 +170,7 @@ public sealed partial class JACKKNIFE
         int[] maxRating = ArrayReduction.Maxval(resultShape, ratingsShape, integerRatings, ref maxvalDim, (byte)0, false, false, noMask, ref maxvalFlag);
         numCat = 1 + maxRating[0];
 
-        EmptyCollapseMRMC.EmptyCollapseMRMC(freqNormal, freqSignal, ref numThresh, ref numCat, RATING, ref numCases, CategoryNames, ref Debugging.Debugging.DebugCollapse, ref zeroPoint, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, ratingOffset, 0), new FortranVariableDescriptor(0, categoryOffset, 0));
+        EmptyCollapseMRMC.ax(freqNormal, freqSignal, ref numThresh, ref numCat, RATING, ref numCases, CategoryNames, ref Debugging.Debugging.DebugCollapse, ref zeroPoint, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, ratingOffset, 0), new FortranVariableDescriptor(0, categoryOffset, 0));
 
         int collapsedCategories = numCat;
         for (int category = 1; category <= collapsedCategories; category++)
@@ -209,7 +208,7 @@ public sealed partial class JACKKNIFE
             ShowRealArray("RATING", RATING, ref numCases, ratingOffset);
         }
 
-        if (!CountsVerified.CountsVerified(freqNormal, freqSignal, ref numCat, ref numNormal, ref numCases, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0)))
+        if (!CountsVerified.au(freqNormal, freqSignal, ref numCat, ref numNormal, ref numCases, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0)))
         {
             CountsError = true;
             FormatCountsMessage(message, numCat, numNormal, numCases);
@@ -585,7 +584,7 @@ public sealed partial class JACKKNIFE
                 {
                     int cell = (category - 1) * 2 + (typ - 1);
                     jackknifeValid[cell] = removed;
-                    Empty_Collapser.Empty_Collapser(tempFreqNormal, tempFreqSignal, ref tempNumCat, tempCategoryNames, ref tempNumThresh, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0));
+                    Empty_Collapser.Convert(tempFreqNormal, tempFreqSignal, ref tempNumCat, tempCategoryNames, ref tempNumThresh, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0));
                     numCatRscore = tempNumCat;
                     numCatCbm = tempNumCat;
                     numCatProproc = tempNumCat;
@@ -918,7 +917,7 @@ public sealed partial class JACKKNIFE
 
     private static void CallUseObserved(double[] normal, double[] signal, ref int categoryCount, int[] categoryNames, double[] obsRoc, ref double area, ref double sensitivity, ref double specificity, int categoryOffset, int obsRocOffset)
     {
-        UseObserved.UseObserved(normal, signal, ref categoryCount, categoryNames, obsRoc, ref area, ref sensitivity, ref specificity, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, categoryOffset, 0), new FortranVariableDescriptor(0, obsRocOffset, 0));
+        UseObserved.an(normal, signal, ref categoryCount, categoryNames, obsRoc, ref area, ref sensitivity, ref specificity, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, categoryOffset, 0), new FortranVariableDescriptor(0, obsRocOffset, 0));
     }
 
     private static void WritePseudovalueReport(int firstLine, int poolCases, double poolResult, int[] observedCounts, double[] estimates, double[] pseudovalues, int[] categoryNames, ref int numCat, int categoryOffset)
@@ -938,13 +937,13 @@ public sealed partial class JACKKNIFE
     private static void WriteCountTable(int[] counts, int[] categoryNames, ref int numCat, int categoryOffset)
     {
         int unit = LogUnit;
-        WriteROCArrays.WriteROCArrays.WriteIntArray(counts, categoryNames, ref numCat, ref unit, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, categoryOffset, 0));
+        WriteROCArrays.WriteROCArrays.WriteIntArray(counts, categoryNames, ref numCat, ref unit);
     }
 
     private static void WriteValueTable(double[] values, int[] categoryNames, ref int numCat, int categoryOffset)
     {
         int unit = LogUnit;
-        WriteROCArrays.WriteROCArrays.WriteRL8Array(values, categoryNames, ref numCat, ref unit, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, categoryOffset, 0));
+        WriteROCArrays.WriteROCArrays.WriteRL8Array(values, categoryNames, ref numCat, ref unit);
     }
 
     private static void BeginLogRecord(int sourceLine, byte control, ref int status, ref long position, ref long record)

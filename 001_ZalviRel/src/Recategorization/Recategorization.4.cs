@@ -92,26 +92,5 @@ namespace Recategorization
 			// maximum return 0.
 			return 0.0;
 		}
-
-		// Flat position of element (treatment, reader, case) in a three-dimensional Fortran array.
-		private static int ElementIndex(FortranVariableDescriptor descriptor, int treatment, int reader, int caseIndex)
-		{
-			// The three DataDesignator results are discarded; only the offset, begin and
-			// multiplier queries feed the index.
-			descriptor.GetInfo(FortranVariableDescriptor.Request.DataDesignator,1);
-			descriptor.GetInfo(FortranVariableDescriptor.Request.DataDesignator,2);
-			descriptor.GetInfo(FortranVariableDescriptor.Request.DataDesignator,3);
-			int offset1 = descriptor.GetInfo(FortranVariableDescriptor.Request.DataOffset,1);
-			int offset2 = descriptor.GetInfo(FortranVariableDescriptor.Request.DataOffset,2);
-			int offset3 = descriptor.GetInfo(FortranVariableDescriptor.Request.DataOffset,3);
-			// Index is the array's begin plus each subscript times its stride, minus each lower
-			// bound (the multiplier queries) times its stride, so the first element maps to the
-			// begin.
-			return descriptor.GetInfo(FortranVariableDescriptor.Request.DataBegin,1)
-				+ (treatment * offset1 + reader * offset2 + caseIndex * offset3)
-				- (offset1 * descriptor.GetInfo(FortranVariableDescriptor.Request.StepMultiphaser,1)
-					+ offset2 * descriptor.GetInfo(FortranVariableDescriptor.Request.StepMultiphaser,2)
-					+ offset3 * descriptor.GetInfo(FortranVariableDescriptor.Request.StepMultiphaser,3));
-		}
 	}
 }

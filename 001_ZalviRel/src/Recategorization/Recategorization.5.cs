@@ -4,7 +4,7 @@ namespace Recategorization
     using Pelvitia.Fortran;
     using Pelvitia.Fortran.Attributes;
     using Pelvitia.Fortran.Intrinsic;
-    using global::Debugging;
+    using Character = Pelvitia.Fortran.Character;
 
     using static MRMC_Input.MRMC_Input;
 
@@ -151,7 +151,7 @@ namespace Recategorization
                     // The collapse updates FreqNormal, FreqSignal, TempRatings, CategoryLabels and
                     // tempMaxCat in place. TempRatings then holds the regrouped ratings, and
                     // tempMaxCat holds the categories left for this pair.
-                    ValrotecCollapseMRMC.ValrotecCollapseMRMC( FreqNormal , FreqSignal ,ref tempMaxCatMinus1 , ref tempMaxCat , TempRatings , ref NumberOfCases , CategoryLabels , ref tempMaxCat_c , ref tempRating_c , 
+                    ValrotecCollapseMRMC.av( FreqNormal , FreqSignal ,ref tempMaxCatMinus1 , ref tempMaxCat , TempRatings , ref NumberOfCases , CategoryLabels , ref tempMaxCat_c , ref tempRating_c , 
                         _p, _p1, _p2, _p3);
                        
 
@@ -215,24 +215,6 @@ namespace Recategorization
                     Debugging.Debugging.DisplayStateMsg(Character.GetBytes("Leaving RecatValrotec"), new FortranVariableDescriptor(0, 0, 20));
                 }
             }
-        }
-
-        /// <summary>
-        /// Position of element (i1, i2, i3) of a three-dimensional array described by the given descriptor.
-        /// </summary>
-        static int ElementIndex(FortranVariableDescriptor descriptor, int i1, int i2, int i3)
-        {
-            int stride1 = descriptor.GetInfo(FortranVariableDescriptor.Request.MULTIPLIER, 1);
-            int stride2 = descriptor.GetInfo(FortranVariableDescriptor.Request.MULTIPLIER, 2);
-            int stride3 = descriptor.GetInfo(FortranVariableDescriptor.Request.MULTIPLIER, 3);
-            // Offset plus the dot product of indices and strides, minus the same product taken at
-            // the lower bounds. With lower bounds of 1 and strides 1, T and T*R, element (1,1,1)
-            // maps to the offset, and (2,1,1) maps to the offset + 1.
-            return descriptor.GetInfo(FortranVariableDescriptor.Request.OFFSET, 1)
-                + (i1 * stride1 + i2 * stride2 + i3 * stride3)
-                - (stride1 * descriptor.GetInfo(FortranVariableDescriptor.Request.LOWER_BOUND, 1)
-                   + stride2 * descriptor.GetInfo(FortranVariableDescriptor.Request.LOWER_BOUND, 2)
-                   + stride3 * descriptor.GetInfo(FortranVariableDescriptor.Request.LOWER_BOUND, 3));
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Recategorization
             
             if(MRMC_Input.MRMC_Input.TypeOfInput == 1)
             {
-                CategorizeContinuousData.CategorizeContinuousData();
+                CategorizeContinuousData.CategorizeContinuousData.CategorizeData();
             }
             
             recatDesired=false; //the recatNeeded param defines if, itself, recategorization is needed
