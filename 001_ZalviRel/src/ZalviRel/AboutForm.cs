@@ -5,7 +5,7 @@ using Pelvitia.Fortran;
 using Pelvitia.Fortran.Attributes;
 namespace ZalviRel {
 	[Class(Pelvitia.Fortran.Attributes.ClassAttribute.ClassKind.TypeDecl, true, BaseClassName = "System.Windows.Forms.Form")]
-	public class AboutForm : System.Windows.Forms.Form {
+	public partial class AboutForm : System.Windows.Forms.Form {
 		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)]
 		[Pointer]
 		internal System.Windows.Forms.Label label1;

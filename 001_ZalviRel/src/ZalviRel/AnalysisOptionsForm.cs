@@ -17,7 +17,7 @@ namespace ZalviRel
     /// ANOVA check boxes are different: they write to MRMC_ANOVA as soon as they change, so neither
     /// OK nor Cancel touches them.
     /// </summary>
-    [ClassAttribute(ClassAttribute.ClassKind.Form, true, BaseClassName="System.Windows.Forms.Form")] public class AnalysisOptionsForm : Form
+    [ClassAttribute(ClassAttribute.ClassKind.Form, true, BaseClassName="System.Windows.Forms.Form")] public partial class AnalysisOptionsForm : Form
     {
         [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
         internal System.Windows.Forms.GroupBox methodBox;

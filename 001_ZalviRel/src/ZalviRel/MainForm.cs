@@ -207,7 +207,7 @@ namespace ZalviRel
         virtual internal void runAnovaMenuItem_Click(System.Object sender, System.EventArgs e)
         {
             {
-                ExecuteANOVA.ExecuteANOVA();
+                ExecuteANOVA.al();
                 // The descriptor lengths 29 and 15 match the byte lengths of the message and the
                 // caption.
                 FortranMessageBox.FortranMessageBox.DisplayInfoMessageBox(Character.GetBytes("ANOVA computations completed."), Character.GetBytes("ANOVA completed"), new FortranVariableDescriptor(0, 0, 29), new FortranVariableDescriptor(0, 0, 15));
@@ -233,7 +233,7 @@ namespace ZalviRel
                 bool exitedOnError = false;
                 // Pseudovalues must be computed before the ANOVA, so runAnovaMenuItem is enabled
                 // only after this succeeds.
-                GetPseudovalues.GetPseudovalues(ref exitedOnError);
+                GetPseudovalues.Run(ref exitedOnError);
                 if (exitedOnError)
                 {
                     // A failed pseudovalue computation ends the whole application, not just this
@@ -372,7 +372,7 @@ namespace ZalviRel
                 bool exitedOnError = false;
                 // Run All performs the same pseudovalue step as the separate menu item, then the
                 // ANOVA, and leaves only the View items enabled.
-                GetPseudovalues.GetPseudovalues(ref exitedOnError);
+                GetPseudovalues.Run(ref exitedOnError);
                 if (exitedOnError)
                 {
                     this.Close();
@@ -382,7 +382,7 @@ namespace ZalviRel
                 {
                     // The ANOVA runs only after pseudovalues have succeeded, which keeps the same
                     // order as the separate menu items.
-                    ExecuteANOVA.ExecuteANOVA();
+                    ExecuteANOVA.al();
                     fileOpenMenuItem.Enabled = false;
                     runPseudovaluesMenuItem.Enabled = false;
                     runAnovaMenuItem.Enabled = false;
@@ -534,7 +534,7 @@ namespace ZalviRel
                 fileSet = false;
                 optionsSet = false;
                 // Reset.Reset runs after the menus and flags are restored.
-                Reset.Reset();
+                Reset.Reset.ResetArrays();
             }
         }
 

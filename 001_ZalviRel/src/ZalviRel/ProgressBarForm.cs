@@ -7,7 +7,7 @@ namespace ZalviRel
     /// arrives through setTitle as raw bytes.
     /// </summary>
     [Class((ClassAttribute.ClassKind)1, true, BaseClassName = "System.Windows.Forms.Form")]
-    public class ProgressBarForm : System.Windows.Forms.Form
+    public partial class ProgressBarForm : System.Windows.Forms.Form
     {
         [Pointer]
         [OriginalType((OriginalTypeAttribute.FortranType)1)]

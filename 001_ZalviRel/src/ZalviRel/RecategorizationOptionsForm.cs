@@ -4,7 +4,7 @@ namespace ZalviRel
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    public class RecategorizationOptionsForm : Form
+    public partial class RecategorizationOptionsForm : Form
     {
         internal Label minCatValLabel;
         internal Label maxCatValLabel;

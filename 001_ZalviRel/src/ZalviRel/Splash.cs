@@ -7,7 +7,7 @@ namespace ZalviRel
     /// else.
     /// </summary>
     [Class((ClassAttribute.ClassKind)1, true, BaseClassName = "System.Windows.Forms.Form")]
-    public class Splash : System.Windows.Forms.Form
+    public partial class Splash : System.Windows.Forms.Form
     {
         [OriginalType((OriginalTypeAttribute.FortranType)2)]
         [Pointer]

@@ -5,7 +5,7 @@ using Pelvitia.Fortran;
 
 namespace ZalviRel
 {
-    public class UserOptionsForm : System.Windows.Forms.Form
+    public partial class UserOptionsForm : System.Windows.Forms.Form
     {
         internal HelpProvider helpProvider1;
         internal Panel favFolderPanel;
