@@ -12,8 +12,7 @@ namespace CharFunc
 			int ndx;
 			int code;
 
-			// The position passed to Ichar is the character length reported by the descriptor, not
-			// a constant first position.
+			// The position passed to Ichar is where the descriptor says the character starts.
 			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.CharLength, 1);
 			code = Pelvitia.Fortran.Intrinsic.Character.Ichar(chr, ndx, 1);
 

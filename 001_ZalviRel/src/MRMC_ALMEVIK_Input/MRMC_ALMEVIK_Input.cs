@@ -108,7 +108,7 @@ namespace MRMC_ALMEVIK_Input
             // still passes 1 to the data file record.
             LowValue = 1;
             // read data from file
-            System.IO.StreamReader file = System.IO.File.OpenText(Character.GetString(FileNameData.FileNameData.fileName, 0, 256));
+            System.IO.StreamReader file = System.IO.File.OpenText(Character.GetString(FileNameData.FileNameData.fileName, 0, 256).TrimEnd());
             string fileStr = file.ReadLine();
             FortranVariableDescriptor fileStrDescriptor = new FortranVariableDescriptor(0, 0, 0);
             for (; ; )

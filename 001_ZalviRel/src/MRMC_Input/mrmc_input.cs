@@ -209,7 +209,7 @@ namespace MRMC_Input {
                 AllocateArrays();
                 readerNames = new byte[readerExtent * 80];
                 modalityNames = new byte[modalityExtent * 80];
-                positiveIsLarge = new bool[modalityExtent * 1];
+                positiveIsLarge = new bool[Math.Max(modalityExtent, 1)];
 
                 read_list_input.read_list_input.read_labmrmc_file(ref numberOfReaders, ref numberOfModalities, ref numberOfNormals, ref numberOfAbnormals, labData, headerText, readerNames, modalityNames, positiveIsLarge, ref labStatus, errorMessage, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 80), new FortranVariableDescriptor(0, 0, 80), new FortranVariableDescriptor(0, 0, 80), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 80));
                 // Only the first modality's flag decides the polarity for the whole data set. The

@@ -184,6 +184,8 @@ namespace ZalviRel
                 // This handler runs only when the user accepts a file. fileOpenMenuItem_Click
                 // reads this flag after ShowDialog returns to decide whether to process the file.
                 fileSet = true;
+                // The data file is read by its name in the folder the dialog chose.
+                System.IO.Directory.SetCurrentDirectory(System.IO.Path.GetDirectoryName(this.openFileDialog1.FileName));
                 fileBytes = null;
             }
         }
