@@ -3,6 +3,8 @@
 set -e
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
+export LD_LIBRARY_PATH="$PWD/stubs/lib${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" PATH="$PWD/stubs/bin:$PATH"
+sh stubs/build.sh
 dotnet build ZalviRel.slnx -c Release -nologo -v q
 out=tests/ZalviRel.Tests/bin/Release/net48
 rm -f "$out/results.xml"
