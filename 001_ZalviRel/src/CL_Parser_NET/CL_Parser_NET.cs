@@ -387,10 +387,10 @@ tempDir0	=	 System.IO.Directory.GetCurrentDirectory();
 FullFileLength	=	tempDir0.Length;
 Character.CopyX9(fullFlagFileName, 0, 255, Character.GetBytes(tempDir0), 0, FullFileLength);
 string tempFile1;
-tempFile1	=	 Character.GetString(ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName, 0, 64);
+tempFile1	=	 Character.GetString(ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName, 0, 64).TrimEnd();
 		Character.CopyX9(origFlagFileName, 0, 255, Character.GetBytes(tempFile1), 0, tempFile1.Length);
 		// The path is built from the current working directory, not from the folder of the
-		// executable. Any blank padding left in the 64-byte name becomes part of the path.
+		// executable.
 		FullFileLength =	(tempDir0+"\\"+tempFile1).Length;
 		Character.CopyX9(checkFlagFileName, 0, 255, Character.GetBytes(tempDir0+"\\"+tempFile1), 0, FullFileLength);
 		if (System.IO.File.Exists(tempDir0+"\\"+tempFile1))

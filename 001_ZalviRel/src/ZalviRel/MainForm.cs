@@ -32,6 +32,12 @@ namespace ZalviRel
                     
                     fileOpenMenuItem.Enabled = false;
                     runMenuItem.Enabled = true;
+                    // The file named on the command line is loaded as File > Open loads it.
+                    int ierr = 0;
+                    Character.CopyX9(FileNameData.FileNameData.fileName, 0, 256, Globals.Globals.inputName, 0, 256);
+                    MRMC_Input.MRMC_Input.ProcessFile(ref ierr);
+                    fileSet = ierr == 0;
+                    runOptionsMenuItem.Enabled = fileSet;
                 }
                 
                 openFileDialog1.FilterIndex = Globals.Globals.defaultFileType;
