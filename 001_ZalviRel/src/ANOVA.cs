@@ -104,8 +104,8 @@ public sealed class ANOVA {
             }
             // Both arrays must be fully copied before this call, because the computation reads
             // only the shared state.
-            ComputeANOVA.ComputeANOVA();
-            OutputANOVAtxt.OutputANOVAtxt();
+            ComputeANOVA.ad();
+            ixvenix.OutputANOVAtxt.ae();
     }
 
     #endregion

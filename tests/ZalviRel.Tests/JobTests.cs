@@ -1,0 +1,412 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Pelvitia.Fortran;
+using Xunit;
+using ZalviRel;
+using Input = MRMC_Input.MRMC_Input;
+using Params = ParamsMRMC.ParamsMRMC;
+using Recat = Recategorization.Recategorization;
+using Shared = Globals.Globals;
+
+/// <summary>
+/// One test per job of the program (../shared/PROJECT.md), each through the program's own code as
+/// its menus join it, in a fresh working folder with the state main.Main sets at start. Modal boxes
+/// are answered (or closed) from the test side by a timer.
+/// </summary>
+[Collection("Program")]
+public class JobTests : IDisposable
+{
+    static readonly string examples = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../examples"));
+    readonly string dir = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"));
+    readonly string home = Environment.CurrentDirectory;
+    readonly List<string> boxes = new List<string>();
+
+    public JobTests()
+    {
+        Directory.CreateDirectory(dir);
+        Environment.CurrentDirectory = dir;
+        Fresh();
+    }
+
+    /// <summary>The state of a new process, with what main.Main sets before the GUI starts.</summary>
+    static void Fresh()
+    {
+        foreach (var type in new[] { typeof(Input), typeof(MRMC_ALMEVIK_Input.MRMC_ALMEVIK_Input) })
+            foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => !f.IsLiteral && !f.IsInitOnly && f.FieldType != typeof(byte[])))
+                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+        Reset.Reset.ResetArrays();
+        foreach (var flag in typeof(Debugging.Debugging).GetFields().Where(f => f.FieldType == typeof(bool)))
+            flag.SetValue(null, false);
+        Shared.runANOVA = Shared.displayMainGUI = true;
+        MRMC_ANOVA.MRMC_ANOVA.doRRRC = MRMC_ANOVA.MRMC_ANOVA.doFRRC = MRMC_ANOVA.MRMC_ANOVA.doRRFC = true;
+        Params.InitParamRecMRMC();
+        FileNameData.FileNameData.disableFileMenuOpen = false;
+        Shared.defaultFileType = 0;
+        SetText(Shared.defaultDirectory, "");
+        Recat.recatType = 0;
+    }
+
+    public void Dispose()
+    {
+        Environment.CurrentDirectory = home;
+        Environment.SetEnvironmentVariable("STANDIN_LOG", null);
+        try { Directory.Delete(dir, true); } catch (IOException) { }
+    }
+
+    string Copy(string example)
+    {
+        string path = Path.Combine(dir, example);
+        File.Copy(Path.Combine(examples, example), path, true);
+        return path;
+    }
+
+    static void SetText(byte[] field, string text) => Character.CopyX9(field, 0, field.Length, Character.GetBytes(text), 0, text.Length);
+
+    static string Text(byte[] field) => Character.GetString(field, 0, field.Length).TrimEnd();
+
+    /// <summary>File > Open's work once the dialog has stored the name; its boxes go to boxes.</summary>
+    int Open(string path)
+    {
+        int error = 0;
+        SetText(FileNameData.FileNameData.fileName, path);
+        boxes.AddRange(Modal(() => Input.ProcessFile(ref error)));
+        return error;
+    }
+
+    /// <summary>Element (t, r, c) of a treatment x reader x case array.</summary>
+    static double At(double[] data, int t, int r, int c) => data[(t - 1) + Input.NumberOfTreatments * ((r - 1) + Input.NumberOfReaders * (c - 1))];
+
+    /// <summary>
+    /// Runs run while a timer hands each modal window that opens to answer (by default: closed),
+    /// and fails a window that stays open; gives the windows' captions.
+    /// </summary>
+    static List<string> Modal(Action run, Action<Form> answer = null)
+    {
+        var ticks = new Dictionary<Form, int>();
+        var captions = new List<string>();
+        Exception failure = null;
+        var timer = new System.Windows.Forms.Timer { Interval = 150 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+            {
+                ticks.TryGetValue(form, out int seen);
+                ticks[form] = seen + 1;
+                try
+                {
+                    if (seen == 0) { captions.Add(form.Text); if (answer != null) answer(form); else form.Close(); }
+                    else if (seen > 20) throw new InvalidOperationException("window stays open: " + form.Text);
+                }
+                catch (Exception x) { failure = failure ?? x; form.Close(); }
+            }
+        };
+        timer.Start();
+        try { run(); } finally { timer.Dispose(); }
+        if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
+        return captions;
+    }
+
+    string StandInLog()
+    {
+        string log = Path.Combine(dir, "standin.log");
+        Environment.SetEnvironmentVariable("STANDIN_LOG", log);
+        return log;
+    }
+
+    static string WaitFor(string log)
+    {
+        for (int i = 0; i < 100 && !(File.Exists(log) && new FileInfo(log).Length > 0); i++) Thread.Sleep(100);
+        return File.ReadAllText(log).Trim();
+    }
+
+    // Job 1
+    [Fact]
+    public void StartShowsTheSplashThenTheMainWindow()
+    {
+        var splash = new Splash();
+        var guard = new System.Windows.Forms.Timer { Interval = 10000 };
+        guard.Tick += (s, e) => splash.Close();
+        guard.Start();
+        var clock = Stopwatch.StartNew();
+        Application.Run(splash);
+        guard.Dispose();
+        Assert.InRange(clock.Elapsed.TotalSeconds, 1, 9);
+        using (var form = new MainForm())
+        {
+            form.Show();
+            Application.DoEvents();
+            Assert.Same(form.mainMenu1, form.Menu);
+            Assert.True(form.fileMenuItem.Enabled && form.fileOpenMenuItem.Enabled && form.helpMenuItem.Enabled);
+            Assert.False(form.runMenuItem.Enabled || form.viewMenuItem.Enabled || form.resetMenuItem.Enabled);
+            Assert.Equal("Selected input file will be displayed here.", form.mainFormStatusBar.Text);
+        }
+    }
+
+    // Job 2
+    [Fact]
+    public void CommandLineNamesAFileAndOptions()
+    {
+        Copy("lab_discrete.lrc");
+        int status = 0;
+        CL_Parser_NET.CL_Parser_NET.CL_Array = new[] { "ZalviRel.exe", "file=lab_discrete.lrc", "method=rscore", "type=spec", "spec=0.75" };
+        CL_Parser_NET.CL_Parser_NET.ParseCommandLineParams(ref status);
+        Assert.Equal(1, status);
+        Assert.Equal("lab_discrete.lrc", Text(Params.ParamRecMRMC.fileName));
+        Assert.Equal(3, Params.ParamRecMRMC.methodology);
+        Assert.Equal(2, Params.ParamRecMRMC.analysisType);
+        Assert.Equal(0.75, Params.ParamRecMRMC.specificity, 6);
+        // a bad value, and a file that is not there
+        foreach (string entry in new[] { "method=magic", "file=missing.lrc" })
+        {
+            CL_Parser_NET.CL_Parser_NET.CL_Array = new[] { "ZalviRel.exe", "file=lab_discrete.lrc", entry };
+            CL_Parser_NET.CL_Parser_NET.ParseCommandLineParams(ref status);
+            Assert.Equal(-1, status);
+        }
+    }
+
+    // Job 3: a broken file gives an error code and its box; both kinds of file give the same study
+    [Fact]
+    public void FileOpenReportsABrokenFileAndReadsBothKinds()
+    {
+        string broken = Path.Combine(dir, "broken.csv");
+        File.WriteAllText(broken, "NumberOfTreatments,1\nNumberOfNormalCases,2\nNumberOfAbnormalCases,2\n1\n2\n3\n4\n");
+        Assert.Equal(1, Open(broken));
+        Assert.Equal(new[] { "Input File Error" }, boxes);
+
+        Fresh(); // as the box says: exit and start again
+        Assert.Equal(0, Open(Copy("lab_discrete.lrc")));
+        Assert.Equal(new[] { 1, 2, 3, 30, 15, 0 }, new[] { Input.TypeOfInput, Input.NumberOfTreatments, Input.NumberOfReaders, Input.NumberOfCases, Input.NumberOfNormalCases, Input.ReverseConfidencePolarity });
+        Assert.Equal(new[] { 1.0, 5, 5 }, new[] { At(Input.InputData, 1, 1, 1), At(Input.InputData, 2, 2, 1), At(Input.InputData, 2, 3, 30) });
+        double[] lab = Input.InputData.ToArray();
+
+        Reset.Reset.ResetArrays();
+        Assert.Equal(0, Open(Copy("record_discrete.csv")));
+        Assert.Equal(new[] { 0, 2, 3, 30, 15, 5, 5 }, new[] { Input.TypeOfInput, Input.NumberOfTreatments, Input.NumberOfReaders, Input.NumberOfCases, Input.NumberOfNormalCases, Input.HighValue, Input.NumberOfCategories });
+        Assert.Equal(lab, Input.InputData);
+    }
+
+    // Job 3: File > Open through the dialog (the name typed into it and Open pressed)
+    [Fact]
+    public void FileOpenThroughTheDialogEnablesRunAndView()
+    {
+        string path = Copy("lab_discrete.lrc");
+        using (var form = new MainForm())
+        {
+            form.Show();
+            Modal(() => form.fileOpenMenuItem_Click(null, EventArgs.Empty), dialog =>
+            {
+                AllControls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                dialog.AcceptButton.PerformClick();
+            });
+            Assert.True(form.fileSet);
+            Assert.False(form.fileOpenMenuItem.Enabled || form.runAllMenuItem.Enabled);
+            Assert.True(form.runMenuItem.Enabled && form.runOptionsMenuItem.Enabled && form.viewMenuItem.Enabled && form.viewInputMenuItem.Enabled && form.resetMenuItem.Enabled);
+            Assert.StartsWith("Current input file: " + path, form.mainFormStatusBar.Text);
+            Assert.Equal(30, Input.NumberOfCases);
+        }
+    }
+
+    static IEnumerable<Control> AllControls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+
+    // Job 4
+    [Fact]
+    public void UserOptionsAreWrittenToTheIniFileAndReadBack()
+    {
+        SetText(Shared.defaultDirectory, dir);
+        Shared.defaultFileType = 1;
+        using (var form = new UserOptionsForm())
+        {
+            form.csvButton.Checked = true;
+            form.okButton_Click(null, EventArgs.Empty);
+        }
+        Assert.Equal(new[] { "datadir=" + dir, "filetype=csv" }, File.ReadAllLines("ixvenix.ini"));
+        SetText(Shared.defaultDirectory, "");
+        Shared.defaultFileType = 0;
+        INI_Handler_NET.INI_Handler_NET.ProcessINI();
+        Assert.Equal(dir, Text(Shared.defaultDirectory));
+        Assert.Equal(5, Shared.defaultFileType);
+    }
+
+    // Job 5: PROPROC on the partial area: an upper bound of 1.5 is refused through the error
+    // provider, 0.2 is taken; OK enables the run items and initialises recategorization
+    [Fact]
+    public void AnalysisOptionsValidateThePartialAreaBounds()
+    {
+        Assert.Equal(0, Open(Copy("lab_discrete.lrc")));
+        var refused = new List<bool>();
+        var errors = new List<string>();
+        using (var form = new MainForm())
+        {
+            form.fileSet = true;
+            Modal(() => form.runOptionsMenuItem_Click(null, EventArgs.Empty), dialog =>
+            {
+                var options = (AnalysisOptionsForm)dialog;
+                options.proprocButton.Checked = true;
+                options.partAreaButton.Checked = true;
+                options.paFPrbutton.Checked = true;
+                foreach (string bound in new[] { "1.5", "0.2" })
+                {
+                    options.paHighBoundTextBox.Text = bound;
+                    var e = new CancelEventArgs();
+                    options.paHighBoundTextBox_Validating(options.paHighBoundTextBox, e);
+                    refused.Add(e.Cancel);
+                    errors.Add(options.errorProvider1.GetError(options.paHighBoundTextBox));
+                    if (!e.Cancel) options.paHighBoundTextBox_Validated(options.paHighBoundTextBox, EventArgs.Empty);
+                }
+                options.okOptionButton.PerformClick();
+            });
+            Assert.Equal(new[] { true, false }, refused);
+            Assert.Equal(new[] { "Value out of range", "" }, errors);
+            Assert.Equal(new[] { 1, 3 }, new[] { Params.ParamRecMRMC.methodology, Params.ParamRecMRMC.analysisType });
+            Assert.Equal(0.2, Params.ParamRecMRMC.partialAreaUpperBoundary, 6);
+            Assert.True(form.optionsSet && form.runPseudovaluesMenuItem.Enabled && form.runAllMenuItem.Enabled && form.recatOptionsMenuItem.Enabled);
+            Assert.Equal(400, Recat.maxAllowedCategories);
+            Assert.Equal(Input.HighValue, Recat.recatNumCat);
+        }
+    }
+
+    // Job 6: ratings 1..10 into 5 even categories through the dialog; continuous ratings through
+    // the categorizer
+    [Fact]
+    public void RecategorizationRebinsAndCategorizes()
+    {
+        string ten = Path.Combine(dir, "ten.csv");
+        File.WriteAllText(ten, "NumberOfTreatments,1\nNumberOfReaders,1\nNumberOfNormalCases,3\nNumberOfAbnormalCases,3\nNumberOfCategories,10\nReverseConfidencePolarity,0\n1\n2\n3\n4\n9\n10\n");
+        Assert.Equal(0, Open(ten));
+        Recat.InitializeRecategorization();
+        using (var form = new MainForm())
+        {
+            Modal(() => form.recatOptionsMenuItem_Click(null, EventArgs.Empty), dialog =>
+            {
+                var options = (RecategorizationOptionsForm)dialog;
+                options.recatCheckBox.Checked = true;
+                options.to5EvenButton.Checked = true;
+                options.okButton.PerformClick();
+            });
+            Assert.False(form.recatOptionsMenuItem.Enabled);
+        }
+        Assert.Equal(new double[] { 1, 1, 2, 2, 5, 5 }, Input.RecategorizedData);
+        Assert.Equal(new[] { 5, 5 }, new[] { Recat.recatNumCat, Recat.recatHighValue });
+
+        Reset.Reset.ResetArrays();
+        Assert.Equal(0, Open(Copy("lab_continuous.lrc")));
+        double[] scores = Input.InputData.ToArray();
+        Recat.InitializeRecategorization();
+        int k = Input.HighValue;
+        Assert.True(k > 2 && k == Input.NumberOfCategories);
+        for (int t = 1; t <= 2; t++)
+            for (int r = 1; r <= 2; r++)
+                for (int i = 1; i <= 22; i++)
+                {
+                    double category = At(Input.InputData, t, r, i);
+                    Assert.True(category == Math.Floor(category) && category >= 1 && category <= k);
+                    for (int j = 1; j <= 22; j++)
+                        if (At(scores, t, r, i) < At(scores, t, r, j)) Assert.True(category <= At(Input.InputData, t, r, j));
+                }
+    }
+
+    /// <summary>Run > Pseudovalues on a freshly opened file with the given method.</summary>
+    double[] Pseudovalues(string path, int methodology, out double[] ratings)
+    {
+        Reset.Reset.ResetArrays();
+        Assert.Equal(0, Open(path));
+        ratings = Input.InputData.ToArray();
+        Params.ParamRecMRMC.methodology = methodology;
+        Recat.InitializeRecategorization();
+        bool fatal = false;
+        Assert.Empty(Modal(() => GetPseudovalues.Run(ref fatal)));
+        Assert.False(fatal);
+        return Input.Pool_Results.ToArray();
+    }
+
+    // Job 7: trapezoidal areas are the Mann-Whitney statistics; RSCORE's are close to them
+    [Fact]
+    public void PseudovaluesGiveTheReadersAreas()
+    {
+        string path = Copy("lab_discrete.lrc");
+        double[] trap = Pseudovalues(path, 0, out double[] x);
+        foreach (string output in new[] { "pseudo.csv", "pooled.csv", "plot.csv", "anova.txt" })
+            Assert.True(File.Exists(Path.Combine(dir, "lab_discrete trap norm area " + output)), output);
+        for (int t = 1; t <= 2; t++)
+            for (int r = 1; r <= 3; r++)
+            {
+                double wins = 0;
+                for (int i = 1; i <= 15; i++)
+                    for (int j = 16; j <= 30; j++)
+                        wins += At(x, t, r, j) > At(x, t, r, i) ? 1 : At(x, t, r, j) == At(x, t, r, i) ? 0.5 : 0;
+                Assert.Equal(wins / 225, trap[(t - 1) + 2 * (r - 1)], 10);
+            }
+
+        double[] rscore = Pseudovalues(path, 3, out x);
+        for (int i = 0; i < 6; i++)
+        {
+            Assert.InRange(rscore[i], 0.5, 1);
+            Assert.InRange(rscore[i] - trap[i], -0.05, 0.05);
+        }
+    }
+
+    // Job 9 (after Run > All)
+    [Fact]
+    public void ViewAnovaShowsTheReport()
+    {
+        Assert.Equal(0, Open(Copy("lab_discrete.lrc")));
+        Recat.InitializeRecategorization();
+        string log = StandInLog();
+        using (var form = new MainForm())
+        {
+            Assert.Empty(Modal(() => form.runAllMenuItem_Click(null, EventArgs.Empty)));
+            Assert.True(form.viewAnovaMenuItem.Enabled);
+            form.viewAnovaMenuItem_Click(null, EventArgs.Empty);
+        }
+        string anova = Path.Combine(dir, "lab_discrete trap norm area anova.txt");
+        Assert.Equal("Notepad.exe stand-in: " + anova, WaitFor(log).Split('\n')[0]);
+        Assert.Contains("Analysis 1: Random Readers and Random Cases", File.ReadAllText(anova));
+    }
+
+    // Job 10
+    [Fact]
+    public void HelpShowsAboutAndTheUserGuide()
+    {
+        string log = StandInLog();
+        using (var form = new MainForm())
+        {
+            Assert.Empty(Modal(() => form.helpAboutMenuItem_Click(null, EventArgs.Empty)));
+            AboutForm about = Application.OpenForms.OfType<AboutForm>().Single();
+            Assert.True(about.Visible && !about.Modal);
+            about.Close();
+            Assert.Empty(Modal(() => form.helpUserGuideMenuItem_Click(null, EventArgs.Empty)));
+        }
+        Assert.Equal("AcroRd32.exe stand-in: MRMC_ANOVA_Users_Guide_v1.pdf", WaitFor(log));
+    }
+
+    // Job 11, from the GUI start with a file named on the command line (main.Main's mode 1)
+    [Fact]
+    public void ResetPutsTheMenusBackAndFreesTheArrays()
+    {
+        Copy("lab_discrete.lrc");
+        SetText(Shared.inputName, "lab_discrete.lrc");
+        FileNameData.FileNameData.disableFileMenuOpen = true;
+        MainForm form = null;
+        Assert.Empty(Modal(() => form = new MainForm()));
+        using (form)
+        {
+            Assert.True(form.fileSet && form.runMenuItem.Enabled && form.runOptionsMenuItem.Enabled);
+            Assert.False(form.fileOpenMenuItem.Enabled);
+            Assert.Equal(30, Input.NumberOfCases);
+            form.resetMenuItem_Click(null, EventArgs.Empty);
+            Assert.True(form.fileOpenMenuItem.Enabled && form.fileOptionsMenuItem.Enabled);
+            Assert.False(form.runMenuItem.Enabled || form.viewMenuItem.Enabled || form.resetMenuItem.Enabled || form.fileSet);
+        }
+        Assert.False(Input.inputAllocated);
+        Assert.Null(Input.InputData);
+        Assert.Null(Input.Pool_Results);
+    }
+}
