@@ -152,6 +152,19 @@ public class JobTests : IDisposable
 
     // Job 2
     [Fact]
+    public void TheMarkerFileTurnsOnTheDebugLogAtStart()
+    {
+        File.WriteAllText("debug.zalriro", "");
+        using (var program = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(MainForm).Assembly.Location + "\"") { WorkingDirectory = dir, UseShellExecute = false }))
+        {
+            for (int i = 0; i < 100 && Directory.GetFiles(dir, "IXVENIX_Windows_*.debug.txt").Length == 0; i++)
+                Thread.Sleep(200);
+            program.Kill();
+        }
+        Assert.Single(Directory.GetFiles(dir, "IXVENIX_Windows_*.debug.txt"));
+    }
+
+    [Fact]
     public void CommandLineNamesAFileAndOptions()
     {
         Copy("lab_discrete.lrc");
