@@ -9,7 +9,7 @@ dotnet build ZalviRel.slnx -c Release -nologo -v q
 out=tests/ZalviRel.Tests/bin/Release/net48
 rm -f "$out/results.xml"
 set +e
-xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
   "$out/ZalviRel.Tests.dll" -parallel none -noshadow -xml "$out/results.xml"
 rc=$?
 set -e
