@@ -239,7 +239,7 @@ public sealed class Header
         offset += length;
     }
 
-    private static void WriteBlankLine(int line)
+    internal static void WriteBlankLine(int line)
     {
         int status = 0;
         long position = 0L, record = 0L;

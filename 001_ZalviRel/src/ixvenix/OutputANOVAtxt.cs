@@ -38,7 +38,7 @@ namespace ixvenix
             Text(304, "TREATMENT x READER ");
             WriteDepVar.ag();
             Finish(306, " ESTIMATES");
-            WriteBlankLine(307);
+            Header.WriteBlankLine(307);
             Line(308, "            Treatment");
             row = new Statement(309, "(1X, A6, 50I14)");
             row.Text("Reader", false);
@@ -50,11 +50,11 @@ namespace ixvenix
                 for (int i = 1; i <= t; i++) row.Real(Anova.MLE[Element(Anova._FVD_for_MLE, i, j)], i == t);
                 row.End();
             }
-            WriteBlankLine(317);
+            Header.WriteBlankLine(317);
             Text(318, "TREATMENT ");
             WritePluralDepVar.ah();
             Finish(320, " (averaged across readers)");
-            WriteBlankLine(321);
+            Header.WriteBlankLine(321);
             for (int i = 1; i <= t; i++) {
                 double sum = 0;
                 for (int j = 1; j <= r; j++) sum += Anova.MLE[Element(Anova._FVD_for_MLE, i, j)];
@@ -66,7 +66,7 @@ namespace ixvenix
 
             Banner(330, "*****                        ANOVA Tables                      *****");
             Line(334, "TREATMENT x READER x CASE ANOVA");
-            WriteBlankLine(335);
+            Header.WriteBlankLine(335);
             row = new Statement(336, "(1X, A6, A20, A8, A20)");
             row.Text("Source", false); row.Text("SS", false); row.Text("DF", false); row.Text("MS", true);
             row.End();
@@ -82,18 +82,18 @@ namespace ixvenix
             row.Real(Anova.SST + Anova.SSR + Anova.SSC + Anova.SSTR + Anova.SSTC + Anova.SSRC + Anova.SSTRC, false);
             row.Integer(t * r * c - 1, true);
             row.End();
-            WriteBlankLine(352);
+            Header.WriteBlankLine(352);
             Line(353, "READER x CASE ANOVA OF EACH TREATMENT (mean squares)");
-            WriteBlankLine(354);
+            Header.WriteBlankLine(354);
             Line(355, "                     Treatment");
             NumberHeading(356, t);
             MeanSquareRow("R", r - 1, Anova.TrtMSR, Anova._FVD_for_TrtMSR, t);
             MeanSquareRow("C", c - 1, Anova.TrtMSC, Anova._FVD_for_TrtMSC, t);
             MeanSquareRow("RC", (r - 1) * (c - 1), Anova.TrtMSRC, Anova._FVD_for_TrtMSRC, t);
 
-            WriteBlankLine(361);
+            Header.WriteBlankLine(361);
             Line(362, "VARIANCE COMPONENTS (DBM model)");
-            WriteBlankLine(363);
+            Header.WriteBlankLine(363);
             ValueRow("Var(R)", Anova.VarR);
             ValueRow("Var(C)", Anova.VarC);
             ValueRow("Var(T*R)", Anova.VarTR);
@@ -101,9 +101,9 @@ namespace ixvenix
             ValueRow("Var(R*C)", Anova.VarRC);
             ValueRow("Var(Error)", Anova.VarErr);
             if (Anova.showORVarComp) {
-                WriteBlankLine(371);
+                Header.WriteBlankLine(371);
                 Line(372, "VARIANCE COMPONENTS AND ERROR COVARIANCES (OR model)");
-                WriteBlankLine(373);
+                Header.WriteBlankLine(373);
                 ValueRow("Var(R)", Anova.ORVarR);
                 ValueRow("Var(T*R)", Anova.ORVarTR);
                 ValueRow("Cov1", Anova.ORCov1);
@@ -133,11 +133,11 @@ namespace ixvenix
             Line(404, "Dorfman DD, Berbaum KS, Metz CE. Receiver operating characteristic rating analysis:");
             Line(405, "generalization to the population of readers and patients with the jackknife method.");
             Line(406, "Investigative Radiology 1992; 27:723-731.");
-            WriteBlankLine(407);
+            Header.WriteBlankLine(407);
             Line(408, "Hillis SL, Obuchowski NA, Schartz KM, Berbaum KS. A comparison of the Dorfman-Berbaum-Metz");
             Line(409, "and Obuchowski-Rockette methods for receiver operating characteristic (ROC) data.");
             Line(410, "Statistics in Medicine 2005; 24:1579-1607.");
-            WriteBlankLine(411);
+            Header.WriteBlankLine(411);
             Line(412, "Hillis SL. A comparison of denominator degrees of freedom methods for multiple observer");
             Line(413, "ROC analysis. Statistics in Medicine 2007; 26:596-619.");
         }
@@ -156,11 +156,11 @@ namespace ixvenix
 
             Banner(430, title);
             Line(434, scope);
-            WriteBlankLine(435);
+            Header.WriteBlankLine(435);
             Text(436, "a) Test for H0: Treatments have the same ");
             WriteDepVar.ag();
             Finish(438, ".");
-            WriteBlankLine(439);
+            Header.WriteBlankLine(439);
             Text(440, "F");
             Write_F_DF.ai(ref dfNum, ref ddf, ref useSatt);
             row = new Statement(442, "(A, F10.4, A)", true);
@@ -171,9 +171,9 @@ namespace ixvenix
             WritePVal.af(ref pValue);
             Line(447, errorTerm);
 
-            WriteBlankLine(449);
+            Header.WriteBlankLine(449);
             Line(450, "b) 95% confidence intervals for treatment differences");
-            WriteBlankLine(451);
+            Header.WriteBlankLine(451);
             IntervalHeading(452, "Treatments", "Difference");
             int pair = 0;
             for (int i = 1; i < t; i++) {
@@ -193,9 +193,9 @@ namespace ixvenix
             }
             Line(469, errorTerm);
 
-            WriteBlankLine(471);
+            Header.WriteBlankLine(471);
             Line(472, "c) 95% confidence intervals for each treatment (reader x case ANOVA of the treatment)");
-            WriteBlankLine(473);
+            Header.WriteBlankLine(473);
             IntervalHeading(474, "Treatment", "Mean");
             for (int i = 1; i <= t; i++) {
                 row = new Statement(476, "(1X, I12, 2F12.6, F9.2, 2F12.6)");
@@ -221,17 +221,17 @@ namespace ixvenix
             bool useSatt = false;
             Statement row;
 
-            WriteBlankLine(500);
+            Header.WriteBlankLine(500);
             Line(501, "d) Treatment x case ANOVA of each reader");
-            WriteBlankLine(502);
+            Header.WriteBlankLine(502);
             if (Anova.showTxC) {
                 Line(504, "TREATMENT x CASE ANOVA OF EACH READER (mean squares)");
-                WriteBlankLine(505);
+                Header.WriteBlankLine(505);
                 Line(506, "                     Reader");
                 NumberHeading(507, r);
                 MeanSquareRow("T", t - 1, Anova.RdrMST, Anova._FVD_for_RdrMST, r);
                 MeanSquareRow("TC", (t - 1) * (c - 1), Anova.RdrMSTC, Anova._FVD_for_RdrMSTC, r);
-                WriteBlankLine(510);
+                Header.WriteBlankLine(510);
             }
             for (int j = 1; j <= r; j++) {
                 double pValue = Anova.RdrP[Element(Anova._FVD_for_RdrP, j)];
@@ -248,7 +248,7 @@ namespace ixvenix
                 row.End();
                 WritePVal.af(ref pValue);
             }
-            WriteBlankLine(527);
+            Header.WriteBlankLine(527);
             row = new Statement(528, "(1X, A6, A12, 2A12, A9, 2A12)");
             row.Text("Reader", false); row.Text("Treatments", false); row.Text("Difference", false);
             row.Text("StdErr", false); row.Text("DF", false); row.Text("Lower", false); row.Text("Upper", true);
@@ -276,11 +276,11 @@ namespace ixvenix
 
         private static void Banner(int line, string title)
         {
-            WriteBlankLine(line);
+            Header.WriteBlankLine(line);
             Line(line + 1, Rule);
             Line(line + 2, title);
             Line(line + 3, Rule);
-            WriteBlankLine(line + 4);
+            Header.WriteBlankLine(line + 4);
         }
 
         private static void IntervalHeading(int line, string first, string estimate)
@@ -347,14 +347,6 @@ namespace ixvenix
             Statement statement = new Statement(line, "(A)");
             statement.Text(text, true);
             statement.End();
-        }
-
-        private static void WriteBlankLine(int line)
-        {
-            int status = 0;
-            long position = 0L, record = 0L;
-            ListDirected.jwe_ilst(LastItem, 1, 0, OutputUnit, 1, null, 0, line, 0, ref status, 0L, ref position, null, ref record, 0L, 0L, 0, 0L, 0);
-            ListDirected.jwe_ilst(0, ref status, ref position, ref record);
         }
 
         private static int Element(FortranVariableDescriptor descriptor, int i)
