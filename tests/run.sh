@@ -9,10 +9,12 @@ dotnet build ZalviRel.slnx -c Release -nologo -v q
 out=tests/ZalviRel.Tests/bin/Release/net48
 rm -f "$out/results.xml"
 set +e
-xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+# a hung run fails here within minutes instead of at CI's limit (it takes under one)
+timeout -k 10 300 xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
   "$out/ZalviRel.Tests.dll" -parallel none -noshadow -xml "$out/results.xml"
 rc=$?
 set -e
+[ -f "$out/results.xml" ] || { echo "xunit did not finish (exit $rc)"; exit 1; }
 python3 - "$out/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
 a = ET.parse(sys.argv[1]).getroot().find("assembly")

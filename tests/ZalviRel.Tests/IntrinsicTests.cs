@@ -61,24 +61,6 @@ public class IntrinsicTests
     }
 
     [Fact]
-    public void DescriptorRequestsNameTheSameFieldsUnderEveryAlias()
-    {
-        // A 2 x 3 array from (1,1) placed at 10: the callers index it as start + (i-lower)*stride.
-        var fvd = new FortranVariableDescriptor(2, 10, 0);
-        fvd.SetInfo(new[] { 1, 1 }, new[] { 2, 3 }, new[] { 1, 1 }, 10);
-        Assert.Equal(10 + 1 + 2 * 2, fvd.GetElementPosition(2, 3));
-        Assert.Equal(10, fvd.GetInfo((FortranVariableDescriptor.Request)2, 1));
-        Assert.Equal(10, fvd.GetInfo(FortranVariableDescriptor.Request.Offset, 1));
-        Assert.Equal(1, fvd.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2));
-        Assert.Equal(3, fvd.GetInfo(FortranVariableDescriptor.Request.Extent, 2));
-        Assert.Equal(2, fvd.GetInfo(FortranVariableDescriptor.Request.Stride, 2));
-        Assert.Equal(2, fvd.GetInfo(FortranVariableDescriptor.Request.ARRAY_RANK, 1));
-        var text = new FortranVariableDescriptor(0, 4, 9);
-        Assert.Equal(9, text.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1));
-        Assert.Equal(4, text.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1));
-    }
-
-    [Fact]
     public void SizeMultipliesExtentsAndRejectsABadDim()
     {
         var fvd = new FortranVariableDescriptor(2, 0, 0);

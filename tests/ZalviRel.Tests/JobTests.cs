@@ -85,8 +85,9 @@ public class JobTests : IDisposable
     static double At(double[] data, int t, int r, int c) => data[(t - 1) + Input.NumberOfTreatments * ((r - 1) + Input.NumberOfReaders * (c - 1))];
 
     /// <summary>
-    /// Runs run while a timer hands each modal window that opens to answer (by default: closed),
-    /// and fails a window that stays open; gives the windows' captions.
+    /// Runs run while a timer hands the first modal window that opens to answer and closes every
+    /// other, and fails a window that stays open; gives the windows' captions. The answer runs
+    /// after the tick, in the window's own loop, so a box that it opens is seen and closed too.
     /// </summary>
     static List<string> Modal(Action run, Action<Form> answer = null)
     {
@@ -100,14 +101,21 @@ public class JobTests : IDisposable
             {
                 ticks.TryGetValue(form, out int seen);
                 ticks[form] = seen + 1;
-                try
+                if (seen == 0)
                 {
-                    if (seen == 0) { captions.Add(form.Text); if (answer != null) answer(form); else form.Close(); }
-                    else if (seen > 20) throw new InvalidOperationException("window stays open: " + form.Text);
+                    captions.Add(form.Text);
+                    Action<Form> act = answer ?? (f => f.Close());
+                    answer = null;
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        try { act(form); }
+                        catch (Exception x) { Fail(form, x); }
+                    }));
                 }
-                catch (Exception x) { failure = failure ?? x; form.Close(); }
+                else if (seen > 20) Fail(form, new InvalidOperationException("window stays open: " + form.Text));
             }
         };
+        void Fail(Form form, Exception x) { failure = failure ?? x; form.Close(); }
         timer.Start();
         try { run(); } finally { timer.Dispose(); }
         if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
@@ -211,12 +219,13 @@ public class JobTests : IDisposable
     public void FileOpenThroughTheDialogEnablesRunAndView()
     {
         string path = Copy("lab_discrete.lrc");
+        SetText(Shared.defaultDirectory, dir); // the default data folder, as File > Options stores it
         using (var form = new MainForm())
         {
             form.Show();
             Modal(() => form.fileOpenMenuItem_Click(null, EventArgs.Empty), dialog =>
             {
-                AllControls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                AllControls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = "lab_discrete.lrc";
                 dialog.AcceptButton.PerformClick();
             });
             Assert.True(form.fileSet);
