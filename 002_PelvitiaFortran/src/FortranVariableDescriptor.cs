@@ -246,7 +246,7 @@ namespace Pelvitia.Fortran
 							int[] Strides,
 							int StartSubscript)
 		{
-			int i;
+			int i, Product = 1;
 			
 			this.Lowers = Lowers;
 			this.Uppers = Uppers;
@@ -254,9 +254,9 @@ namespace Pelvitia.Fortran
 			// Integer division truncates and Max clamps empty extents to 0; for example, bounds
 			// 1..10 with stride 3 give 10/3 = 3.
 			Sizes[0] = System.Math.Max((Uppers[0]-Lowers[0]+1)/Strides[0],0);
-            // The first factor is the stride itself, and each later factor is the previous size
-            // times its own stride. This is column-major layout, so ElementNumber is not updated
-            // here.
+            // The first factor is the stride itself, and each later factor is the product of all
+            // earlier sizes times its own stride. This is column-major layout, so ElementNumber is
+            // not updated here.
             Factors[0] = Strides[0];
 
             for(i=1;i<DimensionNumber;i++)
@@ -264,7 +264,8 @@ namespace Pelvitia.Fortran
 				Sizes[i] = System.Math.Max((Uppers[i]-Lowers[i]+1)/Strides[i],0);
                 // This depends on Sizes[i-1] already being computed, so the loop has to run upward
                 // from dimension 1.
-                Factors[i] = Sizes[i-1] * Strides[i];
+                Product *= Sizes[i-1];
+                Factors[i] = Product * Strides[i];
 			}
 
             this.StartSubscript = StartSubscript;
@@ -332,7 +333,7 @@ namespace Pelvitia.Fortran
 			Lowers[2] = Lower3;
 			Uppers[2] = Upper3;
 			Sizes[2] = System.Math.Max((Upper3-Lower3+1)/Stride3,0);
-			Factors[2] = Sizes[1] * Stride3;
+			Factors[2] = Sizes[0] * Sizes[1] * Stride3;
 			
 			this.StartSubscript = StartSubscript;
 		}

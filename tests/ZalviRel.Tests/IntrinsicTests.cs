@@ -75,6 +75,20 @@ public class IntrinsicTests
     }
 
     [Fact]
+    public void SetInfoGivesEachElementOfA2By3By4ArrayItsOwnOffset()
+    {
+        var fromArrays = new FortranVariableDescriptor(3, 0, 0);
+        fromArrays.SetInfo(new[] { 1, 1, 1 }, new[] { 2, 3, 4 }, new[] { 1, 1, 1 }, 0);
+        var fromBounds = new FortranVariableDescriptor(3, 0, 0);
+        fromBounds.SetInfo(1, 2, 1, 1, 3, 1, 1, 4, 1, 0);
+        foreach (var fvd in new[] { fromArrays, fromBounds })
+        {
+            Assert.Equal(6, fvd.GetElementPosition(1, 1, 2));
+            Assert.Equal(23, fvd.GetElementPosition(2, 3, 4));
+        }
+    }
+
+    [Fact]
     public void NumericRulesTheProgramUses()
     {
         // Write_F_DF rounds half away from zero; AIF_Format counts digits as 1 + FLOOR(LOG10(n)).
