@@ -22,10 +22,10 @@ namespace Pelvitia.Fortran.Intrinsic
         // Past this bound on the real part the result is NaN, not a cosine computed on a value
         // whose fraction has been lost.
         bool unusual1 = (Math.Abs(rx) >= 8.23e5f);
-        // Past this bound on the imaginary part, cosh and sinh are taken as overflowing in single
-        // precision, and only the signs of cos and sin of the real part decide which infinities
-        // come back.
-        bool unusual2 = (Math.Abs(ix) >= 89.415f);
+        // Past this bound on the imaginary part, cosh and sinh overflow even in double precision,
+        // and only the signs of cos and sin of the real part decide which infinities come back;
+        // a zero sine (real part zero) leaves the imaginary part zero.
+        bool unusual2 = (Math.Abs(ix) >= 710.475f);
 
         if (unusual1 || unusual2)
         {
@@ -47,7 +47,7 @@ namespace Pelvitia.Fortran.Intrinsic
             // the sign of ix.
             int s5 = -s2 * s1;
             result.RealPart = (s4 == 1) ? float.PositiveInfinity : float.NegativeInfinity;
-            result.ImaginaryPart = (s5 == 1) ? float.PositiveInfinity : float.NegativeInfinity;
+            result.ImaginaryPart = (b == 0f) ? -b * s1 : (s5 == 1) ? float.PositiveInfinity : float.NegativeInfinity;
             return result;
             }
         }
@@ -101,7 +101,7 @@ namespace Pelvitia.Fortran.Intrinsic
             int s4 = s3;
             int s5 = -s2 * s1;
             result.RealPart = (s4 == 1) ? Double.PositiveInfinity : Double.NegativeInfinity;
-            result.ImaginaryPart = (s5 == 1) ? Double.PositiveInfinity : Double.NegativeInfinity;
+            result.ImaginaryPart = (b == 0d) ? -b * s1 : (s5 == 1) ? Double.PositiveInfinity : Double.NegativeInfinity;
             return result;
             }
         }

@@ -170,7 +170,7 @@ namespace Pelvitia.Fortran.Intrinsic
 
         // These are float bounds for quarter turns; each is the radian bound divided by pi/2.
         bool unusual1 = (Math.Abs(yr) >= 5.24e5f);
-        bool unusual2 = (Math.Abs(yi) >= 56.92f);
+        bool unusual2 = (Math.Abs(yi) >= 452.3f);
 
         if (unusual1 || unusual2)
         {
@@ -185,14 +185,14 @@ namespace Pelvitia.Fortran.Intrinsic
             float a = jwe_Cosq(yr);
             float b = Sinq.jwe_Sinq(yr);
             // The imaginary part is -sinq*sinh, so its sign is minus the sign of sin times the
-            // sign of the imaginary input.
+            // sign of the imaginary input. A part whose cosq or sinq is zero stays zero.
             int s1 = (yi > 0d) ? 1 : -1;
             int s2 = (b >= 0d) ? 1 : -1;
             int s3 = (a >= 0d) ? 1 : -1;
             int s4 = s3;
             int s5 = -s2 * s1;
-            result.RealPart = (s4 == 1) ? (float.PositiveInfinity) : ( float.NegativeInfinity);
-            result.ImaginaryPart = (s5 == 1) ? (float.PositiveInfinity) : (float.NegativeInfinity);
+            result.RealPart = (a == 0f) ? a : (s4 == 1) ? (float.PositiveInfinity) : ( float.NegativeInfinity);
+            result.ImaginaryPart = (b == 0f) ? -b * s1 : (s5 == 1) ? (float.PositiveInfinity) : (float.NegativeInfinity);
             return result;
             }
         }
@@ -244,8 +244,8 @@ namespace Pelvitia.Fortran.Intrinsic
             int s3 = (a >= 0d) ? 1 : -1;
             int s4 = s3;
             int s5 = -s2 * s1;
-            result.RealPart = (s4 == 1) ? (double.PositiveInfinity) : ( double.NegativeInfinity);
-            result.ImaginaryPart = (s5 == 1) ? (double.PositiveInfinity) : (double.NegativeInfinity);
+            result.RealPart = (a == 0d) ? a : (s4 == 1) ? (double.PositiveInfinity) : ( double.NegativeInfinity);
+            result.ImaginaryPart = (b == 0d) ? -b * s1 : (s5 == 1) ? (double.PositiveInfinity) : (double.NegativeInfinity);
             return result;
             }
         }

@@ -281,9 +281,9 @@ namespace Pelvitia.Fortran.Intrinsic
             float i = x.ImaginaryPart;
 
             // A real part this large gives NaN; past the imaginary limit the hyperbolic terms
-            // overflow.
+            // overflow even in double precision.
             bool bXExceedsLimit1 = (Math.Abs(r) >= 524000.0f);
-            bool bXExceedsLimit2 = (Math.Abs(i) >= 56.92f);
+            bool bXExceedsLimit2 = (Math.Abs(i) >= 452.3f);
             if (bXExceedsLimit1 || bXExceedsLimit2)
             {
                 if (bXExceedsLimit1)
@@ -300,12 +300,13 @@ namespace Pelvitia.Fortran.Intrinsic
                 int ceta = (sX >= 0.0) ? 1 : -1;
                 int csai = (cX >= 0.0) ? 1 : -1;
 
-                // In the overflow case only signs are computed, from the quarter-turn cosine and
-                // sine of the real part and the sign of the imaginary part.
-                int eenbu = csai;
-                int zikkubu = -1 * ceta * rho;
-                ans.RealPart = (eenbu == 1) ? float.PositiveInfinity : float.NegativeInfinity;
-                ans.ImaginaryPart = (zikkubu == 1) ? float.PositiveInfinity : float.NegativeInfinity;
+                // In the overflow case only signs are computed, as in the branch below: the real
+                // part takes the sign of the quarter-turn sine, the imaginary part that of the
+                // cosine times the sign of the imaginary part. A zero sine or cosine stays zero.
+                int eenbu = ceta;
+                int zikkubu = csai * rho;
+                ans.RealPart = (sX == 0f) ? sX : (eenbu == 1) ? float.PositiveInfinity : float.NegativeInfinity;
+                ans.ImaginaryPart = (cX == 0f) ? cX * rho : (zikkubu == 1) ? float.PositiveInfinity : float.NegativeInfinity;
 
                 return ans;
             }
@@ -352,11 +353,11 @@ namespace Pelvitia.Fortran.Intrinsic
                 int ceta = (sX >= 0.0) ? 1 : -1;
                 int csai = (cX >= 0.0) ? 1 : -1;
 
-                int eenbu = csai;
-                int zikkubu = -1 * ceta * rho;
+                int eenbu = ceta;
+                int zikkubu = csai * rho;
 
-                ans.RealPart = (eenbu == 1) ? double.PositiveInfinity : double.NegativeInfinity;
-                ans.ImaginaryPart = (zikkubu == 1) ? double.PositiveInfinity : double.NegativeInfinity;
+                ans.RealPart = (sX == 0d) ? sX : (eenbu == 1) ? double.PositiveInfinity : double.NegativeInfinity;
+                ans.ImaginaryPart = (cX == 0d) ? cX * rho : (zikkubu == 1) ? double.PositiveInfinity : double.NegativeInfinity;
 
                 return ans;
             }

@@ -89,6 +89,19 @@ public class IntrinsicTests
     }
 
     [Fact]
+    public void ComplexCosAndSinqPastTheOverflowBoundKeepZerosFiniteValuesAndSigns()
+    {
+        // cos(i y) = cosh y, with a zero imaginary part; cos(x + i y) is finite where cos x is small enough.
+        Assert.Equal(0f, Cos.jwe_Cos(new Complex(0f, 1000f)).ImaginaryPart);
+        Assert.InRange(Cos.jwe_Cos(new Complex(1.5707964f, 89.5f)).RealPart, -1e32f, -1e30f);
+        // sinq(x + i y) = sinq x cosh(pi y/2) + i cosq x sinh(pi y/2).
+        Assert.Equal(float.PositiveInfinity, Sinq.jwe_Sinq(new Complex(0.5f, 500f)).ImaginaryPart);
+        var d = Sinq.jwe_Sinq(new DoubleComplex(1.5, 500));
+        Assert.Equal(double.PositiveInfinity, d.RealPart);
+        Assert.Equal(double.NegativeInfinity, d.ImaginaryPart);
+    }
+
+    [Fact]
     public void NumericRulesTheProgramUses()
     {
         // Write_F_DF rounds half away from zero; AIF_Format counts digits as 1 + FLOOR(LOG10(n)).
