@@ -70,6 +70,10 @@ namespace Pelvitia.Fortran.Intrinsic
                 }
             }
 
+            // Infinity and NaN have no cosine.
+            if (ix >= 0x7f800000)
+                return float.NaN;
+
             // At 2^23 and above every float is an integer, so the result depends only on the value
             // mod 4. For example, 2^23 + 2 gives -1.
             int j;
@@ -132,6 +136,8 @@ namespace Pelvitia.Fortran.Intrinsic
             }
             else
             {
+                if (double.IsNaN(abs_x) || double.IsInfinity(abs_x))
+                    return double.NaN;
                 int ia;
                 // This reads the high word of the double: the exponent above 2^52 says how far to
                 // shift the low word to expose the value mod 4.

@@ -135,6 +135,10 @@ namespace Pelvitia.Fortran.Intrinsic
                 }
             }
 
+            // Infinity and NaN have no sine.
+            if (lx_hi >= 0x7f800000)
+                return float.NaN;
+
             // From 2^23 on, every float is an integer, so only n mod 4 matters.
             r = ( float )(ix > 0 ? x : -x );
             uint l = (uint)(BitConverter.ToUInt32(BitConverter.GetBytes(r), 0));
@@ -241,6 +245,9 @@ namespace Pelvitia.Fortran.Intrinsic
 
                 return x >= 0 ? s : -s;
             }
+
+            if (double.IsNaN(absx) || double.IsInfinity(absx))
+                return double.NaN;
 
             r = absx ;
             // The high word's exponent gives the shift above 52, capped at 2 as in the float
