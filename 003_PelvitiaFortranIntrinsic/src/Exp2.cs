@@ -20,7 +20,7 @@ public class Exp2
 				return 0;
 			}
 			// Positive inputs beyond the threshold overflow to infinity.
-			if(i>=0x42ff8000){
+			if(i>=0x43000000){
 				
 				return float.PositiveInfinity;
 			}

@@ -369,7 +369,7 @@ public class FloatingpointCalculation
 				
 				return 0;
 			}
-			if(i>=0x42ff8000){
+			if(i>=0x43000000){
 				
 				return float.PositiveInfinity;
 			}
