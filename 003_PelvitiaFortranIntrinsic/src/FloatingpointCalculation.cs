@@ -200,6 +200,7 @@ public class FloatingpointCalculation
 					else
 						return -t;
 				}
+				if(Aint.jwe_Aint(y/2)!=y/2)return float.NegativeInfinity;
 			}else{
 				return float.NaN;
 			}
@@ -247,6 +248,7 @@ public class FloatingpointCalculation
 					if(c!=d)a = -a;
 					return a;
 				}
+				if(Aint.jwe_Aint(y/2)!=y/2)return double.NegativeInfinity;
 			}else{
 				return double.NaN;
 			}
