@@ -134,7 +134,7 @@ namespace Pelvitia.Fortran.Intrinsic{
 	if( (sgn == 0) && (ix != 0) && (ix != Int64.MinValue)){	/* x>0		*/
 	  return 1;
 	}
-	if (ix == Int64.MinValue){
+	if (sgn != 0 && ix == 0){
 	  return x;
 	}
 	return 0;
