@@ -8,12 +8,12 @@ namespace Pelvitia.Fortran.Intrinsic
         public static Complex jwe_Log(Complex x)
         {
             double ab = Abs.jwe_Abs(x);
-            // A zero magnitude skips Math.Log and returns a fixed result: real part positive
+            // A zero magnitude skips Math.Log and returns a fixed result: real part negative
             // infinity, imaginary part NaN.
             if (ab == 0)
             {
                 Complex res = new Complex();
-                res.RealPart = Single.PositiveInfinity;
+                res.RealPart = Single.NegativeInfinity;
                 res.ImaginaryPart = Single.NaN;
                 return res;
             }
@@ -31,7 +31,7 @@ namespace Pelvitia.Fortran.Intrinsic
             if (ab == 0)
             {
                 DoubleComplex res = new DoubleComplex();
-                res.RealPart = Double.PositiveInfinity;
+                res.RealPart = Double.NegativeInfinity;
                 res.ImaginaryPart = Double.NaN;
                 return res;
             }
