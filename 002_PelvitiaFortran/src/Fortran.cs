@@ -203,9 +203,10 @@ namespace Pelvitia.Fortran {
     public class FortranCOMPLEX4Marshaler : UnexpectedMethods, ICustomMarshaler {
         
         /// <summary>
-        /// Shared scratch buffer that grows and never shrinks, and it is static. CleanUpNativeData
-        /// reuses whatever buffer is current at that moment.
+        /// Scratch buffer that grows and never shrinks, one per thread. CleanUpNativeData
+        /// reuses whatever buffer is current on its thread at that moment.
         /// </summary>
+        [ThreadStatic]
         static float[] work_array = null;
         
         static FortranCOMPLEX4Marshaler marshaler = null;
@@ -214,7 +215,7 @@ namespace Pelvitia.Fortran {
         /// Maps each native block to the managed array it came from, so CleanUpNativeData can copy
         /// results back into that array. The Add call throws on a duplicate key.
         /// </summary>
-        static System.Collections.Hashtable ManagedObj_save = new System.Collections.Hashtable();
+        static System.Collections.Hashtable ManagedObj_save = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
         
         /// <summary>
         /// The cookie is ignored and one shared instance is returned.
@@ -264,11 +265,12 @@ namespace Pelvitia.Fortran {
     }
     public class FortranCOMPLEX8Marshaler : UnexpectedMethods, ICustomMarshaler {
         
+        [ThreadStatic]
         static double[] work_array = null;
         
         static FortranCOMPLEX8Marshaler marshaler = null;
         
-        static System.Collections.Hashtable ManagedObj_save = new System.Collections.Hashtable();
+        static System.Collections.Hashtable ManagedObj_save = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
 
         public static ICustomMarshaler GetInstance(string cookie)
         {
@@ -309,11 +311,12 @@ namespace Pelvitia.Fortran {
     }
     public class FortranLOGICAL4Marshaler : UnexpectedMethods, ICustomMarshaler {
         
+        [ThreadStatic]
         static int[] work_array = null;
         
         static FortranLOGICAL4Marshaler marshaler = null;
         
-        static System.Collections.Hashtable ManagedObj_save = new System.Collections.Hashtable();
+        static System.Collections.Hashtable ManagedObj_save = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
     
         public static ICustomMarshaler GetInstance(string cookie)
         {
