@@ -123,21 +123,17 @@ namespace Pelvitia.Fortran.Attributes
             get { return iselemental; }
         }
 
-        /// <summary>
-        /// These three getters are private, so reflection over public members sees only IsElemental
-        /// among the flags.
-        /// </summary>
-        private bool IsPure
+        public bool IsPure
         {
             get { return ispure; }
         }
 
-        private bool IsRecursive
+        public bool IsRecursive
         {
             get { return isrecursive; }
         }
 
-        private bool IsOverridable
+        public bool IsOverridable
         {
             get { return isoverridable; }
         }
