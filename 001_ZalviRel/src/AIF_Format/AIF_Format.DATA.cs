@@ -4,8 +4,8 @@ namespace AIF_Format
     {
         /// <summary>
         /// Fills the edit-descriptor tables, each slot blank-padded to the table's code width:
-        /// AFMT slot n is An (slot 0 is A1), IFMT slot n is In (slot 0 is I1), and FFMTd slot n is
-        /// F(n+d).d, n being the integer digits plus one.
+        /// AFMT slot n is An (slot 0 is A1), IFMT slot n is In (slot 0 is I1), and FFMTd holds
+        /// slots 1 to 10 from byte 0, slot n being F(n+d).d, n the integer digits plus one.
         /// </summary>
         private static void _set_DATA()
         {
@@ -19,7 +19,7 @@ namespace AIF_Format
                 Pelvitia.Fortran.Character.CopyX9(IFMT, n * 2, 2, Pelvitia.Fortran.Character.GetBytes("I" + System.Math.Max(n, 1)), 0, 2);
                 for (int d = 0; d < 6; d++)
                 {
-                    byte[] code = Pelvitia.Fortran.Character.GetBytes("F" + (System.Math.Max(n, 1) + d) + "." + d);
+                    byte[] code = Pelvitia.Fortran.Character.GetBytes("F" + (n + 1 + d) + "." + d);
                     Pelvitia.Fortran.Character.CopyX9(ffmt[d], n * 5, 5, code, 0, code.Length);
                 }
             }

@@ -141,10 +141,10 @@ namespace AIF_Format
                     return fCodeStr;
             }
 
-            // Each table holds five-byte codes back to back, so slot lrg starts at byte lrg*5. At
-            // 50 bytes per table, slot 10 and above, meaning values of about 1e9 and up, fall past
-            // the end.
-            Pelvitia.Fortran.Character.CopyX9(fCodeStr, 0, 5, fcode, lrg * 5, 5);
+            // Each table holds five-byte codes back to back from slot 1, so slot lrg starts at byte
+            // (lrg-1)*5. At 50 bytes per table, slot 11 and above, meaning values of 1e9 and up,
+            // fall past the end.
+            Pelvitia.Fortran.Character.CopyX9(fCodeStr, 0, 5, fcode, (lrg - 1) * 5, 5);
 
             return fCodeStr;
         }
