@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Pelvitia.Fortran.Attributes;
 using Pelvitia.Fortran;
 using Pelvitia.Fortran.IO;
@@ -234,9 +235,13 @@ byte[] paramName = new byte[MaxFieldNameLength];
 				{
 					Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 					// This parses the full value text, not the 10-byte copy, so long numbers keep
-					// all their digits. A malformed number throws here and is not reported through
-					// parseError. The same holds for the other numeric settings below.
-					ParamsMRMC.ParamsMRMC.ParamRecMRMC.specificity = double.Parse(EntryStrings[1]);
+					// all their digits. The decimal mark is a point in any culture. A malformed
+					// number sets parseError and leaves the setting as it was. The same holds for
+					// the other numeric settings below.
+					if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double specificityValue))
+						ParamsMRMC.ParamsMRMC.ParamRecMRMC.specificity = specificityValue;
+					else
+						parseError = true;
 					if (Debugging.Debugging.Debug)
 					Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%specificity"), paramName, new FortranVariableDescriptor (0,0,24), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 				}
@@ -245,7 +250,10 @@ byte[] paramName = new byte[MaxFieldNameLength];
 					if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("sens"), 0, 4) == 0) 
 					{
 						Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
-						ParamsMRMC.ParamsMRMC.ParamRecMRMC.sensitivity = double.Parse(EntryStrings[1]);
+						if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double sensitivityValue))
+							ParamsMRMC.ParamsMRMC.ParamRecMRMC.sensitivity = sensitivityValue;
+						else
+							parseError = true;
 						if (Debugging.Debugging.Debug)
 						Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%sensitivity"), paramName, new FortranVariableDescriptor (0,0,24), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 					}
@@ -285,7 +293,10 @@ byte[] paramName = new byte[MaxFieldNameLength];
 							if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("ccthresh"), 0, 8) == 0) 
 							{
 								Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
-								ParamsMRMC.ParamsMRMC.ParamRecMRMC.chanceCrossingThreshold = double.Parse(EntryStrings[1]);
+								if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double chanceCrossingThresholdValue))
+									ParamsMRMC.ParamsMRMC.ParamRecMRMC.chanceCrossingThreshold = chanceCrossingThresholdValue;
+								else
+									parseError = true;
 								if (Debugging.Debugging.Debug)
 								Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%chanceCrossingThreshold"), paramName, new FortranVariableDescriptor (0,0,36), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 							}
@@ -294,7 +305,10 @@ byte[] paramName = new byte[MaxFieldNameLength];
 								if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("1pdelta"), 0, 7) == 0) 
 								{
 									Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
-									ParamsMRMC.ParamsMRMC.ParamRecMRMC.desiredDeltaRatio = double.Parse(EntryStrings[1]);
+									if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double desiredDeltaRatioValue))
+										ParamsMRMC.ParamsMRMC.ParamRecMRMC.desiredDeltaRatio = desiredDeltaRatioValue;
+									else
+										parseError = true;
 									if (Debugging.Debugging.Debug)
 									Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%desiredDeltaRatio"), paramName, new FortranVariableDescriptor (0,0,30), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 								}
@@ -304,8 +318,11 @@ byte[] paramName = new byte[MaxFieldNameLength];
 									{
 										Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 										// This is read as an integer. A decimal value such as
-										// "1.5" throws.
-										ParamsMRMC.ParamsMRMC.ParamRecMRMC.partialAreaType = int.Parse(EntryStrings[1]);
+										// "1.5" is a parse error.
+										if (int.TryParse(EntryStrings[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out int partialAreaTypeValue))
+											ParamsMRMC.ParamsMRMC.ParamRecMRMC.partialAreaType = partialAreaTypeValue;
+										else
+											parseError = true;
 										if (Debugging.Debugging.Debug)
 										Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%partialAreaType"), paramName, new FortranVariableDescriptor (0,0,28), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 									}
@@ -314,7 +331,10 @@ byte[] paramName = new byte[MaxFieldNameLength];
 										if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("palowb"), 0, 6) == 0) 
 										{
 											Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
-											ParamsMRMC.ParamsMRMC.ParamRecMRMC.partialAreaLowerBoundary = double.Parse(EntryStrings[1]);
+											if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double partialAreaLowerBoundaryValue))
+												ParamsMRMC.ParamsMRMC.ParamRecMRMC.partialAreaLowerBoundary = partialAreaLowerBoundaryValue;
+											else
+												parseError = true;
 											if (Debugging.Debugging.Debug)
 											Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%partialAreaLowerBoundary"), paramName, new FortranVariableDescriptor (0,0,37), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 										}
@@ -323,7 +343,10 @@ byte[] paramName = new byte[MaxFieldNameLength];
 											if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("pahighb"), 0, 7) == 0) 
 											{
 												Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
-												ParamsMRMC.ParamsMRMC.ParamRecMRMC.partialAreaUpperBoundary = double.Parse(EntryStrings[1]);
+												if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double partialAreaUpperBoundaryValue))
+													ParamsMRMC.ParamsMRMC.ParamRecMRMC.partialAreaUpperBoundary = partialAreaUpperBoundaryValue;
+												else
+													parseError = true;
 												if (Debugging.Debugging.Debug)
 												Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%partialAreaUpperBoundary"), paramName, new FortranVariableDescriptor (0,0,37), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 											}
