@@ -76,6 +76,7 @@ public sealed class LABROC4CollapseMRMC
             {
                 FreqNoise[noiseBase + 1] = FreqNoise[noiseBase + 1] + FreqNoise[noiseBase];
                 FreqSignalNoise[signalBase + 1] = FreqSignalNoise[signalBase + 1] + FreqSignalNoise[signalBase];
+                RelabelRatings(Rating, ratingBase, NumberOfCases, CategoryNames[categoryBase], CategoryNames[categoryBase + 1]);
                 ShiftCategoriesDown(1, NumberOfCategories - 1, FreqNoise, noiseBase, FreqSignalNoise, signalBase, CategoryNames, categoryBase);
                 ClearCategories(NumberOfCategories, NumberOfCategories, FreqNoise, noiseBase, FreqSignalNoise, signalBase, CategoryNames, categoryBase);
                 if (TempDebug)
@@ -84,7 +85,6 @@ public sealed class LABROC4CollapseMRMC
                     WriteListLine(3614, RuleLine);
                 }
                 NumberOfCategories = NumberOfCategories - 1;
-                RelabelRatings(Rating, ratingBase, NumberOfCases, 1, 2);
             }
         }
 
