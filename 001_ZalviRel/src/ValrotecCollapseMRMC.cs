@@ -83,9 +83,9 @@ public sealed class ValrotecCollapseMRMC {
                 }
             }
             for (category = 1 + (NumberOfCategories - junk); category <= NumberOfCategories; category++) {
-                FreqNoise[NumberOfCategories - 1 + noiseBase] = -1d;
-                FreqSignalNoise[NumberOfCategories - 1 + signalNoiseBase] = -1d;
-                CategoryNames[NumberOfCategories - 1 + nameBase] = -1;
+                FreqNoise[category - 1 + noiseBase] = -1d;
+                FreqSignalNoise[category - 1 + signalNoiseBase] = -1d;
+                CategoryNames[category - 1 + nameBase] = -1;
             }
             if (TempDebug) {
                 PrintTables(3212, FreqNoise, noiseBase, FreqSignalNoise, signalNoiseBase, CategoryNames, nameBase, NumberOfCategories);
@@ -94,6 +94,7 @@ public sealed class ValrotecCollapseMRMC {
             NumberOfCategories = NumberOfCategories - junk;
 
             if (IsOneSided(FreqNoise[noiseBase], FreqSignalNoise[signalNoiseBase])) {
+                int firstName = CategoryNames[nameBase];
                 FreqNoise[1 + noiseBase] = FreqNoise[1 + noiseBase] + FreqNoise[noiseBase];
                 FreqSignalNoise[1 + signalNoiseBase] = FreqSignalNoise[1 + signalNoiseBase] + FreqSignalNoise[signalNoiseBase];
                 lastIndex = NumberOfCategories - 1;
@@ -112,8 +113,8 @@ public sealed class ValrotecCollapseMRMC {
                 NumberOfCategories = NumberOfCategories - 1;
                 caseCount = NumberOfCases;
                 for (caseIndex = 1; caseIndex <= caseCount; caseIndex++) {
-                    if ((int)Rating[caseIndex - 1 + ratingBase] == 1) {
-                        Rating[caseIndex - 1 + ratingBase] = 2;
+                    if ((int)Rating[caseIndex - 1 + ratingBase] == firstName) {
+                        Rating[caseIndex - 1 + ratingBase] = CategoryNames[nameBase];
                     }
                 }
             }
