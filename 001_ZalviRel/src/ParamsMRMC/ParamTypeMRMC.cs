@@ -74,8 +74,7 @@ namespace ParamsMRMC
         }
 
         /// <summary>
-        /// Copies one record into every element of To, starting at the descriptor offset. The loop
-        /// runs To.Length times, so any offset other than zero reaches past the end of the array.
+        /// Copies one record into every element of To from the descriptor offset to the end.
         /// </summary>
         [Procedure(false, false, false, true)]
         public static void n(
@@ -92,7 +91,7 @@ namespace ParamsMRMC
             int remaining;
             int i;
             int start_index = __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            lastIndex = To.Length - 1;
+            lastIndex = To.Length - 1 - start_index;
 
             for (i = 0, remaining = lastIndex + 1; (remaining > 0); remaining = remaining + -1, i = i + 1)
             {
@@ -104,8 +103,8 @@ namespace ParamsMRMC
         }
 
         /// <summary>
-        /// Element-wise copy. The count comes from From.Length, so To must hold at least as many
-        /// elements from its offset as From does.
+        /// Element-wise copy. The count is what From holds from its offset, so To must hold at
+        /// least as many elements from its own offset.
         /// </summary>
         [Procedure(false, false, false, true)]
         public static void n(
@@ -124,7 +123,7 @@ namespace ParamsMRMC
             int i;
             int start_index = __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
             int start_index_0 = __3.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            lastIndex = From.Length - 1;
+            lastIndex = From.Length - 1 - start_index_0;
 
             for (i = 0, remaining = lastIndex + 1; (remaining > 0); remaining = remaining + -1, i = i + 1)
             {
