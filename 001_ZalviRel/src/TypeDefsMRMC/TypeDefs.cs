@@ -70,8 +70,8 @@ namespace TypeDefsMRMC
         }
 
         /// <summary>
-        /// Copies one record into every element of a record array, using the lower bound given by
-        /// __2.
+        /// Copies one record into every element of a record array, from the offset given by __2
+        /// to the end.
         /// </summary>
         [Procedure(false, false, false, true)]
         public static void r(
@@ -90,25 +90,25 @@ namespace TypeDefsMRMC
        )
         {
             int TargetOffset, FromIter, ToIter, Count;
-            TargetOffset = __2.GetInfo(FortranVariableDescriptor.Request.Lower,
+            TargetOffset = __2.GetInfo(FortranVariableDescriptor.Request.Offset,
                1);
-            // The count comes from the target's length, so every element of To is overwritten,
-            // whatever the shape of the single source record.
-            Count = ((To.Length - 1) - 0) + 1;
+            // The count comes from the target's length past the offset, so every element of To
+            // from there is overwritten, whatever the shape of the single source record.
+            Count = ((To.Length - 1) - TargetOffset) + 1;
             ToIter = 0;
             for (FromIter = 0; Count > 0; Count--, FromIter = FromIter + 1)
             {
                 // Each To element gets the same single From record, so a 5-element To receives
-                // five copies of it. Indexing adds the descriptor's lower bound to a zero-based
-                // counter, so a lower bound of 1 writes To[1] through To[5].
+                // five copies of it. Indexing adds the descriptor's offset to a zero-based
+                // counter, so an offset of 0 writes To[0] through To[4].
                 r(ref To[ToIter + TargetOffset], ref From);
                 ToIter = ToIter + 1;
             }
         }
 
         /// <summary>
-        /// Copies a record array element by element, using __2 for the target's lower bound and __3
-        /// for the source's lower bound.
+        /// Copies a record array element by element, using __2 for the target's offset and __3 for
+        /// the source's offset.
         /// </summary>
         [Procedure(false, false, false, true)]
         public static void r(
@@ -133,19 +133,19 @@ namespace TypeDefsMRMC
         )
         {
             int TargetOffset, SourceOffset, FromIter, ToIter, Count;
-            TargetOffset = __2.GetInfo(FortranVariableDescriptor.Request.Lower,
+            TargetOffset = __2.GetInfo(FortranVariableDescriptor.Request.Offset,
                1);
-            SourceOffset = __3.GetInfo(FortranVariableDescriptor.Request.Lower,
+            SourceOffset = __3.GetInfo(FortranVariableDescriptor.Request.Offset,
                1);
-            // The count comes from the source's length, so To needs at least From.Length elements
-            // past its lower bound, or the indexer throws.
-            Count = ((From.Length - 1) - 0) + 1;
+            // The count comes from the source's length past its offset, so To needs at least as
+            // many elements past its own offset, or the indexer throws.
+            Count = ((From.Length - 1) - SourceOffset) + 1;
             ToIter = 0;
             for (FromIter = 0; Count > 0; Count--, FromIter = FromIter + 1)
             {
-                // Only From.Length elements are copied, and each side is shifted by its own
-                // descriptor's lower bound. With From of length 3, source lower bound 0 and target
-                // lower bound 2, To[2], To[3] and To[4] receive From[0], From[1] and From[2].
+                // Each side is shifted by its own descriptor's offset. With From of length 3,
+                // source offset 0 and target offset 2, To[2], To[3] and To[4] receive From[0],
+                // From[1] and From[2].
                 r(ref To[ToIter + TargetOffset], ref From[FromIter + 
                    SourceOffset]);
                 ToIter = ToIter + 1;
