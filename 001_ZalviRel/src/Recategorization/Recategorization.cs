@@ -377,19 +377,19 @@ namespace Recategorization
                 switch(recatType)
                 {
                     case RECAT_TO_20_EVEN:
-                        categorySize=MRMC_Input.MRMC_Input.HighValue/20;
+                        categorySize=(MRMC_Input.MRMC_Input.HighValue+19)/20;
                         recatHighValue=20;
                         recatLowValue=1;
                         recatNumCat=20;
                         break;
                     case RECAT_TO_10_EVEN:
-                        categorySize=MRMC_Input.MRMC_Input.HighValue/10;
+                        categorySize=(MRMC_Input.MRMC_Input.HighValue+9)/10;
                         recatHighValue=10;
                         recatLowValue=1;
                         recatNumCat=10;
                         break;
                     case RECAT_TO_5_EVEN:
-                        categorySize=MRMC_Input.MRMC_Input.HighValue/5;
+                        categorySize=(MRMC_Input.MRMC_Input.HighValue+4)/5;
                         recatHighValue=5;
                         recatLowValue=1;
                         recatNumCat=5;
