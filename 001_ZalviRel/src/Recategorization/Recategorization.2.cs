@@ -22,11 +22,11 @@ namespace Recategorization {
 						// Indices go in the order treatment, reader, case.
 						double x = MRMC_Input.MRMC_Input.InputData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_InputData,jrt,iit,isit)];
 
-						x = 1.0+x/categorySize;
+						x = (int)(1.0+x/categorySize);
 						// The remainder is taken on the raw rating because x has already been
 						// scaled. A rating on a boundary drops to the lower category. With size
 						// 0.5, a rating of 1.5 gives 1+3=4 and is lowered to 3, while 1.2 gives
-						// 3.4 and stays unrounded.
+						// 3.4 and is truncated to 3.
 						if (Numeric.Mod(MRMC_Input.MRMC_Input.InputData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_InputData,jrt,iit,isit)],categorySize) == 0.0)
 						{
 							x = x-1.0;
