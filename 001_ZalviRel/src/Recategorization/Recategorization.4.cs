@@ -46,45 +46,43 @@ namespace Recategorization
 			// bound of category 2.
 			if (value == 0.0)
 				return 1.0;
-			// Bounds are float constants widened to double, so a score of exactly maxValue times a
-			// decimal fraction may land just outside a band.
-			if (value >= maxValue * 0.01f && value <= maxValue * 0.04f)
+			if (value >= maxValue * 0.01 && value <= maxValue * 0.04)
 				return 2.0;
 			// Categories 3, 18 and 20 need exact equality, so any score near but not equal to
 			// these points falls through to 0.
-			if (value == maxValue * 0.05f)
+			if (value == maxValue * 0.05)
 				return 3.0;
-			if (value >= maxValue * 0.06f && value <= maxValue * 0.10f)
+			if (value >= maxValue * 0.06 && value <= maxValue * 0.10)
 				return 4.0;
-			if (value >= maxValue * 0.11f && value <= maxValue * 0.15f)
+			if (value >= maxValue * 0.11 && value <= maxValue * 0.15)
 				return 5.0;
-			if (value >= maxValue * 0.16f && value <= maxValue * 0.20f)
+			if (value >= maxValue * 0.16 && value <= maxValue * 0.20)
 				return 6.0;
-			if (value >= maxValue * 0.21f && value <= maxValue * 0.25f)
+			if (value >= maxValue * 0.21 && value <= maxValue * 0.25)
 				return 7.0;
-			if (value >= maxValue * 0.26f && value <= maxValue * 0.30f)
+			if (value >= maxValue * 0.26 && value <= maxValue * 0.30)
 				return 8.0;
-			if (value >= maxValue * 0.31f && value <= maxValue * 0.40f)
+			if (value >= maxValue * 0.31 && value <= maxValue * 0.40)
 				return 9.0;
-			if (value >= maxValue * 0.41f && value <= maxValue * 0.50f)
+			if (value >= maxValue * 0.41 && value <= maxValue * 0.50)
 				return 10.0;
-			if (value >= maxValue * 0.51f && value <= maxValue * 0.60f)
+			if (value >= maxValue * 0.51 && value <= maxValue * 0.60)
 				return 11.0;
-			if (value >= maxValue * 0.61f && value <= maxValue * 0.70f)
+			if (value >= maxValue * 0.61 && value <= maxValue * 0.70)
 				return 12.0;
-			if (value >= maxValue * 0.71f && value <= maxValue * 0.75f)
+			if (value >= maxValue * 0.71 && value <= maxValue * 0.75)
 				return 13.0;
-			if (value >= maxValue * 0.76f && value <= maxValue * 0.80f)
+			if (value >= maxValue * 0.76 && value <= maxValue * 0.80)
 				return 14.0;
-			if (value >= maxValue * 0.81f && value <= maxValue * 0.85f)
+			if (value >= maxValue * 0.81 && value <= maxValue * 0.85)
 				return 15.0;
-			if (value >= maxValue * 0.86f && value <= maxValue * 0.90f)
+			if (value >= maxValue * 0.86 && value <= maxValue * 0.90)
 				return 16.0;
-			if (value >= maxValue * 0.91f && value <= maxValue * 0.94f)
+			if (value >= maxValue * 0.91 && value <= maxValue * 0.94)
 				return 17.0;
-			if (value == maxValue * 0.95f)
+			if (value == maxValue * 0.95)
 				return 18.0;
-			if (value >= maxValue * 0.96f && value <= maxValue * 0.99f)
+			if (value >= maxValue * 0.96 && value <= maxValue * 0.99)
 				return 19.0;
 			if (value == maxValue * 1.0)
 				return 20.0;
