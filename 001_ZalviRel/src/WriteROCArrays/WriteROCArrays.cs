@@ -153,7 +153,7 @@ namespace WriteROCArrays
                 WriteFormatted(unit: outputUnit, advance: "no", format: "(i3)", data: i);
                 for (j = 1; j <= UpperRowIndex; j++)
                 {
-                    WriteFormatted(unit: outputUnit, advance: "no", format: "(f8.2)", data: rl8Val[(j - 1) + (i - 1) * 2]);
+                    WriteFormatted(unit: outputUnit, advance: "no", format: "(f8.2)", data: rl8Val[(j - 1) + (i - 1) * UpperRowIndex]);
                 }
                 WriteFormatted(unit: outputUnit, format: "*");
             }
