@@ -431,6 +431,11 @@ namespace INI_Handler_NET
                     fileTypeEntry = Character.GetBytes("filetype=all");
                     Character.CopyX9(line, 0, 0xff, fileTypeEntry, 0, 12);
                     break;
+
+                // No type is set: a blank line is written, which ParseOptionString skips.
+                default:
+                    Character.CopyX9(line, 0, 0xff, Character.GetBytes(""), 0, 0);
+                    break;
             }
             trimmedFileType = new byte[0xff];
             Pelvitia.Fortran.Intrinsic.Character.Trim(trimmedFileType, ref fileTypeLength, line, 0, 0xff);
