@@ -9,6 +9,7 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Pelvitia.Fortran;
+using Pelvitia.Fortran.IO;
 using Xunit;
 using ZalviRel;
 using Input = MRMC_Input.MRMC_Input;
@@ -184,6 +185,14 @@ public class JobTests : IDisposable
         Assert.Equal(3, Params.ParamRecMRMC.methodology);
         Assert.Equal(2, Params.ParamRecMRMC.analysisType);
         Assert.Equal(0.75, Params.ParamRecMRMC.specificity, 6);
+        // a decimal point under a culture whose decimal mark is a comma
+        CL_Parser_NET.CL_Parser_NET.CL_Array = new[] { "ZalviRel.exe", "file=lab_discrete.lrc", "sens=0.85" };
+        var culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try { CL_Parser_NET.CL_Parser_NET.ParseCommandLineParams(ref status); }
+        finally { Thread.CurrentThread.CurrentCulture = culture; }
+        Assert.Equal(1, status);
+        Assert.Equal(0.85, Params.ParamRecMRMC.sensitivity, 6);
         // a bad value, and a file that is not there
         foreach (string entry in new[] { "method=magic", "file=missing.lrc" })
         {
@@ -191,6 +200,24 @@ public class JobTests : IDisposable
             CL_Parser_NET.CL_Parser_NET.ParseCommandLineParams(ref status);
             Assert.Equal(-1, status);
         }
+    }
+
+    // Records broadcast into a record array through its descriptor: from the offset to the end
+    [Fact]
+    public void RecordsFillAnArrayFromItsDescriptor()
+    {
+        var parameters = Enumerable.Range(0, 3).Select(i => new ParamsMRMC.ParamTypeMRMC { fileName = new byte[64] }).ToArray();
+        var record = Params.ParamRecMRMC;
+        record.methodology = 3;
+        ParamsMRMC.ParamTypeMRMC.n(parameters, ref record, new FortranVariableDescriptor(1, 1, 0));
+        Assert.Equal(new[] { 0, 3, 3 }, parameters.Select(p => p.methodology));
+
+        var files = new TypeDefsMRMC.DataFileRecTypeMRMC[3];
+        var file = new TypeDefsMRMC.DataFileRecTypeMRMC { NumberOfReaders = 4, _FVD_for_InputData = new FortranVariableDescriptor(3, 0, 0) };
+        var bounds = new FortranVariableDescriptor(1, 0, 0);
+        bounds.SetInfoDirect(1, 3, 3, 1);
+        TypeDefsMRMC.DataFileRecTypeMRMC.r(files, ref file, bounds);
+        Assert.Equal(new[] { 4, 4, 4 }, files.Select(f => f.NumberOfReaders));
     }
 
     // Job 3: a broken file gives an error code and its box; both kinds of file give the same study
@@ -335,6 +362,50 @@ public class JobTests : IDisposable
                 }
     }
 
+    // Job 6: even and fine regrouping keep every rating within the categories they name
+    [Fact]
+    public void RecategorizationKeepsRatingsWithinTheCategories()
+    {
+        string file = Path.Combine(dir, "ninetynine.csv");
+        File.WriteAllText(file, "NumberOfTreatments,1\nNumberOfReaders,1\nNumberOfNormalCases,2\nNumberOfAbnormalCases,2\nNumberOfCategories,99\nReverseConfidencePolarity,0\n1\n50\n98\n99\n");
+        Assert.Equal(0, Open(file));
+        Recat.InitializeRecategorization();
+        Recat.recatType = Recat.RECAT_TO_20_EVEN;
+        Recat.RecategorizeData();
+        Assert.Equal(new double[] { 1, 10, 20, 20 }, Input.RecategorizedData);
+        Array.Clear(Input.RecategorizedData, 0, 4);
+        Recat.RecatRealEvenMRMC(); // the same sizes on real ratings
+        Assert.Equal(new double[] { 1, 10, 20, 20 }, Input.RecategorizedData);
+
+        Reset.Reset.ResetArrays();
+        File.WriteAllText(file, "NumberOfTreatments,1\nNumberOfReaders,1\nNumberOfNormalCases,2\nNumberOfAbnormalCases,2\nNumberOfCategories,100\nReverseConfidencePolarity,0\n5\n31\n95\n100\n");
+        Assert.Equal(0, Open(file));
+        Recat.InitializeRecategorization();
+        Recat.RecatRealFine20MRMC();
+        Assert.Equal(new double[] { 3, 9, 18, 20 }, Input.RecategorizedData);
+    }
+
+    // Job 6: a one-sided first category (labels 2, 3, 4 after empty ones went) merges into the
+    // next, and its ratings take that category's label
+    [Fact]
+    public void CollapseRelabelsAMergedFirstCategory()
+    {
+        Params.ParamRecMRMC.methodology = 3;
+        foreach (bool labroc in new[] { true, false })
+        {
+            double[] noise = new double[101], signal = new double[101], ratings = { 2, 3, 4, 3, 4 };
+            int[] names = new int[101];
+            noise[0] = noise[1] = noise[2] = signal[1] = signal[2] = 1;
+            names[0] = 2; names[1] = 3; names[2] = 4;
+            int cutpoints = 2, categories = 3, cases = 5;
+            bool debug = false, zeroPoint = false;
+            if (labroc) LABROC4CollapseMRMC.aw(noise, signal, ref cutpoints, ref categories, ratings, ref cases, names, ref debug, ref zeroPoint);
+            else ValrotecCollapseMRMC.av(noise, signal, ref cutpoints, ref categories, ratings, ref cases, names, ref debug, ref zeroPoint);
+            Assert.Equal(new[] { 3, 4 }, names.Take(categories));
+            Assert.Equal(new double[] { 3, 3, 4, 3, 4 }, ratings);
+        }
+    }
+
     /// <summary>Run > Pseudovalues on a freshly opened file with the given method.</summary>
     double[] Pseudovalues(string path, int methodology, out double[] ratings)
     {
@@ -373,6 +444,23 @@ public class JobTests : IDisposable
             Assert.InRange(rscore[i], 0.5, 1);
             Assert.InRange(rscore[i] - trap[i], -0.05, 0.05);
         }
+    }
+
+    // Jobs 7 and 8: a format code for a value of nine integer digits; a plot array of one row
+    [Fact]
+    public void ReportsCodeLargeValuesAndPlotEveryColumn()
+    {
+        double df = 123456789.5;
+        int decimals = 2;
+        Assert.Equal("F12.2", Character.GetString(AIF_Format.AIF_Format.FCode(ref df, ref decimals), 0, 5));
+
+        int rows = 1, columns = 3, unit = 71, iostat = 0;
+        WriteROCArrays.WriteROCArrays.WritePlotArray(new double[] { 0.25, 0.5, 0.75 }, ref rows, ref columns, ref unit);
+        long a = 0;
+        bool g = false;
+        byte[] none = null;
+        OpenClose.jwe_iocf(2, 0, 2, 0, unit, ref iostat, none, none, ref a, none, none, none, none, none, none, none, none, ref a, none, none, ref g, ref a, ref g, none, none, ref g, ref a, none, none, ref a, none, none, none, ref a, none, 104);
+        Assert.Contains("  3    0.75", File.ReadAllText("fort.71"));
     }
 
     // Job 9 (after Run > All)
