@@ -66,6 +66,8 @@ public sealed partial class JACKKNIFE
         bool[] jackknifeValid = new bool[cells];
         double[] jackknifeValues = new double[cells];
         double[] cutpointsRscore = new double[MaxCategories];
+        double[] jackknifeCurvePoints = new double[2 * MaxCurvePoints];
+        double[] jackknifeTheorROC = new double[cells];
         byte[] message = new byte[MessageLength];
 
         Fill(areaEstimates, 0, cells, Missing);
@@ -615,7 +617,7 @@ public sealed partial class JACKKNIFE
                                     iDebug = 1;
                                 }
                                 CopyFrequencies(tempFreqNormal, tempFreqSignal, rscoreF, rscoreFP, numCat);
-                                Module.JACKKNIFE__RSCORE_MRMC_(rscoreF, rscoreFP, tempCategoryNames, ref numCatRscore, ref numThreshRscore, ref tempNumNormal, ref tempNumAbnormal, ref aRscore, ref bRscore, ref jackknifeArea, cutpointsRscore, ref sensRscore, ref specRscore, CurvePoints, TheorROC, ref returnCode, ref iDebug);
+                                Module.JACKKNIFE__RSCORE_MRMC_(rscoreF, rscoreFP, tempCategoryNames, ref numCatRscore, ref numThreshRscore, ref tempNumNormal, ref tempNumAbnormal, ref aRscore, ref bRscore, ref jackknifeArea, cutpointsRscore, ref sensRscore, ref specRscore, jackknifeCurvePoints, jackknifeTheorROC, ref returnCode, ref iDebug);
                                 FormatReturnCode(message, 1515, RscoreErrorFormat, returnCode);
                                 break;
                             case 1:
@@ -624,7 +626,7 @@ public sealed partial class JACKKNIFE
                                     iDebug = 1;
                                 }
                                 CopyFrequencies(tempFreqNormal, tempFreqSignal, proprocF, proprocFP, numCat);
-                                Module.JACKKNIFE__proproc_mrmc_(ref tempNumNormal, ref tempNumAbnormal, ref numCatProproc, proprocF, proprocFP, ref iDebug, ref dAProproc, ref cProproc, ref jackknifeArea, ref sensProproc, ref specProproc, cutoffsProproc, CurvePoints, TheorROC, ref paTypeProproc, ref paLbProproc, ref paUbProproc, ref partialAreaProproc, ref ierrorProproc);
+                                Module.JACKKNIFE__proproc_mrmc_(ref tempNumNormal, ref tempNumAbnormal, ref numCatProproc, proprocF, proprocFP, ref iDebug, ref dAProproc, ref cProproc, ref jackknifeArea, ref sensProproc, ref specProproc, cutoffsProproc, jackknifeCurvePoints, jackknifeTheorROC, ref paTypeProproc, ref paLbProproc, ref paUbProproc, ref partialAreaProproc, ref ierrorProproc);
                                 FormatReturnCode(message, 1542, ProprocErrorFormat, returnCode);
                                 break;
                             case 2:
@@ -633,7 +635,7 @@ public sealed partial class JACKKNIFE
                                     iDebug = 1;
                                 }
                                 CopyFrequencies(tempFreqNormal, tempFreqSignal, rscoreF, rscoreFP, numCat);
-                                Module.JACKKNIFE__CBM_MRMC_(rscoreF, rscoreFP, tempCategoryNames, ref numCatCbm, ref numThreshCbm, ref tempNumNormal, ref tempNumAbnormal, ref anyInside, ref muCbm, ref alphaCbm, ref jackknifeArea, cutpointsCbm, ref sensCbm, ref specCbm, CurvePoints, TheorROC, ref returnCode, ref iDebug);
+                                Module.JACKKNIFE__CBM_MRMC_(rscoreF, rscoreFP, tempCategoryNames, ref numCatCbm, ref numThreshCbm, ref tempNumNormal, ref tempNumAbnormal, ref anyInside, ref muCbm, ref alphaCbm, ref jackknifeArea, cutpointsCbm, ref sensCbm, ref specCbm, jackknifeCurvePoints, jackknifeTheorROC, ref returnCode, ref iDebug);
                                 FormatReturnCode(message, 1566, CbmErrorFormat, returnCode);
                                 break;
                             case 0:

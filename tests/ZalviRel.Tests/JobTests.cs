@@ -444,6 +444,19 @@ public class JobTests : IDisposable
             Assert.InRange(rscore[i], 0.5, 1);
             Assert.InRange(rscore[i] - trap[i], -0.05, 0.05);
         }
+
+        // the fitted curve handed back is the pooled fit's (its area is the pooled area), not the last leave-one-out fit's;
+        // the last reader's ratings again, with the category names as Run sets them
+        double[] curve = new double[400];
+        double pool = 0, raw = 0, adj = 0, p1 = 0, p2 = 0, normals = 15, area = 0;
+        int cats = Recat.recatNumCat;
+        bool zero = false, failed = false;
+        for (int c = 0; c <= Input.HighValue; c++) Input.CategoryNames[c] = c;
+        var none = new FortranVariableDescriptor(0, 0, 0);
+        JACKKNIFE.ComputePseudovalues(Input.Ratings, new double[30], ref Input.NumberOfCases, ref cats, ref Input.ReverseConfidencePolarity, ref normals, Input.CategoryNames, ref pool, ref zero, ref raw, ref adj, ref failed, ref Input.TypeOfInput, new double[202], new double[202], curve, ref p1, ref p2, none, none, none, none, none, none);
+        for (int i = 1; i < 200; i++)
+            area += (curve[2 * i] - curve[2 * i - 2]) * (curve[2 * i + 1] + curve[2 * i - 1]) / 2;
+        Assert.Equal(pool, area, 3);
     }
 
     // Jobs 7 and 8: a format code for a value of nine integer digits; a plot array of one row
