@@ -340,6 +340,7 @@ public sealed partial class JACKKNIFE
                     WriteLogValue(976, "partial_area_proproc", partialAreaProproc);
                     WriteLogValue(977, "pa_lb_proproc", paLbProproc);
                     WriteLogValue(978, "pa_ub_proproc", paUbProproc);
+                    returnCode = ierrorProproc;
                     FormatReturnCode(message, 980, ProprocErrorFormat, returnCode);
                     curveParam1 = cProproc;
                     curveParam2 = dAProproc;
@@ -627,7 +628,7 @@ public sealed partial class JACKKNIFE
                                 }
                                 CopyFrequencies(tempFreqNormal, tempFreqSignal, proprocF, proprocFP, numCat);
                                 Module.JACKKNIFE__proproc_mrmc_(ref tempNumNormal, ref tempNumAbnormal, ref numCatProproc, proprocF, proprocFP, ref iDebug, ref dAProproc, ref cProproc, ref jackknifeArea, ref sensProproc, ref specProproc, cutoffsProproc, jackknifeCurvePoints, jackknifeTheorROC, ref paTypeProproc, ref paLbProproc, ref paUbProproc, ref partialAreaProproc, ref ierrorProproc);
-                                FormatReturnCode(message, 1542, ProprocErrorFormat, returnCode);
+                                FormatReturnCode(message, 1542, ProprocErrorFormat, ierrorProproc);
                                 break;
                             case 2:
                                 if (Debugging.Debugging.DebugCBM)

@@ -457,6 +457,16 @@ public class JobTests : IDisposable
         for (int i = 1; i < 200; i++)
             area += (curve[2 * i] - curve[2 * i - 2]) * (curve[2 * i + 1] + curve[2 * i - 1]) / 2;
         Assert.Equal(pool, area, 3);
+
+        // PROPROC's error code is shown: treatment 1's ratings separate the cases, so its fit runs off to its limit
+        string separated = Path.Combine(dir, "separated.csv");
+        File.WriteAllText(separated, "NumberOfTreatments,2\nNumberOfReaders,1\nNumberOfNormalCases,4\nNumberOfAbnormalCases,4\nNumberOfCategories,5\nReverseConfidencePolarity,0\n1,1\n2,1\n2,2\n1,3\n4,2\n5,4\n4,5\n5,5\n");
+        Reset.Reset.ResetArrays();
+        Assert.Equal(0, Open(separated));
+        Params.ParamRecMRMC.methodology = 1;
+        Recat.InitializeRecategorization();
+        bool fatal = false;
+        Assert.Equal(new[] { "PROPROC error" }, Modal(() => GetPseudovalues.Run(ref fatal)));
     }
 
     // Jobs 7 and 8: a format code for a value of nine integer digits; a plot array of one row
