@@ -263,7 +263,7 @@ public sealed partial class JACKKNIFE
                 ShowInt("returnCode", ref returnCode);
             }
 
-            if (param.methodology == 1)
+            if (param.methodology == 1 && Debugging.Debugging.DebugPROPROC)
             {
                 WriteLogLine(871, "Calling PROPROC: ");
                 ShowReal("numNormal", ref numNormal);
@@ -392,7 +392,7 @@ public sealed partial class JACKKNIFE
                 ShowInt("returnCode", ref returnCode);
             }
 
-            if (param.methodology == 1)
+            if (param.methodology == 1 && Debugging.Debugging.DebugPROPROC)
             {
                 WriteLogLine(1061, "Returning from PROPROC: ");
                 ShowInt("ierror_proproc", ref ierrorProproc);
