@@ -35,13 +35,13 @@ public sealed class Header
             WriteListLine(35, " ************************************************");
         }
 
-        FormattedWrite dateLine = new FormattedWrite(40, CompiledFormat, Character.GetBytes("(1X, \"no\", 49X, \" FULL-VERSION\", 55X, \" RUN\")"), Character.GetBytes("no"), true);
+        FormattedWrite dateLine = new FormattedWrite(40, CharacterFormat, Character.GetBytes("(1X, I2, \"/\", I2, \"/\", I4, \" FULL-VERSION\", \" RUN\")"), Character.GetBytes("no"), true);
         dateLine.Integer(month, false);
         dateLine.Integer(day, false);
         dateLine.Integer(year, true);
         dateLine.End();
 
-        FormattedWrite versionLine = new FormattedWrite(43, CompiledFormat, Character.GetBytes("(1X, 47X, \" OF MRMC PROGRAM V\", A4, \" \")"), null, true);
+        FormattedWrite versionLine = new FormattedWrite(43, CharacterFormat, Character.GetBytes("(\" OF MRMC PROGRAM V\", A4, A7)"), null, true);
         versionLine.Text(Constants.Constants.VersionNumber, 4, false);
         versionLine.Text(Constants.Constants.Suffix, 7, true);
         versionLine.End();
