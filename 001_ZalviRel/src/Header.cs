@@ -52,16 +52,16 @@ public sealed class Header
         switch (methodology)
         {
             case 1:
-                WriteFormattedNoAdvance(51, "(1X, \" Curve fitting methodology is PROPROC\", 51X, \"no\")");
+                WriteFormattedNoAdvance(51, "\u0001$\0\u001E \0\u0007PROPROC\u0004");
                 break;
             case 2:
-                WriteFormattedNoAdvance(55, "(1X, \" Curve fitting methodology is CBM\", 55X, \"no\")");
+                WriteFormattedNoAdvance(55, "\u0001$\0\u001E \0\u0003CBM\u0004");
                 break;
             case 3:
-                WriteFormattedNoAdvance(59, "(1X, \" Curve fitting methodology is RSCORE\", 59X, \"no\")");
+                WriteFormattedNoAdvance(59, "\u0001$\0\u001E \0\u0006RSCORE\u0004");
                 break;
             case 4:
-                WriteFormattedNoAdvance(63, "(1X, \" Curve fitting methodology is BIGAMMA\", 63X, \"no\")");
+                WriteFormattedNoAdvance(63, "\u0001$\0\u001E \0\u0007BIGAMMA\u0004");
                 break;
             case 0:
                 WriteFormattedNoAdvance(67, "\u0001$\0\u001E \0\u000BTRAPEZOIDAL\u0004");

@@ -445,10 +445,11 @@ public class JobTests : IDisposable
             Assert.InRange(rscore[i] - trap[i], -0.05, 0.05);
         }
 
-        // the report's header: the run's date and the program's version
+        // the report's header: the run's date and the program's version, then the fit and the analysis
         string[] header = File.ReadAllLines(Path.Combine(dir, "lab_discrete rscore norm area anova.txt"));
         DateTime today = DateTime.Today;
         Assert.Equal($" {today.Month,2}/{today.Day,2}/{today.Year} FULL-VERSION RUN OF MRMC PROGRAM V1.0", header[0].TrimEnd());
+        Assert.Equal("RSCORE AREA ANALYSIS", header[3].Trim());
 
         // the fitted curve handed back is the pooled fit's (its area is the pooled area), not the last leave-one-out fit's;
         // the last reader's ratings again, with the category names as Run sets them
