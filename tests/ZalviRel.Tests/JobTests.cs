@@ -319,6 +319,19 @@ public class JobTests : IDisposable
             Assert.True(form.optionsSet && form.runPseudovaluesMenuItem.Enabled && form.runAllMenuItem.Enabled && form.recatOptionsMenuItem.Enabled);
             Assert.Equal(400, Recat.maxAllowedCategories);
             Assert.Equal(Input.HighValue, Recat.recatNumCat);
+
+            // partial area left for area: a click on the other bounds button keeps area
+            Modal(() => form.runOptionsMenuItem_Click(null, EventArgs.Empty), dialog =>
+            {
+                var options = (AnalysisOptionsForm)dialog;
+                options.proprocButton.Checked = true;
+                options.partAreaButton.Checked = true;
+                options.paFPrbutton.Checked = true;
+                options.areaButton.Checked = true;
+                options.paTPrbutton.Checked = true;
+                options.okOptionButton.PerformClick();
+            });
+            Assert.Equal(0, Params.ParamRecMRMC.analysisType);
         }
     }
 

@@ -384,11 +384,12 @@ namespace ZalviRel
 
         /// <summary>
         /// Sets code 4 and re-checks whether OK can be enabled. Unlike the other fitting handlers,
-        /// it neither sets curveFittingSet nor changes which measures are enabled.
+        /// it does not change which measures are enabled.
         /// </summary>
         [Procedure(false, false, false, true)] internal void bigammaButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             this.tempMethodology = 4;
+            this.curveFittingSet = true;
             if (analysisSet == true && curveFittingSet == true)
             {
                 okOptionButton.Enabled = true;
@@ -539,11 +540,16 @@ namespace ZalviRel
         }
 
         /// <summary>
-        /// Sets code 5 only. It does not set analysisSet and does not affect the OK button.
+        /// Cut point, code 5.
         /// </summary>
         [Procedure(false, false, false, true)] internal void cutPointButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             this.tempAnalysisType = 5;
+            this.analysisSet = true;
+            if (analysisSet == true && curveFittingSet == true)
+            {
+                okOptionButton.Enabled = true;
+            }
             return;
         }
         
@@ -801,13 +807,16 @@ namespace ZalviRel
         }
 
         /// <summary>
-        /// Partial-area sub-option, code 3. It sets the code even if partial area itself is not the
-        /// selected measure. A later choice of another measure overwrites it.
+        /// Partial-area sub-option, code 3. It sets the code only while partial area itself is the
+        /// selected measure.
         /// </summary>
         [Procedure(false, false, false, true)] internal void paFPrbutton_CheckedChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
-            this.tempAnalysisType = 3;
-            this.analysisSet = true;
+            if (partAreaButton.Checked == true)
+            {
+                this.tempAnalysisType = 3;
+                this.analysisSet = true;
+            }
             if (analysisSet == true && curveFittingSet == true)
             {
                 okOptionButton.Enabled = true;
@@ -820,8 +829,11 @@ namespace ZalviRel
         /// </summary>
         [Procedure(false, false, false, true)] internal void paTPrbutton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
-            this.tempAnalysisType = 4;
-            this.analysisSet = true;
+            if (partAreaButton.Checked == true)
+            {
+                this.tempAnalysisType = 4;
+                this.analysisSet = true;
+            }
             if (analysisSet == true && curveFittingSet == true)
             {
                 okOptionButton.Enabled = true;
