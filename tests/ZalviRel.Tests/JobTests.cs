@@ -373,6 +373,26 @@ public class JobTests : IDisposable
                     for (int j = 1; j <= 22; j++)
                         if (At(scores, t, r, i) < At(scores, t, r, j)) Assert.True(category <= At(Input.InputData, t, r, j));
                 }
+
+        // 30 categories where RSCORE permits 20: a scheme picked and the box unticked leaves OK off
+        Reset.Reset.ResetArrays();
+        File.WriteAllText(ten, File.ReadAllText(ten).Replace("NumberOfCategories,10", "NumberOfCategories,30").Replace("\n10\n", "\n30\n"));
+        Assert.Equal(0, Open(ten));
+        Params.ParamRecMRMC.methodology = 3;
+        Recat.InitializeRecategorization();
+        Assert.True(Recat.recatNeeded);
+        bool ok = true;
+        using (var form = new MainForm())
+            Modal(() => form.recatOptionsMenuItem_Click(null, EventArgs.Empty), dialog =>
+            {
+                var options = (RecategorizationOptionsForm)dialog;
+                options.recatCheckBox.Checked = true;
+                options.to5EvenButton.Checked = true;
+                options.recatCheckBox.Checked = false;
+                ok = options.okButton.Enabled;
+                options.cancelButton.PerformClick();
+            });
+        Assert.False(ok);
     }
 
     // Job 6: even and fine regrouping keep every rating within the categories they name

@@ -85,29 +85,41 @@ namespace ZalviRel
         }
         /// <summary>
         /// CheckedChanged fires when a button is checked and when it is unchecked, so each of these
-        /// handlers sets its code in both cases.
+        /// handlers sets its code only when its button is the one checked.
         /// </summary>
         internal virtual void to20FineButton_CheckedChanged(object sender, System.EventArgs e)
         {
             // The recatType codes are 1 for fine 20, 2 for even 20, 3 for even 10, 4 for even 5, 5
             // for labroc4, 6 for valrotec and 7 for custom.
-            Recategorization.Recategorization.recatType = 1;
-            this.okButton.Enabled = true;
+            if (this.to20FineButton.Checked)
+            {
+                Recategorization.Recategorization.recatType = 1;
+                this.okButton.Enabled = true;
+            }
         }
         internal virtual void to20EvenButton_CheckedChanged(object sender, System.EventArgs e)
         {
-            Recategorization.Recategorization.recatType = 2;
-            this.okButton.Enabled = true;
+            if (this.to20EvenButton.Checked)
+            {
+                Recategorization.Recategorization.recatType = 2;
+                this.okButton.Enabled = true;
+            }
         }
         internal virtual void to10EvenButton_CheckedChanged(object sender, System.EventArgs e)
         {
-            Recategorization.Recategorization.recatType = 3;
-            this.okButton.Enabled = true;
+            if (this.to10EvenButton.Checked)
+            {
+                Recategorization.Recategorization.recatType = 3;
+                this.okButton.Enabled = true;
+            }
         }
         internal virtual void to5EvenButton_CheckedChanged(object sender, System.EventArgs e)
         {
-            Recategorization.Recategorization.recatType = 4;
-            this.okButton.Enabled = true;
+            if (this.to5EvenButton.Checked)
+            {
+                Recategorization.Recategorization.recatType = 4;
+                this.okButton.Enabled = true;
+            }
         }
         /// <summary>
         /// Unlike the fixed schemes, choosing custom sets code 7 but leaves the OK button's enabled
@@ -119,13 +131,19 @@ namespace ZalviRel
         }
         internal virtual void labroc4button_CheckedChanged(object sender, System.EventArgs e)
         {
-            Recategorization.Recategorization.recatType = 5;
-            this.okButton.Enabled = true;
+            if (this.labroc4button.Checked)
+            {
+                Recategorization.Recategorization.recatType = 5;
+                this.okButton.Enabled = true;
+            }
         }
         internal virtual void valrotecButton_CheckedChanged(object sender, System.EventArgs e)
         {
-            Recategorization.Recategorization.recatType = 6;
-            this.okButton.Enabled = true;
+            if (this.valrotecButton.Checked)
+            {
+                Recategorization.Recategorization.recatType = 6;
+                this.okButton.Enabled = true;
+            }
         }
         /// <summary>
         /// OK and Cancel both only close the form; the choice already sits in the static
