@@ -64,17 +64,25 @@ namespace ZalviRel {
 			Pelvitia.Fortran.FortranVariableDescriptor t = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
 			System.Diagnostics.ProcessStartInfo psinfo = new System.Diagnostics.ProcessStartInfo();
 			// The browser is named explicitly rather than passing the URL as the file name. The
-			// link therefore opens in that browser, not the user's default one, and Process.Start
-			// throws if the executable cannot be found.
+			// link therefore opens in that browser; where it cannot be found, the page is opened
+			// through the default handler instead.
 			psinfo.FileName = "iexplore.exe";
 			psinfo.Arguments = "http://roc-lab.example/software.htm";
-			// The returned Process is held only in locals. The handler neither waits for the
-			// browser nor closes the handle, so the dialog stays responsive while the page loads.
-			System.Diagnostics.Process MyProcess = System.Diagnostics.Process.Start(psinfo);
+			// The returned Process is held only in locals. The handler does not wait for the
+			// browser, so the dialog stays responsive while the page loads; the handle is closed.
+			System.Diagnostics.Process MyProcess;
+			try {
+				MyProcess = System.Diagnostics.Process.Start(psinfo);
+			} catch (System.ComponentModel.Win32Exception) {
+				MyProcess = System.Diagnostics.Process.Start(psinfo.Arguments);
+			}
 			Pelvitia.Fortran.FortranVariableDescriptor NULL00 = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
 			Pelvitia.Fortran.FortranVariableDescriptor temp00=new  Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
 			temp00.CopyFrom(NULL00);
 			System.Diagnostics.Process NULL100 = MyProcess;
+			if ((MyProcess != null)) {
+				MyProcess.Dispose();
+			}
 			return;
 		}
 		/// <summary>
@@ -87,11 +95,19 @@ namespace ZalviRel {
 			System.Diagnostics.ProcessStartInfo psinfo = new System.Diagnostics.ProcessStartInfo();
 			psinfo.FileName = "iexplore.exe";
 			psinfo.Arguments = "http://imaging-lab.example";
-			System.Diagnostics.Process MyProcess = System.Diagnostics.Process.Start(psinfo);
+			System.Diagnostics.Process MyProcess;
+			try {
+				MyProcess = System.Diagnostics.Process.Start(psinfo);
+			} catch (System.ComponentModel.Win32Exception) {
+				MyProcess = System.Diagnostics.Process.Start(psinfo.Arguments);
+			}
 			Pelvitia.Fortran.FortranVariableDescriptor NULL00 = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
 			Pelvitia.Fortran.FortranVariableDescriptor temp00=new  Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
 			temp00.CopyFrom(NULL00);
 			System.Diagnostics.Process NULL100 = MyProcess;
+			if ((MyProcess != null)) {
+				MyProcess.Dispose();
+			}
 			return;
 		}
 		/// <summary>
