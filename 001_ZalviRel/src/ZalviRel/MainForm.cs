@@ -130,8 +130,9 @@ namespace ZalviRel
                 DialogResult result = openFileDialog1.ShowDialog();
                 int ierr = 0;
                 // ProcessFile reads the name that openFileDialog1_FileOk stored in
-                // FileNameData.fileName, so it must run after the dialog has closed.
-                if (this.fileSet)
+                // FileNameData.fileName, so it must run after the dialog has closed, and only when
+                // a file was chosen in it.
+                if (result == DialogResult.OK && this.fileSet)
                 {
                     MRMC_Input.MRMC_Input.ProcessFile(ref ierr);
                     // A nonzero ierr means the data file could not be processed. The menus then
