@@ -69,9 +69,8 @@ namespace ZalviRel
                     {
                         components.Dispose();
                     }
-                    
-                    base.Dispose(disposing);
                 }
+                base.Dispose(disposing);
             }
         }
 

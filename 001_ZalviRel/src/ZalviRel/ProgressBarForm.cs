@@ -24,7 +24,7 @@ namespace ZalviRel
         {
             if (disposing)
                 if (components != null)
-                    this.Dispose();
+                    components.Dispose();
             base.Dispose(disposing);
         }
 

@@ -40,8 +40,8 @@ namespace ZalviRel
                 {
                     components.Dispose();
                 }
-                base.Dispose(disposing);
             }
+            base.Dispose(disposing);
         }
 
         internal void favFolderButton_Click(object sender, EventArgs e)
