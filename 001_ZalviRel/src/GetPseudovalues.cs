@@ -401,6 +401,10 @@ public sealed class GetPseudovalues
 			{
 				AllocateDeallocate.jwe_xald(1004, 0, 650, 1, Character.GetBytes("\u0007\0progBar"));
 			}
+			else
+			{
+				progressForm.Dispose();
+			}
 		}
 		CloseUnit(DataUnit, 654);
 		CloseUnit(SummaryUnit, 655);
