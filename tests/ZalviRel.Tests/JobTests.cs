@@ -230,6 +230,13 @@ public class JobTests : IDisposable
         Assert.Equal(new[] { "Input File Error" }, boxes);
 
         Fresh(); // as the box says: exit and start again
+        // a LABMRMC file without its end line: its box, and nothing sized from the failed parse
+        string unended = Path.Combine(dir, "unended.lrc");
+        File.WriteAllLines(unended, File.ReadAllLines(Copy("lab_discrete.lrc")).Where(l => l != "#"));
+        Assert.Equal(4, Open(unended));
+        Assert.Equal(new[] { "Input File Error", "LABMRMC File Error 3" }, boxes);
+        Assert.Null(Input.InputData);
+
         Assert.Equal(0, Open(Copy("lab_discrete.lrc")));
         Assert.Equal(new[] { 1, 2, 3, 30, 15, 0 }, new[] { Input.TypeOfInput, Input.NumberOfTreatments, Input.NumberOfReaders, Input.NumberOfCases, Input.NumberOfNormalCases, Input.ReverseConfidencePolarity });
         Assert.Equal(new[] { 1.0, 5, 5 }, new[] { At(Input.InputData, 1, 1, 1), At(Input.InputData, 2, 2, 1), At(Input.InputData, 2, 3, 30) });

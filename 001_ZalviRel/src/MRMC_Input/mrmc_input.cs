@@ -187,6 +187,11 @@ namespace MRMC_Input {
                 TypeOfInput = 1;
                 // load LAB file
                 process_labmrmc_input(fileLabel, ref numberOfReaders, ref numberOfModalities, ref numberOfNormals, ref numberOfAbnormals, errorMessage, new FortranVariableDescriptor(0, 0, 128), new FortranVariableDescriptor(0, 0, 80));
+                if (inputFileError != 0)
+                {
+                    errorCode = inputFileError;
+                    return;
+                }
                 NumberOfTreatments = numberOfModalities;
                 NumberOfReaders = numberOfReaders;
                 NumberOfCases = numberOfNormals + numberOfAbnormals;
@@ -778,8 +783,8 @@ namespace MRMC_Input {
                 io.io.print_fatal_error_line(err_msg, new FortranVariableDescriptor(0, errorOffset, 80));
                 inputFileError = 2;
                 FortranMessageBox.FortranMessageBox.DisplayErrorMessageBox(err_msg, Character.GetBytes("LABMRMC File Error 1"), new FortranVariableDescriptor(0, errorOffset, 80), new FortranVariableDescriptor(0, 0, 20));
-                // Application.Exit returns to the caller, which then goes on to size arrays from
-                // whatever counts the parser left.
+                // Application.Exit returns to the caller, which stops on inputFileError before
+                // sizing any array from the counts the parser left.
                 System.Windows.Forms.Application.Exit();
             } else if (parseStatus==-2) {
                 io.io.print_fatal_error_line(err_msg, new FortranVariableDescriptor(0, errorOffset, 80));
