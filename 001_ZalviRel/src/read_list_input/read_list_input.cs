@@ -321,14 +321,17 @@ namespace read_list_input
                                             return;
                                         }
                                     }
-                                    // Reads the line after the last reader. Only ierror 2 from
-                                    // this read is turned into ierror 1 with the message below;
-                                    // any other code is left as it stands.
+                                    // Reads the line after the last reader. The end-of-input
+                                    // marker (ierror 2) ends the read with ierror 0; any other
+                                    // code is turned into ierror 1 with the message below.
                                     get_reader(end_line,ref ierror,err_msg,new FortranVariableDescriptor(0,0,80),new FortranVariableDescriptor(0,nerr_msg,80));
-                                    if(ierror==2)
+                                    if(ierror!=2)
                                     {
                                         ierror=1;
                                         set_message(err_msg,nerr_msg,"missing end of file at second pass");
+                                    }
+                                    else{
+                                        ierror=0;
                                     }
                                 }
                             }
