@@ -461,7 +461,7 @@ namespace read_list_input
                                             file_type=incomplete;
                                             message=new message_writer(err_msg,nerr_msg,347);
                                             message.text("the reader ",false);
-                                            message.integer(num_rdr,false);
+                                            message.integer(num_rdr+1,false);
                                             message.text(" name could not be read: check file",true);
                                             message.finish();
                                             return;
