@@ -248,6 +248,42 @@ public class JobTests : IDisposable
         Assert.Equal(lab, Input.InputData);
     }
 
+    // Job 7's output files: one in use is asked about again after Yes; No, then a new name in the
+    // save dialog, records that name
+    [Fact]
+    public void OutputFileInUseIsAskedAboutAgainAndTheNewNameIsKept()
+    {
+        Assert.Equal(0, Open(Copy("lab_discrete.lrc")));
+        Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", dir); // where the save dialog starts
+        string other = Path.Combine(dir, "other.csv");
+        var answers = new Queue<Action<Form>>(new Action<Form>[]
+        {
+            box => box.DialogResult = DialogResult.Yes,
+            box => box.DialogResult = DialogResult.No,
+            save =>
+            {
+                AllControls(save).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = other;
+                save.AcceptButton.PerformClick();
+            },
+        });
+        var seen = new HashSet<Form>();
+        var timer = new System.Windows.Forms.Timer { Interval = 150 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && seen.Add(f)).ToList())
+                form.BeginInvoke(answers.Count > 0 ? answers.Dequeue() : f => f.Close(), form);
+        };
+        using (File.Open(Path.Combine(dir, "lab_discrete trap norm area pseudo.csv"), FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+        {
+            timer.Start();
+            Input.OpenOutputFiles();
+            timer.Dispose();
+        }
+        Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", null);
+        Assert.Empty(answers);
+        Assert.Equal(other, Text(Shared.pseudoName));
+    }
+
     // Job 3: File > Open through the dialog (the name typed into it and Open pressed)
     [Fact]
     public void FileOpenThroughTheDialogEnablesRunAndView()

@@ -490,10 +490,11 @@ namespace MRMC_Input {
             byte[] trimmedLabel = new byte[128];
             int trimmedLabelLength = 0;
             Pelvitia.Fortran.Intrinsic.Character.Trim(trimmedLabel, ref trimmedLabelLength, label, 0, 128);
-            int used = Math.Min(256, trimmedPathLength);
+            // A full path chosen in the save dialog is the full name as it stands.
+            int used = System.IO.Path.IsPathRooted(Character.GetString(trimmedLabel, 0, trimmedLabelLength)) ? 0 : Math.Min(256, trimmedPathLength);
             Character.CopyX9(target, 0, used, trimmedPath, 0, used);
-            // The full name is the directory path immediately followed by the label. pathName is
-            // expected to already end in a separator.
+            // Otherwise the full name is the directory path immediately followed by the label.
+            // pathName is expected to already end in a separator.
             Character.CopyX9(target, used, 256 - used, trimmedLabel, 0, trimmedLabelLength);
         }
 
@@ -515,8 +516,8 @@ namespace MRMC_Input {
                     saveFileDialog1.FilterIndex = 2;
                     saveFileDialog1.RestoreDirectory = true;
                     // If the dialog is cancelled, the label stays the same, the NEW open fails
-                    // again, and the overwrite question repeats. The loop only ends on yes or on a
-                    // name that does not exist yet.
+                    // again, and the overwrite question repeats. The loop only ends once the unit
+                    // is open.
                     if (saveFileDialog1.ShowDialog() == DialogResult.OK) {
                         string chosenName = saveFileDialog1.FileName;
                         byte[] chosenBytes = Character.GetBytes(chosenName);
@@ -546,10 +547,9 @@ namespace MRMC_Input {
                         byte[] overwriteName = new byte[128];
                         Character.CopyX9(overwriteName, 0, 128, label, 0, 128);
                         int overwriteStatus = 0;
-                        // The status from the overwrite open is not checked. The loop ends whether
-                        // or not the unit actually opened.
+                        // If the overwrite open fails too, the loop asks again.
                         OpenFortranUnit(overwriteLine, 0, unit, ref overwriteStatus, null, overwriteName, null);
-                        keepTrying = false;
+                        keepTrying = overwriteStatus != 0;
                     } else {
                         askForName = true;
                     }
