@@ -527,6 +527,7 @@ namespace MRMC_Input {
                         Character.CopyX9(padded, 0, 128, chosenBytes, 0, chosenName.Length);
                         Character.CopyX9(label, 0, 128, padded, 0, 128);
                     }
+                    saveFileDialog1.Dispose();
                     saveFileDialog1 = null;
                 }
 
