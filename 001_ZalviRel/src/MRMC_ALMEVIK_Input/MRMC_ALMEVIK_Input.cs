@@ -111,16 +111,25 @@ namespace MRMC_ALMEVIK_Input
             System.IO.StreamReader file = System.IO.File.OpenText(Character.GetString(FileNameData.FileNameData.fileName, 0, 256).TrimEnd());
             string fileStr = file.ReadLine();
             FortranVariableDescriptor fileStrDescriptor = new FortranVariableDescriptor(0, 0, 0);
-            for (; ; )
+            try
             {
-                if (fileStr == null) break; // EOF value
-                // Each line is parsed in file order. The three counters are passed by reference,
-                // so ParseData advances them across calls, and their final values describe where
-                // parsing stopped.
-                ParseData(ref fileStr, ref parseLine, ref fileLine, ref dataLine, ref fileStrDescriptor);
-                fileStr = file.ReadLine();
-                fileStrDescriptor = new FortranVariableDescriptor(0, 0, 0);
-            } // do while loop ends when equal to EOF
+                for (; ; )
+                {
+                    if (fileStr == null) break; // EOF value
+                    // Each line is parsed in file order. The three counters are passed by
+                    // reference, so ParseData advances them across calls, and their final values
+                    // describe where parsing stopped.
+                    ParseData(ref fileStr, ref parseLine, ref fileLine, ref dataLine, ref fileStrDescriptor);
+                    fileStr = file.ReadLine();
+                    fileStrDescriptor = new FortranVariableDescriptor(0, 0, 0);
+                } // do while loop ends when equal to EOF
+            }
+            catch
+            {
+                // An exception raised while parsing closes the file before it goes on.
+                file.Close();
+                throw;
+            }
 
             // internal write of the parse line into the error list
             int ioStatus = 0;
@@ -133,8 +142,7 @@ namespace MRMC_ALMEVIK_Input
             int parseLineValue = parseLine;
             Pelvitia.Fortran.IO.InternalFile.jwe_iinf((byte)96, (byte)3, false, ref parseLineValue, 0L, 0L, 4, ref ioStatus, ref ioRecord, ref ioHandle);
             Pelvitia.Fortran.IO.InternalFile.jwe_iinf((byte)0, ref ioStatus, ref ioRecord, ref ioHandle);
-            // The file is closed only on the normal path. An exception raised while parsing leaves
-            // it open.
+            // On the normal path the file is closed here, after the parse line is written.
             file.Close();
 
             // transfer input matrix data to the data file record
