@@ -233,7 +233,9 @@ public class JobTests : IDisposable
         // a LABMRMC file without its end line: its box, and nothing sized from the failed parse
         string unended = Path.Combine(dir, "unended.lrc");
         File.WriteAllLines(unended, File.ReadAllLines(Copy("lab_discrete.lrc")).Where(l => l != "#"));
-        Assert.Equal(4, Open(unended));
+        int error = Open(unended);
+        Application.DoEvents(); // takes the quit that the reader's Application.Exit posts
+        Assert.Equal(4, error);
         Assert.Equal(new[] { "Input File Error", "LABMRMC File Error 3" }, boxes);
         Assert.Null(Input.InputData);
 
