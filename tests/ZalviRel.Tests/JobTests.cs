@@ -86,12 +86,13 @@ public class JobTests : IDisposable
     static double At(double[] data, int t, int r, int c) => data[(t - 1) + Input.NumberOfTreatments * ((r - 1) + Input.NumberOfReaders * (c - 1))];
 
     /// <summary>
-    /// Runs run while a timer hands the first modal window that opens to answer and closes every
-    /// other, and fails a window that stays open; gives the windows' captions. The answer runs
-    /// after the tick, in the window's own loop, so a box that it opens is seen and closed too.
+    /// Runs run while a timer hands the modal windows that open to answers, in turn, and closes
+    /// every other, and fails a window that stays open; gives the windows' captions. An answer runs
+    /// after the tick, in the window's own loop, so a box that it opens is seen too.
     /// </summary>
-    static List<string> Modal(Action run, Action<Form> answer = null)
+    static List<string> Modal(Action run, params Action<Form>[] answers)
     {
+        var queue = new Queue<Action<Form>>(answers);
         var ticks = new Dictionary<Form, int>();
         var captions = new List<string>();
         Exception failure = null;
@@ -105,8 +106,7 @@ public class JobTests : IDisposable
                 if (seen == 0)
                 {
                     captions.Add(form.Text);
-                    Action<Form> act = answer ?? (f => f.Close());
-                    answer = null;
+                    Action<Form> act = queue.Count > 0 ? queue.Dequeue() : f => f.Close();
                     form.BeginInvoke((Action)(() =>
                     {
                         try { act(form); }
@@ -258,31 +258,18 @@ public class JobTests : IDisposable
         Assert.Equal(0, Open(Copy("lab_discrete.lrc")));
         Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", dir); // where the save dialog starts
         string other = Path.Combine(dir, "other.csv");
-        var answers = new Queue<Action<Form>>(new Action<Form>[]
-        {
-            box => box.DialogResult = DialogResult.Yes,
-            box => box.DialogResult = DialogResult.No,
-            save =>
-            {
-                AllControls(save).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = other;
-                save.AcceptButton.PerformClick();
-            },
-        });
-        var seen = new HashSet<Form>();
-        var timer = new System.Windows.Forms.Timer { Interval = 150 };
-        timer.Tick += (s, e) =>
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && seen.Add(f)).ToList())
-                form.BeginInvoke(answers.Count > 0 ? answers.Dequeue() : f => f.Close(), form);
-        };
+        List<string> captions;
         using (File.Open(Path.Combine(dir, "lab_discrete trap norm area pseudo.csv"), FileMode.Create, FileAccess.ReadWrite, FileShare.None))
-        {
-            timer.Start();
-            Input.OpenOutputFiles();
-            timer.Dispose();
-        }
+            captions = Modal(Input.OpenOutputFiles,
+                box => box.DialogResult = DialogResult.Yes,
+                box => box.DialogResult = DialogResult.No,
+                save =>
+                {
+                    AllControls(save).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = other;
+                    save.AcceptButton.PerformClick();
+                });
         Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", null);
-        Assert.Empty(answers);
+        Assert.Equal(3, captions.Count);
         Assert.Equal(other, Text(Shared.pseudoName));
     }
 
