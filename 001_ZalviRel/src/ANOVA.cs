@@ -16,7 +16,7 @@ public sealed class ANOVA {
     /// the descriptor-taking overload.
     /// </summary>
     [Procedure(false, false, false, false)]
-    public static void ac(
+    public static void Run(
         [Array(ArrayAttribute.ArrayShape.Explicit, 3, lower = new int[] { 1, 1, 1 }, upper = new int[] { 0, 0, 0 }, lowerkind = new int[] { 1, 1, 1 }, upperkind = new int[] { 3, 3, 3 })] [Argument(ArgumentAttribute.Intent.Unspecified)] double[] inpPSV,
         [Argument(ArgumentAttribute.Intent.Unspecified)] [Array(ArrayAttribute.ArrayShape.Explicit, 2, lower = new int[] { 1, 1 }, upper = new int[] { 0, 0 }, lowerkind = new int[] { 1, 1 }, upperkind = new int[] { 3, 3 })] double[] inpMLE,
         [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpReaders,
@@ -25,7 +25,7 @@ public sealed class ANOVA {
         [Argument(ArgumentAttribute.Intent.Unspecified)] ref bool inpDebug) {
         FortranVariableDescriptor psvDescriptor = new FortranVariableDescriptor(3, 0, 0);
         FortranVariableDescriptor mleDescriptor = new FortranVariableDescriptor(2, 0, 0);
-        ac(inpPSV, inpMLE, ref inpReaders, ref inpTreatments, ref inpCases, ref inpDebug, psvDescriptor, mleDescriptor);
+        Run(inpPSV, inpMLE, ref inpReaders, ref inpTreatments, ref inpCases, ref inpDebug, psvDescriptor, mleDescriptor);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ public sealed class ANOVA {
     /// writes the text report. The shared state is overwritten on every call.
     /// </summary>
     [Procedure(false, false, false, false)]
-    public static void ac(
+    public static void Run(
         [Argument(ArgumentAttribute.Intent.Unspecified)] [Array(ArrayAttribute.ArrayShape.Explicit, 3, lower = new int[] { 1, 1, 1 }, upper = new int[] { 0, 0, 0 }, lowerkind = new int[] { 1, 1, 1 }, upperkind = new int[] { 3, 3, 3 })] double[] inpPSV,
         [Array(ArrayAttribute.ArrayShape.Explicit, 2, lower = new int[] { 1, 1 }, upper = new int[] { 0, 0 }, lowerkind = new int[] { 1, 1 }, upperkind = new int[] { 3, 3 })] [Argument(ArgumentAttribute.Intent.Unspecified)] double[] inpMLE,
         [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpReaders,
@@ -104,8 +104,8 @@ public sealed class ANOVA {
             }
             // Both arrays must be fully copied before this call, because the computation reads
             // only the shared state.
-            ComputeANOVA.ad();
-            ixvenix.OutputANOVAtxt.ae();
+            ComputeANOVA.Run();
+            ixvenix.OutputANOVAtxt.Run();
     }
 
     #endregion

@@ -27,7 +27,7 @@ public sealed partial class ComputeANOVA {
     /// Needs at least two treatments; the random-reader analyses need two readers.
     /// </summary>
     [Procedure(false, false, false, false)]
-    public static void ad() {
+    public static void Run() {
         int t = Anova.Treatments, r = Anova.Readers, c = Anova.Cases;
         double[] Y = Anova.PSV;
         FortranVariableDescriptor Yd = Anova._FVD_for_PSV;

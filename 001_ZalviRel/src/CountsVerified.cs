@@ -11,7 +11,7 @@ public sealed class CountsVerified
 	#region Procedures
 
 	[Procedure(false, false, false, false)]
-	public static bool au(
+	public static bool Run(
 		[Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[]{1}, upper = new int[]{101}, lowerkind = new int[]{1}, upperkind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
 		double[] F, 
 		[Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[]{1}, upper = new int[]{101}, lowerkind = new int[]{1}, upperkind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
@@ -82,7 +82,7 @@ public sealed class CountsVerified
 	#region Public Static Overloads
 	
 	[Procedure(false, false, false, false)]
-	public static bool au(
+	public static bool Run(
 		[Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[]{1}, upper = new int[]{101}, lowerkind = new int[]{1}, upperkind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
 		double[] F, 
 		[Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[]{1}, upper = new int[]{101}, lowerkind = new int[]{1}, upperkind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
@@ -100,7 +100,7 @@ public sealed class CountsVerified
 		FortranVariableDescriptor __5 = new FortranVariableDescriptor(1, 0, 0);
 		FortranVariableDescriptor __6 = new FortranVariableDescriptor(1, 0, 0);
 		bool result;
-		result = CountsVerified.au(F, FP, ref numCat, ref numNormal, ref numCases, __5, __6);
+		result = CountsVerified.Run(F, FP, ref numCat, ref numNormal, ref numCases, __5, __6);
 		return result;
 	}
 	

@@ -9,7 +9,7 @@ public sealed class EmptyCollapseMRMC
 
   private const string ZeroPointFormat = "\u0001*)\0\u0001 \0\u001FTHIS IS A ZERO-POINT ROC CURVE;*)\0\u0001 \0;IT CANNOT BE FITTED BY THE UNEQUAL-VARIANCE GAUSSIAN MODEL.\u0004";
 
-  public static void ax(double[] FreqNoise, double[] FreqSignalNoise, ref int NumberOfCutpoints, ref int NumberOfCategories, double[] Rating, ref int NumberOfCases, int[] CategoryNames, ref bool TempDebug, ref bool zeroPoint, FortranVariableDescriptor freqNoiseDescriptor, FortranVariableDescriptor freqSignalNoiseDescriptor, FortranVariableDescriptor ratingDescriptor, FortranVariableDescriptor categoryNamesDescriptor)
+  public static void Run(double[] FreqNoise, double[] FreqSignalNoise, ref int NumberOfCutpoints, ref int NumberOfCategories, double[] Rating, ref int NumberOfCases, int[] CategoryNames, ref bool TempDebug, ref bool zeroPoint, FortranVariableDescriptor freqNoiseDescriptor, FortranVariableDescriptor freqSignalNoiseDescriptor, FortranVariableDescriptor ratingDescriptor, FortranVariableDescriptor categoryNamesDescriptor)
   {
     int noiseBase = freqNoiseDescriptor.GetInfo(FortranVariableDescriptor.Request.LBound, 1);
     int signalNoiseBase = freqSignalNoiseDescriptor.GetInfo(FortranVariableDescriptor.Request.LBound, 1);
@@ -79,13 +79,13 @@ public sealed class EmptyCollapseMRMC
     }
   }
 
-  public static void ax(double[] FreqNoise, double[] FreqSignalNoise, ref int NumberOfCutpoints, ref int NumberOfCategories, double[] Rating, ref int NumberOfCases, int[] CategoryNames, ref bool TempDebug, ref bool zeroPoint)
+  public static void Run(double[] FreqNoise, double[] FreqSignalNoise, ref int NumberOfCutpoints, ref int NumberOfCategories, double[] Rating, ref int NumberOfCases, int[] CategoryNames, ref bool TempDebug, ref bool zeroPoint)
   {
     FortranVariableDescriptor freqNoiseDescriptor = new FortranVariableDescriptor(1, 0, 0);
     FortranVariableDescriptor freqSignalNoiseDescriptor = new FortranVariableDescriptor(1, 0, 0);
     FortranVariableDescriptor ratingDescriptor = new FortranVariableDescriptor(1, 0, 0);
     FortranVariableDescriptor categoryNamesDescriptor = new FortranVariableDescriptor(1, 0, 0);
-    ax(FreqNoise, FreqSignalNoise, ref NumberOfCutpoints, ref NumberOfCategories, Rating, ref NumberOfCases, CategoryNames, ref TempDebug, ref zeroPoint, freqNoiseDescriptor, freqSignalNoiseDescriptor, ratingDescriptor, categoryNamesDescriptor);
+    Run(FreqNoise, FreqSignalNoise, ref NumberOfCutpoints, ref NumberOfCategories, Rating, ref NumberOfCases, CategoryNames, ref TempDebug, ref zeroPoint, freqNoiseDescriptor, freqSignalNoiseDescriptor, ratingDescriptor, categoryNamesDescriptor);
   }
 
   private static void WriteListText(int line, string text)

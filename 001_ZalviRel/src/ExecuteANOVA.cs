@@ -14,7 +14,7 @@ public sealed class ExecuteANOVA
         private const FortranVariableDescriptor.Request ArgumentInfoRequest = (FortranVariableDescriptor.Request)2;
 
         [Procedure(false, false, false, false)]
-        public static void al()
+        public static void Run()
         {
             Int64 closeLongA = 0, closeLongB = 0, closeLongC = 0;
             bool closeFlagA = false, closeFlagB = false;
@@ -66,7 +66,7 @@ public sealed class ExecuteANOVA
                 poolResultsArgDescriptor = new FortranVariableDescriptor(0, poolResultsDescriptor.GetInfo(ArgumentInfoRequest, 1), 0);
                 // Reader, treatment and case counts are passed by reference and must match the
                 // shape of the pseudo-value array.
-                ANOVA.ac(pseudoValues, poolResults, ref MRMC_Input.MRMC_Input.NumberOfReaders, ref MRMC_Input.MRMC_Input.NumberOfTreatments, ref MRMC_Input.MRMC_Input.NumberOfCases, ref Debugging.Debugging.Debug, pseudoValueArgDescriptor, poolResultsArgDescriptor);
+                ANOVA.Run(pseudoValues, poolResults, ref MRMC_Input.MRMC_Input.NumberOfReaders, ref MRMC_Input.MRMC_Input.NumberOfTreatments, ref MRMC_Input.MRMC_Input.NumberOfCases, ref Debugging.Debugging.Debug, pseudoValueArgDescriptor, poolResultsArgDescriptor);
             }
             // The close runs whether or not the ANOVA ran, so the open output unit is closed on
             // every path through this step.

@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public sealed class ForceLowerCase
 {
-    public static void v(byte[] Ext, FortranVariableDescriptor __1)
+    public static void Run(byte[] Ext, FortranVariableDescriptor __1)
     {
         byte[] lowered;
         int trimmedLen;
@@ -51,10 +51,10 @@ public sealed class ForceLowerCase
         return;
     }
 
-    public static void v(byte[] Ext)
+    public static void Run(byte[] Ext)
     {
         // Overload for a plain byte array, using a descriptor with offset 0.
         FortranVariableDescriptor descriptor = new FortranVariableDescriptor(0, 0, 0);
-        v(Ext, descriptor);
+        Run(Ext, descriptor);
     }
 }

@@ -172,7 +172,7 @@ public sealed partial class JACKKNIFE
         int[] maxRating = ArrayReduction.Maxval(resultShape, ratingsShape, integerRatings, ref maxvalDim, (byte)0, false, false, noMask, ref maxvalFlag);
         numCat = 1 + maxRating[0];
 
-        EmptyCollapseMRMC.ax(freqNormal, freqSignal, ref numThresh, ref numCat, RATING, ref numCases, CategoryNames, ref Debugging.Debugging.DebugCollapse, ref zeroPoint, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, ratingOffset, 0), new FortranVariableDescriptor(0, categoryOffset, 0));
+        EmptyCollapseMRMC.Run(freqNormal, freqSignal, ref numThresh, ref numCat, RATING, ref numCases, CategoryNames, ref Debugging.Debugging.DebugCollapse, ref zeroPoint, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, ratingOffset, 0), new FortranVariableDescriptor(0, categoryOffset, 0));
 
         int collapsedCategories = numCat;
         for (int category = 1; category <= collapsedCategories; category++)
@@ -210,7 +210,7 @@ public sealed partial class JACKKNIFE
             ShowRealArray("RATING", RATING, ref numCases, ratingOffset);
         }
 
-        if (!CountsVerified.au(freqNormal, freqSignal, ref numCat, ref numNormal, ref numCases, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0)))
+        if (!CountsVerified.Run(freqNormal, freqSignal, ref numCat, ref numNormal, ref numCases, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0)))
         {
             CountsError = true;
             FormatCountsMessage(message, numCat, numNormal, numCases);
@@ -920,7 +920,7 @@ public sealed partial class JACKKNIFE
 
     private static void CallUseObserved(double[] normal, double[] signal, ref int categoryCount, int[] categoryNames, double[] obsRoc, ref double area, ref double sensitivity, ref double specificity, int categoryOffset, int obsRocOffset)
     {
-        UseObserved.an(normal, signal, ref categoryCount, categoryNames, obsRoc, ref area, ref sensitivity, ref specificity, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, categoryOffset, 0), new FortranVariableDescriptor(0, obsRocOffset, 0));
+        UseObserved.Run(normal, signal, ref categoryCount, categoryNames, obsRoc, ref area, ref sensitivity, ref specificity, new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, 0, 0), new FortranVariableDescriptor(0, categoryOffset, 0), new FortranVariableDescriptor(0, obsRocOffset, 0));
     }
 
     private static void WritePseudovalueReport(int firstLine, int poolCases, double poolResult, int[] observedCounts, double[] estimates, double[] pseudovalues, int[] categoryNames, ref int numCat, int categoryOffset)

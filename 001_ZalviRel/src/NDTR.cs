@@ -6,7 +6,7 @@ using Pelvitia.Fortran.Intrinsic;
 /// </summary>
 public sealed class NDTR
 {
-    public static void w(ref double X, ref double P, ref double D)
+    public static void Run(ref double X, ref double P, ref double D)
     {
         double a;
         double b = Pelvitia.Fortran.Intrinsic.Numeric.Abs(X);

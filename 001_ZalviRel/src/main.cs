@@ -362,7 +362,7 @@ public sealed class main
             GetPseudovalues.Run(ref fatalError);
             if ((!(fatalError)))
             {
-                ExecuteANOVA.al();
+                ExecuteANOVA.Run();
             }
             else if (Debugging.Debugging.Debug)
             {

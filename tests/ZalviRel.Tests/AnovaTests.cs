@@ -6,7 +6,7 @@ using Anova = MRMC_ANOVA.MRMC_ANOVA;
 using Input = MRMC_Input.MRMC_Input;
 
 /// <summary>
-/// Run > ANOVA: ANOVA.ac on made-up pseudovalues (2 treatments, 3 readers, 6 cases) checked
+/// Run > ANOVA: ANOVA.Run on made-up pseudovalues (2 treatments, 3 readers, 6 cases) checked
 /// against sums of squares from totals and distributions from the incomplete beta function; the
 /// report that ExecuteANOVA writes.
 /// </summary>
@@ -46,7 +46,7 @@ public class AnovaTests
         int r = R, t = T, c = C;
         bool debug = false;
         Anova.doRRRC = Anova.doFRRC = Anova.doRRFC = true;
-        Report(() => ANOVA.ac(y, new double[T * R], ref r, ref t, ref c, ref debug));
+        Report(() => ANOVA.Run(y, new double[T * R], ref r, ref t, ref c, ref debug));
 
         // sums of squares from the totals
         Func<int, int, int, double> Y = (i, j, k) => y[(i - 1) + (j - 1) * T + (k - 1) * T * R];
@@ -96,7 +96,7 @@ public class AnovaTests
             Input._FVD_for_PseudoValueData = new FortranVariableDescriptor(3, 0, 0);
             Input.Pool_Results = new double[T * readers];
             Input._FVD_for_Pool_Results = new FortranVariableDescriptor(2, 0, 0);
-            string report = Report(ExecuteANOVA.al);
+            string report = Report(ExecuteANOVA.Run);
             Assert.Contains("Analysis 2: Fixed Readers and Random Cases", report);
             Assert.Contains("d) Treatment x case ANOVA of each reader", report);
             // one reader leaves only the fixed-reader analysis

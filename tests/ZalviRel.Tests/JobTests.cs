@@ -209,14 +209,14 @@ public class JobTests : IDisposable
         var parameters = Enumerable.Range(0, 3).Select(i => new ParamsMRMC.ParamTypeMRMC { fileName = new byte[64] }).ToArray();
         var record = Params.ParamRecMRMC;
         record.methodology = 3;
-        ParamsMRMC.ParamTypeMRMC.n(parameters, ref record, new FortranVariableDescriptor(1, 1, 0));
+        ParamsMRMC.ParamTypeMRMC.Assign(parameters, ref record, new FortranVariableDescriptor(1, 1, 0));
         Assert.Equal(new[] { 0, 3, 3 }, parameters.Select(p => p.methodology));
 
         var files = new TypeDefsMRMC.DataFileRecTypeMRMC[3];
         var file = new TypeDefsMRMC.DataFileRecTypeMRMC { NumberOfReaders = 4, _FVD_for_InputData = new FortranVariableDescriptor(3, 0, 0) };
         var bounds = new FortranVariableDescriptor(1, 0, 0);
         bounds.SetInfoDirect(1, 3, 3, 1);
-        TypeDefsMRMC.DataFileRecTypeMRMC.r(files, ref file, bounds);
+        TypeDefsMRMC.DataFileRecTypeMRMC.Assign(files, ref file, bounds);
         Assert.Equal(new[] { 4, 4, 4 }, files.Select(f => f.NumberOfReaders));
     }
 
@@ -464,8 +464,8 @@ public class JobTests : IDisposable
             names[0] = 2; names[1] = 3; names[2] = 4;
             int cutpoints = 2, categories = 3, cases = 5;
             bool debug = false, zeroPoint = false;
-            if (labroc) LABROC4CollapseMRMC.aw(noise, signal, ref cutpoints, ref categories, ratings, ref cases, names, ref debug, ref zeroPoint);
-            else ValrotecCollapseMRMC.av(noise, signal, ref cutpoints, ref categories, ratings, ref cases, names, ref debug, ref zeroPoint);
+            if (labroc) LABROC4CollapseMRMC.Run(noise, signal, ref cutpoints, ref categories, ratings, ref cases, names, ref debug, ref zeroPoint);
+            else ValrotecCollapseMRMC.Run(noise, signal, ref cutpoints, ref categories, ratings, ref cases, names, ref debug, ref zeroPoint);
             Assert.Equal(new[] { 3, 4 }, names.Take(categories));
             Assert.Equal(new double[] { 3, 3, 4, 3, 4 }, ratings);
         }

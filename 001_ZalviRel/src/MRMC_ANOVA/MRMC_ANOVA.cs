@@ -8,7 +8,7 @@ namespace MRMC_ANOVA
 {
     /// <summary>
     /// Shared state of the analysis of variance: the options the forms set, the pseudovalues and
-    /// estimates ANOVA.ac copies in, and what ComputeANOVA leaves for the report. Arrays are
+    /// estimates ANOVA.Run copies in, and what ComputeANOVA leaves for the report. Arrays are
     /// indexed from 1 through their descriptors, treatment fastest. Pair p runs over the treatment
     /// pairs (1,2), (1,3) ... (1,t), (2,3) ... (t-1,t).
     /// </summary>

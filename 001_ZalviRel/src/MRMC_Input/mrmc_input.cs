@@ -167,7 +167,7 @@ namespace MRMC_Input {
             Character.CopyX9(Globals.Globals.pathName, 0, 256, trimmedPath, 0, trimmedPathLength);
             // The comparisons below are against lowercase literals, so ".LRC" and ".TXT" only
             // match after this lowercasing.
-            ForceLowerCase.v(extLabel, new FortranVariableDescriptor(0, 0, 4));
+            ForceLowerCase.Run(extLabel, new FortranVariableDescriptor(0, 0, 4));
 
             byte[] trimmedBase = new byte[124];
             int trimmedBaseLength = 0;

@@ -53,7 +53,7 @@ namespace ParamsMRMC
         /// To.fileName must already hold 64 bytes, and the two records keep separate name arrays.
         /// </summary>
         [Procedure(false, false, false, true)]
-        public static void n([OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+        public static void Assign([OriginalType(OriginalTypeAttribute.FortranType.Derived)]
                 [Argument(ArgumentAttribute.Intent.Out)] ref ParamTypeMRMC To, [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
                 [Argument(ArgumentAttribute.Intent.In)] ref ParamTypeMRMC From)
         {
@@ -77,7 +77,7 @@ namespace ParamsMRMC
         /// Copies one record into every element of To from the descriptor offset to the end.
         /// </summary>
         [Procedure(false, false, false, true)]
-        public static void n(
+        public static void Assign(
                [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
                     [Argument(ArgumentAttribute.Intent.Out)]
                     [Array(ArrayAttribute.ArrayShape.UnknownShape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 2 })] ParamTypeMRMC[] To
@@ -95,7 +95,7 @@ namespace ParamsMRMC
 
             for (i = 0, remaining = lastIndex + 1; (remaining > 0); remaining = remaining + -1, i = i + 1)
             {
-                n(
+                Assign(
                      ref To[i + start_index]
                     , ref From);
             }
@@ -107,7 +107,7 @@ namespace ParamsMRMC
         /// least as many elements from its own offset.
         /// </summary>
         [Procedure(false, false, false, true)]
-        public static void n(
+        public static void Assign(
                [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
                     [Argument(ArgumentAttribute.Intent.Out)]
                     [Array(ArrayAttribute.ArrayShape.UnknownShape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 2 })] ParamTypeMRMC[] To
@@ -127,7 +127,7 @@ namespace ParamsMRMC
 
             for (i = 0, remaining = lastIndex + 1; (remaining > 0); remaining = remaining + -1, i = i + 1)
             {
-                n(ref
+                Assign(ref
                      To[i + start_index],
                     ref From[i + start_index_0]);
             }
@@ -140,7 +140,7 @@ namespace ParamsMRMC
         /// </summary>
         [Procedure(false, false, false, true)]
         [OriginalType(OriginalTypeAttribute.FortranType.Object)]
-        public static ParamTypeMRMC o([Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Character, -1)] byte[] fileName
+        public static ParamTypeMRMC Construct([Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Character, -1)] byte[] fileName
             , [Argument(ArgumentAttribute.Intent.Unspecified)] int analysisType
             , [Argument(ArgumentAttribute.Intent.Unspecified)] int methodology
             , [Argument(ArgumentAttribute.Intent.Unspecified)] double specificity
@@ -190,7 +190,7 @@ namespace ParamsMRMC
         /// </summary>
         [Procedure(false, false, false, true)]
         [OriginalType(OriginalTypeAttribute.FortranType.Object)]
-        public static ParamTypeMRMC o([Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Character, 0)] byte[] fileName
+        public static ParamTypeMRMC Construct([Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Character, 0)] byte[] fileName
             , [Argument(ArgumentAttribute.Intent.Unspecified)] int analysisType
             , [Argument(ArgumentAttribute.Intent.Unspecified)] int methodology
             , [Argument(ArgumentAttribute.Intent.Unspecified)] double specificity
@@ -208,7 +208,7 @@ namespace ParamsMRMC
             int temp_fileName_len = fileName.Length;
             descriptor = new FortranVariableDescriptor(0, 0, temp_fileName_len);
 
-            ParamTypeMRMC result = o(fileName, analysisType,
+            ParamTypeMRMC result = Construct(fileName, analysisType,
                 methodology, specificity, sensitivity, whenOneParameter, chanceCrossingThreshold,
                 desiredDeltaRatio, partialAreaType, partialAreaLowerBoundary, partialAreaUpperBoundary,
                 pseudoMethod, descriptor);

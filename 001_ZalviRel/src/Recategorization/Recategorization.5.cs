@@ -151,7 +151,7 @@ namespace Recategorization
                     // The collapse updates FreqNormal, FreqSignal, TempRatings, CategoryLabels and
                     // tempMaxCat in place. TempRatings then holds the regrouped ratings, and
                     // tempMaxCat holds the categories left for this pair.
-                    ValrotecCollapseMRMC.av( FreqNormal , FreqSignal ,ref tempMaxCatMinus1 , ref tempMaxCat , TempRatings , ref NumberOfCases , CategoryLabels , ref tempMaxCat_c , ref tempRating_c , 
+                    ValrotecCollapseMRMC.Run( FreqNormal , FreqSignal ,ref tempMaxCatMinus1 , ref tempMaxCat , TempRatings , ref NumberOfCases , CategoryLabels , ref tempMaxCat_c , ref tempRating_c , 
                         _p, _p1, _p2, _p3);
                        
 

@@ -234,7 +234,7 @@ namespace Recategorization
                         // by reference. After the call, temVecReal holds the recoded ratings and
                         // TempRLast the resulting category count. lfcons is shared by ref across
                         // all pairs and is never reset inside the loops.
-                        LABROC4CollapseMRMC.aw(p_norm, p_sig, ref TempRZero, ref TempRLast, temVecReal, ref MRMC_Input.MRMC_Input.NumberOfCases, label, ref newSetApproach, ref lfcons,
+                        LABROC4CollapseMRMC.Run(p_norm, p_sig, ref TempRZero, ref TempRLast, temVecReal, ref MRMC_Input.MRMC_Input.NumberOfCases, label, ref newSetApproach, ref lfcons,
                             new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0),
                             new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
 

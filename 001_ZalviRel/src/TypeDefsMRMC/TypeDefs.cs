@@ -37,7 +37,7 @@ namespace TypeDefsMRMC
         /// records rather than duplicated.
         /// </summary>
         [Procedure(false, false, false, true)]
-        public static void r(
+        public static void Assign(
             [Argument(ArgumentAttribute.Intent.InOut)]
             [OriginalType(OriginalTypeAttribute.FortranType.RECORD)]
             ref DataFileRecTypeMRMC To,
@@ -74,7 +74,7 @@ namespace TypeDefsMRMC
         /// to the end.
         /// </summary>
         [Procedure(false, false, false, true)]
-        public static void r(
+        public static void Assign(
            [Array(ArrayAttribute.ArrayShape.ExplicitShape, 1, lower=new int[] { 0 }, upper=new int[] { 0 }, 
                   lowerkind=new int[] { 1 }, 
                   upperkind=new int[] { 2 })]
@@ -101,7 +101,7 @@ namespace TypeDefsMRMC
                 // Each To element gets the same single From record, so a 5-element To receives
                 // five copies of it. Indexing adds the descriptor's offset to a zero-based
                 // counter, so an offset of 0 writes To[0] through To[4].
-                r(ref To[ToIter + TargetOffset], ref From);
+                Assign(ref To[ToIter + TargetOffset], ref From);
                 ToIter = ToIter + 1;
             }
         }
@@ -111,7 +111,7 @@ namespace TypeDefsMRMC
         /// the source's offset.
         /// </summary>
         [Procedure(false, false, false, true)]
-        public static void r(
+        public static void Assign(
             [Array(ArrayAttribute.ArrayShape.ExplicitShape, 1, lower=new int[] { 0 }, upper=new int[] { 0 }, 
                    lowerkind=new int[] { 1 }, 
                    upperkind=new int[] { 2 })]
@@ -146,7 +146,7 @@ namespace TypeDefsMRMC
                 // Each side is shifted by its own descriptor's offset. With From of length 3,
                 // source offset 0 and target offset 2, To[2], To[3] and To[4] receive From[0],
                 // From[1] and From[2].
-                r(ref To[ToIter + TargetOffset], ref From[FromIter + 
+                Assign(ref To[ToIter + TargetOffset], ref From[FromIter + 
                    SourceOffset]);
                 ToIter = ToIter + 1;
             }
@@ -157,7 +157,7 @@ namespace TypeDefsMRMC
         /// </summary>
         [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
         [Procedure(false, false, false, true)]
-        public static DataFileRecTypeMRMC s(
+        public static DataFileRecTypeMRMC Construct(
             [Argument(ArgumentAttribute.Intent.Unspecified)] int ReverseConfidencePolarity,
             [Argument(ArgumentAttribute.Intent.Unspecified)] int HighValue,
             [Argument(ArgumentAttribute.Intent.Unspecified)] int LowValue,
@@ -200,7 +200,7 @@ namespace TypeDefsMRMC
 
         [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
         [Procedure(false, false, false, true)]
-        public static DataFileRecTypeMRMC s(
+        public static DataFileRecTypeMRMC Construct(
           [Argument(ArgumentAttribute.Intent.Unspecified)] int ReverseConfidencePolarity,
           [Argument(ArgumentAttribute.Intent.Unspecified)] int HighValue,
           [Argument(ArgumentAttribute.Intent.Unspecified)] int LowValue,
@@ -220,7 +220,7 @@ namespace TypeDefsMRMC
             // have none. The record that comes back therefore carries no bounds taken from
             // InputData.
             FortranVariableDescriptor __10 = new FortranVariableDescriptor(3, 0, 0);
-            DataFileRecTypeMRMC result = s(ReverseConfidencePolarity, 
+            DataFileRecTypeMRMC result = Construct(ReverseConfidencePolarity, 
                HighValue, LowValue, NumberOfNormalCases, NumberOfAbnormalCases,
                NumberOfTreatments, NumberOfReaders, NumberOfCases,
                NumberOfCategories, ref InputData, ref __10);

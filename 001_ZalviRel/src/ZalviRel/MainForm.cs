@@ -215,7 +215,7 @@ namespace ZalviRel
         virtual internal void runAnovaMenuItem_Click(System.Object sender, System.EventArgs e)
         {
             {
-                ExecuteANOVA.al();
+                ExecuteANOVA.Run();
                 // The descriptor lengths 29 and 15 match the byte lengths of the message and the
                 // caption.
                 FortranMessageBox.FortranMessageBox.DisplayInfoMessageBox(Character.GetBytes("ANOVA computations completed."), Character.GetBytes("ANOVA completed"), new FortranVariableDescriptor(0, 0, 29), new FortranVariableDescriptor(0, 0, 15));
@@ -390,7 +390,7 @@ namespace ZalviRel
                 {
                     // The ANOVA runs only after pseudovalues have succeeded, which keeps the same
                     // order as the separate menu items.
-                    ExecuteANOVA.al();
+                    ExecuteANOVA.Run();
                     fileOpenMenuItem.Enabled = false;
                     runPseudovaluesMenuItem.Enabled = false;
                     runAnovaMenuItem.Enabled = false;

@@ -29,14 +29,14 @@ namespace ixvenix
         }
 
         [Pelvitia.Fortran.Attributes.ProcedureAttribute(false, false, false, false)]
-        public static void ae()
+        public static void Run()
         {
             int t = Anova.Treatments, r = Anova.Readers, c = Anova.Cases;
             Statement row;
 
             Banner(300, "*****                        Estimates                         *****");
             Text(304, "TREATMENT x READER ");
-            WriteDepVar.ag();
+            WriteDepVar.Run();
             Finish(306, " ESTIMATES");
             Header.WriteBlankLine(307);
             Line(308, "            Treatment");
@@ -52,7 +52,7 @@ namespace ixvenix
             }
             Header.WriteBlankLine(317);
             Text(318, "TREATMENT ");
-            WritePluralDepVar.ah();
+            WritePluralDepVar.Run();
             Finish(320, " (averaged across readers)");
             Header.WriteBlankLine(321);
             for (int i = 1; i <= t; i++) {
@@ -158,17 +158,17 @@ namespace ixvenix
             Line(434, scope);
             Header.WriteBlankLine(435);
             Text(436, "a) Test for H0: Treatments have the same ");
-            WriteDepVar.ag();
+            WriteDepVar.Run();
             Finish(438, ".");
             Header.WriteBlankLine(439);
             Text(440, "F");
-            Write_F_DF.ai(ref dfNum, ref ddf, ref useSatt);
+            Write_F_DF.Run(ref dfNum, ref ddf, ref useSatt);
             row = new Statement(442, "(A, F10.4, A)", true);
             row.Text(" =", false);
             row.Real(Anova.FStat[Element(Anova._FVD_for_FStat, analysis)], false);
             row.Text(",  p =", true);
             row.End();
-            WritePVal.af(ref pValue);
+            WritePVal.Run(ref pValue);
             Line(447, errorTerm);
 
             Header.WriteBlankLine(449);
@@ -240,13 +240,13 @@ namespace ixvenix
                 row.Integer(j, false);
                 row.Text(":  F", true);
                 row.End();
-                Write_F_DF.ai(ref dfNum, ref ddf, ref useSatt);
+                Write_F_DF.Run(ref dfNum, ref ddf, ref useSatt);
                 row = new Statement(520, "(A, F10.4, A)", true);
                 row.Text(" =", false);
                 row.Real(Anova.RdrF[Element(Anova._FVD_for_RdrF, j)], false);
                 row.Text(",  p =", true);
                 row.End();
-                WritePVal.af(ref pValue);
+                WritePVal.Run(ref pValue);
             }
             Header.WriteBlankLine(527);
             row = new Statement(528, "(1X, A6, A12, 2A12, A9, 2A12)");

@@ -10,7 +10,7 @@ namespace ixvenix
     public  sealed class WriteDepVar
     {
         [Pelvitia.Fortran.Attributes.ProcedureAttribute(false, false, false, false)]
-        public static void ag()
+        public static void Run()
         {
             int analysisType;
             ref global::ParamsMRMC.ParamTypeMRMC paramRec = ref global::ParamsMRMC.ParamsMRMC.ParamRecMRMC;

@@ -10,7 +10,7 @@ namespace ixvenix
     public  sealed class WritePVal
     {
         [Pelvitia.Fortran.Attributes.ProcedureAttribute(false, false, false, false)]
-        public static void af([Pelvitia.Fortran.Attributes.ArgumentAttribute((Pelvitia.Fortran.Attributes.ArgumentAttribute.Intent)1)] ref double PVal)
+        public static void Run([Pelvitia.Fortran.Attributes.ArgumentAttribute((Pelvitia.Fortran.Attributes.ArgumentAttribute.Intent)1)] ref double PVal)
         {
             double shownValue;
             byte[] advance = default;

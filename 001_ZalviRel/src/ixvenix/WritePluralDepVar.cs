@@ -10,7 +10,7 @@ namespace ixvenix
     public  sealed class WritePluralDepVar
     {
         [Pelvitia.Fortran.Attributes.ProcedureAttribute(false, false, false, false)]
-        public static void ah()
+        public static void Run()
         {
             int analysisType;
             ref global::ParamsMRMC.ParamTypeMRMC paramRec = ref global::ParamsMRMC.ParamsMRMC.ParamRecMRMC;

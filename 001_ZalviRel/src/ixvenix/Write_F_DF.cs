@@ -11,7 +11,7 @@ namespace ixvenix
     public  sealed class Write_F_DF
     {
         [Pelvitia.Fortran.Attributes.ProcedureAttribute(false, false, false, false)]
-        public static void ai([Pelvitia.Fortran.Attributes.ArgumentAttribute((Pelvitia.Fortran.Attributes.ArgumentAttribute.Intent)1)] ref double DFnum, [Pelvitia.Fortran.Attributes.ArgumentAttribute((Pelvitia.Fortran.Attributes.ArgumentAttribute.Intent)1)] ref double DFdenom, [Pelvitia.Fortran.Attributes.ArgumentAttribute((Pelvitia.Fortran.Attributes.ArgumentAttribute.Intent)1)] ref bool useSatt)
+        public static void Run([Pelvitia.Fortran.Attributes.ArgumentAttribute((Pelvitia.Fortran.Attributes.ArgumentAttribute.Intent)1)] ref double DFnum, [Pelvitia.Fortran.Attributes.ArgumentAttribute((Pelvitia.Fortran.Attributes.ArgumentAttribute.Intent)1)] ref double DFdenom, [Pelvitia.Fortran.Attributes.ArgumentAttribute((Pelvitia.Fortran.Attributes.ArgumentAttribute.Intent)1)] ref bool useSatt)
         {
             int denomOut;
             double denomValue;
