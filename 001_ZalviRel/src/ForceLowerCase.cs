@@ -32,7 +32,7 @@ public sealed class ForceLowerCase
             pos = 2;
             do
             {
-                Pelvitia.Fortran.Character.CopyX9(ch, 0, 1, Ext, -1 + (pos + offset), 1);
+                Pelvitia.Fortran.Character.CopyOverlapping(ch, 0, 1, Ext, -1 + (pos + offset), 1);
                 code = Pelvitia.Fortran.Intrinsic.Character.Ichar(ch, 0, 1);
                 // Only the ASCII capitals A–Z (65–90) are shifted by 32 to their lower-case codes.
                 // Every other byte is left as is.
@@ -40,8 +40,8 @@ public sealed class ForceLowerCase
                 {
                     code = code + 32;
                     lowered = Pelvitia.Fortran.Intrinsic.Character.Char(code);
-                    Pelvitia.Fortran.Character.CopyX9(ch, 0, 1, lowered, 0, 1);
-                    Pelvitia.Fortran.Character.CopyX9(Ext, -1 + (pos + offset), 1, ch, 0, 1);
+                    Pelvitia.Fortran.Character.CopyOverlapping(ch, 0, 1, lowered, 0, 1);
+                    Pelvitia.Fortran.Character.CopyOverlapping(Ext, -1 + (pos + offset), 1, ch, 0, 1);
                 }
                 pos = pos + 1;
                 remaining = remaining - (int)1;

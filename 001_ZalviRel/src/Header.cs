@@ -235,7 +235,7 @@ public sealed class Header
 
     private static void Append(byte[] target, ref int offset, byte[] source, int length)
     {
-        Character.CopyX9(target, offset, length, source, 0, length);
+        Character.CopyOverlapping(target, offset, length, source, 0, length);
         offset += length;
     }
 

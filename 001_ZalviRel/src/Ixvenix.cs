@@ -159,13 +159,13 @@ public sealed class ForceUpperCase {
         Ext_Len_Trim = Pelvitia.Fortran.Intrinsic.Character.Len_Trim(Ext, Ext_off, 4);
         ExtLength = Ext_Len_Trim;
         for (j = 2; j <= ExtLength; j++) {
-            Character.CopyX9(Schar, 0, 1, Ext, j + Ext_off - 1, 1);
+            Character.CopyOverlapping(Schar, 0, 1, Ext, j + Ext_off - 1, 1);
             Cint = Pelvitia.Fortran.Intrinsic.Character.Ichar(Schar, 0, 1);
             if (Cint >= 97 && Cint <= 122) {
                 Cint -= 32;
                 upperChar = Pelvitia.Fortran.Intrinsic.Character.Char(Cint);
-                Character.CopyX9(Schar, 0, 1, upperChar, 0, 1);
-                Character.CopyX9(Ext, j + Ext_off - 1, 1, Schar, 0, 1);
+                Character.CopyOverlapping(Schar, 0, 1, upperChar, 0, 1);
+                Character.CopyOverlapping(Ext, j + Ext_off - 1, 1, Schar, 0, 1);
             }
         }
         Schar = null;

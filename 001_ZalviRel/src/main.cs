@@ -189,10 +189,10 @@ public sealed class main
         // hhmmss.sss (10 characters). The buffer sizes match those widths.
         dateBuf = new byte[8];
         Pelvitia.Fortran.Intrinsic.IntrinsicSubroutines.Date_And_Time(dateBuf, absent, absent, dateValuesA, 0L, 0L, 0L);
-        Pelvitia.Fortran.Character.CopyX9(dateText, 0, 8, dateBuf, 0, 8);
+        Pelvitia.Fortran.Character.CopyOverlapping(dateText, 0, 8, dateBuf, 0, 8);
         timeBuf = new byte[10];
         Pelvitia.Fortran.Intrinsic.IntrinsicSubroutines.Date_And_Time(absent, timeBuf, absent, timeValues, 0L, 0L, 0L);
-        Pelvitia.Fortran.Character.CopyX9(timeText, 0, 10, timeBuf, 0, 10);
+        Pelvitia.Fortran.Character.CopyOverlapping(timeText, 0, 10, timeBuf, 0, 10);
         Pelvitia.Fortran.Intrinsic.IntrinsicSubroutines.Date_And_Time(absent, absent, absent, dateValues, 0L, 8L, 1L);
         trimmedDate = new byte[8];
         Pelvitia.Fortran.Intrinsic.Character.Trim(trimmedDate, ref trimmedDateLen, dateText, 0, 8);
@@ -202,23 +202,23 @@ public sealed class main
         // date, separator, time and suffix. Example: an 8-character date, "_" and a 10-character
         // time end at offset 35, and the 10-byte suffix follows. That gives 45 characters in all.
         prefix = Pelvitia.Fortran.Character.GetBytes("IXVENIX_Windows_");
-        Pelvitia.Fortran.Character.CopyX9(debugFileName, 0, 16, prefix, 0, 16);
+        Pelvitia.Fortran.Character.CopyOverlapping(debugFileName, 0, 16, prefix, 0, 16);
         // Each Min clamps a piece to the space still free in the 48 bytes after the prefix, so no
         // copy can run past the 64-byte buffer.
         dateLen = Pelvitia.Fortran.Intrinsic.Numeric.Min(48, trimmedDateLen);
-        Pelvitia.Fortran.Character.CopyX9(debugFileName, 16, dateLen, trimmedDate, 0, dateLen);
+        Pelvitia.Fortran.Character.CopyOverlapping(debugFileName, 16, dateLen, trimmedDate, 0, dateLen);
         freeLen = 48 - dateLen;
         sepLen = Pelvitia.Fortran.Intrinsic.Numeric.Min(freeLen, 1);
         separator = Pelvitia.Fortran.Character.GetBytes("_");
-        Pelvitia.Fortran.Character.CopyX9(debugFileName, 16 + dateLen, sepLen, separator, 0, sepLen);
+        Pelvitia.Fortran.Character.CopyOverlapping(debugFileName, 16 + dateLen, sepLen, separator, 0, sepLen);
         restLen = freeLen - sepLen;
         usedLen = dateLen + sepLen;
         timeLen = Pelvitia.Fortran.Intrinsic.Numeric.Min(restLen, trimmedTimeLen);
-        Pelvitia.Fortran.Character.CopyX9(debugFileName, 16 + usedLen, timeLen, trimmedTime, 0, timeLen);
+        Pelvitia.Fortran.Character.CopyOverlapping(debugFileName, 16 + usedLen, timeLen, trimmedTime, 0, timeLen);
         suffix = Pelvitia.Fortran.Character.GetBytes(".debug.txt");
         // The destination length is whatever room remains (29 in the example), while only the 10
         // suffix bytes are supplied as the source.
-        Pelvitia.Fortran.Character.CopyX9(debugFileName, 16 + (timeLen + usedLen), restLen - timeLen, suffix, 0, 10);
+        Pelvitia.Fortran.Character.CopyOverlapping(debugFileName, 16 + (timeLen + usedLen), restLen - timeLen, suffix, 0, 10);
         // The name is always computed, but the file is opened only in debug mode. REPLACE
         // overwrites a log of the same name, which can only happen when two runs share the same
         // millisecond.
@@ -226,7 +226,7 @@ public sealed class main
         {
             statusReplace = Pelvitia.Fortran.Character.GetBytes("REPLACE");
             openFileName = new byte[64];
-            Pelvitia.Fortran.Character.CopyX9(openFileName, 0, 64, debugFileName, 0, 64);
+            Pelvitia.Fortran.Character.CopyOverlapping(openFileName, 0, 64, debugFileName, 0, 64);
             Pelvitia.Fortran.IO.OpenClose.jwe_iocf((byte)0, 0, 102, 0, 1954, ref openStat, statusReplace, absent, ref openStatusLen, absent, openFileName, absent, absent, absent, absent, absent, absent, ref openA, absent, absent, ref openFlagA, ref openB, ref openFlagB, absent, absent, ref openFlagC, ref openC, absent, absent, ref openD, absent, absent, absent, ref openE, absent, (byte)104);
             // Unit 1954 is the debug log. It stays open until the matching close near the end of
             // this method, and every debug write goes to this unit.
@@ -240,7 +240,7 @@ public sealed class main
         iniNameCopy = new byte[11];
         // The settings file name is copied into a fixed 11-byte field before the existence check.
         // Only the first 11 bytes of INI_NAME take part in the check.
-        Pelvitia.Fortran.Character.CopyX9(iniNameCopy, 0, 11, iniName, 0, 11);
+        Pelvitia.Fortran.Character.CopyOverlapping(iniNameCopy, 0, 11, iniName, 0, 11);
         Pelvitia.Fortran.IO.Inquire.jwe_iinq((byte)6, 0, 107, 16, 0, ref iniInqStat, absent, absent, ref iniInqA, absent, iniNameCopy, absent, absent, absent, absent, absent, absent, ref iniInqB, absent, absent, ref iniInqFlagA, ref iniInqC, ref iniInqFlagB, absent, absent, ref iniFileExists, ref iniInqD, absent, absent, ref iniInqE, absent, absent, absent, ref iniInqF, absent, (byte)104);
         iniFound = iniFileExists;
         // ProcessINI runs only when the settings file exists. A missing file silently leaves the
@@ -261,7 +261,7 @@ public sealed class main
             batchInputName = Globals.Globals.inputName;
             batchFileName = ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName;
             // The 64-byte parameter file name is copied into the 256-byte input name.
-            Pelvitia.Fortran.Character.CopyX9(batchInputName, 0, 256, batchFileName, 0, 64);
+            Pelvitia.Fortran.Character.CopyOverlapping(batchInputName, 0, 256, batchFileName, 0, 64);
         }
         else if (commandLineMode == 1)
         {
@@ -269,7 +269,7 @@ public sealed class main
             FileNameData.FileNameData.disableFileMenuOpen = true;
             guiInputName = Globals.Globals.inputName;
             guiFileName = ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName;
-            Pelvitia.Fortran.Character.CopyX9(guiInputName, 0, 256, guiFileName, 0, 64);
+            Pelvitia.Fortran.Character.CopyOverlapping(guiInputName, 0, 256, guiFileName, 0, 64);
         }
         else
         {

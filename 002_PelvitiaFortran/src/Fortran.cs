@@ -115,7 +115,7 @@ namespace Pelvitia.Fortran {
 		/// 5-byte target gives "ABC  ". The copy runs forward with no overlap handling, so the two
 		/// ranges must not overlap within one array.
 		/// </summary>
-		public static void CopyX7(byte[] To,int ToOffset,int ToLength,byte[] From,int FromOffset,int FromLength)
+		public static void Copy(byte[] To,int ToOffset,int ToLength,byte[] From,int FromOffset,int FromLength)
 		{
 			if (FromLength >= ToLength) {
 				for(int i=0; i<ToLength; i++) {
@@ -133,10 +133,10 @@ namespace Pelvitia.Fortran {
 		}
 
 		/// <summary>
-		/// Same result as CopyX7, but when both ranges lie in one array the source is cloned first,
+		/// Same result as Copy, but when both ranges lie in one array the source is cloned first,
 		/// so overlapping ranges still copy correctly.
 		/// </summary>
-		public static void CopyX9(byte[] To,int ToOffset,int ToLength,byte[] From,int FromOffset,int FromLength)
+		public static void CopyOverlapping(byte[] To,int ToOffset,int ToLength,byte[] From,int FromOffset,int FromLength)
 		{
 			byte[] Hold;
 			if (From == To) {

@@ -156,7 +156,7 @@ public class IOTests : IDisposable
     private double ReadReal(string text, out int ierr)
     {
         byte[] word = new byte[80];
-        Character.CopyX9(word, 0, 80, Character.GetBytes(text), 0, text.Length);
+        Character.CopyOverlapping(word, 0, 80, Character.GetBytes(text), 0, text.Length);
         double value = 0.0;
         ierr = 0;
         InternalFile.jwe_iinf(32, 0, 2, word, 1, none, 0, 50, 32768, ref ierr, 0L, ref handle, none, ref record, 0L, 0L, 80, 0L, 0);

@@ -23,14 +23,14 @@ public class CharacterTests
     }
 
     [Fact]
-    public void CopyX9PadsCutsAndCopiesOverlaps()
+    public void CopyOverlappingPadsCutsAndCopiesOverlaps()
     {
         byte[] dest = new byte[5];
-        Character.CopyX9(dest, 0, 5, B("ab"), 0, 2);
+        Character.CopyOverlapping(dest, 0, 5, B("ab"), 0, 2);
         Assert.Equal("ab   ", Character.GetString(dest, 0, 5));
-        Character.CopyX9(dest, 1, 3, B("wxyz"), 0, 4);
+        Character.CopyOverlapping(dest, 1, 3, B("wxyz"), 0, 4);
         Assert.Equal("awxy ", Character.GetString(dest, 0, 5));
-        Character.CopyX9(dest, 1, 4, dest, 0, 4);
+        Character.CopyOverlapping(dest, 1, 4, dest, 0, 4);
         Assert.Equal("aawxy", Character.GetString(dest, 0, 5));
     }
 

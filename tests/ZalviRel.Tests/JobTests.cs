@@ -69,7 +69,7 @@ public class JobTests : IDisposable
         return path;
     }
 
-    static void SetText(byte[] field, string text) => Character.CopyX9(field, 0, field.Length, Character.GetBytes(text), 0, text.Length);
+    static void SetText(byte[] field, string text) => Character.CopyOverlapping(field, 0, field.Length, Character.GetBytes(text), 0, text.Length);
 
     static string Text(byte[] field) => Character.GetString(field, 0, field.Length).TrimEnd();
 

@@ -11,16 +11,16 @@ namespace AIF_Format
         {
             for (int n = 0; n < 256; n++)
             {
-                Pelvitia.Fortran.Character.CopyX9(AFMT, n * 4, 4, Pelvitia.Fortran.Character.GetBytes("A" + System.Math.Max(n, 1)), 0, 1 + (System.Math.Max(n, 1)).ToString().Length);
+                Pelvitia.Fortran.Character.CopyOverlapping(AFMT, n * 4, 4, Pelvitia.Fortran.Character.GetBytes("A" + System.Math.Max(n, 1)), 0, 1 + (System.Math.Max(n, 1)).ToString().Length);
             }
             byte[][] ffmt = { FFMT0, FFMT1, FFMT2, FFMT3, FFMT4, FFMT5 };
             for (int n = 0; n < 10; n++)
             {
-                Pelvitia.Fortran.Character.CopyX9(IFMT, n * 2, 2, Pelvitia.Fortran.Character.GetBytes("I" + System.Math.Max(n, 1)), 0, 2);
+                Pelvitia.Fortran.Character.CopyOverlapping(IFMT, n * 2, 2, Pelvitia.Fortran.Character.GetBytes("I" + System.Math.Max(n, 1)), 0, 2);
                 for (int d = 0; d < 6; d++)
                 {
                     byte[] code = Pelvitia.Fortran.Character.GetBytes("F" + (n + 1 + d) + "." + d);
-                    Pelvitia.Fortran.Character.CopyX9(ffmt[d], n * 5, 5, code, 0, code.Length);
+                    Pelvitia.Fortran.Character.CopyOverlapping(ffmt[d], n * 5, 5, code, 0, code.Length);
                 }
             }
         }

@@ -80,7 +80,7 @@ namespace AIF_Format
             iCode = IFMT;
             // IFMT holds two-byte codes laid out back to back, so the code for n digits starts at
             // byte n*2. The table has 20 bytes, so values of ten digits or more read past it.
-            Pelvitia.Fortran.Character.CopyX9(iCodeStr, 0, 2, iCode, iCnt * 2, 2);
+            Pelvitia.Fortran.Character.CopyOverlapping(iCodeStr, 0, 2, iCode, iCnt * 2, 2);
 
             return iCodeStr;
         }
@@ -144,7 +144,7 @@ namespace AIF_Format
             // Each table holds five-byte codes back to back from slot 1, so slot lrg starts at byte
             // (lrg-1)*5. At 50 bytes per table, slot 11 and above, meaning values of 1e9 and up,
             // fall past the end.
-            Pelvitia.Fortran.Character.CopyX9(fCodeStr, 0, 5, fcode, (lrg - 1) * 5, 5);
+            Pelvitia.Fortran.Character.CopyOverlapping(fCodeStr, 0, 5, fcode, (lrg - 1) * 5, 5);
 
             return fCodeStr;
         }
@@ -186,13 +186,13 @@ namespace AIF_Format
             Pelvitia.Fortran.Intrinsic.Character.Trim(tempaCode, ref TempString_len, tempText, start_index, stop_index);
             // The trimmed text is moved into a fixed 80-byte field, and Len_Trim then measures it
             // there. Text longer than 80 characters is measured as 80.
-            Pelvitia.Fortran.Character.CopyX9(acodeTmp, 0, 80, tempaCode, 0, TempString_len);
+            Pelvitia.Fortran.Character.CopyOverlapping(acodeTmp, 0, 80, tempaCode, 0, TempString_len);
             aCnt = Pelvitia.Fortran.Intrinsic.Character.Len_Trim(acodeTmp, 0, 80);
 
             aFmt = AFMT;
             // AFMT holds four-byte codes back to back, so a length of n selects bytes n*4 to
             // n*4+3. An empty or all-blank string gives a length of 0 and selects slot 0.
-            Pelvitia.Fortran.Character.CopyX9(aCode, 0, 4, aFmt, aCnt * 4, 4);
+            Pelvitia.Fortran.Character.CopyOverlapping(aCode, 0, 4, aFmt, aCnt * 4, 4);
             acodeTmp = null;
             return aCode;
         }

@@ -108,18 +108,18 @@ byte[] paramName = new byte[MaxFieldNameLength];
 
 	// Names and values are copied into fixed 10-byte fields. Longer text is cut off at 10 bytes
 	// and shorter text is padded with blanks, so "methodology" compares as "methodolog".
-	Character.CopyX9(localName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[0]), 0, EntryStrings[0].Length);
-	Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+	Character.CopyOverlapping(localName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[0]), 0, EntryStrings[0].Length);
+	Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 	
 	// The keyword is compared only over its own length, so any name that starts with "file" (for
 	// example "filename") also matches. The same prefix rule holds for every name below, which is
 	// why "spec" and "sens" are compared as names here and separately as values under "type".
 	if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("file"), 0, 4) == 0) 
 	{
-		Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+		Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 		// The file name is kept in a 64-byte field, so a longer name is cut off at 64 bytes before
 		// the existence check.
-		Character.CopyX9(ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName, 0, 64, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+		Character.CopyOverlapping(ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName, 0, 64, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 		if (Debugging.Debugging.Debug)
 		{
 			Debugging.Debugging.DisplayStateText(Character.GetBytes("fileName"), ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName, new FortranVariableDescriptor (0,0,8), new FortranVariableDescriptor (0,0,64));
@@ -129,7 +129,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 	{
 		if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("type"), 0, 4) == 0) 
 		{
-			Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+			Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 			
 			// Value words are compared over the full 10-byte padded field, so a value must match
 			// exactly, apart from trailing blanks. For example "areas" does not match "area".
@@ -186,7 +186,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 		{
 			if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("method"), 0, 6) == 0) 
 			{
-				Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+				Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 			
 				if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("proproc   "), 0, MaxFieldNameLength) == 0) 
 				{
@@ -233,7 +233,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 			{
 				if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("spec"), 0, 4) == 0) 
 				{
-					Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+					Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 					// This parses the full value text, not the 10-byte copy, so long numbers keep
 					// all their digits. The decimal mark is a point in any culture. A malformed
 					// number sets parseError and leaves the setting as it was. The same holds for
@@ -249,7 +249,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 				{
 					if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("sens"), 0, 4) == 0) 
 					{
-						Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+						Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 						if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double sensitivityValue))
 							ParamsMRMC.ParamsMRMC.ParamRecMRMC.sensitivity = sensitivityValue;
 						else
@@ -261,7 +261,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 					{
 						if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("when1p"), 0, 6) == 0) 
 						{
-							Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+							Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 			
 							if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("never     "), 0, MaxFieldNameLength) == 0) 
 							{
@@ -292,7 +292,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 						{
 							if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("ccthresh"), 0, 8) == 0) 
 							{
-								Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+								Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 								if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double chanceCrossingThresholdValue))
 									ParamsMRMC.ParamsMRMC.ParamRecMRMC.chanceCrossingThreshold = chanceCrossingThresholdValue;
 								else
@@ -304,7 +304,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 							{
 								if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("1pdelta"), 0, 7) == 0) 
 								{
-									Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+									Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 									if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double desiredDeltaRatioValue))
 										ParamsMRMC.ParamsMRMC.ParamRecMRMC.desiredDeltaRatio = desiredDeltaRatioValue;
 									else
@@ -316,7 +316,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 								{
 									if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("patype"), 0, 6) == 0) 
 									{
-										Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+										Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 										// This is read as an integer. A decimal value such as
 										// "1.5" is a parse error.
 										if (int.TryParse(EntryStrings[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out int partialAreaTypeValue))
@@ -330,7 +330,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 									{
 										if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("palowb"), 0, 6) == 0) 
 										{
-											Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+											Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 											if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double partialAreaLowerBoundaryValue))
 												ParamsMRMC.ParamsMRMC.ParamRecMRMC.partialAreaLowerBoundary = partialAreaLowerBoundaryValue;
 											else
@@ -342,7 +342,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 										{
 											if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("pahighb"), 0, 7) == 0) 
 											{
-												Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+												Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 												if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double partialAreaUpperBoundaryValue))
 													ParamsMRMC.ParamsMRMC.ParamRecMRMC.partialAreaUpperBoundary = partialAreaUpperBoundaryValue;
 												else
@@ -354,7 +354,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 											{
 												if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("pseudo"), 0, 6) == 0) 
 												{
-													Character.CopyX9(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+													Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 													if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("raw       "), 0, MaxFieldNameLength) == 0) 
 													{
 														ParamsMRMC.ParamsMRMC.ParamRecMRMC.pseudoMethod = 0;
@@ -408,14 +408,14 @@ int FullFileLength;
 		string tempDir0;
 tempDir0	=	 System.IO.Directory.GetCurrentDirectory();
 FullFileLength	=	tempDir0.Length;
-Character.CopyX9(fullFlagFileName, 0, 255, Character.GetBytes(tempDir0), 0, FullFileLength);
+Character.CopyOverlapping(fullFlagFileName, 0, 255, Character.GetBytes(tempDir0), 0, FullFileLength);
 string tempFile1;
 tempFile1	=	 Character.GetString(ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName, 0, 64).TrimEnd();
-		Character.CopyX9(origFlagFileName, 0, 255, Character.GetBytes(tempFile1), 0, tempFile1.Length);
+		Character.CopyOverlapping(origFlagFileName, 0, 255, Character.GetBytes(tempFile1), 0, tempFile1.Length);
 		// The path is built from the current working directory, not from the folder of the
 		// executable.
 		FullFileLength =	(tempDir0+"\\"+tempFile1).Length;
-		Character.CopyX9(checkFlagFileName, 0, 255, Character.GetBytes(tempDir0+"\\"+tempFile1), 0, FullFileLength);
+		Character.CopyOverlapping(checkFlagFileName, 0, 255, Character.GetBytes(tempDir0+"\\"+tempFile1), 0, FullFileLength);
 		if (System.IO.File.Exists(tempDir0+"\\"+tempFile1))
 		{
 			fileStatus	=	1;

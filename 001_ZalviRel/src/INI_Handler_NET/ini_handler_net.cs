@@ -33,7 +33,7 @@ namespace INI_Handler_NET
             // these 11 bytes.
             INI_NAME = new byte[11];
             byte[] sourcePtr = Character.GetBytes("ixvenix.ini");
-            Character.CopyX9(INI_NAME, 0, 11, sourcePtr, 0, 11);
+            Character.CopyOverlapping(INI_NAME, 0, 11, sourcePtr, 0, 11);
             _set_DATA();
         }
 
@@ -134,8 +134,8 @@ namespace INI_Handler_NET
             entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1) - (multiplier * entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1LowerBound, 1))];
             entryBytes = Character.GetBytes(entry);
             paddedName = new byte[MaxFieldNameLength];
-            Character.CopyX9(paddedName, 0, MaxFieldNameLength, entryBytes, 0, entry.Length);
-            Character.CopyX9(fieldName, 0, MaxFieldNameLength, paddedName, 0, MaxFieldNameLength);
+            Character.CopyOverlapping(paddedName, 0, MaxFieldNameLength, entryBytes, 0, entry.Length);
+            Character.CopyOverlapping(fieldName, 0, MaxFieldNameLength, paddedName, 0, MaxFieldNameLength);
 
             entries = EntryStrings;
             entriesDescriptor = _FVD_for_EntryStrings;
@@ -147,8 +147,8 @@ namespace INI_Handler_NET
             entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1) - (multiplier * (entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1LowerBound, 1) - 1))];
             entryBytes = Character.GetBytes(entry);
             paddedValue = new byte[0xff];
-            Character.CopyX9(paddedValue, 0, 0xff, entryBytes, 0, entry.Length);
-            Character.CopyX9(fieldValue, 0, 0xff, paddedValue, 0, 0xff);
+            Character.CopyOverlapping(paddedValue, 0, 0xff, entryBytes, 0, entry.Length);
+            Character.CopyOverlapping(fieldValue, 0, 0xff, paddedValue, 0, 0xff);
 
             keyword = Character.GetBytes("datadir");
             // Field and keyword are compared as fixed-length character values with the shorter one
@@ -168,8 +168,8 @@ namespace INI_Handler_NET
                     entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1) - (multiplier * (entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1LowerBound, 1) - 1))];
                     entryBytes = Character.GetBytes(entry);
                     paddedValue = new byte[0xff];
-                    Character.CopyX9(paddedValue, 0, 0xff, entryBytes, 0, entry.Length);
-                    Character.CopyX9(fieldValue, 0, 0xff, paddedValue, 0, 0xff);
+                    Character.CopyOverlapping(paddedValue, 0, 0xff, entryBytes, 0, entry.Length);
+                    Character.CopyOverlapping(fieldValue, 0, 0xff, paddedValue, 0, 0xff);
                     extension = Character.GetBytes("lrc");
                     if (Character.Compare(fieldValue, 0, 0xff, extension, 0, 3) == 0)
                     {
@@ -258,8 +258,8 @@ namespace INI_Handler_NET
                 directoryBytes = Character.GetBytes(directory);
                 // The value is limited to 255 bytes; anything longer is truncated when it is
                 // copied into the 256-byte shared directory.
-                Character.CopyX9(fieldValue, 0, 0xff, directoryBytes, 0, directory.Length);
-                Character.CopyX9(Globals.Globals.defaultDirectory, 0, 0x100, fieldValue, 0, 0xff);
+                Character.CopyOverlapping(fieldValue, 0, 0xff, directoryBytes, 0, directory.Length);
+                Character.CopyOverlapping(Globals.Globals.defaultDirectory, 0, 0x100, fieldValue, 0, 0xff);
                 if (Debugging.Debugging.Debug)
                 {
                     nameDescriptor = new FortranVariableDescriptor(0, 0, 7);
@@ -385,10 +385,10 @@ namespace INI_Handler_NET
             trimmedDirectory = new byte[0x100];
             Pelvitia.Fortran.Intrinsic.Character.Trim(trimmedDirectory, ref directoryLength, directory, 0, 0x100);
             directoryKey = Character.GetBytes("datadir=");
-            Character.CopyX9(line, 0, 8, directoryKey, 0, 8);
+            Character.CopyOverlapping(line, 0, 8, directoryKey, 0, 8);
             // The directory starts after the 8-byte "datadir=" prefix, which leaves 247 bytes. A
             // longer trimmed directory is cut to fit.
-            Character.CopyX9(line, 8, 0xff - 8, trimmedDirectory, 0, directoryLength);
+            Character.CopyOverlapping(line, 8, 0xff - 8, trimmedDirectory, 0, directoryLength);
             trimmedLine = new byte[0xff];
             // Trailing blank padding is removed so the line on disk ends at the last real
             // character.
@@ -402,39 +402,39 @@ namespace INI_Handler_NET
             {
                 case 1:
                     fileTypeEntry = Character.GetBytes("filetype=lrc");
-                    Character.CopyX9(line, 0, 0xff, fileTypeEntry, 0, 12);
+                    Character.CopyOverlapping(line, 0, 0xff, fileTypeEntry, 0, 12);
                     break;
 
                 case 2:
                     fileTypeEntry = Character.GetBytes("filetype=txt");
-                    Character.CopyX9(line, 0, 0xff, fileTypeEntry, 0, 12);
+                    Character.CopyOverlapping(line, 0, 0xff, fileTypeEntry, 0, 12);
                     break;
 
                 // Type 3 is always written as "inp", so a file read with filetype=in is saved back
                 // as filetype=inp.
                 case 3:
                     fileTypeEntry = Character.GetBytes("filetype=inp");
-                    Character.CopyX9(line, 0, 0xff, fileTypeEntry, 0, 12);
+                    Character.CopyOverlapping(line, 0, 0xff, fileTypeEntry, 0, 12);
                     break;
 
                 case 4:
                     fileTypeEntry = Character.GetBytes("filetype=fsp");
-                    Character.CopyX9(line, 0, 0xff, fileTypeEntry, 0, 12);
+                    Character.CopyOverlapping(line, 0, 0xff, fileTypeEntry, 0, 12);
                     break;
 
                 case 5:
                     fileTypeEntry = Character.GetBytes("filetype=csv");
-                    Character.CopyX9(line, 0, 0xff, fileTypeEntry, 0, 12);
+                    Character.CopyOverlapping(line, 0, 0xff, fileTypeEntry, 0, 12);
                     break;
 
                 case 6:
                     fileTypeEntry = Character.GetBytes("filetype=all");
-                    Character.CopyX9(line, 0, 0xff, fileTypeEntry, 0, 12);
+                    Character.CopyOverlapping(line, 0, 0xff, fileTypeEntry, 0, 12);
                     break;
 
                 // No type is set: a blank line is written, which ParseOptionString skips.
                 default:
-                    Character.CopyX9(line, 0, 0xff, Character.GetBytes(""), 0, 0);
+                    Character.CopyOverlapping(line, 0, 0xff, Character.GetBytes(""), 0, 0);
                     break;
             }
             trimmedFileType = new byte[0xff];

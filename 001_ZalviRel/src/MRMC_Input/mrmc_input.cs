@@ -157,14 +157,14 @@ namespace MRMC_Input {
 
             inputFileError = 0;
             errorCode = 0;
-            Character.CopyX9(Globals.Globals.inputName, 0, 256, FileNameData.FileNameData.fileName, 0, 256);
-            Character.CopyX9(inputLabel, 0, 255, FileNameData.FileNameData.fileName, 0, 256);
+            Character.CopyOverlapping(Globals.Globals.inputName, 0, 256, FileNameData.FileNameData.fileName, 0, 256);
+            Character.CopyOverlapping(inputLabel, 0, 255, FileNameData.FileNameData.fileName, 0, 256);
             SplitPathName.SplitPathName.SplitPath2(inputLabel, pathLabel, baseLabel, extLabel, new FortranVariableDescriptor(0, 0, 255), new FortranVariableDescriptor(0, 0, 255), new FortranVariableDescriptor(0, 0, 124), new FortranVariableDescriptor(0, 0, 4));
 
             byte[] trimmedPath = new byte[255];
             int trimmedPathLength = 0;
             Pelvitia.Fortran.Intrinsic.Character.Trim(trimmedPath, ref trimmedPathLength, pathLabel, 0, 255);
-            Character.CopyX9(Globals.Globals.pathName, 0, 256, trimmedPath, 0, trimmedPathLength);
+            Character.CopyOverlapping(Globals.Globals.pathName, 0, 256, trimmedPath, 0, trimmedPathLength);
             // The comparisons below are against lowercase literals, so ".LRC" and ".TXT" only
             // match after this lowercasing.
             ForceLowerCase.Run(extLabel, new FortranVariableDescriptor(0, 0, 4));
@@ -175,10 +175,10 @@ namespace MRMC_Input {
             // Caps the copy at fileLabel's 128 bytes. In practice the trimmed base is at most 124,
             // which leaves room for the 4-byte extension.
             int baseLength = Math.Min(128, trimmedBaseLength);
-            Character.CopyX9(fileLabel, 0, baseLength, trimmedBase, 0, baseLength);
+            Character.CopyOverlapping(fileLabel, 0, baseLength, trimmedBase, 0, baseLength);
             // The extension goes right after the trimmed base, so trailing blanks in baseLabel
             // never end up inside the file name.
-            Character.CopyX9(fileLabel, baseLength, 128 - baseLength, extLabel, 0, 4);
+            Character.CopyOverlapping(fileLabel, baseLength, 128 - baseLength, extLabel, 0, 4);
 
             // .lrc and .txt are read as LABMRMC text. Every other extension, .csv included, takes
             // the data-file record path.
@@ -380,7 +380,7 @@ namespace MRMC_Input {
             Pelvitia.Fortran.Intrinsic.Character.Trim(trimmedBase, ref trimmedBaseLength, baseLabel, 0, 124);
             // fileLabel is rebuilt from the bare base, dropping the extension ProcessFile
             // appended, so each call starts from a fresh name.
-            Character.CopyX9(fileLabel, 0, 128, trimmedBase, 0, trimmedBaseLength);
+            Character.CopyOverlapping(fileLabel, 0, 128, trimmedBase, 0, trimmedBaseLength);
 
             switch (ParamsMRMC.ParamsMRMC.ParamRecMRMC.analysisType) {
                 case 0:
@@ -459,12 +459,12 @@ namespace MRMC_Input {
             Pelvitia.Fortran.Intrinsic.Character.Trim(trimmed, ref trimmedLength, fileLabel, 0, 128);
             byte[] joined = new byte[128];
             int used = Math.Min(128, trimmedLength);
-            Character.CopyX9(joined, 0, used, trimmed, 0, used);
+            Character.CopyOverlapping(joined, 0, used, trimmed, 0, used);
             byte[] suffixBytes = Character.GetBytes(suffix);
             // Whatever of the suffix does not fit in the 128 bytes left after the current text is
-            // not kept. CopyX9 pads or cuts to the destination length.
-            Character.CopyX9(joined, used, 128 - used, suffixBytes, 0, suffixBytes.Length);
-            Character.CopyX9(fileLabel, 0, 128, joined, 0, 128);
+            // not kept. CopyOverlapping pads or cuts to the destination length.
+            Character.CopyOverlapping(joined, used, 128 - used, suffixBytes, 0, suffixBytes.Length);
+            Character.CopyOverlapping(fileLabel, 0, 128, joined, 0, 128);
         }
 
         private static void SetOutputLabel(byte[] label, string tag, string extension) {
@@ -472,15 +472,15 @@ namespace MRMC_Input {
             int trimmedLength = 0;
             Pelvitia.Fortran.Intrinsic.Character.Trim(trimmed, ref trimmedLength, fileLabel, 0, 128);
             int used = Math.Min(128, trimmedLength);
-            Character.CopyX9(label, 0, used, trimmed, 0, used);
+            Character.CopyOverlapping(label, 0, used, trimmed, 0, used);
             int remaining = 128 - used;
             byte[] tagBytes = Character.GetBytes(tag);
             // The tag is cut to the space remaining, and the extension gets only what is left
             // after that. A long base can therefore lose the extension completely.
             int tagLength = Math.Min(remaining, tagBytes.Length);
-            Character.CopyX9(label, used, tagLength, tagBytes, 0, tagLength);
+            Character.CopyOverlapping(label, used, tagLength, tagBytes, 0, tagLength);
             byte[] extensionBytes = Character.GetBytes(extension);
-            Character.CopyX9(label, used + tagLength, remaining - tagLength, extensionBytes, 0, extensionBytes.Length);
+            Character.CopyOverlapping(label, used + tagLength, remaining - tagLength, extensionBytes, 0, extensionBytes.Length);
         }
 
         private static void AppendLabelToPath(byte[] target, byte[] label) {
@@ -492,10 +492,10 @@ namespace MRMC_Input {
             Pelvitia.Fortran.Intrinsic.Character.Trim(trimmedLabel, ref trimmedLabelLength, label, 0, 128);
             // A full path chosen in the save dialog is the full name as it stands.
             int used = System.IO.Path.IsPathRooted(Character.GetString(trimmedLabel, 0, trimmedLabelLength)) ? 0 : Math.Min(256, trimmedPathLength);
-            Character.CopyX9(target, 0, used, trimmedPath, 0, used);
+            Character.CopyOverlapping(target, 0, used, trimmedPath, 0, used);
             // Otherwise the full name is the directory path immediately followed by the label.
             // pathName is expected to already end in a separator.
-            Character.CopyX9(target, used, 256 - used, trimmedLabel, 0, trimmedLabelLength);
+            Character.CopyOverlapping(target, used, 256 - used, trimmedLabel, 0, trimmedLabelLength);
         }
 
         /// <summary>
@@ -524,8 +524,8 @@ namespace MRMC_Input {
                         byte[] padded = new byte[128];
                         // The chosen path is cut to 128 bytes, so a longer full path from the
                         // dialog is shortened before the open.
-                        Character.CopyX9(padded, 0, 128, chosenBytes, 0, chosenName.Length);
-                        Character.CopyX9(label, 0, 128, padded, 0, 128);
+                        Character.CopyOverlapping(padded, 0, 128, chosenBytes, 0, chosenName.Length);
+                        Character.CopyOverlapping(label, 0, 128, padded, 0, 128);
                     }
                     saveFileDialog1.Dispose();
                     saveFileDialog1 = null;
@@ -533,7 +533,7 @@ namespace MRMC_Input {
 
                 //check whether or not file can be opened as a new file
                 byte[] name = new byte[128];
-                Character.CopyX9(name, 0, 128, label, 0, 128);
+                Character.CopyOverlapping(name, 0, 128, label, 0, 128);
                 int fileStatus = 0;
                 // Any non-zero status, not just "file exists", leads to the overwrite prompt.
                 OpenFortranUnit(newFileLine, 32768, unit, ref fileStatus, Character.GetBytes("NEW"), name, null);
@@ -546,7 +546,7 @@ namespace MRMC_Input {
                     PromptForOverwrite(label, ref overWrite, new FortranVariableDescriptor(0, 0, 128));
                     if (overWrite) {
                         byte[] overwriteName = new byte[128];
-                        Character.CopyX9(overwriteName, 0, 128, label, 0, 128);
+                        Character.CopyOverlapping(overwriteName, 0, 128, label, 0, 128);
                         int overwriteStatus = 0;
                         // If the overwrite open fails too, the loop asks again.
                         OpenFortranUnit(overwriteLine, 0, unit, ref overwriteStatus, null, overwriteName, null);
@@ -580,11 +580,11 @@ namespace MRMC_Input {
 
             // format: (" " A<n> " already exists. Do you want to overwrite it?" )
             byte[] format = new byte[57];
-            Character.CopyX9(format, 0, 4, Character.GetBytes("(\" \""), 0, 4);
+            Character.CopyOverlapping(format, 0, 4, Character.GetBytes("(\" \""), 0, 4);
             // Selects a 4-byte A-edit descriptor from the AFMT table, using the trimmed name
             // length times 4 as the offset, so the name prints without its trailing blanks.
-            Character.CopyX9(format, 4, 4, AIF_Format.AIF_Format.AFMT, trimmedLength * 4, 4);
-            Character.CopyX9(format, 8, 49, Character.GetBytes("\" already exists. Do you want to overwrite it?\" )"), 0, 49);
+            Character.CopyOverlapping(format, 4, 4, AIF_Format.AIF_Format.AFMT, trimmedLength * 4, 4);
+            Character.CopyOverlapping(format, 8, 49, Character.GetBytes("\" already exists. Do you want to overwrite it?\" )"), 0, 49);
 
             //ask the user if they want to overwrite the file
             int ioState = 0;
@@ -773,7 +773,7 @@ namespace MRMC_Input {
             io.io.connect_files();
             // open old LABMRMC file
             byte[] labFileName = new byte[128];
-            Character.CopyX9(labFileName, 0, 128, fileLabel, fileLabelOffset, 128);
+            Character.CopyOverlapping(labFileName, 0, 128, fileLabel, fileLabelOffset, 128);
             int fileStatus = 0;
             // Unit 5 is the unit the parser reads from. The open status is not checked here, so a
             // missing file shows up only through the parse result.
@@ -800,8 +800,8 @@ namespace MRMC_Input {
             } else if (parseStatus==0) {
                 inputFileError = 1;
                 byte[] tempcharvar1 = new byte[123];
-                Character.CopyX9(tempcharvar1, 0, 80, err_msg, errorOffset, 80);
-                Character.CopyX9(tempcharvar1, 80, 43, Character.GetBytes(" Input file is of unknown kind: check file "), 0, 43);
+                Character.CopyOverlapping(tempcharvar1, 0, 80, err_msg, errorOffset, 80);
+                Character.CopyOverlapping(tempcharvar1, 80, 43, Character.GetBytes(" Input file is of unknown kind: check file "), 0, 43);
                 FortranMessageBox.FortranMessageBox.DisplayErrorMessageBox(tempcharvar1, Character.GetBytes("LABMRMC File Error 4"), new FortranVariableDescriptor(0, 0, 123), new FortranVariableDescriptor(0, 0, 20));
                 System.Windows.Forms.Application.Exit();
             } else if (parseStatus==1) {

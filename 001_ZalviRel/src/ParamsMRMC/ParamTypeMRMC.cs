@@ -59,7 +59,7 @@ namespace ParamsMRMC
         {
             byte[] toName = To.fileName;
             byte[] fromName = From.fileName;
-            Character.CopyX9(toName, 0, 64, fromName, 0, 64);
+            Character.CopyOverlapping(toName, 0, 64, fromName, 0, 64);
             To.analysisType = From.analysisType;
             To.methodology = From.methodology;
             To.specificity = From.specificity;
@@ -163,7 +163,7 @@ namespace ParamsMRMC
             byte[] source = fileName;
             // Names shorter than 64 bytes are blank-padded by the copy, and longer ones are cut
             // off at 64.
-            Character.CopyX9(target, 0, 64, source, start_index, stop_index);
+            Character.CopyOverlapping(target, 0, 64, source, start_index, stop_index);
             o.analysisType = analysisType;
             o.methodology = methodology;
             o.specificity = specificity;

@@ -42,7 +42,7 @@ namespace ParamsMRMC
 		{
 			// Copies 64 characters of an 80-character default into fileName, so only the first 64
 			// are kept.
-			Pelvitia.Fortran.Character.CopyX9(ParamsMRMC.ParamRecMRMC.fileName, 0, 64, Constants.Constants.DEFAULT_CHAR_80, 0, 80);
+			Pelvitia.Fortran.Character.CopyOverlapping(ParamsMRMC.ParamRecMRMC.fileName, 0, 64, Constants.Constants.DEFAULT_CHAR_80, 0, 80);
 			ParamsMRMC.ParamRecMRMC.analysisType = 0;
 			ParamsMRMC.ParamRecMRMC.methodology = 0;
 			ParamsMRMC.ParamRecMRMC.specificity = 0.90f;

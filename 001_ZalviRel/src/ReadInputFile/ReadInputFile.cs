@@ -25,7 +25,7 @@ public sealed class ReadInputFile
         }
         // Copies the stored 256-byte file name into the caller's buffer at its descriptor offset,
         // overwriting whatever the caller passed in.
-        Pelvitia.Fortran.Character.CopyX9(FileNameData.FileNameData.fileName, 0, 256, tempFileName, tempFileNameOffset, 256);
+        Pelvitia.Fortran.Character.CopyOverlapping(FileNameData.FileNameData.fileName, 0, 256, tempFileName, tempFileNameOffset, 256);
         // tempLabel is a 128-byte scratch buffer for the parser; its contents are not read here.
         MRMC_ALMEVIK_Input.MRMC_ALMEVIK_Input.GetData(extLabel, ref lengthCodewordNotFound, tempLabel, new FortranVariableDescriptor(0, extLabelOffset, 4), new FortranVariableDescriptor(0, 0, 128));
         if (Debugging.Debugging.DebugInput)

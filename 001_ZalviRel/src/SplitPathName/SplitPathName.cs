@@ -49,7 +49,7 @@ public sealed class SplitPathName
 			}
 			// Each position is offset by fullBase, so the descriptor value acts as the start index
 			// of FullString inside its byte array.
-			Pelvitia.Fortran.Character.CopyX9(chr_one, 0, 1, FullString, -1+(i+fullBase), 1);
+			Pelvitia.Fortran.Character.CopyOverlapping(chr_one, 0, 1, FullString, -1+(i+fullBase), 1);
 			FortranVariableDescriptor backSlashDesc;
 			FortranVariableDescriptor forwardSlashDesc;
 			FortranVariableDescriptor colonDesc;
@@ -69,7 +69,7 @@ public sealed class SplitPathName
 		// x & ((x >> 31) ^ -1) clamps a negative length to 0 and leaves other values unchanged.
 		// The folder keeps its trailing separator: for "C:\data\run.txt" i is 8 and PathString
 		// gets "C:\data\".
-		Pelvitia.Fortran.Character.CopyX9(PathString, pathBase, 255, FullString, fullBase, pathLength&((pathLength>>(32-1))^-1));
+		Pelvitia.Fortran.Character.CopyOverlapping(PathString, pathBase, 255, FullString, fullBase, pathLength&((pathLength>>(32-1))^-1));
 		int fileLength;
 		int fileCount;
 		// The file name runs from position i+1 to j. In the example j is 15, so the count is 15 -
@@ -81,7 +81,7 @@ public sealed class SplitPathName
 		copyLength = fileLength;
 		// Source index i+fullBase is the 0-based offset of character i+1, the first character
 		// after the separator.
-		Pelvitia.Fortran.Character.CopyX9(FileString, fileBase, 128, FullString, i+fullBase, copyLength);
+		Pelvitia.Fortran.Character.CopyOverlapping(FileString, fileBase, 128, FullString, i+fullBase, copyLength);
 		return;
 	}
 	/// <remarks>
@@ -199,7 +199,7 @@ public sealed class SplitPathName
 			{
 				break;
 			}
-			Pelvitia.Fortran.Character.CopyX9(chr_one, 0, 1, FileString, -1+(i+fileBase), 1);
+			Pelvitia.Fortran.Character.CopyOverlapping(chr_one, 0, 1, FileString, -1+(i+fileBase), 1);
 			FortranVariableDescriptor periodDesc;
 			periodDesc = new FortranVariableDescriptor(0, (-1+1), (1-1+1));
 			if (CharFunc.CharFunc.IsPeriod(chr_one, periodDesc))
@@ -218,7 +218,7 @@ public sealed class SplitPathName
 		// The base is everything before the period. For "run.txt", j is 7 and the period is at 4,
 		// so the base is "run", 3 characters. A leading period gives a base of length 0.
 		baseLength = i+-1;
-		Pelvitia.Fortran.Character.CopyX9(BaseString, baseBase, 124, FileString, fileBase, baseLength&((baseLength>>(32-1))^-1));
+		Pelvitia.Fortran.Character.CopyOverlapping(BaseString, baseBase, 124, FileString, fileBase, baseLength&((baseLength>>(32-1))^-1));
 		int extLength;
 		int extCount;
 		// The extension count includes the period: 7 - 4 + 1 = 4 gives ".txt", which exactly fills
@@ -228,7 +228,7 @@ public sealed class SplitPathName
 		int copyLength;
 		copyLength = extLength;
 		// The copy starts at the period itself, which is 0-based offset i-1.
-		Pelvitia.Fortran.Character.CopyX9(ExtString, extBase, 4, FileString, -1+(i+fileBase), copyLength);
+		Pelvitia.Fortran.Character.CopyOverlapping(ExtString, extBase, 4, FileString, -1+(i+fileBase), copyLength);
 		return;
 	}
 	/// <remarks>

@@ -34,7 +34,7 @@ namespace ZalviRel
                     runMenuItem.Enabled = true;
                     // The file named on the command line is loaded as File > Open loads it.
                     int ierr = 0;
-                    Character.CopyX9(FileNameData.FileNameData.fileName, 0, 256, Globals.Globals.inputName, 0, 256);
+                    Character.CopyOverlapping(FileNameData.FileNameData.fileName, 0, 256, Globals.Globals.inputName, 0, 256);
                     MRMC_Input.MRMC_Input.ProcessFile(ref ierr);
                     fileSet = ierr == 0;
                     runOptionsMenuItem.Enabled = fileSet;
@@ -183,9 +183,9 @@ namespace ZalviRel
                 byte[] fileNameBytes = Character.GetBytes(this.openFileDialog1.FileName);
                 byte[] paddedFileNameBytes = new byte[256];
                 int offset = (0);
-                Character.CopyX9( paddedFileNameBytes, offset, (256), fileNameBytes, (0), fileNameLength);
-                Character.CopyX9( fileBytes, (0), (256), paddedFileNameBytes, (offset), (256));
-                Character.CopyX9( FileNameData.FileNameData.fileName, (0), (256), fileBytes, (0), (256));
+                Character.CopyOverlapping( paddedFileNameBytes, offset, (256), fileNameBytes, (0), fileNameLength);
+                Character.CopyOverlapping( fileBytes, (0), (256), paddedFileNameBytes, (offset), (256));
+                Character.CopyOverlapping( FileNameData.FileNameData.fileName, (0), (256), fileBytes, (0), (256));
                 string asString = Character.GetString(fileBytes, 0, fileBytes.Length);
                 // This handler runs only when the user accepts a file. fileOpenMenuItem_Click
                 // reads this flag after ShowDialog returns to decide whether to process the file.

@@ -13,8 +13,8 @@ namespace ZalviRel
         {
             InitializeComponent();
             InitializeDirectoryBuffers();
-            Character.CopyX9(currentDefaultDirectory, 0, 256, Globals.Globals.defaultDirectory, 0, 256);
-            Character.CopyX9(tempDefaultDirectory, 0, 256, Globals.Globals.defaultDirectory, 0, 256);
+            Character.CopyOverlapping(currentDefaultDirectory, 0, 256, Globals.Globals.defaultDirectory, 0, 256);
+            Character.CopyOverlapping(tempDefaultDirectory, 0, 256, Globals.Globals.defaultDirectory, 0, 256);
             currentDefaultFileType = Globals.Globals.defaultFileType;
             tempDefaultFileType = Globals.Globals.defaultFileType;
             byte[] trimmedDirectory = new byte[256];

@@ -52,11 +52,11 @@ namespace ZalviRel
                 byte[] pathBuffer = new byte[256];
                 // The path is copied into a fixed 256-byte buffer, the same length used for every
                 // directory copy in this form.
-                Character.CopyX9(pathBuffer, 0, 256, Character.GetBytes(selectedPath), 0, selectedPath.Length);
+                Character.CopyOverlapping(pathBuffer, 0, 256, Character.GetBytes(selectedPath), 0, selectedPath.Length);
                 favFolderTextBox.Text = folderBrowserDialog1.SelectedPath;
                 // The choice is staged in tempDefaultDirectory and reaches the shared settings
                 // only when OK is pressed.
-                Character.CopyX9(tempDefaultDirectory, 0, 256, pathBuffer, 0, 256);
+                Character.CopyOverlapping(tempDefaultDirectory, 0, 256, pathBuffer, 0, 256);
             }
         }
 
@@ -95,7 +95,7 @@ namespace ZalviRel
         {
             // Shared settings are updated before SetOptions so that the values written to the
             // settings file are the ones just chosen.
-            Character.CopyX9(Globals.Globals.defaultDirectory, 0, 256, tempDefaultDirectory, 0, 256);
+            Character.CopyOverlapping(Globals.Globals.defaultDirectory, 0, 256, tempDefaultDirectory, 0, 256);
             // A file type picked before OK replaces the shared value; with no pick,
             // tempDefaultFileType is stored as it stands.
             Globals.Globals.defaultFileType = tempDefaultFileType;
@@ -108,7 +108,7 @@ namespace ZalviRel
         {
             // Puts back the directory and file type the dialog started with. Shared settings
             // change, but nothing is written to the settings file.
-            Character.CopyX9(Globals.Globals.defaultDirectory, 0, 256, currentDefaultDirectory, 0, 256);
+            Character.CopyOverlapping(Globals.Globals.defaultDirectory, 0, 256, currentDefaultDirectory, 0, 256);
             Globals.Globals.defaultFileType = currentDefaultFileType;
             Close();
         }

@@ -39,13 +39,13 @@ namespace read_list_input
         {
             byte[]blank_text,star_text,small_text,large_text;
             blank_text=FChar.GetBytes(" ");
-            FChar.CopyX9(iblank,0,1,blank_text,0,1);
+            FChar.CopyOverlapping(iblank,0,1,blank_text,0,1);
             star_text=FChar.GetBytes("*");
-            FChar.CopyX9(istar,0,1,star_text,0,1);
+            FChar.CopyOverlapping(istar,0,1,star_text,0,1);
             small_text=FChar.GetBytes("sS");
-            FChar.CopyX9(small,0,2,small_text,0,2);
+            FChar.CopyOverlapping(small,0,2,small_text,0,2);
             large_text=FChar.GetBytes("lL");
-            FChar.CopyX9(large,0,2,large_text,0,2);
+            FChar.CopyOverlapping(large,0,2,large_text,0,2);
         }
         // Builds an 80-character message by an internal write into err_msg at a given offset. Each
         // item call adds to the record, the call with last=true closes the item list, and finish
@@ -117,7 +117,7 @@ namespace read_list_input
         private static void set_message(byte[]err_msg,int nerr_msg,string text)
         {
             byte[]message=FChar.GetBytes(text);
-            FChar.CopyX9(err_msg,nerr_msg,80,message,0,message.Length);
+            FChar.CopyOverlapping(err_msg,nerr_msg,80,message,0,message.Length);
         }
         private static void prefix_message(byte[]err_msg,int nerr_msg,string prefix)
         {
@@ -125,11 +125,11 @@ namespace read_list_input
             // result is being built.
             byte[]combined=new byte[80];
             byte[]prefix_bytes=FChar.GetBytes(prefix);
-            FChar.CopyX9(combined,0,prefix_bytes.Length,prefix_bytes,0,prefix_bytes.Length);
+            FChar.CopyOverlapping(combined,0,prefix_bytes.Length,prefix_bytes,0,prefix_bytes.Length);
             // The new message is the prefix followed by at most the first 59 characters of the old
             // message, cut to 80 characters in all.
-            FChar.CopyX9(combined,prefix_bytes.Length,80-prefix_bytes.Length,err_msg,nerr_msg,59);
-            FChar.CopyX9(err_msg,nerr_msg,80,combined,0,80);
+            FChar.CopyOverlapping(combined,prefix_bytes.Length,80-prefix_bytes.Length,err_msg,nerr_msg,59);
+            FChar.CopyOverlapping(err_msg,nerr_msg,80,combined,0,80);
         }
         private static void adjust_left(byte[]text)
         {
@@ -139,7 +139,7 @@ namespace read_list_input
             byte[]adjusted=IChar.Adjustl(text,0,80);
             byte[]trimmed=new byte[80];
             IChar.Trim(trimmed,ref trimmed_length,adjusted,0,80);
-            FChar.CopyX9(text,0,80,trimmed,0,trimmed_length);
+            FChar.CopyOverlapping(text,0,80,trimmed,0,trimmed_length);
         }
         private static void read_case_block(ref int num_modalities,int num_columns,double[]input_data,int first_index,int case_stride,int num_block_cases,ref int ierror,byte[]err_msg,int nerr_msg)
         {
@@ -275,7 +275,7 @@ namespace read_list_input
                                 else{
                                     // Clears err_msg so a count-mismatch message left by reader
                                     // 1's blocks does not survive a successful read.
-                                    FChar.CopyX9(err_msg,nerr_msg,80,FChar.GetBytes(" "),0,1);
+                                    FChar.CopyOverlapping(err_msg,nerr_msg,80,FChar.GetBytes(" "),0,1);
                                     int last_reader=num_rdr;
                                     for(int reader=2;reader<=last_reader;reader++)
                                     {
@@ -298,7 +298,7 @@ namespace read_list_input
                                             // the message writer overwrites err_msg. Only the
                                             // first 55 characters of it are appended after the
                                             // reader prefix.
-                                            FChar.CopyX9(reader_found,0,80,err_msg,nerr_msg,80);
+                                            FChar.CopyOverlapping(reader_found,0,80,err_msg,nerr_msg,80);
                                             message=new message_writer(err_msg,nerr_msg,190);
                                             message.text("for Rdr ",false);
                                             message.integer(reader,false);
@@ -311,7 +311,7 @@ namespace read_list_input
                                         if(ierror!=0)
                                         {
                                             ierror=-3;
-                                            FChar.CopyX9(reader_found,0,80,err_msg,nerr_msg,80);
+                                            FChar.CopyOverlapping(reader_found,0,80,err_msg,nerr_msg,80);
                                             message=new message_writer(err_msg,nerr_msg,199);
                                             message.text("for Rdr ",false);
                                             message.integer(reader,false);
@@ -452,7 +452,7 @@ namespace read_list_input
                                     }
                                     // Clears err_msg of any count-mismatch text left by the first
                                     // reader's blocks.
-                                    FChar.CopyX9(err_msg,nerr_msg,80,FChar.GetBytes(" "),0,1);
+                                    FChar.CopyOverlapping(err_msg,nerr_msg,80,FChar.GetBytes(" "),0,1);
                                     while(true)
                                     {
                                         get_reader(reader_name,ref code_error,err_msg,new FortranVariableDescriptor(0,0,80),new FortranVariableDescriptor(0,nerr_msg,80));
@@ -486,7 +486,7 @@ namespace read_list_input
                                         if(code_error!=0)
                                         {
                                             file_type=incomplete;
-                                            FChar.CopyX9(reader_found,0,80,err_msg,nerr_msg,80);
+                                            FChar.CopyOverlapping(reader_found,0,80,err_msg,nerr_msg,80);
                                             message=new message_writer(err_msg,nerr_msg,365);
                                             message.text("for Rdr ",false);
                                             message.integer(num_rdr,false);
@@ -502,7 +502,7 @@ namespace read_list_input
                                         if(code_error!=0)
                                         {
                                             file_type=incomplete;
-                                            FChar.CopyX9(reader_found,0,80,err_msg,nerr_msg,80);
+                                            FChar.CopyOverlapping(reader_found,0,80,err_msg,nerr_msg,80);
                                             message=new message_writer(err_msg,nerr_msg,376);
                                             message.text("for Rdr ",false);
                                             message.integer(num_rdr,false);
@@ -554,7 +554,7 @@ namespace read_list_input
             message_writer message;
             dim1casevalues=num_modalities;
             ierror=0;
-            FChar.CopyX9(temp_line,0,80,FChar.GetBytes(" "),0,1);
+            FChar.CopyOverlapping(temp_line,0,80,FChar.GetBytes(" "),0,1);
             case_line=0;
             while(true)
             {
@@ -754,7 +754,7 @@ namespace read_list_input
             {
                 // Every name slot is blanked first, so slots past the names actually found read as
                 // blank.
-                FChar.CopyX9(modality_names,nmodality_names+i*80,80,blank_text,0,1);
+                FChar.CopyOverlapping(modality_names,nmodality_names+i*80,80,blank_text,0,1);
             }
             read_record(line,0,589,ref read_status);
             adjust_left(line);
@@ -783,7 +783,7 @@ namespace read_list_input
                 num_modalities=0;
                 while(true)
                 {
-                    FChar.CopyX9(tempname,0,80,iblank,0,1);
+                    FChar.CopyOverlapping(tempname,0,80,iblank,0,1);
                     quote_pos=IChar.Index(line,0,80,FChar.GetBytes("\""),0,1,false);
                     if(quote_pos==0)
                     {
@@ -792,9 +792,9 @@ namespace read_list_input
                     num_modalities=1+num_modalities;
                     // Drops everything up to and including the opening quote. For the line "A"
                     // "B", the line becomes A" "B".
-                    FChar.CopyX9(tempname,0,80,line,quote_pos,Math.Max(80-quote_pos,0));
-                    FChar.CopyX9(line,0,80,tempname,0,80);
-                    FChar.CopyX9(tempname,0,80,iblank,0,1);
+                    FChar.CopyOverlapping(tempname,0,80,line,quote_pos,Math.Max(80-quote_pos,0));
+                    FChar.CopyOverlapping(line,0,80,tempname,0,80);
+                    FChar.CopyOverlapping(tempname,0,80,iblank,0,1);
                     quote_pos=IChar.Index(line,0,80,FChar.GetBytes("\""),0,1,false);
                     // A name with no closing quote, or an empty name like "", is rejected.
                     // num_modalities has already been counted up for this name at that point.
@@ -806,11 +806,11 @@ namespace read_list_input
                     }
                     // Stores the text between the quotes into slot num_modalities. Each name
                     // occupies 80 bytes, so name k starts at byte 80*(k-1).
-                    FChar.CopyX9(modality_names,nmodality_names+80*(num_modalities-1),80,line,0,Math.Max(quote_pos-1,0));
+                    FChar.CopyOverlapping(modality_names,nmodality_names+80*(num_modalities-1),80,line,0,Math.Max(quote_pos-1,0));
                     // Drops the name and its closing quote so the next pass begins at the
                     // following opening quote. The loop ends when no quote is left.
-                    FChar.CopyX9(tempname,0,80,line,quote_pos,Math.Max(80-quote_pos,0));
-                    FChar.CopyX9(line,0,80,tempname,0,80);
+                    FChar.CopyOverlapping(tempname,0,80,line,quote_pos,Math.Max(80-quote_pos,0));
+                    FChar.CopyOverlapping(line,0,80,tempname,0,80);
                 }
                 if(num_modalities==0)
                 {
@@ -838,8 +838,8 @@ namespace read_list_input
             int last_char;
             byte[]line=new byte[80];
             byte[]testvalue=new byte[2];
-            FChar.CopyX9(testvalue,0,1,FChar.GetBytes(" "),0,1);
-            FChar.CopyX9(testvalue,1,1,FChar.GetBytes("\t"),0,1);
+            FChar.CopyOverlapping(testvalue,0,1,FChar.GetBytes(" "),0,1);
+            FChar.CopyOverlapping(testvalue,1,1,FChar.GetBytes("\t"),0,1);
             read_record(line,0,675,ref read_status);
             // Result codes: 1 for a missing or blank line, 2 for an unreadable line or the '#'
             // marker, 0 for a valid name.
@@ -850,10 +850,10 @@ namespace read_list_input
             }
             else if(read_status>0)
             {
-                FChar.CopyX9(err_msg,nerr_msg,30,FChar.GetBytes("The reader name can't be read "),0,30);
+                FChar.CopyOverlapping(err_msg,nerr_msg,30,FChar.GetBytes("The reader name can't be read "),0,30);
                 // Up to 50 characters of the unreadable record follow the 30-character text,
                 // filling the 80-character message.
-                FChar.CopyX9(err_msg,nerr_msg+30,50,line,0,80);
+                FChar.CopyOverlapping(err_msg,nerr_msg+30,50,line,0,80);
                 ierror=2;
             }
             else{
@@ -867,7 +867,7 @@ namespace read_list_input
                     ierror=1;
                 }
                 else{
-                    FChar.CopyX9(reader_name,nreader_name,80,line,first_char-1,Math.Max(1+last_char-first_char,0));
+                    FChar.CopyOverlapping(reader_name,nreader_name,80,line,first_char-1,Math.Max(1+last_char-first_char,0));
                     // A '#' anywhere in the name marks the end of input (ierror 2) instead of a
                     // reader.
                     if(my_scan(reader_name,FChar.GetBytes("#"),new FortranVariableDescriptor(0,nreader_name,1),new FortranVariableDescriptor(0,0,1))!=0)
@@ -906,10 +906,10 @@ namespace read_list_input
             }
             else if(read_status>0)
             {
-                FChar.CopyX9(err_msg,nerr_msg,42,FChar.GetBytes("The title of the input file can't be read "),0,42);
+                FChar.CopyOverlapping(err_msg,nerr_msg,42,FChar.GetBytes("The title of the input file can't be read "),0,42);
                 // The record is appended after the 42-character text and truncated to fit in 80
                 // characters.
-                FChar.CopyX9(err_msg,nerr_msg+42,38,dataset_title,ndataset_title,80);
+                FChar.CopyOverlapping(err_msg,nerr_msg+42,38,dataset_title,ndataset_title,80);
                 ierror=-1;
             }
             else if(IChar.Len_Trim(dataset_title,ndataset_title,80)==0)
@@ -942,8 +942,8 @@ namespace read_list_input
             int shift;
             byte[]testvalue=new byte[2];
             byte[]temp_line;
-            FChar.CopyX9(testvalue,0,1,FChar.GetBytes(" "),0,1);
-            FChar.CopyX9(testvalue,1,1,FChar.GetBytes("\t"),0,1);
+            FChar.CopyOverlapping(testvalue,0,1,FChar.GetBytes(" "),0,1);
+            FChar.CopyOverlapping(testvalue,1,1,FChar.GetBytes("\t"),0,1);
             if(IChar.Len_Trim(input_line,ninput_line,80)==0)
             {
                 ierror=1;
@@ -960,17 +960,17 @@ namespace read_list_input
                 {
                     last_char=80;
                 }
-                FChar.CopyX9(word,nword,80,input_line,first_char-1+ninput_line,Math.Max(1+last_char-first_char,0));
+                FChar.CopyOverlapping(word,nword,80,input_line,first_char-1+ninput_line,Math.Max(1+last_char-first_char,0));
                 temp_line=new byte[80];
                 // Moves the rest of the line after the word to the front. With last_char=2,
                 // columns 3..80 become 1..78. The line gets shorter on each call, so repeated
                 // calls walk through the words in order.
-                FChar.CopyX9(temp_line,0,80,input_line,last_char+ninput_line,Math.Max(80-last_char,0));
-                FChar.CopyX9(input_line,ninput_line,80,temp_line,0,80);
+                FChar.CopyOverlapping(temp_line,0,80,input_line,last_char+ninput_line,Math.Max(80-last_char,0));
+                FChar.CopyOverlapping(input_line,ninput_line,80,temp_line,0,80);
                 shift=80-last_char;
                 // Blanks the freed tail. With last_char=2, shift=78 and columns 79..80 become
                 // blank, so text left over from the old line is never read as a word again.
-                FChar.CopyX9(input_line,ninput_line+shift,Math.Max(80-shift,0),FChar.GetBytes(" "),0,1);
+                FChar.CopyOverlapping(input_line,ninput_line+shift,Math.Max(80-shift,0),FChar.GetBytes(" "),0,1);
             }
         }//get_word
         [ProcedureAttribute(false,false,false,true)]
@@ -1149,15 +1149,15 @@ namespace read_list_input
             }
             else if(read_status>0)
             {
-                FChar.CopyX9(err_msg,nerr_msg,35,FChar.GetBytes("The title of the run can't be read "),0,35);
-                FChar.CopyX9(err_msg,nerr_msg+35,45,dataset_title,ndataset_title,80);
+                FChar.CopyOverlapping(err_msg,nerr_msg,35,FChar.GetBytes("The title of the run can't be read "),0,35);
+                FChar.CopyOverlapping(err_msg,nerr_msg+35,45,dataset_title,ndataset_title,80);
                 ierror=1;
             }
             else{
                 if(IChar.Len_Trim(dataset_title,ndataset_title,80)==0)
                 {
                     byte[]no_title=FChar.GetBytes(" THIS DATASET DID NOT HAVE A TITLE");
-                    FChar.CopyX9(dataset_title,ndataset_title,80,no_title,0,no_title.Length);
+                    FChar.CopyOverlapping(dataset_title,ndataset_title,80,no_title,0,no_title.Length);
                 }
                 // The positivity word is the first word of the second line, and only its first
                 // character is tested, in the same way as get_positivity.
@@ -1281,7 +1281,7 @@ namespace read_list_input
                         }
                         message.finish_list();
                         adjusted=IChar.Adjustl(err_msg,nerr_msg,80);
-                        FChar.CopyX9(err_msg,nerr_msg,80,adjusted,0,80);
+                        FChar.CopyOverlapping(err_msg,nerr_msg,80,adjusted,0,80);
                         prefix_message(err_msg,nerr_msg,"wrong format at line ");
                         return;
                     }
@@ -1373,7 +1373,7 @@ namespace read_list_input
             byte[]adjusted;
             message_writer writer;
             rnum=0.0;
-            FChar.CopyX9(word,0,80,FChar.GetBytes(" "),0,1);
+            FChar.CopyOverlapping(word,0,80,FChar.GetBytes(" "),0,1);
             // The first len characters of linput are written into an 80-character scratch word and
             // then left-adjusted. Every later position test therefore counts from the first
             // non-blank character.
@@ -1385,7 +1385,7 @@ namespace read_list_input
             }
             writer.finish_list();
             adjusted=IChar.Adjustl(word,0,80);
-            FChar.CopyX9(word,0,80,adjusted,0,80);
+            FChar.CopyOverlapping(word,0,80,adjusted,0,80);
             // The first exponent letter found is searched in the order e, E, d, D; only one
             // position is kept.
             exponent_pos=IChar.Index(word,0,80,FChar.GetBytes("e"),0,1,false);
@@ -1413,10 +1413,10 @@ namespace read_list_input
                     int room=80-head_length;
                     int dot_length=Math.Min(room,1);
                     byte[]rebuilt=new byte[80];
-                    FChar.CopyX9(rebuilt,0,head_length,word,0,head_length);
-                    FChar.CopyX9(rebuilt,head_length,dot_length,FChar.GetBytes("."),0,dot_length);
-                    FChar.CopyX9(rebuilt,head_length+dot_length,room-dot_length,word,point_pos,Math.Max(80-point_pos,0));
-                    FChar.CopyX9(word,0,80,rebuilt,0,80);
+                    FChar.CopyOverlapping(rebuilt,0,head_length,word,0,head_length);
+                    FChar.CopyOverlapping(rebuilt,head_length,dot_length,FChar.GetBytes("."),0,dot_length);
+                    FChar.CopyOverlapping(rebuilt,head_length+dot_length,room-dot_length,word,point_pos,Math.Max(80-point_pos,0));
+                    FChar.CopyOverlapping(word,0,80,rebuilt,0,80);
                 }
             }
             if(point_pos==0&&exponent_pos==0)
@@ -1424,16 +1424,16 @@ namespace read_list_input
                 // Appends a decimal point after the first len characters when the word has neither
                 // a point nor an exponent. For example, "12" becomes "12." and is then read as the
                 // real 12.0.
-                FChar.CopyX9(word,len,Math.Max(80-len,0),FChar.GetBytes("."),0,1);
+                FChar.CopyOverlapping(word,len,Math.Max(80-len,0),FChar.GetBytes("."),0,1);
             }
             else if(point_pos==0)
             {
                 // Inserts a point in front of the exponent letter when a mantissa has none. With
                 // "1e5", exponent_pos=2: word_temp receives "e5", a point goes into column 2, and
                 // "e5" is copied back after it, giving "1.e5".
-                FChar.CopyX9(word_temp,0,80,word,exponent_pos-1,Math.Max(len-exponent_pos+2,0));
-                FChar.CopyX9(word,exponent_pos-1,1,FChar.GetBytes("."),0,1);
-                FChar.CopyX9(word,exponent_pos,Math.Max(len-exponent_pos+2,0),word_temp,0,80);
+                FChar.CopyOverlapping(word_temp,0,80,word,exponent_pos-1,Math.Max(len-exponent_pos+2,0));
+                FChar.CopyOverlapping(word,exponent_pos-1,1,FChar.GetBytes("."),0,1);
+                FChar.CopyOverlapping(word,exponent_pos,Math.Max(len-exponent_pos+2,0),word_temp,0,80);
             }
             long record_state=0,position_state=0;
             byte[]no_buffer=null;

@@ -146,7 +146,7 @@ namespace Pelvitia.Fortran.IO {
 				unit.WriteRecord(record);
 			}
 			else if (!internalRecordUsed) {
-				Character.CopyX9(target, targetOffset, recordLength, record.ToArray(), 0, record.Count);
+				Character.CopyOverlapping(target, targetOffset, recordLength, record.ToArray(), 0, record.Count);
 				internalRecordUsed = true;
 			}
 			record.Clear();
@@ -291,7 +291,7 @@ namespace Pelvitia.Fortran.IO {
 				field[k] = column + k < input.Length ? input[column + k] : Blank;
 			}
 			column += width;
-			Character.CopyX9(value, offset, length, field, Math.Max(width - length, 0), Math.Min(width, length));
+			Character.CopyOverlapping(value, offset, length, field, Math.Max(width - length, 0), Math.Min(width, length));
 		}
 
 		// List-directed input of a real: the next word, after blanks and blank records; 'd' or 'D'
