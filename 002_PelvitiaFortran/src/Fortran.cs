@@ -173,12 +173,12 @@ namespace Pelvitia.Fortran {
 		/// Keeps only the low byte of each UTF-16 char, so characters above U+00FF lose
 		/// information. A null string throws.
 		/// </summary>
-		public static byte[] GetBytes(string System_String)
+		public static byte[] GetBytes(string text)
 		{
-			int slen = System_String.Length;
+			int slen = text.Length;
 			byte[] byte_array = new byte[slen];
 			for(int i=0; i<slen; i++) {
-				byte_array[i] = (byte) System_String[i];
+				byte_array[i] = (byte) text[i];
 			}
 			return byte_array;
 		}
