@@ -23,18 +23,18 @@ public sealed partial class JACKKNIFE {
 			// These descriptors give no shape for the assumed-size arrays RATING and ROCPAR, whose
 			// declared upper bound is 0. The callee has to rely on numCases and numCat for their
 			// extents.
-			FortranVariableDescriptor qDesc = new FortranVariableDescriptor(1, 0, 0);
-			FortranVariableDescriptor pDesc = new FortranVariableDescriptor(1, 0, 0);
-			FortranVariableDescriptor fDesc = new FortranVariableDescriptor(1, 0, 0);
+			FortranVariableDescriptor ratingDesc = new FortranVariableDescriptor(1, 0, 0);
+			FortranVariableDescriptor rocParDesc = new FortranVariableDescriptor(1, 0, 0);
+			FortranVariableDescriptor categoryNamesDesc = new FortranVariableDescriptor(1, 0, 0);
 			// These descriptors are built with rank 2, matching the three two-row result arrays
 			// ObsROC, TheorROC and CurvePoints. ObsROC and TheorROC hold 2 x 101 values and
 			// CurvePoints holds 2 x 200, stored column-major.
-			FortranVariableDescriptor eDesc = new FortranVariableDescriptor(2, 0, 0);
-			FortranVariableDescriptor bDesc = new FortranVariableDescriptor(2, 0, 0);
-			FortranVariableDescriptor aDesc = new FortranVariableDescriptor(2, 0, 0);
-			// The descriptors must follow the eighteen data arguments in this fixed order, q, p,
-			// f, e, b, a. The rank-1 descriptors come first and the rank-2 ones after.
-			ComputePseudovalues(RATING, ROCPAR, ref numCases, ref numCat, ref ReverseConfidencePolarity, ref numNormal, CategoryNames, ref Pool_result, ref zeroPoint, ref rawPseudoMean, ref adjPseudoMean, ref CountsError, ref TypeOfInput, ObsROC, TheorROC, CurvePoints, ref curveParam1, ref curveParam2, qDesc, pDesc, fDesc, eDesc, bDesc, aDesc);
+			FortranVariableDescriptor obsRocDesc = new FortranVariableDescriptor(2, 0, 0);
+			FortranVariableDescriptor theorRocDesc = new FortranVariableDescriptor(2, 0, 0);
+			FortranVariableDescriptor curvePointsDesc = new FortranVariableDescriptor(2, 0, 0);
+			// The descriptors must follow the eighteen data arguments in this fixed order, rating, rocPar,
+			// categoryNames, obsRoc, theorRoc, curvePoints. The rank-1 descriptors come first and the rank-2 ones after.
+			ComputePseudovalues(RATING, ROCPAR, ref numCases, ref numCat, ref ReverseConfidencePolarity, ref numNormal, CategoryNames, ref Pool_result, ref zeroPoint, ref rawPseudoMean, ref adjPseudoMean, ref CountsError, ref TypeOfInput, ObsROC, TheorROC, CurvePoints, ref curveParam1, ref curveParam2, ratingDesc, rocParDesc, categoryNamesDesc, obsRocDesc, theorRocDesc, curvePointsDesc);
 			return;
 		}
 #endregion
