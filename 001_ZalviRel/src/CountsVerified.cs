@@ -23,9 +23,9 @@ public sealed class CountsVerified
 		[Argument(ArgumentAttribute.Intent.InOut)]
 		ref int numCases, 
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER), Argument(ArgumentAttribute.Intent.InOut)]
-		FortranVariableDescriptor __5, 
+		FortranVariableDescriptor descriptorF, 
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER), Argument(ArgumentAttribute.Intent.InOut)]
-		FortranVariableDescriptor __6
+		FortranVariableDescriptor descriptorFP
 	)
 	{
 		int count;
@@ -37,8 +37,8 @@ public sealed class CountsVerified
 		double otherSum;
 	
 		{
-		int offsetF = __5.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-		int offsetFP = __6.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+		int offsetF = descriptorF.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+		int offsetFP = descriptorFP.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
 		normalSum = 0.0;
 		otherSum = 0.0;
 		total = 0;
@@ -97,11 +97,9 @@ public sealed class CountsVerified
 	{
 		// Descriptors built here supply the offsets that the full overload reads before indexing F
 		// and FP.
-		FortranVariableDescriptor __5 = new FortranVariableDescriptor(1, 0, 0);
-		FortranVariableDescriptor __6 = new FortranVariableDescriptor(1, 0, 0);
-		bool result;
-		result = CountsVerified.Run(F, FP, ref numCat, ref numNormal, ref numCases, __5, __6);
-		return result;
+		FortranVariableDescriptor descriptorF = new FortranVariableDescriptor(1, 0, 0);
+		FortranVariableDescriptor descriptorFP = new FortranVariableDescriptor(1, 0, 0);
+		return CountsVerified.Run(F, FP, ref numCat, ref numNormal, ref numCases, descriptorF, descriptorFP);
 	}
 	
 	#endregion
