@@ -17,12 +17,12 @@ public sealed class ValrotecCollapseMRMC {
     private const int ZeroPointFormatLabel = 106;
 
     [Procedure(false, false, false, false)]
-    public static void Run([Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] double[] FreqNoise, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] double[] FreqSignalNoise, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCutpoints, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCategories, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 3 }), Argument(ArgumentAttribute.Intent.InOut)] double[] Rating, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCases, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] int[] CategoryNames, [Argument(ArgumentAttribute.Intent.InOut)] ref bool TempDebug, [Argument(ArgumentAttribute.Intent.InOut)] ref bool zeroPoint, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor __9, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor __10, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor __11, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor __12) {
-        int noiseBase = __9.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int signalNoiseBase = __10.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int ratingBase = __11.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int nameBase = __12.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int junk;
+    public static void Run([Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] double[] FreqNoise, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] double[] FreqSignalNoise, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCutpoints, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCategories, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 3 }), Argument(ArgumentAttribute.Intent.InOut)] double[] Rating, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCases, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] int[] CategoryNames, [Argument(ArgumentAttribute.Intent.InOut)] ref bool TempDebug, [Argument(ArgumentAttribute.Intent.InOut)] ref bool zeroPoint, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor noiseDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor signalNoiseDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor ratingDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor nameDescriptor) {
+        int noiseBase = noiseDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int signalNoiseBase = signalNoiseDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int ratingBase = ratingDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int nameBase = nameDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int removed;
         int category;
         int next;
         int caseIndex;
@@ -37,7 +37,7 @@ public sealed class ValrotecCollapseMRMC {
             PrintTables(3082, FreqNoise, noiseBase, FreqSignalNoise, signalNoiseBase, CategoryNames, nameBase, NumberOfCategories);
         }
 
-        junk = 0;
+        removed = 0;
         for (category = NumberOfCategories; category >= 1; category--) {
             if (FreqSignalNoise[category - 1 + signalNoiseBase] == 0d && FreqNoise[category - 1 + noiseBase] == 0d) {
                 lastIndex = NumberOfCategories - 1;
@@ -46,15 +46,15 @@ public sealed class ValrotecCollapseMRMC {
                     FreqSignalNoise[next - 1 + signalNoiseBase] = FreqSignalNoise[next + signalNoiseBase];
                     CategoryNames[next - 1 + nameBase] = CategoryNames[next + nameBase];
                 }
-                junk++;
+                removed++;
             }
         }
-        for (category = 1 + (NumberOfCategories - junk); category <= NumberOfCategories; category++) {
+        for (category = 1 + (NumberOfCategories - removed); category <= NumberOfCategories; category++) {
             FreqNoise[category - 1 + noiseBase] = -1d;
             FreqSignalNoise[category - 1 + signalNoiseBase] = -1d;
             CategoryNames[category - 1 + nameBase] = -1;
         }
-        NumberOfCategories = NumberOfCategories - junk;
+        NumberOfCategories = NumberOfCategories - removed;
         if (TempDebug) {
             PrintAStringToUnit(3142, Separator);
             PrintTables(3143, FreqNoise, noiseBase, FreqSignalNoise, signalNoiseBase, CategoryNames, nameBase, NumberOfCategories);
@@ -62,7 +62,7 @@ public sealed class ValrotecCollapseMRMC {
         }
 
         if (ParamsMRMC.ParamsMRMC.ParamRecMRMC.methodology != 0) {
-            junk = 0;
+            removed = 0;
             for (category = NumberOfCategories; category >= 2; category--) {
                 if (IsOneSided(FreqNoise[category - 1 + noiseBase], FreqSignalNoise[category - 1 + signalNoiseBase])) {
                     FreqNoise[category - 2 + noiseBase] = FreqNoise[category - 2 + noiseBase] + FreqNoise[category - 1 + noiseBase];
@@ -79,10 +79,10 @@ public sealed class ValrotecCollapseMRMC {
                         FreqSignalNoise[next - 1 + signalNoiseBase] = FreqSignalNoise[next + signalNoiseBase];
                         CategoryNames[next - 1 + nameBase] = CategoryNames[next + nameBase];
                     }
-                    junk++;
+                    removed++;
                 }
             }
-            for (category = 1 + (NumberOfCategories - junk); category <= NumberOfCategories; category++) {
+            for (category = 1 + (NumberOfCategories - removed); category <= NumberOfCategories; category++) {
                 FreqNoise[category - 1 + noiseBase] = -1d;
                 FreqSignalNoise[category - 1 + signalNoiseBase] = -1d;
                 CategoryNames[category - 1 + nameBase] = -1;
@@ -91,7 +91,7 @@ public sealed class ValrotecCollapseMRMC {
                 PrintTables(3212, FreqNoise, noiseBase, FreqSignalNoise, signalNoiseBase, CategoryNames, nameBase, NumberOfCategories);
                 PrintAStringToUnit(3215, Separator);
             }
-            NumberOfCategories = NumberOfCategories - junk;
+            NumberOfCategories = NumberOfCategories - removed;
 
             if (IsOneSided(FreqNoise[noiseBase], FreqSignalNoise[signalNoiseBase])) {
                 int firstName = CategoryNames[nameBase];
