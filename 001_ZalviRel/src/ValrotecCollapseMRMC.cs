@@ -12,9 +12,9 @@ public sealed class ValrotecCollapseMRMC {
     private const string NoiseFormat = "(\'FREQUENCIES FOR LENIENT NOISE MODEL\'/)";
     private const string SignalNoiseFormat = "(\'FREQUENCIES FOR BINORMAL MODEL\'/)";
     private const string ZeroPointFormat = "\u0001*)\0\u0001 \0\u001FTHIS IS A ZERO-POINT ROC CURVE;*)\0\u0001 \0;IT CANNOT BE FITTED BY THE UNEQUAL-VARIANCE GAUSSIAN MODEL.\u0004";
-    private const int CategoryFormatLabel = 7;
-    private const int FrequencyFormatLabel = 8;
-    private const int ZeroPointFormatLabel = 106;
+    private const int CategoryFormatLength = 7;
+    private const int FrequencyFormatLength = 8;
+    private const int ZeroPointFormatLength = 106;
 
     [Procedure(false, false, false, false)]
     public static void Run([Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] double[] FreqNoise, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] double[] FreqSignalNoise, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCutpoints, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCategories, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 3 }), Argument(ArgumentAttribute.Intent.InOut)] double[] Rating, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCases, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] int[] CategoryNames, [Argument(ArgumentAttribute.Intent.InOut)] ref bool TempDebug, [Argument(ArgumentAttribute.Intent.InOut)] ref bool zeroPoint, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor noiseDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor signalNoiseDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor ratingDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor nameDescriptor) {
@@ -155,9 +155,9 @@ public sealed class ValrotecCollapseMRMC {
     }
 
     private static void PrintTables(int line, double[] freqNoise, int noiseBase, double[] freqSignalNoise, int signalNoiseBase, int[] categoryNames, int nameBase, int numberOfCategories) {
-        PrintIntegers(line, CategoryFormat, CategoryFormatLabel, categoryNames, nameBase, numberOfCategories);
-        PrintFloats(line + 1, NoiseFormat, FrequencyFormatLabel, freqNoise, noiseBase, numberOfCategories);
-        PrintFloats(line + 2, SignalNoiseFormat, FrequencyFormatLabel, freqSignalNoise, signalNoiseBase, numberOfCategories);
+        PrintIntegers(line, CategoryFormat, CategoryFormatLength, categoryNames, nameBase, numberOfCategories);
+        PrintFloats(line + 1, NoiseFormat, FrequencyFormatLength, freqNoise, noiseBase, numberOfCategories);
+        PrintFloats(line + 2, SignalNoiseFormat, FrequencyFormatLength, freqSignalNoise, signalNoiseBase, numberOfCategories);
     }
 
     private static void PrintAStringToUnit(int line, string text) {
@@ -179,12 +179,12 @@ public sealed class ValrotecCollapseMRMC {
         ListDirected.jwe_ilst(0, ref status, ref control, ref handle);
     }
 
-    private static void PrintIntegers(int line, string format, int formatLabel, int[] values, int valueBase, int count) {
+    private static void PrintIntegers(int line, string format, int formatLength, int[] values, int valueBase, int count) {
         int status = 0;
         long control = 0L;
         long handle = 0L;
         int value;
-        FormattedSequential.jwe_isfm(32, 1, 0, LogUnit, 0, Character.GetBytes(format), 0, line, 0, ref status, 0L, ref control, null, ref handle, 0L, 0L, 0, 0L, formatLabel);
+        FormattedSequential.jwe_isfm(32, 1, 0, LogUnit, 0, Character.GetBytes(format), 0, line, 0, ref status, 0L, ref control, null, ref handle, 0L, 0L, 0, 0L, formatLength);
         for (int index = 1; index <= count; index++) {
             value = values[index - 1 + valueBase];
             FormattedSequential.jwe_isfm(32, 3, false, ref value, 0L, 0L, 4, ref status, ref control, ref handle);
@@ -192,12 +192,12 @@ public sealed class ValrotecCollapseMRMC {
         FormattedSequential.jwe_isfm(224, ref status, ref control, ref handle);
     }
 
-    private static void PrintFloats(int line, string format, int formatLabel, double[] values, int valueBase, int count) {
+    private static void PrintFloats(int line, string format, int formatLength, double[] values, int valueBase, int count) {
         int status = 0;
         long control = 0L;
         long handle = 0L;
         double value;
-        FormattedSequential.jwe_isfm(32, 1, 0, LogUnit, 0, Character.GetBytes(format), 0, line, 0, ref status, 0L, ref control, null, ref handle, 0L, 0L, 0, 0L, formatLabel);
+        FormattedSequential.jwe_isfm(32, 1, 0, LogUnit, 0, Character.GetBytes(format), 0, line, 0, ref status, 0L, ref control, null, ref handle, 0L, 0L, 0, 0L, formatLength);
         for (int index = 1; index <= count; index++) {
             value = values[index - 1 + valueBase];
             FormattedSequential.jwe_isfm(32, 10, false, ref value, 0L, 0L, 8, ref status, ref control, ref handle);
@@ -209,7 +209,7 @@ public sealed class ValrotecCollapseMRMC {
         int status = 0;
         long control = 0L;
         long handle = 0L;
-        FormattedSequential.jwe_isfm(96, 1, 0, LogUnit, 0, Character.GetBytes(ZeroPointFormat), 0, line, 0, ref status, 0L, ref control, null, ref handle, 0L, 0L, 0, 0L, ZeroPointFormatLabel);
+        FormattedSequential.jwe_isfm(96, 1, 0, LogUnit, 0, Character.GetBytes(ZeroPointFormat), 0, line, 0, ref status, 0L, ref control, null, ref handle, 0L, 0L, 0, 0L, ZeroPointFormatLength);
         FormattedSequential.jwe_isfm(0, ref status, ref control, ref handle);
     }
 }
