@@ -32,15 +32,15 @@ namespace Pelvitia.Fortran.Intrinsic
 
                 // The infinite real part takes the sign of sin a. The infinite imaginary part
                 // takes the sign of cos a times the sign of b.
-                int rho = (i > 0.0) ? 1 : -1;
-                int ceta = (sX >= 0.0) ? 1 : -1;
-                int csai = (cX >= 0.0) ? 1 : -1;
+                int iSign = (i > 0.0) ? 1 : -1;
+                int sinSign = (sX >= 0.0) ? 1 : -1;
+                int cosSign = (cX >= 0.0) ? 1 : -1;
 
-                int eenbu = ceta;
-                int zikkubu = csai * rho;
+                int realSign = sinSign;
+                int imagSign = cosSign * iSign;
 
-                ans.RealPart = (eenbu == 1) ? float.PositiveInfinity : float.NegativeInfinity;
-                ans.ImaginaryPart = (zikkubu == 1) ? float.PositiveInfinity : float.NegativeInfinity;
+                ans.RealPart = (realSign == 1) ? float.PositiveInfinity : float.NegativeInfinity;
+                ans.ImaginaryPart = (imagSign == 1) ? float.PositiveInfinity : float.NegativeInfinity;
 
                 return ans;
             }
@@ -84,15 +84,15 @@ namespace Pelvitia.Fortran.Intrinsic
                 double cX = Math.Cos(r);
                 double sX = Math.Sin(r);
 
-                int rho = (i > 0.0) ? 1 : -1;
-                int ceta = (sX >= 0.0) ? 1 : -1;
-                int csai = (cX >= 0.0) ? 1 : -1;
+                int iSign = (i > 0.0) ? 1 : -1;
+                int sinSign = (sX >= 0.0) ? 1 : -1;
+                int cosSign = (cX >= 0.0) ? 1 : -1;
 
-                int eenbu = ceta;
-                int zikkubu = csai * rho;
+                int realSign = sinSign;
+                int imagSign = cosSign * iSign;
 
-                ans.RealPart = (eenbu == 1) ? double.PositiveInfinity : double.NegativeInfinity;
-                ans.ImaginaryPart = (zikkubu == 1) ? double.PositiveInfinity : double.NegativeInfinity;
+                ans.RealPart = (realSign == 1) ? double.PositiveInfinity : double.NegativeInfinity;
+                ans.ImaginaryPart = (imagSign == 1) ? double.PositiveInfinity : double.NegativeInfinity;
 
                 return ans;
             }

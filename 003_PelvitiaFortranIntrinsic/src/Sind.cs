@@ -55,8 +55,8 @@ namespace Pelvitia.Fortran.Intrinsic
 
             // Adding 1.5*2^52 rounds x/90 to the nearest integer n, held in the low mantissa bits
             // of magicr. r = x - 90n lies in [-45,45].
-            double one22 = x * 0.011111111111111112;
-            double magicr = 6755399441055744.0 + one22;
+            double quarterTurns = x * 0.011111111111111112;
+            double magicr = 6755399441055744.0 + quarterTurns;
 
             r = (6755399441055744.0 - magicr) * 90 + x;
             x2 = r * r;
@@ -135,8 +135,8 @@ namespace Pelvitia.Fortran.Intrinsic
             {
                 // This is the same rounding reduction as the float version: n = round(x/90), absx
                 // = x - 90n, and quadrant = n mod 4.
-                double one22 = x * 0.011111111111111112;
-                double magicr = 6755399441055744.0 + one22;
+                double quarterTurns = x * 0.011111111111111112;
+                double magicr = 6755399441055744.0 + quarterTurns;
 
                 absx = (6755399441055744.0 - magicr) * 90 + x;
                 x2 = absx * absx;

@@ -18,7 +18,7 @@ namespace Pelvitia.Fortran.Intrinsic
         {
             int a;
             double x2;
-            float r, s, arg1Float;
+            float r, s, rounded;
             int ix = BitConverter.ToInt32(BitConverter.GetBytes(x), 0);
             int lx_hi = ix & 0x7fffffff;
 
@@ -65,12 +65,12 @@ namespace Pelvitia.Fortran.Intrinsic
                     // Adding 2^23 rounds x to the nearest integer n, whose low bits sit in the low
                     // mantissa bits of the sum. r = x - n lies in [-0.5,0.5]. For example, x =
                     // 2.25 gives n = 2 and r = 0.25, so the result is -sin(0.25 quarter turns).
-                    arg1Float = x + 8388608.0f;
-                    dummy(ref arg1Float);
-                    r = 8388608.0f - arg1Float + x;
+                    rounded = x + 8388608.0f;
+                    dummy(ref rounded);
+                    r = 8388608.0f - rounded + x;
                     x2 = (double)r * r;
 
-                    switch (BitConverter.ToInt32(BitConverter.GetBytes(arg1Float), 0) & 3)
+                    switch (BitConverter.ToInt32(BitConverter.GetBytes(rounded), 0) & 3)
                     {
                         case 0:
                             return (float)(r * (1.5707963268 +
@@ -101,12 +101,12 @@ namespace Pelvitia.Fortran.Intrinsic
 
                 // For negative x the sum is 2^23 + |x|, so n counts from |x|. r here is |x| - n,
                 // and the quadrant table is mirrored to restore the sign.
-                arg1Float = 8388608.0f - x;
-                r = 8388608.0f - arg1Float;
+                rounded = 8388608.0f - x;
+                r = 8388608.0f - rounded;
                 r -= x;
                 x2 = (double)r * r;
 
-                switch (BitConverter.ToInt32(BitConverter.GetBytes(arg1Float), 0) & 3)
+                switch (BitConverter.ToInt32(BitConverter.GetBytes(rounded), 0) & 3)
                 {
                     case 0:
                         return (float)(-1f * r * (1.5707963268 + 
@@ -252,11 +252,11 @@ namespace Pelvitia.Fortran.Intrinsic
             r = absx ;
             // The high word's exponent gives the shift above 52, capped at 2 as in the float
             // version.
-            int arg1Float = (int)(( BitConverter.ToInt32( BitConverter.GetBytes( r ),4) & 0xfff00000) - 0x43300000) >> 20;
+            int shift = (int)(( BitConverter.ToInt32( BitConverter.GetBytes( r ),4) & 0xfff00000) - 0x43300000) >> 20;
 
-            arg1Float = Math.Min(2,arg1Float);
+            shift = Math.Min(2,shift);
 
-            switch (( BitConverter.ToUInt32( BitConverter.GetBytes( r ),0) << arg1Float) & 3)
+            switch (( BitConverter.ToUInt32( BitConverter.GetBytes( r ),0) << shift) & 3)
             {
                 case 0:
                     s = 0f;
@@ -303,17 +303,17 @@ namespace Pelvitia.Fortran.Intrinsic
                 float cX = Cosq.jwe_Cosq(r);
                 float sX = jwe_Sinq(r);
 
-                int rho = (i > 0.0) ? 1 : -1;
-                int ceta = (sX >= 0.0) ? 1 : -1;
-                int csai = (cX >= 0.0) ? 1 : -1;
+                int iSign = (i > 0.0) ? 1 : -1;
+                int sinSign = (sX >= 0.0) ? 1 : -1;
+                int cosSign = (cX >= 0.0) ? 1 : -1;
 
                 // In the overflow case only signs are computed, as in the branch below: the real
                 // part takes the sign of the quarter-turn sine, the imaginary part that of the
                 // cosine times the sign of the imaginary part. A zero sine or cosine stays zero.
-                int eenbu = ceta;
-                int zikkubu = csai * rho;
-                ans.RealPart = (sX == 0f) ? sX : (eenbu == 1) ? float.PositiveInfinity : float.NegativeInfinity;
-                ans.ImaginaryPart = (cX == 0f) ? cX * rho : (zikkubu == 1) ? float.PositiveInfinity : float.NegativeInfinity;
+                int realSign = sinSign;
+                int imagSign = cosSign * iSign;
+                ans.RealPart = (sX == 0f) ? sX : (realSign == 1) ? float.PositiveInfinity : float.NegativeInfinity;
+                ans.ImaginaryPart = (cX == 0f) ? cX * iSign : (imagSign == 1) ? float.PositiveInfinity : float.NegativeInfinity;
 
                 return ans;
             }
@@ -356,15 +356,15 @@ namespace Pelvitia.Fortran.Intrinsic
                 double cX = Cosq.jwe_Cosq(r);
                 double sX = jwe_Sinq(r);
 
-                int rho = (i > 0.0) ? 1 : -1;
-                int ceta = (sX >= 0.0) ? 1 : -1;
-                int csai = (cX >= 0.0) ? 1 : -1;
+                int iSign = (i > 0.0) ? 1 : -1;
+                int sinSign = (sX >= 0.0) ? 1 : -1;
+                int cosSign = (cX >= 0.0) ? 1 : -1;
 
-                int eenbu = ceta;
-                int zikkubu = csai * rho;
+                int realSign = sinSign;
+                int imagSign = cosSign * iSign;
 
-                ans.RealPart = (sX == 0d) ? sX : (eenbu == 1) ? double.PositiveInfinity : double.NegativeInfinity;
-                ans.ImaginaryPart = (cX == 0d) ? cX * rho : (zikkubu == 1) ? double.PositiveInfinity : double.NegativeInfinity;
+                ans.RealPart = (sX == 0d) ? sX : (realSign == 1) ? double.PositiveInfinity : double.NegativeInfinity;
+                ans.ImaginaryPart = (cX == 0d) ? cX * iSign : (imagSign == 1) ? double.PositiveInfinity : double.NegativeInfinity;
 
                 return ans;
             }
