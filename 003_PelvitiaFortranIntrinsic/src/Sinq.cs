@@ -140,8 +140,8 @@ namespace Pelvitia.Fortran.Intrinsic
                 return float.NaN;
 
             // From 2^23 on, every float is an integer, so only n mod 4 matters.
-            r = ( float )(ix > 0 ? x : -x );
-            uint l = (uint)(BitConverter.ToUInt32(BitConverter.GetBytes(r), 0));
+            r = ix > 0 ? x : -x;
+            uint l = BitConverter.ToUInt32(BitConverter.GetBytes(r), 0);
             // a is the binary exponent above 23. Shifting the mantissa left by it (capped at 2)
             // exposes n mod 4; for a >= 2, n is a multiple of 4 and the result is 0.
             a = ((int)(l & 0xFF800000) - 0x4B000000) >> 23;
