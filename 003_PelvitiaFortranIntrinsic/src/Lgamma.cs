@@ -14,7 +14,7 @@ namespace Pelvitia.Fortran.Intrinsic
         {
             int k;
             int n;
-            double y, zz, z, w, pi;
+            double y, zz, z, w, product;
 
             // This uses the same argument split as Gamma, but computes log Gamma. The rational fit
             // is for log Gamma(2 + zz), and corrections are added as logs.
@@ -43,15 +43,15 @@ namespace Pelvitia.Fortran.Intrinsic
                         case 2:
                             break;
                         default:
-                            pi = 1.0;
+                            product = 1.0;
                             for (k = 3; k <= n; k++)
                             {
                                 x = x - 1.0;
-                                pi = pi * x;
+                                product = product * x;
                             }
                             // The factors are multiplied first and only one log is taken. Up to 14
                             // factors below 16 cannot overflow.
-                            w = w + Math.Log(pi);
+                            w = w + Math.Log(product);
                             break;
                     }
                     return w;
