@@ -58,7 +58,7 @@ namespace Pelvitia.Fortran.Intrinsic
                     zz = (6755399441055744.0) - y + x;
 
                     // yi is the low 32 bits of y, which is the rounded integer n.
-                    int yi = (int)BitConverter.ToInt32(BitConverter.GetBytes(y), 0);
+                    int yi = BitConverter.ToInt32(BitConverter.GetBytes(y), 0);
                     w = (((((((-0.5041605678221867 * zz + 15.604617552525642) * zz + 39.994645894437284)
                         * zz + 71.58797178172478) * zz + 1729.2430340411026) * zz + 5535.230162076032)
                         * zz + 3853.6892282211547) * zz) /
@@ -134,7 +134,7 @@ namespace Pelvitia.Fortran.Intrinsic
             int i, k;
             double t, xx, z, z2, w;
 
-            lx = (uint)BitConverter.ToUInt32(BitConverter.GetBytes(x), 0);
+            lx = BitConverter.ToUInt32(BitConverter.GetBytes(x), 0);
             ux = (uint)BitConverter.ToInt32(BitConverter.GetBytes(x), 4);
             xx = x;
             i = (int)(ux & 0xfff00000);
@@ -158,7 +158,7 @@ namespace Pelvitia.Fortran.Intrinsic
                 - z) * w + t * ln2[1];
             w = t * ln2[0];
             y[0] = w + (z + z2);
-            y[1] = w - (double)(y[0]) + z + z2;
+            y[1] = w - y[0] + z + z2;
         }
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace Pelvitia.Fortran.Intrinsic
             w = x[0] * 1.4426950408889634e+0 + 1.05553116266496e+14;
             xq = w - 1.05553116266496e+14;
             w0 = x[0] - xq * 0.6931471787393093 + x[1] - xq * 1.820635998504146e-9;
-            hx = (int)BitConverter.ToInt32(BitConverter.GetBytes(w), 0);
+            hx = BitConverter.ToInt32(BitConverter.GetBytes(w), 0);
             i = hx & 0x3f;
             c = ((((0.008333324608235715e-0 * w0 + 0.04166672775999699e-0) * w0 + 0.1666666666672104e-0) * w0 + 0.49999999999932815e-0) * w0 + 1d)
                 * w0 * eTexp[i, 0] + eTexp[i, 1] + eTexp[i, 0];

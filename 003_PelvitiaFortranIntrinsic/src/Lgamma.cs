@@ -25,7 +25,7 @@ namespace Pelvitia.Fortran.Intrinsic
                     double x1 = x + 6755399441055744.0;
                     zz = 6755399441055744.0 - x1 + x;
 
-                    n = (int)BitConverter.ToInt32(BitConverter.GetBytes(x1), 0);
+                    n = BitConverter.ToInt32(BitConverter.GetBytes(x1), 0);
                     w = ((((((4.134053997379862 * zz + 192.16991096775973) * zz + 2371.2630270496056) * zz
                         + 11506.77981793914) * zz + 23145.21360871324) * zz + 13815.353113708446) * zz
                         + -5138.409676472843) * zz /
