@@ -18,24 +18,24 @@ namespace Pelvitia.Fortran.Intrinsic
                 shift = size;
             if (shift == 0 || shift == size)
                 return i;
-            // mask covers the bits above size, and mask2 keeps them so they can be merged back in.
+            // mask covers the bits above size, and highBits keeps them so they can be merged back in.
             byte mask = (byte)(-1 << (size));
-            byte temp = (byte)((byte)i & ~mask);
-            byte temp2 = (byte)temp;
-            byte mask2 = (byte)((byte)i & mask);
+            byte rotated = (byte)((byte)i & ~mask);
+            byte wrapped = (byte)rotated;
+            byte highBits = (byte)((byte)i & mask);
             if (shift >= 0)
             {
-                temp = (byte)(temp << shift & ~mask);
-                temp2 = (byte)(temp2 >> size - shift);
+                rotated = (byte)(rotated << shift & ~mask);
+                wrapped = (byte)(wrapped >> size - shift);
             }
             else
             {
-                temp = (byte)(temp >> -shift);
+                rotated = (byte)(rotated >> -shift);
                 // For a negative shift the wrapped bits move left by size + shift. For size 8 and
                 // shift -3, the low 3 bits move to bits 5 to 7.
-                temp2 = (byte)((byte)(temp2 << size + shift) & ~mask);
+                wrapped = (byte)((byte)(wrapped << size + shift) & ~mask);
             }
-            return (sbyte)(temp | temp2 | mask2);
+            return (sbyte)(rotated | wrapped | highBits);
         }
         public static short jwe_Ishftc(short i, int shift, int size)
         {
@@ -46,20 +46,20 @@ namespace Pelvitia.Fortran.Intrinsic
             if (shift == 0 || shift == size)
                 return i;
             ushort mask = (ushort)(-1 << (size));
-            ushort temp = (ushort)((ushort)i & ~mask);
-            ushort temp2 = (ushort)temp;
-            ushort mask2 = (ushort)((ushort)i & mask);
+            ushort rotated = (ushort)((ushort)i & ~mask);
+            ushort wrapped = (ushort)rotated;
+            ushort highBits = (ushort)((ushort)i & mask);
             if (shift >= 0)
             {
-                temp = (ushort)(temp << shift & ~mask);
-                temp2 = (ushort)(temp2 >> size - shift);
+                rotated = (ushort)(rotated << shift & ~mask);
+                wrapped = (ushort)(wrapped >> size - shift);
             }
             else
             {
-                temp = (ushort)(temp >> -shift);
-                temp2 = (ushort)((ushort)(temp2 << size + shift) & ~mask);
+                rotated = (ushort)(rotated >> -shift);
+                wrapped = (ushort)((ushort)(wrapped << size + shift) & ~mask);
             }
-            return (short)(temp | temp2 | mask2);
+            return (short)(rotated | wrapped | highBits);
         }
         public static int jwe_Ishftc(int i, int shift, int size)
         {
@@ -75,20 +75,20 @@ namespace Pelvitia.Fortran.Intrinsic
                 mask = 0;
             else
                 mask = (uint)(-1 << (size));
-            uint temp = (uint)i & ~mask;
-            uint temp2 = temp;
-            uint mask2 = (uint)i & mask;
+            uint rotated = (uint)i & ~mask;
+            uint wrapped = rotated;
+            uint highBits = (uint)i & mask;
             if (shift >= 0)
             {
-                temp = temp << shift & ~mask;
-                temp2 = temp2 >> size - shift;
+                rotated = rotated << shift & ~mask;
+                wrapped = wrapped >> size - shift;
             }
             else
             {
-                temp = temp >> -shift;
-                temp2 = (temp2 << size + shift) & ~mask;
+                rotated = rotated >> -shift;
+                wrapped = (wrapped << size + shift) & ~mask;
             }
-            return (int)(temp | temp2 | mask2);
+            return (int)(rotated | wrapped | highBits);
         }
         public static long jwe_Ishftc(long i, int shift, int size)
         {
@@ -103,20 +103,20 @@ namespace Pelvitia.Fortran.Intrinsic
                 mask = 0;
             else
                 mask = (ulong)(-1L << (size));
-            ulong temp = (ulong)i & ~mask;
-            ulong temp2 = temp;
-            ulong mask2 = (ulong)i & mask;
+            ulong rotated = (ulong)i & ~mask;
+            ulong wrapped = rotated;
+            ulong highBits = (ulong)i & mask;
             if (shift >= 0)
             {
-                temp = temp << shift & ~mask;
-                temp2 = temp2 >> size - shift;
+                rotated = rotated << shift & ~mask;
+                wrapped = wrapped >> size - shift;
             }
             else
             {
-                temp = temp >> -shift;
-                temp2 = (temp2 << size + shift) & ~mask;
+                rotated = rotated >> -shift;
+                wrapped = (wrapped << size + shift) & ~mask;
             }
-            return (long)(temp | temp2 | mask2);
+            return (long)(rotated | wrapped | highBits);
         }
     }
 }
