@@ -74,7 +74,7 @@ namespace Pelvitia.Fortran.Intrinsic
             // Float remainder is x - trunc(x / y) * y, with IEEE zeros, infinities and zero
             // divisors handled first from the sign-stripped bit patterns.
             Int32  int_x, int_y;
-            float  result, temp;
+            float  result, quotient;
             byte[] bytes32;
 
             // +0,-0 は 0 として扱う
@@ -106,10 +106,10 @@ namespace Pelvitia.Fortran.Intrinsic
                     return x;
                 }
             }
-            temp   = x / y;
-            // For example x = 7.5, y = 2 gives temp 3.75, which truncates to 3, and the result is
+            quotient = x / y;
+            // For example x = 7.5, y = 2 gives quotient 3.75, which truncates to 3, and the result is
             // 7.5 - 6 = 1.5.
-            result = x - Aint.jwe_Aint(temp) * y;
+            result = x - Aint.jwe_Aint(quotient) * y;
             return result;
         }
 
@@ -119,7 +119,7 @@ namespace Pelvitia.Fortran.Intrinsic
         jwe_Mod(double a,double p)
         {
             Int64  int_x, int_y;
-            double result, temp;
+            double result, quotient;
 
             // +0,-0 は 0 として扱う
             int_x   = BitConverter.DoubleToInt64Bits(a) & 0x7fffffffffffffff;
@@ -142,8 +142,8 @@ namespace Pelvitia.Fortran.Intrinsic
                     return a;
                 }
             }
-            temp   = a / p;
-            result = a - Aint.jwe_Aint(temp) * p;
+            quotient = a / p;
+            result = a - Aint.jwe_Aint(quotient) * p;
             return result;
         }
     }
