@@ -59,16 +59,16 @@ namespace Pelvitia.Fortran.Intrinsic
         jwe_Nint(double x)
         {
             Int32  sign,exp;
-            UInt32 work;
-            Int32  fvalue,fvalue2;
+            UInt32 roundedLow;
+            Int32  lowWord,highWord;
             byte[] bytes64;
 
             bytes64 = BitConverter.GetBytes(x);
-            fvalue  = BitConverter.ToInt32(bytes64,0);
-            fvalue2 = BitConverter.ToInt32(bytes64,4);
+            lowWord  = BitConverter.ToInt32(bytes64,0);
+            highWord = BitConverter.ToInt32(bytes64,4);
 
-            sign = ((fvalue2 & 0x80000000) != 0) ? -1 : 1;
-            exp  = ((fvalue2 & 0x7ff00000) >> 20) - 1023;
+            sign = ((highWord & 0x80000000) != 0) ? -1 : 1;
+            exp  = ((highWord & 0x7ff00000) >> 20) - 1023;
 
             // Unlike the float version, the exponent is tested before the mantissa bits are
             // rewritten.
@@ -81,35 +81,35 @@ namespace Pelvitia.Fortran.Intrinsic
                 }
             }
 
-            fvalue2 &= 0xfffff;
-            fvalue2 |= 0x100000;
+            highWord &= 0xfffff;
+            highWord |= 0x100000;
 
             if (exp <= 30) {  //****** xは int(-2147483648~2147483647)の範囲  *****
 
                 if (exp >= 20) {
                     // The rounding half falls in the low word; a carry out of the 32-bit addition
                     // is detected by the sum wrapping below the original.
-                    work = (UInt32)(fvalue) + (0x80000000u >> (exp - 20));
-                    if ((UInt32)(fvalue) > work) {
-                        fvalue2++;
+                    roundedLow = (UInt32)(lowWord) + (0x80000000u >> (exp - 20));
+                    if ((UInt32)(lowWord) > roundedLow) {
+                        highWord++;
                     }
-                    fvalue2 <<= exp - 20;
+                    highWord <<= exp - 20;
                     if (exp > 20) {
                         // Brings the high bits of the rounded low word into the integer part once
                         // exp goes past 20.
-                        fvalue2 |= (Int32)(work >> (52 - exp));
+                        highWord |= (Int32)(roundedLow >> (52 - exp));
                     }
                 }
                 else {
                     // For exp < 20 the half bit lies in the high word alone, as in the float
                     // version.
-                    fvalue2 += (0x80000 >> exp);
-                    fvalue2 >>= 20 - exp;
+                    highWord += (0x80000 >> exp);
+                    highWord >>= 20 - exp;
                 }
-                return (sign * fvalue2);
+                return (sign * highWord);
             }
 
-            if (exp == 31 && sign == (-1) && fvalue2 == 0x00100000 && fvalue == 0) {
+            if (exp == 31 && sign == (-1) && highWord == 0x00100000 && lowWord == 0) {
                 return  Int32.MinValue;
             }
             return (Int32)(x);
