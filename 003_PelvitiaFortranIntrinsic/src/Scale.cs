@@ -10,7 +10,7 @@ namespace Pelvitia.Fortran.Intrinsic
         public static float
         jwe_Scale(float x, Int32 i)
         {
-            UInt32 uint_work;
+            UInt32 result_bits;
 
             if (x == 0.0f) {
                 // A zero returns +0 even for -0.
@@ -19,19 +19,19 @@ namespace Pelvitia.Fortran.Intrinsic
 
             Int32 exp = (BitConverter.ToInt32(BitConverter.GetBytes(x), 0) & 0x7f800000) >> 23;
             // For example x = 3.0f (exp 128) with i = 2 gives exp 130, which is 12.0f.
-            Int32 int_work  = (i + exp) << 23;
+            Int32 exponent_field  = (i + exp) << 23;
             // The mask 0x807fffff keeps the sign and mantissa; the new exponent is ORed into the
             // cleared field.
-            uint_work = (BitConverter.ToUInt32(BitConverter.GetBytes(x), 0) & 0x807fffff) | (UInt32)(int_work);
+            result_bits = (BitConverter.ToUInt32(BitConverter.GetBytes(x), 0) & 0x807fffff) | (UInt32)(exponent_field);
 
-            return BitConverter.ToSingle(BitConverter.GetBytes(uint_work),0);
+            return BitConverter.ToSingle(BitConverter.GetBytes(result_bits),0);
         }
 
         // double 版.
         public static double
         jwe_Scale(double x, Int32 i)
         {
-            Int64 int_i;
+            Int64 result_bits;
 
             if (x == 0.0d) {
                 return 0.0d;
@@ -40,10 +40,10 @@ namespace Pelvitia.Fortran.Intrinsic
             Int64 bits     = BitConverter.DoubleToInt64Bits(x);
             Int64 exp      = bits & 0x7ff0000000000000;
             // exp >> 52 recovers the biased exponent, since the sign bit was masked off first.
-            Int64 int_work = (i + (exp >> 52)) << 52;
-            int_i          = (bits & ~0x7ff0000000000000) | int_work;
+            Int64 exponent_field = (i + (exp >> 52)) << 52;
+            result_bits          = (bits & ~0x7ff0000000000000) | exponent_field;
 
-            return System.BitConverter.Int64BitsToDouble(int_i);
+            return System.BitConverter.Int64BitsToDouble(result_bits);
         }
     }
 }

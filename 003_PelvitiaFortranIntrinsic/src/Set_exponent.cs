@@ -15,10 +15,10 @@ namespace Pelvitia.Fortran.Intrinsic
             // The new biased exponent i+126 gives a result in [2^(i-1), 2^i). For example, x = 3.0
             // (1.5 * 2^1) with i = 1 gives 0.75. i is not range-checked, so out-of-range values
             // spill into the sign bit.
-            int iTmp = (i + 127 - 1) << 23;
+            int exponentBits = (i + 127 - 1) << 23;
             // This keeps the sign bit and the 23 fraction bits of x and replaces only the 8
             // exponent bits.
-            uint uiRes = (BitConverter.ToUInt32(BitConverter.GetBytes(x), 0) & 0x807FFFFF) | (uint)iTmp;
+            uint uiRes = (BitConverter.ToUInt32(BitConverter.GetBytes(x), 0) & 0x807FFFFF) | (uint)exponentBits;
 
             return BitConverter.ToSingle(BitConverter.GetBytes(uiRes), 0);
         }
@@ -30,12 +30,12 @@ namespace Pelvitia.Fortran.Intrinsic
                 return 0;
             }
 
-            long itmp = BitConverter.DoubleToInt64Bits(x);
+            long bits = BitConverter.DoubleToInt64Bits(x);
             // The same rule holds in double: the biased exponent i+1022 sits above the 52 fraction
             // bits.
-            long one = ((long)(i + 1023 - 1)) << 52;
+            long exponentBits = ((long)(i + 1023 - 1)) << 52;
 
-            return BitConverter.Int64BitsToDouble(itmp & unchecked((long)0x800fffffffffffff) | one);
+            return BitConverter.Int64BitsToDouble(bits & unchecked((long)0x800fffffffffffff) | exponentBits);
         }
     }
 }
