@@ -21,7 +21,7 @@ namespace Pelvitia.Fortran.Intrinsic
             // mask covers the bits above size, and highBits keeps them so they can be merged back in.
             byte mask = (byte)(-1 << (size));
             byte rotated = (byte)((byte)i & ~mask);
-            byte wrapped = (byte)rotated;
+            byte wrapped = rotated;
             byte highBits = (byte)((byte)i & mask);
             if (shift >= 0)
             {
@@ -47,7 +47,7 @@ namespace Pelvitia.Fortran.Intrinsic
                 return i;
             ushort mask = (ushort)(-1 << (size));
             ushort rotated = (ushort)((ushort)i & ~mask);
-            ushort wrapped = (ushort)rotated;
+            ushort wrapped = rotated;
             ushort highBits = (ushort)((ushort)i & mask);
             if (shift >= 0)
             {
