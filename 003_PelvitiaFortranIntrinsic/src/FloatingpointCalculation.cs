@@ -502,7 +502,7 @@ public class FloatingpointCalculation
 				              + 2.3025850929940455) *d + edpowx[k, 1] + edpowx[k, 0];
 				long l = BitConverter.ToInt32(BitConverter.GetBytes(z),0) & 0xffffffffL;
 				long m = BitConverter.ToInt32(BitConverter.GetBytes(z),4) + (long)((n-k)<<14);
-				return BitConverter.ToDouble(BitConverter.GetBytes(((long)m<<32) | l),0);
+				return BitConverter.ToDouble(BitConverter.GetBytes((m<<32) | l),0);
 			}
 		}
 		xxx = c = x * 3.321928094887362 + 1.05553116266496E14;
