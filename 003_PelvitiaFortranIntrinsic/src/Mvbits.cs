@@ -11,7 +11,7 @@ namespace Pelvitia.Fortran.Intrinsic
         // sbyte 版.
         public static void jwe_Mvbits(SByte from,Int32 frompos,Int32 len,ref SByte to,Int32 topos)
         {
-            const byte MAX_ARRAY_SIZE = (byte)(sizeof(sbyte) * 8);
+            const byte BIT_WIDTH = (byte)(sizeof(sbyte) * 8);
 
             //lenと二番目の引数のfrom[]のインデックス範囲とのチェック
             if (len < 0 || len > 8L) {
@@ -19,12 +19,12 @@ namespace Pelvitia.Fortran.Intrinsic
                 return;
             }
             //fromPosと二番目の引数のfrom[]のインデックス範囲とのチェック
-            if (frompos < 0 || frompos > (MAX_ARRAY_SIZE - len)) {    //positionの有効範囲は0から7ビット
+            if (frompos < 0 || frompos > (BIT_WIDTH - len)) {    //positionの有効範囲は0から7ビット
                 to = 0;
                 return;
             }
             //topと四番目の引数のto[]のインデックス範囲とのチェック
-            if (topos < 0  || topos > (MAX_ARRAY_SIZE - len)) {       //positionの有効範囲は0から7ビット
+            if (topos < 0  || topos > (BIT_WIDTH - len)) {       //positionの有効範囲は0から7ビット
                 to = 0;
                 return;
             }
@@ -46,7 +46,7 @@ namespace Pelvitia.Fortran.Intrinsic
         // short 版.
         public static void jwe_Mvbits(Int16 from, Int32 frompos, Int32 len, ref Int16 to, Int32 topos)
         {
-            const byte MAX_ARRAY_SIZE = (byte)(sizeof(short) * 8);
+            const byte BIT_WIDTH = (byte)(sizeof(short) * 8);
 
             // len と二番目の引数の from[] のインデックス範囲とのチェック
             if (len < 0 || len > (byte)2*8) {
@@ -55,13 +55,13 @@ namespace Pelvitia.Fortran.Intrinsic
             }
 
             // fromPos と二番目の引数の from[] のインデックス範囲とのチェック
-            if (frompos < 0 || frompos > (MAX_ARRAY_SIZE - len)) {  // position の有効範囲は 0 から 15 ビット
+            if (frompos < 0 || frompos > (BIT_WIDTH - len)) {  // position の有効範囲は 0 から 15 ビット
                 to = 0;
                 return;
             }
 
             // top と四番目の引数の to[] のインデックス範囲とのチェック
-            if (topos < 0  || topos >(MAX_ARRAY_SIZE - len)) {      // position の有効範囲は 0 から 15 ビット
+            if (topos < 0  || topos >(BIT_WIDTH - len)) {      // position の有効範囲は 0 から 15 ビット
                 to = 0;
                 return;
             }
