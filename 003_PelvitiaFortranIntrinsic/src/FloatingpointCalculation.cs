@@ -422,9 +422,9 @@ public class FloatingpointCalculation
 				              + 0.009618143209793031) * (xx * xx)
 				              + (0.055504108664986700 * xx + 0.240226506958777950)) * xx
 				              + 0.693147180559945300) * d + edpowx[j, 1] + edpowx[j, 0];
-				long ltmp1 = BitConverter.ToInt32(BitConverter.GetBytes(z),0) & 0xffffffffL;
-				long ltmp2 = BitConverter.ToInt32(BitConverter.GetBytes(z),4) + (long)((nj-j)<<14);
-				return BitConverter.ToDouble(BitConverter.GetBytes(ltmp1 | (ltmp2<<32)),0);
+				long lowWord = BitConverter.ToInt32(BitConverter.GetBytes(z),0) & 0xffffffffL;
+				long highWord = BitConverter.ToInt32(BitConverter.GetBytes(z),4) + (long)((nj-j)<<14);
+				return BitConverter.ToDouble(BitConverter.GetBytes(lowWord | (highWord<<32)),0);
 			}
 		}
 
@@ -513,11 +513,10 @@ public class FloatingpointCalculation
 
 		double xxxx = BitConverter.ToDouble(BitConverter.GetBytes((0x3ff00000L + ( (long)(n-k) <<14))<<32),0);
 		double xx1 = xx * edpowx[k, 0];
-		double uu = ((((0.5393824493915731*xx 
+		return ((((0.5393824493915731*xx 
 		              + 1.1712568662143181) *(xx*xx)
 		              + (2.0346785922995289*xx + 2.6509490552356369)) *xx
 		              + 2.3025850929940455) *xx1 + edpowx[k, 1])*xxxx + edpowx[k, 0]*xxxx;
-		return(uu);
 	}
 
 	/// <summary>
