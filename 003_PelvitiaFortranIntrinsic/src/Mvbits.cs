@@ -14,7 +14,7 @@ namespace Pelvitia.Fortran.Intrinsic
             const byte BIT_WIDTH = (byte)(sizeof(sbyte) * 8);
 
             //lenと二番目の引数のfrom[]のインデックス範囲とのチェック
-            if (len < 0 || len > 8L) {
+            if (len < 0 || len > BIT_WIDTH) {
                 to = 0;
                 return;
             }
@@ -49,7 +49,7 @@ namespace Pelvitia.Fortran.Intrinsic
             const byte BIT_WIDTH = (byte)(sizeof(short) * 8);
 
             // len と二番目の引数の from[] のインデックス範囲とのチェック
-            if (len < 0 || len > (byte)2*8) {
+            if (len < 0 || len > BIT_WIDTH) {
                 to = 0;
                 return;
             }
