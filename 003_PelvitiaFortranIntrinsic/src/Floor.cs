@@ -91,7 +91,7 @@ namespace Pelvitia.Fortran.Intrinsic
         /// The bool parameter only selects this overload, which returns the floored value as a
         /// float instead of an int.
         /// </summary>
-        public static float jwe_Floor(float x, bool l)
+        public static float jwe_Floor(float x, bool realResult)
         {
             int x1 = BitConverter.ToInt32(BitConverter.GetBytes(x), 0);
             int s = x1 & int.MinValue;
@@ -131,7 +131,7 @@ namespace Pelvitia.Fortran.Intrinsic
                 return fm;
         }
 
-        public static double jwe_Floor(double x, bool l)
+        public static double jwe_Floor(double x, bool realResult)
         {
             long x1 = BitConverter.DoubleToInt64Bits(x);
             int s = ((int)(x1 >> 32)) & int.MinValue;
