@@ -38,25 +38,25 @@ namespace Pelvitia.Fortran.Intrinsic
         jwe_Rrspacing(double x)
         {
             Int64  y;
-            UInt64 uint_x;
-            UInt64 work1,work2;
+            UInt64 word;
+            UInt64 bits,high_bits;
             byte[] bytes64;
 
             if (x == 0.0d) {
                 return x;
             }
             bytes64 = BitConverter.GetBytes(x);
-            uint_x    = BitConverter.ToUInt32(bytes64,0);
-            work1   = uint_x & 4294967295L;             // 0xffffffff
+            word    = BitConverter.ToUInt32(bytes64,0);
+            bits    = word & 4294967295L;             // 0xffffffff
 
-            uint_x    = BitConverter.ToUInt32(bytes64,4);
-            work2   = (uint_x & 1048575L) << 32;        // 0xfffff
+            word    = BitConverter.ToUInt32(bytes64,4);
+            high_bits = (word & 1048575L) << 32;        // 0xfffff
 
-            work1  |= work2;
+            bits   |= high_bits;
             // Biased exponent 0x433 = 1075, which is 2^52, so the double result is in [2^52,
             // 2^53).
-            work1  |= 0x4330000000000000;
-            bytes64 = BitConverter.GetBytes(work1);
+            bits   |= 0x4330000000000000;
+            bytes64 = BitConverter.GetBytes(bits);
             y       = BitConverter.ToInt64(bytes64,0);
             return  System.BitConverter.Int64BitsToDouble(y);
         }
