@@ -19,12 +19,12 @@ namespace Pelvitia.Fortran.Intrinsic
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
-                    throw new Pelvitia.Fortran.jwe1377i_s("In UBOUND intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
+                    throw new Pelvitia.Fortran.DimOutOfRangeException("In UBOUND intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
                 }
                 // For an assumed-size array the last dimension has no upper bound, so DIM equal to
                 // the rank is rejected.
                 if ((assumedarray_check == true) && (dim == ia_rank)) {
-                    throw new Pelvitia.Fortran.jwe1394i_s("In UBOUND intrinsic function, DIM must be present with a value less than the rank of ARRAY while it is an assumed-size array.");
+                    throw new Pelvitia.Fortran.AssumedSizeDimException("In UBOUND intrinsic function, DIM must be present with a value less than the rank of ARRAY while it is an assumed-size array.");
                 }
                 ret_val = new System.Int32[1];
 
@@ -62,10 +62,10 @@ namespace Pelvitia.Fortran.Intrinsic
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
-                    throw new Pelvitia.Fortran.jwe1377i_s("In UBOUND intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
+                    throw new Pelvitia.Fortran.DimOutOfRangeException("In UBOUND intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
                 }
                 if ((assumedarray_check == true) && (dim == ia_rank)) {
-                    throw new Pelvitia.Fortran.jwe1394i_s("In UBOUND intrinsic function, DIM must be present with a value less than the rank of ARRAY while it is an assumed-size array.");
+                    throw new Pelvitia.Fortran.AssumedSizeDimException("In UBOUND intrinsic function, DIM must be present with a value less than the rank of ARRAY while it is an assumed-size array.");
                 }
                 ret_val = new System.Int64[1];
 
@@ -101,7 +101,7 @@ namespace Pelvitia.Fortran.Intrinsic
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
-                    throw new Pelvitia.Fortran.jwe1377i_s("In LBOUND intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
+                    throw new Pelvitia.Fortran.DimOutOfRangeException("In LBOUND intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
                 }
                 ret_val = new System.Int32[1];
 
@@ -137,7 +137,7 @@ namespace Pelvitia.Fortran.Intrinsic
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
-                    throw new Pelvitia.Fortran.jwe1377i_s("In LBOUND intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
+                    throw new Pelvitia.Fortran.DimOutOfRangeException("In LBOUND intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
                 }
                 ret_val = new System.Int64[1];
 
@@ -172,10 +172,10 @@ namespace Pelvitia.Fortran.Intrinsic
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
-                    throw new Pelvitia.Fortran.jwe1377i_s("In SIZE intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
+                    throw new Pelvitia.Fortran.DimOutOfRangeException("In SIZE intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
                 }
                 if ((assumedarray_check == true) && (dim == ia_rank)) {
-                    throw new Pelvitia.Fortran.jwe1394i_s("In SIZE intrinsic function, DIM must be present with a value less than the rank of ARRAY while it is an assumed-size array.");
+                    throw new Pelvitia.Fortran.AssumedSizeDimException("In SIZE intrinsic function, DIM must be present with a value less than the rank of ARRAY while it is an assumed-size array.");
                 }
 
                 return fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, dim);
@@ -204,10 +204,10 @@ namespace Pelvitia.Fortran.Intrinsic
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
-                    throw new Pelvitia.Fortran.jwe1377i_s("In SIZE intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
+                    throw new Pelvitia.Fortran.DimOutOfRangeException("In SIZE intrinsic function, the value of DIM must be positive and must not be greater than the rank of ARRAY.");
                 }
                 if ((assumedarray_check == true) && (dim == ia_rank)) {
-                    throw new Pelvitia.Fortran.jwe1394i_s("In SIZE intrinsic function, DIM must be present with a value less than the rank of ARRAY while it is an assumed-size array.");
+                    throw new Pelvitia.Fortran.AssumedSizeDimException("In SIZE intrinsic function, DIM must be present with a value less than the rank of ARRAY while it is an assumed-size array.");
                 }
 
                 return fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, (System.Int32)dim);

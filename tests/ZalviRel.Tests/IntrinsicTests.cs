@@ -69,9 +69,9 @@ public class IntrinsicTests
         Assert.Equal(15, ArrayInquiry.Size(fvd, false, false, ref dim));
         dim = 2;
         Assert.Equal(5, ArrayInquiry.Size(fvd, false, true, ref dim));
-        Assert.Throws<jwe1394i_s>(() => ArrayInquiry.Size(fvd, true, true, ref dim));
+        Assert.Throws<AssumedSizeDimException>(() => ArrayInquiry.Size(fvd, true, true, ref dim));
         dim = 3;
-        Assert.Throws<jwe1377i_s>(() => ArrayInquiry.Size(fvd, false, true, ref dim));
+        Assert.Throws<DimOutOfRangeException>(() => ArrayInquiry.Size(fvd, false, true, ref dim));
     }
 
     [Fact]

@@ -4,19 +4,19 @@ namespace Pelvitia.Fortran
     /// <summary>
     /// Holds nothing beyond Exception; constructors forward message and inner exception directly.
     /// </summary>
-    public class jwe1394i_s : Exception
+    public class AssumedSizeDimException : Exception
     {
-        public jwe1394i_s()
+        public AssumedSizeDimException()
             : base()
         {
         }
 
-        public jwe1394i_s(string message)
+        public AssumedSizeDimException(string message)
             : base(message)
         {
         }
 
-        public jwe1394i_s(string message, Exception innerException)
+        public AssumedSizeDimException(string message, Exception innerException)
             : base(message, innerException)
         {
         }

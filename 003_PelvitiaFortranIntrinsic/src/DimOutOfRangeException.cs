@@ -4,19 +4,19 @@ namespace Pelvitia.Fortran
     /// <summary>
     /// No extra state; all three constructors pass straight through to Exception.
     /// </summary>
-    public class jwe1377i_s : Exception
+    public class DimOutOfRangeException : Exception
     {
-        public jwe1377i_s()
+        public DimOutOfRangeException()
             : base()
         {
         }
 
-        public jwe1377i_s(string message)
+        public DimOutOfRangeException(string message)
             : base(message)
         {
         }
 
-        public jwe1377i_s(string message, Exception innerException)
+        public DimOutOfRangeException(string message, Exception innerException)
             : base(message, innerException)
         {
         }
