@@ -12,8 +12,8 @@ namespace Pelvitia.Fortran.Intrinsic
             System.Byte[] ret_char = new System.Byte[str_length];
             // BitConverter.GetBytes on a char gives two bytes; on little-endian hardware byte 0 is
             // the low byte of the space code.
-            System.Byte[] b_array = BitConverter.GetBytes(' ');
-            System.Byte  e_bk = b_array[0];
+            System.Byte[] space = BitConverter.GetBytes(' ');
+            System.Byte  blank = space[0];
 
             // A zero-length input yields an empty array.
             if (str_length == 0) {
@@ -24,7 +24,7 @@ namespace Pelvitia.Fortran.Intrinsic
             // a blank in intGetChar and looking for the first character.
             for (i = str_firstposition + str_length - 1; i >= str_firstposition; i--) {
                 // Scans from the right end for the last non-blank byte.
-                if (str[i] != e_bk) {
+                if (str[i] != blank) {
                     break;
                 }
             }
@@ -44,7 +44,7 @@ namespace Pelvitia.Fortran.Intrinsic
             // Two above are specified as initial values of an index of work areas,
             // and paste in characters.
             for (j = 0; j < i; j++) {
-                ret_char[j] = e_bk;
+                ret_char[j] = blank;
             }
             for (; j < str_length; j++) {
                 // Shifts the slice right by the trailing-blank count; the trailing blanks are

@@ -13,11 +13,9 @@ namespace Pelvitia.Fortran.Intrinsic {
     public static byte[] Achar(int i) {
       // (byte)i keeps the low 8 bits in the default unchecked context, so 321 gives 65. Each call
       // returns a new one-byte array.
-      byte[] T1;
-      byte[] t_char_result3_witness = new byte[1];
-      t_char_result3_witness[0] = (byte)i;
-      T1 = t_char_result3_witness;
-      return T1;
+      byte[] result = new byte[1];
+      result[0] = (byte)i;
+      return result;
     }
 
     /// <summary>
@@ -27,11 +25,9 @@ namespace Pelvitia.Fortran.Intrinsic {
     /// <returns>Function for the Character type conversion</returns>
     public static byte[] Char(int i) {
       // Same conversion as Achar.
-      byte[] T1;
-      byte[] t_char_result3_witness = new byte[1];
-      t_char_result3_witness[0] = (byte)i;
-      T1 = t_char_result3_witness;
-      return T1;
+      byte[] result = new byte[1];
+      result[0] = (byte)i;
+      return result;
     }
 
     /// <summary>
@@ -355,7 +351,7 @@ namespace Pelvitia.Fortran.Intrinsic {
       int j;
       byte[] result = new byte[str_length];
       byte[] space = System.BitConverter.GetBytes(' ');
-      byte blank = (byte)space[0];
+      byte blank = space[0];
       if (str_length == 0) {
         return result;
       }
