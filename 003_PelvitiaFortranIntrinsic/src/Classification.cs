@@ -43,11 +43,11 @@ namespace Pelvitia.Fortran.Intrinsic
         /// <returns>classification.</returns>
         public static int Fpclassify(float x)
         {
-        uint _AZ_u = BitConverter.ToUInt32(BitConverter.GetBytes(x), 0);
+        uint bits = BitConverter.ToUInt32(BitConverter.GetBytes(x), 0);
         /* mantissa */
-        uint man = _AZ_u & 0x7FFFFF;
+        uint man = bits & 0x7FFFFF;
         /* exponent */
-        uint exp = _AZ_u & 0x7F800000;
+        uint exp = bits & 0x7F800000;
         // Both signed zeros land here because the sign bit is left out of both masks.
         if ((man | exp) == 0) return 2; // JWE_FTI_FP_ZERO
         if (exp == 0) return 3;         // JWE_FTI_FP_SUBNORMAL
@@ -63,11 +63,11 @@ namespace Pelvitia.Fortran.Intrinsic
         /// <returns>classification.</returns>
         public static int Fpclassify(double x)
         {
-        ulong _AZ_u = BitConverter.ToUInt64(BitConverter.GetBytes(x), 0);
+        ulong bits = BitConverter.ToUInt64(BitConverter.GetBytes(x), 0);
         /* mantissa */
-        ulong man = _AZ_u & 0xFFFFFFFFFFFFFL;
+        ulong man = bits & 0xFFFFFFFFFFFFFL;
         /* exponent */
-        ulong exp = _AZ_u & 0x7FF0000000000000L;
+        ulong exp = bits & 0x7FF0000000000000L;
         if ((man | exp) == 0) return 2; // JWE_FTI_FP_ZERO
         if (exp == 0) return 3;         // JWE_FTI_FP_SUBNORMAL
         if (exp == 0x7FF0000000000000L)

@@ -76,15 +76,15 @@ namespace Pelvitia.Fortran.Intrinsic
         {
             double vx, vx2;
 
-            ulong _AZ_u = BitConverter.ToUInt64(BitConverter.GetBytes(x), 0);
-            ulong sign_of_x = _AZ_u & 0x8000000000000000L;
+            ulong bits = BitConverter.ToUInt64(BitConverter.GetBytes(x), 0);
+            ulong sign_of_x = bits & 0x8000000000000000L;
             double abs_x = Math.Abs(x);
-            _AZ_u ^= sign_of_x;
+            bits ^= sign_of_x;
             // Below 90 degrees no reduction is needed; below 45 degrees the cosine polynomial is
             // used directly.
-            if (_AZ_u < 0x4056800000000000UL)
+            if (bits < 0x4056800000000000UL)
             {
-                if (_AZ_u < 0x4046800000000000UL)
+                if (bits < 0x4046800000000000UL)
                 {
                     vx2 = x * x;
                     return ((((((-2.7628686762104072e-36d * vx2 + 1.6678863124226153e-30d) * vx2 - 7.227873495986066e-25d) * vx2 + 2.135494301985906e-19d) * vx2 - 3.925831985734635e-14d) * vx2 + 3.866323851562971e-09d) * vx2 - 0.00015230870989335428d) * vx2 + 1d;
@@ -96,7 +96,7 @@ namespace Pelvitia.Fortran.Intrinsic
                 return ((((((2.2163723339533255e-33d * vx2 - 1.1467559733392375e-27d) * vx2 + 4.141266526876061e-22d) * vx2 - 9.788384855269842e-17d) * vx2 + 1.3496016231610962e-11d) * vx2 - 8.860961557012952e-07d) * vx2 + 0.0018282925199432957d) * vx + vx * 0.015625/* (1.0d/64.0d) */;
             }
             // Larger patterns, which include infinity and NaN, fall through to NaN.
-            if (_AZ_u < 4865727747932765184UL)
+            if (bits < 4865727747932765184UL)
             {
                 // Same 1.5*2^52 rounding trick as the float overload: vx ends up within 45 degrees
                 // of a multiple of 90.

@@ -77,14 +77,14 @@ namespace Pelvitia.Fortran.Intrinsic
             // At 2^23 and above every float is an integer, so the result depends only on the value
             // mod 4. For example, 2^23 + 2 gives -1.
             int j;
-            int _AZ_u = BitConverter.ToInt32(BitConverter.GetBytes(t), 0);
-            j = (int)(_AZ_u & 0xff800000L);
+            int bits = BitConverter.ToInt32(BitConverter.GetBytes(t), 0);
+            j = (int)(bits & 0xff800000L);
             j -= 0x4b000000;
             j >>= 23;
             // Shifting the mantissa by the exponent beyond 2^23 exposes the value mod 4. From 2^25
             // up every value is a multiple of 4, so a shift of 2 already gives a cosine of 1.
             if (j > 2) j = 2;
-            switch ((_AZ_u << j) & 3)
+            switch ((bits << j) & 3)
             {
                 case 0:
                     return 1.0f;
@@ -144,11 +144,11 @@ namespace Pelvitia.Fortran.Intrinsic
                 ia = (int)(BitConverter.ToInt32(BitConverter.GetBytes(abs_x), 4) & 0xfff00000L);
                 ia -= (int)0x43300000; ia >>= 20;
                 if (ia > 2) ia = 2;
-                ulong _AZ_u = BitConverter.ToUInt32(BitConverter.GetBytes(abs_x), 0);
-                _AZ_u <<= ia;
+                ulong bits = BitConverter.ToUInt32(BitConverter.GetBytes(abs_x), 0);
+                bits <<= ia;
                 {
-                    int ito_double = (int)_AZ_u;
-                    switch ((ito_double & 3))
+                    int lowBits = (int)bits;
+                    switch ((lowBits & 3))
                     {
                         case 0: return 1.0;
                         case 1: return 0.0;
