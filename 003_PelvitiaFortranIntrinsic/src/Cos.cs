@@ -21,15 +21,15 @@ namespace Pelvitia.Fortran.Intrinsic
 
         // Past this bound on the real part the result is NaN, not a cosine computed on a value
         // whose fraction has been lost.
-        bool unusual1 = (Math.Abs(rx) >= 8.23e5f);
+        bool realTooLarge = (Math.Abs(rx) >= 8.23e5f);
         // Past this bound on the imaginary part, cosh and sinh overflow even in double precision,
         // and only the signs of cos and sin of the real part decide which infinities come back;
         // a zero sine (real part zero) leaves the imaginary part zero.
-        bool unusual2 = (Math.Abs(ix) >= 710.475f);
+        bool imaginaryTooLarge = (Math.Abs(ix) >= 710.475f);
 
-        if (unusual1 || unusual2)
+        if (realTooLarge || imaginaryTooLarge)
         {
-            if (unusual1)
+            if (realTooLarge)
             {
             result.RealPart = float.NaN;
             result.ImaginaryPart = float.NaN;
@@ -80,12 +80,12 @@ namespace Pelvitia.Fortran.Intrinsic
 
         // These are the double precision bounds; they play the same roles as in the float
         // overload.
-        bool unusual1 = (Math.Abs(rx) >= 3.53e15);
-        bool unusual2 = (Math.Abs(ix) >= 710.475);
+        bool realTooLarge = (Math.Abs(rx) >= 3.53e15);
+        bool imaginaryTooLarge = (Math.Abs(ix) >= 710.475);
 
-        if (unusual1 || unusual2)
+        if (realTooLarge || imaginaryTooLarge)
         {
-            if (unusual1)
+            if (realTooLarge)
             {
             result.RealPart = double.NaN;
             result.ImaginaryPart = double.NaN;

@@ -175,12 +175,12 @@ namespace Pelvitia.Fortran.Intrinsic
         float yi = x.ImaginaryPart;
 
         // These are float bounds for quarter turns; each is the radian bound divided by pi/2.
-        bool unusual1 = (Math.Abs(yr) >= 5.24e5f);
-        bool unusual2 = (Math.Abs(yi) >= 452.3f);
+        bool realTooLarge = (Math.Abs(yr) >= 5.24e5f);
+        bool imaginaryTooLarge = (Math.Abs(yi) >= 452.3f);
 
-        if (unusual1 || unusual2)
+        if (realTooLarge || imaginaryTooLarge)
         {
-            if (unusual1)
+            if (realTooLarge)
             {
             result.RealPart = float.NaN;
             result.ImaginaryPart = float.NaN;
@@ -230,12 +230,12 @@ namespace Pelvitia.Fortran.Intrinsic
         double yi = x.ImaginaryPart;
 
         // These are double bounds for quarter turns; each is the radian bound divided by pi/2.
-        bool unusual1 = (Math.Abs(yr) >= 2.25e15);
-        bool unusual2 = (Math.Abs(yi) >= 452.3);
+        bool realTooLarge = (Math.Abs(yr) >= 2.25e15);
+        bool imaginaryTooLarge = (Math.Abs(yi) >= 452.3);
 
-        if (unusual1 || unusual2)
+        if (realTooLarge || imaginaryTooLarge)
         {
-            if (unusual1)
+            if (realTooLarge)
             {
             result.RealPart = double.NaN;
             result.ImaginaryPart = double.NaN;

@@ -17,19 +17,19 @@ namespace Pelvitia.Fortran.Intrinsic {
             // From this real part upward the float result is treated as overflow. A huge imaginary
             // part instead gives NaN in both parts, and NaN also wins when both limits are hit.
             bool isovf = zr >= 88.722f;
-            bool isunf = Math.Abs(zi) >= 823000.0f;
-            if (isovf || isunf) {
-                Complex outtmp = new Complex();
-                if (isovf && !isunf) {
+            bool imaginaryTooLarge = Math.Abs(zi) >= 823000.0f;
+            if (isovf || imaginaryTooLarge) {
+                Complex result = new Complex();
+                if (isovf && !imaginaryTooLarge) {
                     // Each infinity takes the sign that cos and sin of the imaginary part would
                     // give it.
-                    outtmp.RealPart = Math.Cos(zi) >= 0 ? float.PositiveInfinity : float.NegativeInfinity;
-                    outtmp.ImaginaryPart = Math.Sin(zi) >= 0 ? float.PositiveInfinity : float.NegativeInfinity;
+                    result.RealPart = Math.Cos(zi) >= 0 ? float.PositiveInfinity : float.NegativeInfinity;
+                    result.ImaginaryPart = Math.Sin(zi) >= 0 ? float.PositiveInfinity : float.NegativeInfinity;
                 } else {
-                    outtmp.RealPart = float.NaN;
-                    outtmp.ImaginaryPart = float.NaN;
+                    result.RealPart = float.NaN;
+                    result.ImaginaryPart = float.NaN;
                 }
-                return outtmp;
+                return result;
             } else {
                 double r;
                 double si;
@@ -39,10 +39,10 @@ namespace Pelvitia.Fortran.Intrinsic {
                 r = Math.Exp(zr);
                 si = Math.Sin(zi);
                 co = Math.Cos(zi);
-                Complex outtmp = new Complex();
-                outtmp.RealPart = (float)(co * r);
-                outtmp.ImaginaryPart = (float)(si * r);
-                return outtmp;
+                Complex result = new Complex();
+                result.RealPart = (float)(co * r);
+                result.ImaginaryPart = (float)(si * r);
+                return result;
             }
         }
 
@@ -54,17 +54,17 @@ namespace Pelvitia.Fortran.Intrinsic {
             double zi = x.ImaginaryPart;
             // Same limit logic as the float overload, with double-precision limits.
             bool isovf = zr >= 709.782;
-            bool isunf = Math.Abs(zi) >= 3.53E+15;
-            if (isovf || isunf) {
-                DoubleComplex outtmp = new DoubleComplex();
-                if (isovf && !isunf) {
-                    outtmp.RealPart = Math.Cos(zi) >= 0 ? double.PositiveInfinity : double.NegativeInfinity;
-                    outtmp.ImaginaryPart = Math.Sin(zi) >= 0 ? double.PositiveInfinity : double.NegativeInfinity;
+            bool imaginaryTooLarge = Math.Abs(zi) >= 3.53E+15;
+            if (isovf || imaginaryTooLarge) {
+                DoubleComplex result = new DoubleComplex();
+                if (isovf && !imaginaryTooLarge) {
+                    result.RealPart = Math.Cos(zi) >= 0 ? double.PositiveInfinity : double.NegativeInfinity;
+                    result.ImaginaryPart = Math.Sin(zi) >= 0 ? double.PositiveInfinity : double.NegativeInfinity;
                 } else {
-                    outtmp.RealPart = double.NaN;
-                    outtmp.ImaginaryPart = double.NaN;
+                    result.RealPart = double.NaN;
+                    result.ImaginaryPart = double.NaN;
                 }
-                return outtmp;
+                return result;
             } else {
                 double r;
                 double si;
@@ -72,10 +72,10 @@ namespace Pelvitia.Fortran.Intrinsic {
                 r = (double)Math.Exp(zr);
                 si = (double)Math.Sin(zi);
                 co = (double)Math.Cos(zi);
-                DoubleComplex outtmp = new DoubleComplex();
-                outtmp.RealPart = (double)(co * r);
-                outtmp.ImaginaryPart = (double)(si * r);
-                return outtmp;
+                DoubleComplex result = new DoubleComplex();
+                result.RealPart = (double)(co * r);
+                result.ImaginaryPart = (double)(si * r);
+                return result;
             }
         }
     }
