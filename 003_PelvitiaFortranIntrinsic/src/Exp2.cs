@@ -77,12 +77,12 @@ public class Exp2
 				              + 0.009618143209793031) * (xx * xx)
 				              + (0.055504108664986700 * xx + 0.240226506958777950)) * xx
 				              + 0.693147180559945300) * d + ed[j, 1] + ed[j, 0];
-				long ltmp1 = BitConverter.ToUInt32(BitConverter.GetBytes(z),0);
+				long lowWord = BitConverter.ToUInt32(BitConverter.GetBytes(z),0);
 				// Large positive results are built by adding the power of two straight into the
 				// exponent field of z, which avoids forming 2^n on its own when that would
 				// overflow.
-				long ltmp2 = BitConverter.ToInt32(BitConverter.GetBytes(z),4) + (long)((nj-j)<<14);
-				return BitConverter.ToDouble(BitConverter.GetBytes(ltmp1 | (ltmp2<<32)),0);
+				long highWord = BitConverter.ToInt32(BitConverter.GetBytes(z),4) + (long)((nj-j)<<14);
+				return BitConverter.ToDouble(BitConverter.GetBytes(lowWord | (highWord<<32)),0);
 			}
 		}
 
@@ -92,13 +92,13 @@ public class Exp2
 		nj = BitConverter.ToInt32(BitConverter.GetBytes(c),0);
 		j = nj&63;
 		// For the remaining inputs 2^n is formed directly as a double and multiplied in.
-		double xxx = BitConverter.ToDouble(BitConverter.GetBytes((0x3ff00000L + ( (long)(nj-j) <<14))<<32),0);
-		double xxxx = xx * ed[j, 0];
+		double scale = BitConverter.ToDouble(BitConverter.GetBytes((0x3ff00000L + ( (long)(nj-j) <<14))<<32),0);
+		double t = xx * ed[j, 0];
 		double zz = (((0.0013333546285662563 * xx
 		              + 0.009618143209793031) * (xx * xx)
 		              + (0.055504108664986700 * xx + 0.240226506958777950)) * xx
-		              + 0.693147180559945300) * xxxx + ed[j, 1];
-		return zz*xxx + ed[j, 0]*xxx;
+		              + 0.693147180559945300) * t + ed[j, 1];
+		return zz*scale + ed[j, 0]*scale;
 	}
 
 	internal static double[] ef = {
