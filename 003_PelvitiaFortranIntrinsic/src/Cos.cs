@@ -42,11 +42,10 @@ namespace Pelvitia.Fortran.Intrinsic
             int s1 = (ix > 0d) ? 1 : -1;
             int s2 = (b >= 0d) ? 1 : -1;
             int s3 = (a >= 0d) ? 1 : -1;
-            int s4 = s3;
             // The imaginary part is -sin(rx)*sinh(ix), so its sign is minus the sign of sin times
             // the sign of ix.
             int s5 = -s2 * s1;
-            result.RealPart = (s4 == 1) ? float.PositiveInfinity : float.NegativeInfinity;
+            result.RealPart = (s3 == 1) ? float.PositiveInfinity : float.NegativeInfinity;
             result.ImaginaryPart = (b == 0f) ? -b * s1 : (s5 == 1) ? float.PositiveInfinity : float.NegativeInfinity;
             return result;
             }
@@ -98,9 +97,8 @@ namespace Pelvitia.Fortran.Intrinsic
             int s1 = (ix > 0d) ? 1 : -1;
             int s2 = (b >= 0d) ? 1 : -1;
             int s3 = (a >= 0d) ? 1 : -1;
-            int s4 = s3;
             int s5 = -s2 * s1;
-            result.RealPart = (s4 == 1) ? Double.PositiveInfinity : Double.NegativeInfinity;
+            result.RealPart = (s3 == 1) ? Double.PositiveInfinity : Double.NegativeInfinity;
             result.ImaginaryPart = (b == 0d) ? -b * s1 : (s5 == 1) ? Double.PositiveInfinity : Double.NegativeInfinity;
             return result;
             }

@@ -195,9 +195,8 @@ namespace Pelvitia.Fortran.Intrinsic
             int s1 = (yi > 0d) ? 1 : -1;
             int s2 = (b >= 0d) ? 1 : -1;
             int s3 = (a >= 0d) ? 1 : -1;
-            int s4 = s3;
             int s5 = -s2 * s1;
-            result.RealPart = (a == 0f) ? a : (s4 == 1) ? (float.PositiveInfinity) : ( float.NegativeInfinity);
+            result.RealPart = (a == 0f) ? a : (s3 == 1) ? (float.PositiveInfinity) : ( float.NegativeInfinity);
             result.ImaginaryPart = (b == 0f) ? -b * s1 : (s5 == 1) ? (float.PositiveInfinity) : (float.NegativeInfinity);
             return result;
             }
@@ -248,9 +247,8 @@ namespace Pelvitia.Fortran.Intrinsic
             int s1 = (yi > 0d) ? 1 : -1;
             int s2 = (b >= 0d) ? 1 : -1;
             int s3 = (a >= 0d) ? 1 : -1;
-            int s4 = s3;
             int s5 = -s2 * s1;
-            result.RealPart = (a == 0d) ? a : (s4 == 1) ? (double.PositiveInfinity) : ( double.NegativeInfinity);
+            result.RealPart = (a == 0d) ? a : (s3 == 1) ? (double.PositiveInfinity) : ( double.NegativeInfinity);
             result.ImaginaryPart = (b == 0d) ? -b * s1 : (s5 == 1) ? (double.PositiveInfinity) : (double.NegativeInfinity);
             return result;
             }

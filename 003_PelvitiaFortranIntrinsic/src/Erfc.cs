@@ -13,7 +13,7 @@ namespace Pelvitia.Fortran.Intrinsic {
         /// </summary>
         public static float jwe_Erfc(float x)
         {
-            Double z, r;
+            Double z;
             double t, y, v;
 
             // Below -2, erf is near -1, so 1 - erf is near 2 and the subtraction loses no digits.
@@ -62,8 +62,7 @@ namespace Pelvitia.Fortran.Intrinsic {
                 // Above 9.3824 the float result is returned as 0.
                 return 0.0f;
             }
-            r = z;
-            return (float)r;
+            return (float)z;
         }
 
         /// <summary>
