@@ -13,7 +13,7 @@ namespace Pelvitia.Fortran.Intrinsic
             // The sign is held apart so rounding works on the magnitude and rounds half away from
             // zero.
             jq =  ix & unchecked((int)0x80000000);
-            m  = ((ix & (int)0x7F800000) >> 23) - 127;
+            m  = ((ix & 0x7F800000) >> 23) - 127;
             if (m < 0) {
                 // m = -1 means 0.5 <= |x| < 1, which rounds to +-1; smaller magnitudes become a
                 // signed zero.
@@ -29,7 +29,7 @@ namespace Pelvitia.Fortran.Intrinsic
                 // such as QNaN, -Infinity, Infinity
                 return x;
             } else {
-                ix  &= (int)0x7FFFFFFF;
+                ix  &= 0x7FFFFFFF;
                 if (m< 23) {
                     // Adds half a unit at the integer position before truncating; a carry into the
                     // exponent is correct, e.g. 1.5 (m = 0) becomes 2.0.
@@ -49,7 +49,7 @@ namespace Pelvitia.Fortran.Intrinsic
             // jq keeps the sign bit for the final result, as in the single version.
             long lx = BitConverter.ToInt64(BitConverter.GetBytes(x), 0), jq;
             jq = lx & unchecked((long)0x8000000000000000L);
-            m  = (int)((lx & (long)0x7FF0000000000000L) >> 52) - 1023;
+            m  = (int)((lx & 0x7FF0000000000000L) >> 52) - 1023;
             if (m < 0) {
                 if (m == -1) {
                     if (jq != 0) return -1.0;
@@ -63,7 +63,7 @@ namespace Pelvitia.Fortran.Intrinsic
                 // such as QNaN, -Infinity, Infinity
                 return x;
             } else {
-                lx &= (long)0x7FFFFFFFFFFFFFFFL;
+                lx &= 0x7FFFFFFFFFFFFFFFL;
                 if (m <= 52) {
                     // 0x8000000000000 is half of the implicit leading bit at m = 0; shifting by m
                     // gives half a unit at the integer position.

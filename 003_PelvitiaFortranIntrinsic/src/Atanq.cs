@@ -123,7 +123,7 @@ namespace Pelvitia.Fortran.Intrinsic {
           // For 0.125 <= |x| < 0.25, adding 0x10000 and keeping three mantissa bits rounds to the
           // nearest multiple of 1/64.
           xi   = xi + 0x00010000;
-          value = BitConverter.Int64BitsToDouble((long)(xi & 0xfffe0000L) << 32);
+          value = BitConverter.Int64BitsToDouble((xi & 0xfffe0000L) << 32);
           // 0x3FBF0000 is half a step below 0.125 (0x3FC00000), so the index rounds the same way:
           // 0.125 gives key 0, and a value rounding up to 0.25 gives 8.
           key   = (xi_tmp - 0x3FBF0000) >> 17;
@@ -145,7 +145,7 @@ namespace Pelvitia.Fortran.Intrinsic {
           // From 0.25 upward the grid keeps four mantissa bits (sixteen breakpoints per octave),
           // with rounding at bit 15.
           xi   = xi + 0x00008000;
-          value = BitConverter.Int64BitsToDouble((long)(xi & 0xffff0000L) << 32);
+          value = BitConverter.Int64BitsToDouble((xi & 0xffff0000L) << 32);
           // Offsetting by 0x3FC78000 gives 0.25 key 8, 1.0 key 40 and 2.0 key 56, so these
           // branches index one continuous table. A value rounding up to 32 gives 120, the last
           // row.
@@ -161,7 +161,7 @@ namespace Pelvitia.Fortran.Intrinsic {
         else if (s < 1026) {
           // 0.5 <= |x| < 8; only the coefficient set differs from the branch above.
           xi   = xi + 0x00008000;
-          value = BitConverter.Int64BitsToDouble((long)(xi & 0xffff0000L) << 32);
+          value = BitConverter.Int64BitsToDouble((xi & 0xffff0000L) << 32);
           key   = (xi_tmp - 0x3FC78000) >> 16;
           x2    = (absx - value)/(1 + absx * value);
           value = x2 * x2;
@@ -173,7 +173,7 @@ namespace Pelvitia.Fortran.Intrinsic {
         }
         else if (s < 1028) {
           xi   = xi + 0x00008000;
-          value = BitConverter.Int64BitsToDouble((long)(xi & 0xffff0000L) << 32);
+          value = BitConverter.Int64BitsToDouble((xi & 0xffff0000L) << 32);
           key   = (xi_tmp - 0x3FC78000) >> 16;
           x2    = (absx - value)/(1 + absx * value);
           value = x2 * x2;

@@ -18,7 +18,7 @@ namespace Pelvitia.Fortran.Intrinsic
         // The sign bit is cleared and the pattern of infinity subtracted, so only NaN patterns,
         // whose exponent is all ones with a nonzero mantissa, are left above zero.
         int i = BitConverter.ToInt32(BitConverter.GetBytes(x), 0);
-        i &= Int32.MaxValue; i -= (int)0x7F800000;
+        i &= Int32.MaxValue; i -= 0x7F800000;
         if (i > 0) return true;
         return false;
         }
@@ -53,7 +53,7 @@ namespace Pelvitia.Fortran.Intrinsic
         if (exp == 0) return 3;         // JWE_FTI_FP_SUBNORMAL
         // An all-ones exponent gives 1 when the mantissa is nonzero and 0 when it is zero; the
         // other codes are 2 for zero, 3 for subnormal and 4 for normal.
-        if (exp == (int)0x7F800000) return ((man != 0) ? 1 : 0); // (JWE_FTI_FP_NAN /* JWE_FTI_FP_INFINITE */)
+        if (exp == 0x7F800000) return ((man != 0) ? 1 : 0); // (JWE_FTI_FP_NAN /* JWE_FTI_FP_INFINITE */)
         return 4;                       // JWE_FTI_FP_NORMAL
         }
         /// <summary>

@@ -22,9 +22,9 @@ namespace Pelvitia.Fortran.Intrinsic
 
             // This compares raw bit patterns with the sign cleared. For finite inputs, the order
             // of the patterns matches the order of the absolute values.
-            if (jxn <= (int)0x42b40000)
+            if (jxn <= 0x42b40000)
             {
-                if (jxn <= (int)0x42340000)
+                if (jxn <= 0x42340000)
                 {
                     // Near zero, a short even polynomial in x^2 gives the cosine directly.
                     vx2 = (double)x * (double)x;
@@ -41,7 +41,7 @@ namespace Pelvitia.Fortran.Intrinsic
             }
 
             // Large inputs, infinity and NaN all give NaN.
-            if (jxn >= (int)0x4c340dc0) return Single.NaN;
+            if (jxn >= 0x4c340dc0) return Single.NaN;
 
             {
                 // Adding 1.5*2^52 rounds x/90 to an integer held in the low bits of dt.

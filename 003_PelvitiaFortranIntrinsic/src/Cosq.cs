@@ -142,7 +142,7 @@ namespace Pelvitia.Fortran.Intrinsic
                 // This reads the high word of the double: the exponent above 2^52 says how far to
                 // shift the low word to expose the value mod 4.
                 ia = (int)(BitConverter.ToInt32(BitConverter.GetBytes(abs_x), 4) & 0xfff00000L);
-                ia -= (int)0x43300000; ia >>= 20;
+                ia -= 0x43300000; ia >>= 20;
                 if (ia > 2) ia = 2;
                 ulong bits = BitConverter.ToUInt32(BitConverter.GetBytes(abs_x), 0);
                 bits <<= ia;
