@@ -60,7 +60,7 @@ namespace Pelvitia.Fortran.Intrinsic {
         // keeps the argument of the short polynomial small.
         value = (absx - s_cast)/(1d + absx * s_cast);
         float value_cast = (float)value;
-        x2 = (float)value_cast*(float)value_cast;
+        x2 = value_cast*value_cast;
         polynomial = ((pb[2]*x2+pb[1])*x2+0.6366197721934277)*value;
         if (sgn == 0)
           return (float) (polynomial+atantbl[key]);
@@ -71,7 +71,7 @@ namespace Pelvitia.Fortran.Intrinsic {
         // For 8 <= |x| < 16 there is one breakpoint, 15; 0.9576213907301072 is atan(15)/(pi/2).
         value = (absx - 15d)/(1d + absx * 15d);
         float value_cast = (float)value;
-        x2 = (float)value_cast*(float)value_cast;
+        x2 = value_cast*value_cast;
         polynomial = ((pb[2]*x2+pb[1])*x2+0.6366197721934277)*value;
         if (sgn == 0)
           return (float) (polynomial-(-0.9576213907301072));
@@ -82,7 +82,7 @@ namespace Pelvitia.Fortran.Intrinsic {
         // For |x| < 2^24 the polynomial runs on 1/|x|, which is at most 1/16.
         value = 1d/absx;
         float value_cast = (float)value;
-        x2 = (float)value_cast*(float)value_cast;
+        x2 = value_cast*value_cast;
         polynomial = ((pb[2]*x2+pb[1])*x2+0.6366197721934277)*value;
         if (sgn == 0)
           return (float) (1 - polynomial);
@@ -133,12 +133,12 @@ namespace Pelvitia.Fortran.Intrinsic {
           // Each row is a large part plus a small correction. Adding the correction to the
           // polynomial first keeps its bits before the large part is added.
           if (xi >= 0)
-            return (double)(polynomial + datantbl[key, 1] + datantbl[key, 0]);
+            return (polynomial + datantbl[key, 1] + datantbl[key, 0]);
           else
-            return (double)(polynomial - datantbl[key, 1] - datantbl[key, 0]);
+            return (polynomial - datantbl[key, 1] - datantbl[key, 0]);
         }
         x2   = absx * absx;
-        return (double)((((((((dpa[7]*x2+dpa[6])*x2+dpa[5])*x2+dpa[4])*x2+dpa[3])*x2+dpa[2])*x2+dpa[1])*x2+dpa[0])*absx);
+        return ((((((((dpa[7]*x2+dpa[6])*x2+dpa[5])*x2+dpa[4])*x2+dpa[3])*x2+dpa[2])*x2+dpa[1])*x2+dpa[0])*absx);
       }
       else {
         if (s < 1022) {
@@ -154,9 +154,9 @@ namespace Pelvitia.Fortran.Intrinsic {
           value = x2 * x2;
           polynomial = (((dpb[3]*value+dpb[2])*value+dpb[1])*value+dpb[0])*x2;
           if (xi >= 0)
-            return (double)(polynomial + datantbl[key, 1] + datantbl[key, 0]);
+            return (polynomial + datantbl[key, 1] + datantbl[key, 0]);
           else
-            return (double)(polynomial - datantbl[key, 1] - datantbl[key, 0]);
+            return (polynomial - datantbl[key, 1] - datantbl[key, 0]);
         }
         else if (s < 1026) {
           // 0.5 <= |x| < 8; only the coefficient set differs from the branch above.
@@ -167,9 +167,9 @@ namespace Pelvitia.Fortran.Intrinsic {
           value = x2 * x2;
           polynomial = (((dpc[3]*value+dpc[2])*value+dpc[1])*value+dpc[0])*x2;
           if (xi >= 0)
-            return (double)(polynomial + datantbl[key, 1] + datantbl[key, 0]);
+            return (polynomial + datantbl[key, 1] + datantbl[key, 0]);
           else
-            return (double)(polynomial - datantbl[key, 1] - datantbl[key, 0]);
+            return (polynomial - datantbl[key, 1] - datantbl[key, 0]);
         }
         else if (s < 1028) {
           xi   = xi + 0x00008000;
@@ -179,9 +179,9 @@ namespace Pelvitia.Fortran.Intrinsic {
           value = x2 * x2;
           polynomial = ((dpd[2]*value+dpd[1])*value+dpd[0])*x2;
           if (xi >= 0)
-            return (double)(polynomial + datantbl[key, 1] + datantbl[key, 0]);
+            return (polynomial + datantbl[key, 1] + datantbl[key, 0]);
           else
-            return (double)(polynomial - datantbl[key, 1] - datantbl[key, 0]);
+            return (polynomial - datantbl[key, 1] - datantbl[key, 0]);
         }
         else if (s < 1076) {
           // For 32 <= |x| < 2^53, x2 keeps the sign, so for negative x the result -1 - polynomial
@@ -190,9 +190,9 @@ namespace Pelvitia.Fortran.Intrinsic {
           value = x2 * x2;
           polynomial = ((((dpe[4]*value+dpe[3])*value+dpe[2])*value+dpe[1])*value+dpe[0])*x2;
           if (xi >= 0)
-            return (double) (1 - polynomial);
+            return (1 - polynomial);
           else
-            return (double) (-1 - polynomial);
+            return (-1 - polynomial);
         }
         else {
           // Exponent 53 and above, including infinities, returns exactly ±1.

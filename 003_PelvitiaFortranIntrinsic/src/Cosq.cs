@@ -204,8 +204,8 @@ namespace Pelvitia.Fortran.Intrinsic
 
         double aa = (double)yr;
         double bb = (double)yi;
-        double ccos = (double)jwe_Cosq(aa);
-        double csin = (double)Sinq.jwe_Sinq(aa);
+        double ccos = jwe_Cosq(aa);
+        double csin = Sinq.jwe_Sinq(aa);
         // The hyperbolic pair comes back through the fields vcosh and vsinh of this object.
         CosqhSinqh cs = new CosqhSinqh();
         cs.jwe_CosqhSinqh(bb);

@@ -112,16 +112,16 @@ namespace Pelvitia.Fortran.Intrinsic {
                 // Order: year, month, day, zone offset in minutes, hour, minute, second,
                 // millisecond.
                 int[] t_values = new int[8];
-                t_values[0] = (int)dt.Year;
-                t_values[1] = (int)dt.Month;
-                t_values[2] = (int)dt.Day;
+                t_values[0] = dt.Year;
+                t_values[1] = dt.Month;
+                t_values[2] = dt.Day;
                 // Both parts carry the offset's sign, so -5:30 gives -300 + -30 = -330 and +9:00
                 // gives 540.
-                t_values[3] = (int)dtf.Hours * 60 + (int)dtf.Minutes;
-                t_values[4] = (int)dt.Hour;
-                t_values[5] = (int)dt.Minute;
-                t_values[6] = (int)dt.Second;
-                t_values[7] = (int)dt.Millisecond;
+                t_values[3] = dtf.Hours * 60 + dtf.Minutes;
+                t_values[4] = dt.Hour;
+                t_values[5] = dt.Minute;
+                t_values[6] = dt.Second;
+                t_values[7] = dt.Millisecond;
                 long array_length;
                 // At most 8 elements are stored. A values_length of zero or less stores nothing.
                 array_length = (values_length >= 8) ? 8 : values_length;

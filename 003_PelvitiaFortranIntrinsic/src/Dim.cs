@@ -50,7 +50,7 @@ namespace Pelvitia.Fortran.Intrinsic {
             }
             else
             {
-                return (int)(x-y);
+                return (x-y);
             }
         }
 
@@ -65,7 +65,7 @@ namespace Pelvitia.Fortran.Intrinsic {
             }
             else
             {
-                return (long)(x-y);
+                return (x-y);
             }
         }
 
@@ -91,7 +91,7 @@ namespace Pelvitia.Fortran.Intrinsic {
             }
             else
             {
-                return (float)(x-y);
+                return (x-y);
             }
         }
 
@@ -103,17 +103,17 @@ namespace Pelvitia.Fortran.Intrinsic {
             int x_class = Classification.Fpclassify(x);
             int y_class = Classification.Fpclassify(y);
             if (x_class == 1 || y_class == 1 ||
-                (y < (double)0.0 && x_class == 0 && y_class == 0))
+                (y < 0.0 && x_class == 0 && y_class == 0))
             {
                 return x-y;
             }
             if (x <= y)
             {
-                return (double)0.0;
+                return 0.0;
             }
             else
             {
-                return (double)(x-y);
+                return (x-y);
             }
         }
     }

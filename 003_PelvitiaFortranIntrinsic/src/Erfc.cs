@@ -95,7 +95,7 @@ namespace Pelvitia.Fortran.Intrinsic {
             // where the exponent field starts. For example, i = 130 adds 2 to the exponent,
             // multiplying y by 4.
             li = li  + (int)(uint)(i - ii) * 16384;
-            y = BitConverter.ToDouble(BitConverter.GetBytes((((long)li)*4294967296)|lii),0);
+            y = BitConverter.ToDouble(BitConverter.GetBytes((li*4294967296)|lii),0);
             return (y);
         } // end internal uexp(x)
 

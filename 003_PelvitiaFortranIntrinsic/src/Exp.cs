@@ -69,12 +69,12 @@ namespace Pelvitia.Fortran.Intrinsic {
                 double r;
                 double si;
                 double co;
-                r = (double)Math.Exp(zr);
-                si = (double)Math.Sin(zi);
-                co = (double)Math.Cos(zi);
+                r = Math.Exp(zr);
+                si = Math.Sin(zi);
+                co = Math.Cos(zi);
                 DoubleComplex result = new DoubleComplex();
-                result.RealPart = (double)(co * r);
-                result.ImaginaryPart = (double)(si * r);
+                result.RealPart = (co * r);
+                result.ImaginaryPart = (si * r);
                 return result;
             }
         }

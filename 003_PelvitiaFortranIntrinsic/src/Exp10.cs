@@ -22,12 +22,12 @@ namespace Pelvitia.Fortran.Intrinsic {
                 // A set sign bit makes the unsigned value at least 2147483648, so this catches
                 // negative x at or beyond the threshold and returns 0.
                 if ((uint)(hx) >= 2147483648U+1108929413U) {
-                    return (float)0.0f; /* underflow */
+                    return 0.0f; /* underflow */
                 }
                 // Positive x at or above this pattern returns +Infinity. Positive x between the
                 // two thresholds falls through to the normal path.
                 if (hx >= 1109008318) {
-                    return (float)1.0f/(float)0.0f; /* overflow */
+                    return 1.0f/0.0f; /* overflow */
                 }
             }
             {
@@ -66,13 +66,13 @@ namespace Pelvitia.Fortran.Intrinsic {
                 }
 
                 if (x >= 308.254) {
-                    return (double)1.0/(double)0.0; /* overflow */
+                    return 1.0/0.0; /* overflow */
                 }
 
                 // A positive x here lies below 308.254, and the exponent is added to w's bits
                 // directly, so no separate power-of-two factor has to fit in a double. Negative x
                 // falls through to the block below.
-                if (x >= (double)0.0) {
+                if (x >= 0.0) {
                     // s keeps the rounded sum, and its low 32 bits give i0. mula is then reduced
                     // to the rounded multiple itself.
                     s = mula = x*3.321928094887362 + 1.05553116266496e+14;
