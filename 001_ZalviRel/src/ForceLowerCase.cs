@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public sealed class ForceLowerCase
 {
-    public static void Run(byte[] Ext, FortranVariableDescriptor __1)
+    public static void Run(byte[] Ext, FortranVariableDescriptor ExtDesc)
     {
         byte[] lowered;
         int trimmedLen;
@@ -16,7 +16,7 @@ public sealed class ForceLowerCase
         int pos;
         int code;
         byte[] ch;
-        int offset = __1.GetInfo((FortranVariableDescriptor.Request)2, 1);
+        int offset = ExtDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
         ch = new byte[1];
         // Only the first 4 bytes at the descriptor offset are considered. Trailing blanks are
         // excluded by Len_Trim.
@@ -25,7 +25,7 @@ public sealed class ForceLowerCase
         // Scanning starts at the second character, so the first one (for example a leading dot) is
         // never changed. For example, ".TXT" becomes ".txt".
         pos = 2;
-        remaining = trimmedLen - (int)1;
+        remaining = trimmedLen - 1;
         // An empty or one-character extension gives remaining <= 0, so the loop body never runs.
         if ((remaining > 0))
         {
@@ -44,7 +44,7 @@ public sealed class ForceLowerCase
                     Pelvitia.Fortran.Character.CopyOverlapping(Ext, -1 + (pos + offset), 1, ch, 0, 1);
                 }
                 pos = pos + 1;
-                remaining = remaining - (int)1;
+                remaining = remaining - 1;
             } while ((remaining != 0));
         }
         ch = null;
