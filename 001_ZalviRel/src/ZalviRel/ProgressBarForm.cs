@@ -49,15 +49,15 @@ namespace ZalviRel
         }
 
         /// <summary>
-        /// newTitleLen1 must describe newTitle: only the span of bytes it delimits, not the whole
+        /// newTitleDesc must describe newTitle: only the span of bytes it delimits, not the whole
         /// array, becomes the window caption.
         /// </summary>
         [ProcedureAttribute(false, false, false, true)]
-        public void setTitle([Argument((ArgumentAttribute.Intent)4), OriginalType((OriginalTypeAttribute.FortranType)3, -1)] byte[] newTitle, [OriginalType((OriginalTypeAttribute.FortranType)1), Argument((ArgumentAttribute.Intent)4)] FortranVariableDescriptor newTitleLen1)
+        public void setTitle([Argument((ArgumentAttribute.Intent)4), OriginalType((OriginalTypeAttribute.FortranType)3, -1)] byte[] newTitle, [OriginalType((OriginalTypeAttribute.FortranType)1), Argument((ArgumentAttribute.Intent)4)] FortranVariableDescriptor newTitleDesc)
         {
             string title;
-            int titleStart = newTitleLen1.GetInfo((FortranVariableDescriptor.Request)2, 1);
-            int titleLength = newTitleLen1.GetInfo((FortranVariableDescriptor.Request)3, 1);
+            int titleStart = newTitleDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int titleLength = newTitleDesc.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
             // Bytes of newTitle outside the titleStart/titleLength span never reach the caption.
             title = Pelvitia.Fortran.Character.GetString(newTitle, titleStart, titleLength);
             this.Text = title;
