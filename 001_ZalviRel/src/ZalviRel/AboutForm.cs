@@ -43,10 +43,9 @@ namespace ZalviRel {
 		internal Pelvitia.Fortran.FortranVariableDescriptor _FVD_for_components;
 		[Procedure(HasExplicitInterface = true)]
 		internal void Dispose([Argument(ArgumentAttribute.Intent.InOut)] ref bool disposing) {
-			bool hasPassedArgument_disposing = true;
 			// Runs only when disposing is true. On a finalizer-style call with false, neither the
 			// components nor the base form are released here.
-			if ((disposing == hasPassedArgument_disposing)) {
+			if (disposing) {
 				// The container may be null when no component was registered with it, so it is
 				// checked before disposing.
 				if ((this.components != null)) {
@@ -61,7 +60,6 @@ namespace ZalviRel {
 		/// </summary>
 		[Procedure(HasExplicitInterface = true)]
 		internal void obvovioObmevexLinkLabel_LinkClicked([Target][Argument(ArgumentAttribute.Intent.InOut)][OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] object sender, [Argument(ArgumentAttribute.Intent.InOut)][OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] [Target] System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
-			Pelvitia.Fortran.FortranVariableDescriptor t = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
 			System.Diagnostics.ProcessStartInfo psinfo = new System.Diagnostics.ProcessStartInfo();
 			// The browser is named explicitly rather than passing the URL as the file name. The
 			// link therefore opens in that browser; where it cannot be found, the page is opened
@@ -76,10 +74,6 @@ namespace ZalviRel {
 			} catch (System.ComponentModel.Win32Exception) {
 				MyProcess = System.Diagnostics.Process.Start(psinfo.Arguments);
 			}
-			Pelvitia.Fortran.FortranVariableDescriptor NULL00 = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
-			Pelvitia.Fortran.FortranVariableDescriptor temp00=new  Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
-			temp00.CopyFrom(NULL00);
-			System.Diagnostics.Process NULL100 = MyProcess;
 			if ((MyProcess != null)) {
 				MyProcess.Dispose();
 			}
@@ -91,7 +85,6 @@ namespace ZalviRel {
 		/// </summary>
 		[Procedure(HasExplicitInterface = true)]
 		internal void almevikLinkLabel_LinkClicked([Argument(ArgumentAttribute.Intent.InOut)][OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] [Target] object sender, [OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)] [Target][Argument(ArgumentAttribute.Intent.InOut)] System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
-			Pelvitia.Fortran.FortranVariableDescriptor t = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
 			System.Diagnostics.ProcessStartInfo psinfo = new System.Diagnostics.ProcessStartInfo();
 			psinfo.FileName = "iexplore.exe";
 			psinfo.Arguments = "http://imaging-lab.example";
@@ -101,10 +94,6 @@ namespace ZalviRel {
 			} catch (System.ComponentModel.Win32Exception) {
 				MyProcess = System.Diagnostics.Process.Start(psinfo.Arguments);
 			}
-			Pelvitia.Fortran.FortranVariableDescriptor NULL00 = new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
-			Pelvitia.Fortran.FortranVariableDescriptor temp00=new  Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0);
-			temp00.CopyFrom(NULL00);
-			System.Diagnostics.Process NULL100 = MyProcess;
 			if ((MyProcess != null)) {
 				MyProcess.Dispose();
 			}
