@@ -37,8 +37,7 @@ namespace ZalviRel
             if (disposing)
                 if (components != null)
                 {
-                    System.ComponentModel.IContainer container = components;
-                    container.Dispose();
+                    components.Dispose();
                 }
             base.Dispose(disposing);
         }
@@ -48,8 +47,7 @@ namespace ZalviRel
         {
             // Stop the timer before closing, since a Windows Forms timer keeps raising Tick until
             // stopped and a later tick would try to close the form again.
-            System.Windows.Forms.Timer timer = this.timer1;
-            timer.Stop();
+            this.timer1.Stop();
             this.Close();
         }
 
