@@ -248,13 +248,12 @@ namespace ZalviRel
             {
                 if (components != null)
                 {
-                    IDisposable disposableComponents = (IDisposable)(components);
-                    disposableComponents.Dispose();
+                    components.Dispose();
                 }
             }
 
             // The base Form is always disposed, whichever path is taken.
-            base.Dispose((bool)(disposing));
+            base.Dispose(disposing);
 
             return;
         }
@@ -633,11 +632,9 @@ namespace ZalviRel
         /// </summary>
         [Procedure(false, false, false, true)] internal void paLowBoundTextBox_Validated([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
-            double tempValue;
             // double.Parse follows the current culture, so the decimal separator must match the
             // one used in Validating. Both handlers parse the same way.
-            tempValue = double.Parse(paLowBoundTextBox.Text);
-            this.tempPartialAreaLowerBoundary = tempValue;
+            this.tempPartialAreaLowerBoundary = double.Parse(paLowBoundTextBox.Text);
             return;
         }
 
@@ -651,7 +648,7 @@ namespace ZalviRel
             double value=0.0;
             try
             {
-                value = ((double)(System.Double.Parse((paLowBoundTextBox.Text))));
+                value = double.Parse(paLowBoundTextBox.Text);
                 if (value >= 0.0 && value <= 1.0)
                 {
                     // An empty message clears any error icon left by an earlier bad entry.
@@ -667,8 +664,6 @@ namespace ZalviRel
             }
             catch (System.Exception)
             {
-                FortranVariableDescriptor descriptor = new FortranVariableDescriptor(0,0,0);
-
                 errorProvider1.SetError((paLowBoundTextBox), "Not a real value");
 
                 e.Cancel = true;
@@ -680,9 +675,7 @@ namespace ZalviRel
 
         [Procedure(false, false, false, true)] internal void paHighBoundTextBox_Validated([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
-            System.Double tempValue;
-            tempValue = System.Double.Parse((paHighBoundTextBox.Text));
-            this.tempPartialAreaUpperBoundary = tempValue;
+            this.tempPartialAreaUpperBoundary = double.Parse(paHighBoundTextBox.Text);
             return;
         }
 
@@ -695,7 +688,7 @@ namespace ZalviRel
             double value;
             try
             {
-                value = ((double)(System.Double.Parse((paHighBoundTextBox.Text))));
+                value = double.Parse(paHighBoundTextBox.Text);
                 if (value >= 0.0 && value <= 1.0)
                 {
                     errorProvider1.SetError((paHighBoundTextBox), "");
@@ -709,8 +702,6 @@ namespace ZalviRel
             }
             catch (System.Exception)
             {
-                FortranVariableDescriptor descriptor = new FortranVariableDescriptor(0,0,0);
-                
                 errorProvider1.SetError((paHighBoundTextBox), "Not a real value");
 
                 e.Cancel = true;
@@ -725,9 +716,7 @@ namespace ZalviRel
         /// </summary>
         [Procedure(false, false, false, true)] internal void specTextBox_Validated([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
-            double tempValue;
-            tempValue = double.Parse(specTextBox.Text);
-            this.tempSpecificity = tempValue;
+            this.tempSpecificity = double.Parse(specTextBox.Text);
             return;
         }
 
@@ -740,7 +729,7 @@ namespace ZalviRel
             double value=0.0;
             try
             {
-                value = ((double)(System.Double.Parse((specTextBox.Text))));
+                value = double.Parse(specTextBox.Text);
                 if (value >= 0.0 && value <= 1.0)
                 {
                     errorProvider1.SetError((specTextBox), "");
@@ -754,8 +743,6 @@ namespace ZalviRel
             }
             catch (System.Exception)
             {
-                FortranVariableDescriptor descriptor = new FortranVariableDescriptor(0,0,0);
-
                 errorProvider1.SetError((specTextBox), "Not a real value");
                 e.Cancel = true;
                 specTextBox.SelectAll();
@@ -768,9 +755,7 @@ namespace ZalviRel
         /// </summary>
         [Procedure(false, false, false, true)] internal void sensTextBox_Validated([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
-            double tempValue;
-            tempValue = double.Parse(sensTextBox.Text);
-            this.tempSensitivity = tempValue;
+            this.tempSensitivity = double.Parse(sensTextBox.Text);
             return;
         }
 
@@ -783,7 +768,7 @@ namespace ZalviRel
             double value=0.0;
             try
             {
-                value = ((double)(System.Double.Parse((sensTextBox.Text))));
+                value = double.Parse(sensTextBox.Text);
                 if (value >= 0.0 && value <= 1.0)
                 {
                     errorProvider1.SetError((sensTextBox), "");
@@ -797,8 +782,6 @@ namespace ZalviRel
             }
             catch (System.Exception)
             {
-                FortranVariableDescriptor descriptor = new FortranVariableDescriptor(0,0,0);
-
                 errorProvider1.SetError((sensTextBox), "Not a real value");
                 e.Cancel = true;
                 sensTextBox.SelectAll();
