@@ -65,7 +65,7 @@ namespace ZalviRel
                 {
                     // components is created only when the designer adds components that need it,
                     // so it can be null here.
-                    if ((object)components != null)
+                    if (components != null)
                     {
                         components.Dispose();
                     }
@@ -119,10 +119,9 @@ namespace ZalviRel
             {
                 // The directory and filter are read again on every open, so changes made in the
                 // user options dialog take effect without restarting.
-                byte[] storageType = Globals.Globals.defaultDirectory;
                 byte[] trimmedDirectory = new byte[256];
                 int trimmedLength = 0;
-                Pelvitia.Fortran.Intrinsic.Character.Trim(trimmedDirectory, ref trimmedLength, storageType, 0, 256);
+                Pelvitia.Fortran.Intrinsic.Character.Trim(trimmedDirectory, ref trimmedLength, Globals.Globals.defaultDirectory, 0, 256);
                 defaultDirString = Character.GetString(trimmedDirectory, 0, trimmedLength);
                 openFileDialog1.InitialDirectory = defaultDirString;
                 openFileDialog1.FilterIndex = Globals.Globals.defaultFileType;
@@ -480,14 +479,14 @@ namespace ZalviRel
         virtual internal void helpUserGuideMenuItem_Click(System.Object sender, System.EventArgs e)
         {
             {
-                System.Diagnostics.Process acrord32_exeProc;
+                System.Diagnostics.Process readerProc;
                 System.Diagnostics.ProcessStartInfo startInfo;
                 startInfo = new System.Diagnostics.ProcessStartInfo();
                 try
                 {
                     // The first attempt opens the guide through its file association. The explicit
                     // reader executables are tried only if that fails.
-                    acrord32_exeProc = System.Diagnostics.Process.Start("\"" + Character.GetString(Constants.Constants.USER_GUIDE_NAME, 0, 29) + "\"");
+                    readerProc = System.Diagnostics.Process.Start("\"" + Character.GetString(Constants.Constants.USER_GUIDE_NAME, 0, 29) + "\"");
                 }
                 catch (Exception)
                 {
@@ -495,7 +494,7 @@ namespace ZalviRel
                     startInfo.Arguments = "\"" + Character.GetString(Constants.Constants.USER_GUIDE_NAME, 0, 29) + "\"";
                     try
                     {
-                        acrord32_exeProc = System.Diagnostics.Process.Start(startInfo);
+                        readerProc = System.Diagnostics.Process.Start(startInfo);
                     }
                     catch (Exception)
                     {
@@ -503,7 +502,7 @@ namespace ZalviRel
                         startInfo.Arguments = "\"" + Character.GetString(Constants.Constants.USER_GUIDE_NAME, 0, 29) + "\"";
                         try
                         {
-                            acrord32_exeProc = System.Diagnostics.Process.Start(startInfo);
+                            readerProc = System.Diagnostics.Process.Start(startInfo);
                         }
                         catch (Exception)
                         {
