@@ -63,62 +63,62 @@ public sealed class main
         byte[] logObj = default;
         int logStat = default;
         long logArg = default;
-        long logBuf = default;
+        long logStatement = default;
         long logPos = default;
         byte[] enteringText;
         object msg1Unit;
         byte[] msg1Obj = default;
         int msg1Stat = default;
         long msg1Arg = default;
-        long msg1Buf = default;
+        long msg1Statement = default;
         long msg1Pos = default;
         byte[] msg1Text;
         object msg2Unit;
         byte[] msg2Obj = default;
         int msg2Stat = default;
         long msg2Arg = default;
-        long msg2Buf = default;
+        long msg2Statement = default;
         long msg2Pos = default;
         byte[] msg2Text;
         object msg3Unit;
         byte[] msg3Obj = default;
         int msg3Stat = default;
         long msg3Arg = default;
-        long msg3Buf = default;
+        long msg3Statement = default;
         long msg3Pos = default;
         byte[] msg3Text;
         object msg4Unit;
         byte[] msg4Obj = default;
         int msg4Stat = default;
         long msg4Arg = default;
-        long msg4Buf = default;
+        long msg4Statement = default;
         long msg4Pos = default;
         byte[] msg4Text;
         object msg5Unit;
         byte[] msg5Obj = default;
         int msg5Stat = default;
         long msg5Arg = default;
-        long msg5Buf = default;
+        long msg5Statement = default;
         long msg5Pos = default;
         byte[] msg5Text;
         object msg6Unit;
         byte[] msg6Obj = default;
         int msg6Stat = default;
         long msg6Arg = default;
-        long msg6Buf = default;
+        long msg6Statement = default;
         long msg6Pos = default;
         byte[] msg6Text;
         object blankUnit;
         byte[] blankObj = default;
         int blankStat = default;
         long blankArg = default;
-        long blankBuf = default;
+        long blankStatement = default;
         long blankPos = default;
         object exitUnit;
         byte[] exitObj = default;
         int exitStat = default;
         long exitArg = default;
-        long exitBuf = default;
+        long exitStatement = default;
         long exitPos = default;
         byte[] exitText;
         byte[] statusReplace;
@@ -231,10 +231,10 @@ public sealed class main
             // Unit 1954 is the debug log. It stays open until the matching close near the end of
             // this method, and every debug write goes to this unit.
             logUnit = 1954;
-            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, logUnit, (byte)1, logObj, 0, 103, 0, ref logStat, logArg, ref logBuf, absent, ref logPos, 0L, 0L, 0, 0L, 0);
+            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, logUnit, (byte)1, logObj, 0, 103, 0, ref logStat, logArg, ref logStatement, absent, ref logPos, 0L, 0L, 0, 0L, 0);
             enteringText = Pelvitia.Fortran.Character.GetBytes("***** Entering IXVENIX Shell .NET *****");
-            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, enteringText, 0L, 0L, 39, ref logStat, ref logBuf, ref logPos);
-            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref logStat, ref logBuf, ref logPos);
+            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, enteringText, 0L, 0L, 39, ref logStat, ref logStatement, ref logPos);
+            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref logStat, ref logStatement, ref logPos);
         }
         iniName = INI_Handler_NET.INI_Handler_NET.INI_NAME;
         iniNameCopy = new byte[11];
@@ -326,35 +326,35 @@ public sealed class main
             if (Globals.Globals.expired)
             {
                 msg1Unit = 2;
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg1Unit, (byte)1, msg1Obj, 0, 167, 0, ref msg1Stat, msg1Arg, ref msg1Buf, absent, ref msg1Pos, 0L, 0L, 0, 0L, 0);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg1Unit, (byte)1, msg1Obj, 0, 167, 0, ref msg1Stat, msg1Arg, ref msg1Statement, absent, ref msg1Pos, 0L, 0L, 0, 0L, 0);
                 msg1Text = Pelvitia.Fortran.Character.GetBytes(" ************************************************");
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg1Text, 0L, 0L, 49, ref msg1Stat, ref msg1Buf, ref msg1Pos);
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg1Stat, ref msg1Buf, ref msg1Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg1Text, 0L, 0L, 49, ref msg1Stat, ref msg1Statement, ref msg1Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg1Stat, ref msg1Statement, ref msg1Pos);
                 msg2Unit = 2;
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg2Unit, (byte)1, msg2Obj, 0, 168, 0, ref msg2Stat, msg2Arg, ref msg2Buf, absent, ref msg2Pos, 0L, 0L, 0, 0L, 0);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg2Unit, (byte)1, msg2Obj, 0, 168, 0, ref msg2Stat, msg2Arg, ref msg2Statement, absent, ref msg2Pos, 0L, 0L, 0, 0L, 0);
                 msg2Text = Pelvitia.Fortran.Character.GetBytes("            BETA VERSION HAS EXPIRED!            ");
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg2Text, 0L, 0L, 49, ref msg2Stat, ref msg2Buf, ref msg2Pos);
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg2Stat, ref msg2Buf, ref msg2Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg2Text, 0L, 0L, 49, ref msg2Stat, ref msg2Statement, ref msg2Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg2Stat, ref msg2Statement, ref msg2Pos);
                 msg3Unit = 2;
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg3Unit, (byte)1, msg3Obj, 0, 169, 0, ref msg3Stat, msg3Arg, ref msg3Buf, absent, ref msg3Pos, 0L, 0L, 0, 0L, 0);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg3Unit, (byte)1, msg3Obj, 0, 169, 0, ref msg3Stat, msg3Arg, ref msg3Statement, absent, ref msg3Pos, 0L, 0L, 0, 0L, 0);
                 msg3Text = Pelvitia.Fortran.Character.GetBytes(" ================================================");
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg3Text, 0L, 0L, 49, ref msg3Stat, ref msg3Buf, ref msg3Pos);
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg3Stat, ref msg3Buf, ref msg3Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg3Text, 0L, 0L, 49, ref msg3Stat, ref msg3Statement, ref msg3Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg3Stat, ref msg3Statement, ref msg3Pos);
                 msg4Unit = 2;
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg4Unit, (byte)1, msg4Obj, 0, 170, 0, ref msg4Stat, msg4Arg, ref msg4Buf, absent, ref msg4Pos, 0L, 0L, 0, 0L, 0);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg4Unit, (byte)1, msg4Obj, 0, 170, 0, ref msg4Stat, msg4Arg, ref msg4Statement, absent, ref msg4Pos, 0L, 0L, 0, 0L, 0);
                 msg4Text = Pelvitia.Fortran.Character.GetBytes(" Run the program without command-line arguments");
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg4Text, 0L, 0L, 47, ref msg4Stat, ref msg4Buf, ref msg4Pos);
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg4Stat, ref msg4Buf, ref msg4Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg4Text, 0L, 0L, 47, ref msg4Stat, ref msg4Statement, ref msg4Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg4Stat, ref msg4Statement, ref msg4Pos);
                 msg5Unit = 2;
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg5Unit, (byte)1, msg5Obj, 0, 171, 0, ref msg5Stat, msg5Arg, ref msg5Buf, absent, ref msg5Pos, 0L, 0L, 0, 0L, 0);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg5Unit, (byte)1, msg5Obj, 0, 171, 0, ref msg5Stat, msg5Arg, ref msg5Statement, absent, ref msg5Pos, 0L, 0L, 0, 0L, 0);
                 msg5Text = Pelvitia.Fortran.Character.GetBytes(" to receive update information.");
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg5Text, 0L, 0L, 31, ref msg5Stat, ref msg5Buf, ref msg5Pos);
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg5Stat, ref msg5Buf, ref msg5Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg5Text, 0L, 0L, 31, ref msg5Stat, ref msg5Statement, ref msg5Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg5Stat, ref msg5Statement, ref msg5Pos);
                 msg6Unit = 2;
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg6Unit, (byte)1, msg6Obj, 0, 172, 0, ref msg6Stat, msg6Arg, ref msg6Buf, absent, ref msg6Pos, 0L, 0L, 0, 0L, 0);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)1, msg6Unit, (byte)1, msg6Obj, 0, 172, 0, ref msg6Stat, msg6Arg, ref msg6Statement, absent, ref msg6Pos, 0L, 0L, 0, 0L, 0);
                 msg6Text = Pelvitia.Fortran.Character.GetBytes(" ************************************************");
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg6Text, 0L, 0L, 49, ref msg6Stat, ref msg6Buf, ref msg6Pos);
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg6Stat, ref msg6Buf, ref msg6Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, msg6Text, 0L, 0L, 49, ref msg6Stat, ref msg6Statement, ref msg6Pos);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref msg6Stat, ref msg6Statement, ref msg6Pos);
             }
             // Order matters here: recategorization is initialised before pseudovalues are
             // computed, and ANOVA runs only when pseudovalue computation reports no fatal error.
@@ -376,13 +376,13 @@ public sealed class main
         if (Debugging.Debugging.Debug)
         {
             blankUnit = 1954;
-            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)1, (byte)0, blankUnit, (byte)1, blankObj, 0, 195, 0, ref blankStat, blankArg, ref blankBuf, absent, ref blankPos, 0L, 0L, 0, 0L, 0);
-            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref blankStat, ref blankBuf, ref blankPos);
+            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)1, (byte)0, blankUnit, (byte)1, blankObj, 0, 195, 0, ref blankStat, blankArg, ref blankStatement, absent, ref blankPos, 0L, 0L, 0, 0L, 0);
+            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref blankStat, ref blankStatement, ref blankPos);
             exitUnit = 1954;
-            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, exitUnit, (byte)1, exitObj, 0, 196, 0, ref exitStat, exitArg, ref exitBuf, absent, ref exitPos, 0L, 0L, 0, 0L, 0);
+            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, exitUnit, (byte)1, exitObj, 0, 196, 0, ref exitStat, exitArg, ref exitStatement, absent, ref exitPos, 0L, 0L, 0, 0L, 0);
             exitText = Pelvitia.Fortran.Character.GetBytes("***** Exiting IXVENIX Shell .NET *****");
-            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, exitText, 0L, 0L, 38, ref exitStat, ref exitBuf, ref exitPos);
-            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref exitStat, ref exitBuf, ref exitPos);
+            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, exitText, 0L, 0L, 38, ref exitStat, ref exitStatement, ref exitPos);
+            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref exitStat, ref exitStatement, ref exitPos);
             Pelvitia.Fortran.IO.OpenClose.jwe_iocf((byte)2, 0, 197, 0, 1954, ref closeStat, absent, absent, ref closeStatusLen, absent, absent, absent, absent, absent, absent, absent, absent, ref closeA, absent, absent, ref closeFlagA, ref closeB, ref closeFlagB, absent, absent, ref closeFlagC, ref closeC, absent, absent, ref closeD, absent, absent, absent, ref closeE, absent, (byte)104);
         }
         // The Fortran STOP ends the program through the runtime. Code placed after this call is
