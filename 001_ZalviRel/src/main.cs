@@ -138,7 +138,7 @@ public sealed class main
         int trimmedTimeLen = default;
         byte[] trimmedDate;
         int trimmedDateLen = default, commandLineMode = default;
-        bool debugFileFound, iniFound, fatalError;
+        bool fatalError;
         int[] dateValues;
         byte[] timeText, dateText;
         byte[] debugFileName = new byte[64];
@@ -165,8 +165,7 @@ public sealed class main
         // directory. Its contents are never read.
         debugMarker = Pelvitia.Fortran.Character.GetBytes("debug.zalriro");
         Pelvitia.Fortran.IO.Inquire.jwe_iinq((byte)6, 0, 61, 16, 0, ref debugInqStat, absent, absent, ref debugInqA, absent, debugMarker, absent, absent, absent, absent, absent, absent, ref debugInqB, absent, absent, ref debugInqFlagA, ref debugInqC, ref debugInqFlagB, absent, absent, ref debugFileExists, ref debugInqD, absent, absent, ref debugInqE, absent, absent, absent, ref debugInqF, absent, (byte)104);
-        debugFileFound = debugFileExists;
-        if (debugFileFound)
+        if (debugFileExists)
         {
             Debugging.Debugging.Debug = true;
         }
@@ -242,10 +241,9 @@ public sealed class main
         // Only the first 11 bytes of INI_NAME take part in the check.
         Pelvitia.Fortran.Character.CopyOverlapping(iniNameCopy, 0, 11, iniName, 0, 11);
         Pelvitia.Fortran.IO.Inquire.jwe_iinq((byte)6, 0, 107, 16, 0, ref iniInqStat, absent, absent, ref iniInqA, absent, iniNameCopy, absent, absent, absent, absent, absent, absent, ref iniInqB, absent, absent, ref iniInqFlagA, ref iniInqC, ref iniInqFlagB, absent, absent, ref iniFileExists, ref iniInqD, absent, absent, ref iniInqE, absent, absent, absent, ref iniInqF, absent, (byte)104);
-        iniFound = iniFileExists;
         // ProcessINI runs only when the settings file exists. A missing file silently leaves the
         // defaults above in place.
-        if (iniFound)
+        if (iniFileExists)
         {
             INI_Handler_NET.INI_Handler_NET.ProcessINI();
         }
