@@ -11,7 +11,7 @@ public sealed class Empty_Collapser {
         int j;
         int removed;
         int categoryName;
-        double b;
+        double frequency;
         object unit;
         byte[] text;
         byte[] format;
@@ -58,16 +58,16 @@ public sealed class Empty_Collapser {
             format = Character.GetBytes("");
             FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 73, 0, ref state73, size73, ref pos73, noBuffer, ref rec73, 0L, 0L, 0, 0L, 8);
             for (i = 1; i <= NumberOfCategories; i++) {
-                b = FreqNoise[i + Freq_Noise_off - 1];
-                FormattedSequential.jwe_isfm(32, 10, false, ref b, 0L, 0L, 8, ref state73, ref pos73, ref rec73);
+                frequency = FreqNoise[i + Freq_Noise_off - 1];
+                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state73, ref pos73, ref rec73);
             }
             FormattedSequential.jwe_isfm(224, ref state73, ref pos73, ref rec73);
             unit = 1954;
             format = Character.GetBytes("");
             FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 74, 0, ref state74, size74, ref pos74, noBuffer, ref rec74, 0L, 0L, 0, 0L, 8);
             for (i = 1; i <= NumberOfCategories; i++) {
-                b = FreqSignalNoise[i + Freq_Signal_Noise_off - 1];
-                FormattedSequential.jwe_isfm(32, 10, false, ref b, 0L, 0L, 8, ref state74, ref pos74, ref rec74);
+                frequency = FreqSignalNoise[i + Freq_Signal_Noise_off - 1];
+                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state74, ref pos74, ref rec74);
             }
             FormattedSequential.jwe_isfm(224, ref state74, ref pos74, ref rec74);
         }
@@ -106,16 +106,16 @@ public sealed class Empty_Collapser {
             format = Character.GetBytes("");
             FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 137, 0, ref state137, size137, ref pos137, noBuffer, ref rec137, 0L, 0L, 0, 0L, 8);
             for (i = 1; i <= NumberOfCategories; i++) {
-                b = FreqNoise[i + Freq_Noise_off - 1];
-                FormattedSequential.jwe_isfm(32, 10, false, ref b, 0L, 0L, 8, ref state137, ref pos137, ref rec137);
+                frequency = FreqNoise[i + Freq_Noise_off - 1];
+                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state137, ref pos137, ref rec137);
             }
             FormattedSequential.jwe_isfm(224, ref state137, ref pos137, ref rec137);
             unit = 1954;
             format = Character.GetBytes("");
             FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 138, 0, ref state138, size138, ref pos138, noBuffer, ref rec138, 0L, 0L, 0, 0L, 8);
             for (i = 1; i <= NumberOfCategories; i++) {
-                b = FreqSignalNoise[i + Freq_Signal_Noise_off - 1];
-                FormattedSequential.jwe_isfm(32, 10, false, ref b, 0L, 0L, 8, ref state138, ref pos138, ref rec138);
+                frequency = FreqSignalNoise[i + Freq_Signal_Noise_off - 1];
+                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state138, ref pos138, ref rec138);
             }
             FormattedSequential.jwe_isfm(224, ref state138, ref pos138, ref rec138);
             unit = 1954;
