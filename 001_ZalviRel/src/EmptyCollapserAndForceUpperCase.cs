@@ -16,60 +16,60 @@ public sealed class Empty_Collapser {
         byte[] text;
         byte[] format;
         byte[] noBuffer = null;
-        int state69 = 0; long size69 = 0, pos69 = 0, rec69 = 0; byte[] work69 = null;
-        int state70 = 0; long size70 = 0, pos70 = 0, rec70 = 0; byte[] work70 = null;
-        int state71 = 0; long size71 = 0, pos71 = 0, rec71 = 0; byte[] work71 = null;
-        int state72 = 0; long size72 = 0, pos72 = 0, rec72 = 0;
-        int state73 = 0; long size73 = 0, pos73 = 0, rec73 = 0;
-        int state74 = 0; long size74 = 0, pos74 = 0, rec74 = 0;
-        int state135 = 0; long size135 = 0, pos135 = 0, rec135 = 0; byte[] work135 = null;
-        int state136 = 0; long size136 = 0, pos136 = 0, rec136 = 0;
-        int state137 = 0; long size137 = 0, pos137 = 0, rec137 = 0;
-        int state138 = 0; long size138 = 0, pos138 = 0, rec138 = 0;
-        int state139 = 0; long size139 = 0, pos139 = 0, rec139 = 0; byte[] work139 = null;
-        int state140 = 0; long size140 = 0, pos140 = 0, rec140 = 0; byte[] work140 = null;
-        int state141 = 0; long size141 = 0, pos141 = 0, rec141 = 0; byte[] work141 = null;
+        int state69 = 0; long size69 = 0, statement69 = 0, rec69 = 0; byte[] work69 = null;
+        int state70 = 0; long size70 = 0, statement70 = 0, rec70 = 0; byte[] work70 = null;
+        int state71 = 0; long size71 = 0, statement71 = 0, rec71 = 0; byte[] work71 = null;
+        int state72 = 0; long size72 = 0, statement72 = 0, rec72 = 0;
+        int state73 = 0; long size73 = 0, statement73 = 0, rec73 = 0;
+        int state74 = 0; long size74 = 0, statement74 = 0, rec74 = 0;
+        int state135 = 0; long size135 = 0, statement135 = 0, rec135 = 0; byte[] work135 = null;
+        int state136 = 0; long size136 = 0, statement136 = 0, rec136 = 0;
+        int state137 = 0; long size137 = 0, statement137 = 0, rec137 = 0;
+        int state138 = 0; long size138 = 0, statement138 = 0, rec138 = 0;
+        int state139 = 0; long size139 = 0, statement139 = 0, rec139 = 0; byte[] work139 = null;
+        int state140 = 0; long size140 = 0, statement140 = 0, rec140 = 0; byte[] work140 = null;
+        int state141 = 0; long size141 = 0, statement141 = 0, rec141 = 0; byte[] work141 = null;
         int Freq_Noise_off = FreqNoiseDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
         int Freq_Signal_Noise_off = FreqSignalNoiseDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
         int Cat_Name_off = CategoryNamesDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
         if (Debugging.Debugging.DebugCollapse) {
             unit = 1954;
-            ListDirected.jwe_ilst(32, 1, 0, unit, 1, work69, 0, 69, 0, ref state69, size69, ref pos69, noBuffer, ref rec69, 0L, 0L, 0, 0L, 0);
+            ListDirected.jwe_ilst(32, 1, 0, unit, 1, work69, 0, 69, 0, ref state69, size69, ref statement69, noBuffer, ref rec69, 0L, 0L, 0, 0L, 0);
             text = Character.GetBytes("--------------------------------------------------");
-            ListDirected.jwe_ilst(96, 17, false, text, 0L, 0L, 50, ref state69, ref pos69, ref rec69);
-            ListDirected.jwe_ilst(0, ref state69, ref pos69, ref rec69);
+            ListDirected.jwe_ilst(96, 17, false, text, 0L, 0L, 50, ref state69, ref statement69, ref rec69);
+            ListDirected.jwe_ilst(0, ref state69, ref statement69, ref rec69);
             unit = 1954;
-            ListDirected.jwe_ilst(32, 1, 0, unit, 1, work70, 0, 70, 0, ref state70, size70, ref pos70, noBuffer, ref rec70, 0L, 0L, 0, 0L, 0);
+            ListDirected.jwe_ilst(32, 1, 0, unit, 1, work70, 0, 70, 0, ref state70, size70, ref statement70, noBuffer, ref rec70, 0L, 0L, 0, 0L, 0);
             text = Character.GetBytes("Start Empty_Collapser ...");
-            ListDirected.jwe_ilst(96, 17, false, text, 0L, 0L, 25, ref state70, ref pos70, ref rec70);
-            ListDirected.jwe_ilst(0, ref state70, ref pos70, ref rec70);
+            ListDirected.jwe_ilst(96, 17, false, text, 0L, 0L, 25, ref state70, ref statement70, ref rec70);
+            ListDirected.jwe_ilst(0, ref state70, ref statement70, ref rec70);
             unit = 1954;
-            ListDirected.jwe_ilst(96, 1, 0, unit, 1, work71, 0, 71, 0, ref state71, size71, ref pos71, noBuffer, ref rec71, 0L, 0L, 0, 0L, 0);
-            ListDirected.jwe_ilst(0, ref state71, ref pos71, ref rec71);
+            ListDirected.jwe_ilst(96, 1, 0, unit, 1, work71, 0, 71, 0, ref state71, size71, ref statement71, noBuffer, ref rec71, 0L, 0L, 0, 0L, 0);
+            ListDirected.jwe_ilst(0, ref state71, ref statement71, ref rec71);
             unit = 1954;
             format = Character.GetBytes("");
-            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 72, 0, ref state72, size72, ref pos72, noBuffer, ref rec72, 0L, 0L, 0, 0L, 7);
+            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 72, 0, ref state72, size72, ref statement72, noBuffer, ref rec72, 0L, 0L, 0, 0L, 7);
             for (i = 1; i <= NumberOfCategories; i++) {
                 categoryName = CategoryNames[i + Cat_Name_off - 1];
-                FormattedSequential.jwe_isfm(32, 3, false, ref categoryName, 0L, 0L, 4, ref state72, ref pos72, ref rec72);
+                FormattedSequential.jwe_isfm(32, 3, false, ref categoryName, 0L, 0L, 4, ref state72, ref statement72, ref rec72);
             }
-            FormattedSequential.jwe_isfm(224, ref state72, ref pos72, ref rec72);
+            FormattedSequential.jwe_isfm(224, ref state72, ref statement72, ref rec72);
             unit = 1954;
             format = Character.GetBytes("");
-            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 73, 0, ref state73, size73, ref pos73, noBuffer, ref rec73, 0L, 0L, 0, 0L, 8);
+            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 73, 0, ref state73, size73, ref statement73, noBuffer, ref rec73, 0L, 0L, 0, 0L, 8);
             for (i = 1; i <= NumberOfCategories; i++) {
                 frequency = FreqNoise[i + Freq_Noise_off - 1];
-                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state73, ref pos73, ref rec73);
+                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state73, ref statement73, ref rec73);
             }
-            FormattedSequential.jwe_isfm(224, ref state73, ref pos73, ref rec73);
+            FormattedSequential.jwe_isfm(224, ref state73, ref statement73, ref rec73);
             unit = 1954;
             format = Character.GetBytes("");
-            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 74, 0, ref state74, size74, ref pos74, noBuffer, ref rec74, 0L, 0L, 0, 0L, 8);
+            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 74, 0, ref state74, size74, ref statement74, noBuffer, ref rec74, 0L, 0L, 0, 0L, 8);
             for (i = 1; i <= NumberOfCategories; i++) {
                 frequency = FreqSignalNoise[i + Freq_Signal_Noise_off - 1];
-                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state74, ref pos74, ref rec74);
+                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state74, ref statement74, ref rec74);
             }
-            FormattedSequential.jwe_isfm(224, ref state74, ref pos74, ref rec74);
+            FormattedSequential.jwe_isfm(224, ref state74, ref statement74, ref rec74);
         }
         removed = 0;
         for (i = NumberOfCategories; i >= 1; i--) {
@@ -90,47 +90,47 @@ public sealed class Empty_Collapser {
         NumberOfCategories = NumberOfCategories - removed;
         if (Debugging.Debugging.DebugCollapse) {
             unit = 1954;
-            ListDirected.jwe_ilst(32, 1, 0, unit, 1, work135, 0, 135, 0, ref state135, size135, ref pos135, noBuffer, ref rec135, 0L, 0L, 0, 0L, 0);
+            ListDirected.jwe_ilst(32, 1, 0, unit, 1, work135, 0, 135, 0, ref state135, size135, ref statement135, noBuffer, ref rec135, 0L, 0L, 0, 0L, 0);
             text = Character.GetBytes("--------------------------------------------------");
-            ListDirected.jwe_ilst(96, 17, false, text, 0L, 0L, 50, ref state135, ref pos135, ref rec135);
-            ListDirected.jwe_ilst(0, ref state135, ref pos135, ref rec135);
+            ListDirected.jwe_ilst(96, 17, false, text, 0L, 0L, 50, ref state135, ref statement135, ref rec135);
+            ListDirected.jwe_ilst(0, ref state135, ref statement135, ref rec135);
             unit = 1954;
             format = Character.GetBytes("");
-            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 136, 0, ref state136, size136, ref pos136, noBuffer, ref rec136, 0L, 0L, 0, 0L, 7);
+            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 136, 0, ref state136, size136, ref statement136, noBuffer, ref rec136, 0L, 0L, 0, 0L, 7);
             for (i = 1; i <= NumberOfCategories; i++) {
                 categoryName = CategoryNames[i + Cat_Name_off - 1];
-                FormattedSequential.jwe_isfm(32, 3, false, ref categoryName, 0L, 0L, 4, ref state136, ref pos136, ref rec136);
+                FormattedSequential.jwe_isfm(32, 3, false, ref categoryName, 0L, 0L, 4, ref state136, ref statement136, ref rec136);
             }
-            FormattedSequential.jwe_isfm(224, ref state136, ref pos136, ref rec136);
+            FormattedSequential.jwe_isfm(224, ref state136, ref statement136, ref rec136);
             unit = 1954;
             format = Character.GetBytes("");
-            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 137, 0, ref state137, size137, ref pos137, noBuffer, ref rec137, 0L, 0L, 0, 0L, 8);
+            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 137, 0, ref state137, size137, ref statement137, noBuffer, ref rec137, 0L, 0L, 0, 0L, 8);
             for (i = 1; i <= NumberOfCategories; i++) {
                 frequency = FreqNoise[i + Freq_Noise_off - 1];
-                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state137, ref pos137, ref rec137);
+                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state137, ref statement137, ref rec137);
             }
-            FormattedSequential.jwe_isfm(224, ref state137, ref pos137, ref rec137);
+            FormattedSequential.jwe_isfm(224, ref state137, ref statement137, ref rec137);
             unit = 1954;
             format = Character.GetBytes("");
-            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 138, 0, ref state138, size138, ref pos138, noBuffer, ref rec138, 0L, 0L, 0, 0L, 8);
+            FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 138, 0, ref state138, size138, ref statement138, noBuffer, ref rec138, 0L, 0L, 0, 0L, 8);
             for (i = 1; i <= NumberOfCategories; i++) {
                 frequency = FreqSignalNoise[i + Freq_Signal_Noise_off - 1];
-                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state138, ref pos138, ref rec138);
+                FormattedSequential.jwe_isfm(32, 10, false, ref frequency, 0L, 0L, 8, ref state138, ref statement138, ref rec138);
             }
-            FormattedSequential.jwe_isfm(224, ref state138, ref pos138, ref rec138);
+            FormattedSequential.jwe_isfm(224, ref state138, ref statement138, ref rec138);
             unit = 1954;
-            ListDirected.jwe_ilst(96, 1, 0, unit, 1, work139, 0, 139, 0, ref state139, size139, ref pos139, noBuffer, ref rec139, 0L, 0L, 0, 0L, 0);
-            ListDirected.jwe_ilst(0, ref state139, ref pos139, ref rec139);
+            ListDirected.jwe_ilst(96, 1, 0, unit, 1, work139, 0, 139, 0, ref state139, size139, ref statement139, noBuffer, ref rec139, 0L, 0L, 0, 0L, 0);
+            ListDirected.jwe_ilst(0, ref state139, ref statement139, ref rec139);
             unit = 1954;
-            ListDirected.jwe_ilst(32, 1, 0, unit, 1, work140, 0, 140, 0, ref state140, size140, ref pos140, noBuffer, ref rec140, 0L, 0L, 0, 0L, 0);
+            ListDirected.jwe_ilst(32, 1, 0, unit, 1, work140, 0, 140, 0, ref state140, size140, ref statement140, noBuffer, ref rec140, 0L, 0L, 0, 0L, 0);
             text = Character.GetBytes("...end Empty_Collapser");
-            ListDirected.jwe_ilst(96, 17, false, text, 0L, 0L, 22, ref state140, ref pos140, ref rec140);
-            ListDirected.jwe_ilst(0, ref state140, ref pos140, ref rec140);
+            ListDirected.jwe_ilst(96, 17, false, text, 0L, 0L, 22, ref state140, ref statement140, ref rec140);
+            ListDirected.jwe_ilst(0, ref state140, ref statement140, ref rec140);
             unit = 1954;
-            ListDirected.jwe_ilst(32, 1, 0, unit, 1, work141, 0, 141, 0, ref state141, size141, ref pos141, noBuffer, ref rec141, 0L, 0L, 0, 0L, 0);
+            ListDirected.jwe_ilst(32, 1, 0, unit, 1, work141, 0, 141, 0, ref state141, size141, ref statement141, noBuffer, ref rec141, 0L, 0L, 0, 0L, 0);
             text = Character.GetBytes("--------------------------------------------------");
-            ListDirected.jwe_ilst(96, 17, false, text, 0L, 0L, 50, ref state141, ref pos141, ref rec141);
-            ListDirected.jwe_ilst(0, ref state141, ref pos141, ref rec141);
+            ListDirected.jwe_ilst(96, 17, false, text, 0L, 0L, 50, ref state141, ref statement141, ref rec141);
+            ListDirected.jwe_ilst(0, ref state141, ref statement141, ref rec141);
         }
     }
     [Procedure(false, false, false, true)]
