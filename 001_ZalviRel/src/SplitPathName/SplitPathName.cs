@@ -24,13 +24,13 @@ public sealed class SplitPathName
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] FullString, 
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] PathString, 
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 128), Argument(ArgumentAttribute.Intent.IN)] byte[] FileString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor __3, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor __4, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor __5)
+		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor FullStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor PathStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor FileStringDescriptor)
 	{
-		int fullBase = __3.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int pathBase = __4.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int fileBase = __5.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int fullBase = FullStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int pathBase = PathStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int fileBase = FileStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
 		int i;
 		int j;
 		byte[] chr_one;
@@ -95,13 +95,13 @@ public sealed class SplitPathName
 	{
 		// Every descriptor here is built with zeros and handed to the full overload, which reads
 		// each string's start offset from its descriptor.
-		FortranVariableDescriptor __3;
-		FortranVariableDescriptor __4;
-		FortranVariableDescriptor __5;
-		__3 = new FortranVariableDescriptor(0, 0, 0);
-		__4 = new FortranVariableDescriptor(0, 0, 0);
-		__5 = new FortranVariableDescriptor(0, 0, 0);
-		SplitPathName.SplitPath1(FullString, PathString, FileString, __3, __4, __5);
+		FortranVariableDescriptor FullStringDescriptor;
+		FortranVariableDescriptor PathStringDescriptor;
+		FortranVariableDescriptor FileStringDescriptor;
+		FullStringDescriptor = new FortranVariableDescriptor(0, 0, 0);
+		PathStringDescriptor = new FortranVariableDescriptor(0, 0, 0);
+		FileStringDescriptor = new FortranVariableDescriptor(0, 0, 0);
+		SplitPathName.SplitPath1(FullString, PathString, FileString, FullStringDescriptor, PathStringDescriptor, FileStringDescriptor);
 		return;
 	}
 	#endregion
@@ -115,15 +115,15 @@ public sealed class SplitPathName
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] PathString, 
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 124), Argument(ArgumentAttribute.Intent.IN)] byte[] BaseString, 
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.IN)] byte[] ExtString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor __4, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor __5, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor __6, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor __7)
+		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor FullStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor PathStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor BaseStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor ExtStringDescriptor)
 	{
-		int fullBase = __4.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int pathBase = __5.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int baseBase = __6.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int extBase = __7.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int fullBase = FullStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int pathBase = PathStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int baseBase = BaseStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int extBase = ExtStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
 		byte[] file;
 		// The file name buffer matches the 128-character file field of SplitPath1 and SplitFile,
 		// and it starts at offset 0 in both calls.
@@ -156,15 +156,15 @@ public sealed class SplitPathName
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 124), Argument(ArgumentAttribute.Intent.IN)] byte[] BaseString, 
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.IN)] byte[] ExtString)
 	{
-		FortranVariableDescriptor __4;
-		FortranVariableDescriptor __5;
-		FortranVariableDescriptor __6;
-		FortranVariableDescriptor __7;
-		__4 = new FortranVariableDescriptor(0, 0, 0);
-		__5 = new FortranVariableDescriptor(0, 0, 0);
-		__6 = new FortranVariableDescriptor(0, 0, 0);
-		__7 = new FortranVariableDescriptor(0, 0, 0);
-		SplitPathName.SplitPath2(FullString, PathString, BaseString, ExtString, __4, __5, __6, __7);
+		FortranVariableDescriptor FullStringDescriptor;
+		FortranVariableDescriptor PathStringDescriptor;
+		FortranVariableDescriptor BaseStringDescriptor;
+		FortranVariableDescriptor ExtStringDescriptor;
+		FullStringDescriptor = new FortranVariableDescriptor(0, 0, 0);
+		PathStringDescriptor = new FortranVariableDescriptor(0, 0, 0);
+		BaseStringDescriptor = new FortranVariableDescriptor(0, 0, 0);
+		ExtStringDescriptor = new FortranVariableDescriptor(0, 0, 0);
+		SplitPathName.SplitPath2(FullString, PathString, BaseString, ExtString, FullStringDescriptor, PathStringDescriptor, BaseStringDescriptor, ExtStringDescriptor);
 		return;
 	}
 	#endregion
@@ -177,13 +177,13 @@ public sealed class SplitPathName
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 128), Argument(ArgumentAttribute.Intent.IN)] byte[] FileString, 
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 124), Argument(ArgumentAttribute.Intent.IN)] byte[] BaseString, 
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.IN)] byte[] ExtString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor __3, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor __4, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor __5)
+		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor FileStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor BaseStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor ExtStringDescriptor)
 	{
-		int fileBase = __3.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int baseBase = __4.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int extBase = __5.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int fileBase = FileStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int baseBase = BaseStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int extBase = ExtStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
 		int i;
 		int j;
 		byte[] chr_one;
@@ -240,13 +240,13 @@ public sealed class SplitPathName
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 124), Argument(ArgumentAttribute.Intent.IN)] byte[] BaseString, 
 		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.IN)] byte[] ExtString)
 	{
-		FortranVariableDescriptor __3;
-		FortranVariableDescriptor __4;
-		FortranVariableDescriptor __5;
-		__3 = new FortranVariableDescriptor(0, 0, 0);
-		__4 = new FortranVariableDescriptor(0, 0, 0);
-		__5 = new FortranVariableDescriptor(0, 0, 0);
-		SplitPathName.SplitFile(FileString, BaseString, ExtString, __3, __4, __5);
+		FortranVariableDescriptor FileStringDescriptor;
+		FortranVariableDescriptor BaseStringDescriptor;
+		FortranVariableDescriptor ExtStringDescriptor;
+		FileStringDescriptor = new FortranVariableDescriptor(0, 0, 0);
+		BaseStringDescriptor = new FortranVariableDescriptor(0, 0, 0);
+		ExtStringDescriptor = new FortranVariableDescriptor(0, 0, 0);
+		SplitPathName.SplitFile(FileString, BaseString, ExtString, FileStringDescriptor, BaseStringDescriptor, ExtStringDescriptor);
 		return;
 	}
 	#endregion
