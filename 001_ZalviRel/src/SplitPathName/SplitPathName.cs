@@ -77,11 +77,9 @@ public sealed class SplitPathName
 		// becomes the file name.
 		fileCount = 1+(j-(i+1));
 		fileLength = fileCount&((fileCount>>(32-1))^-1);
-		int copyLength;
-		copyLength = fileLength;
 		// Source index i+fullBase is the 0-based offset of character i+1, the first character
 		// after the separator.
-		Pelvitia.Fortran.Character.CopyOverlapping(FileString, fileBase, 128, FullString, i+fullBase, copyLength);
+		Pelvitia.Fortran.Character.CopyOverlapping(FileString, fileBase, 128, FullString, i+fullBase, fileLength);
 		return;
 	}
 	/// <remarks>
@@ -225,10 +223,8 @@ public sealed class SplitPathName
 		// the 4-character field.
 		extCount = 1+(j-i);
 		extLength = extCount&((extCount>>(32-1))^-1);
-		int copyLength;
-		copyLength = extLength;
 		// The copy starts at the period itself, which is 0-based offset i-1.
-		Pelvitia.Fortran.Character.CopyOverlapping(ExtString, extBase, 4, FileString, -1+(i+fileBase), copyLength);
+		Pelvitia.Fortran.Character.CopyOverlapping(ExtString, extBase, 4, FileString, -1+(i+fileBase), extLength);
 		return;
 	}
 	/// <remarks>
