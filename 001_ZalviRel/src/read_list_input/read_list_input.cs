@@ -176,12 +176,12 @@ namespace read_list_input
         // err_msg describes the problem and ierror is -3.
         [ProcedureAttribute(false,false,false,true)]
         public static void read_labmrmc_file([ArgumentAttribute(ArgumentAttribute.Intent.In)]ref int num_rdr,[ArgumentAttribute(ArgumentAttribute.Intent.In)]ref int num_modalities,[ArgumentAttribute(ArgumentAttribute.Intent.In)]ref int num_normal_cases,[ArgumentAttribute(ArgumentAttribute.Intent.In)]ref int num_abnormal_cases,[ArrayAttribute(ArrayAttribute.ArrayShape.Explicit,3,lower=new[]{1,1,1},upper=new[]{0,0,0},lowerkind=new[]{1,1,1},upperkind=new[]{3,3,3})][ArgumentAttribute(ArgumentAttribute.Intent.None)]double[]input_data,[OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]dataset_title,[ArrayAttribute(ArrayAttribute.ArrayShape.Explicit,1,lower=new[]{1},upper=new[]{0},lowerkind=new[]{1},upperkind=new[]{3})][OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]reader_names,[ArgumentAttribute(ArgumentAttribute.Intent.None)][ArrayAttribute(ArrayAttribute.ArrayShape.Explicit,1,lower=new[]{1},upper=new[]{0},lowerkind=new[]{1},upperkind=new[]{3})][OriginalType(OriginalTypeAttribute.FortranType.Character,80)]byte[]modality_names,[ArrayAttribute(ArrayAttribute.ArrayShape.Explicit,1,lower=new[]{1},upper=new[]{0},lowerkind=new[]{1},upperkind=new[]{3})][ArgumentAttribute(ArgumentAttribute.Intent.None)]bool[]positiveislarge,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierror,[ArgumentAttribute(ArgumentAttribute.Intent.None)][OriginalType(OriginalTypeAttribute.FortranType.Character,80)]byte[]err_msg,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __11,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __12,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __13,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __14,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __15,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __16)
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor input_data_descriptor,
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor dataset_title_descriptor,
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor reader_names_descriptor,
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor modality_names_descriptor,
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor positiveislarge_descriptor,
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor err_msg_descriptor)
         {
             int ninput_data;
             int ndataset_title;
@@ -189,12 +189,12 @@ namespace read_list_input
             int nmodality_names;
             int npositiveislarge;
             int nerr_msg;
-            ninput_data=__11.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            ndataset_title=__12.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nreader_names=__13.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nmodality_names=__14.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            npositiveislarge=__15.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=__16.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ninput_data=input_data_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nreader_names=reader_names_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nmodality_names=modality_names_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            npositiveislarge=positiveislarge_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int mynum_modalities;
             int mynum_rdr;
             int dim1data;
@@ -351,10 +351,10 @@ namespace read_list_input
         // First pass: finds the sizes (readers, modalities, normal and abnormal case counts) by
         // reading the whole file, then rewinds it. The case values are discarded.
         [ProcedureAttribute(false,false,false,true)]
-        public static void parse_labmrmc_file([ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int file_type,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_rdr,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_modalities,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_normal_cases,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_abnormal_cases,[OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]err_msg,[OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __6)
+        public static void parse_labmrmc_file([ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int file_type,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_rdr,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_modalities,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_normal_cases,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_abnormal_cases,[OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]err_msg,[OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor err_msg_descriptor)
         {
             int nerr_msg;
-            nerr_msg=__6.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int code_error=0;
             int found_normal;
             int found_abnormal;
@@ -534,13 +534,13 @@ namespace read_list_input
         // ierror: 0 for success, 1 for a bad or empty line, 2 for a count mismatch.
         [ProcedureAttribute(false,false,false,true)]
         internal static void get_cases([ArgumentAttribute(ArgumentAttribute.Intent.In)]ref int num_modalities,[ArgumentAttribute(ArgumentAttribute.Intent.InOut)]ref int num_cases,[ArgumentAttribute(ArgumentAttribute.Intent.Out)][ArrayAttribute(ArrayAttribute.ArrayShape.Explicit,2,lower=new[]{1,1},upper=new[]{0,0},lowerkind=new[]{1,1},upperkind=new[]{3,3})]double[]case_data,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierror,[ArgumentAttribute(ArgumentAttribute.Intent.None)][OriginalType(OriginalTypeAttribute.FortranType.Character,80)]byte[]err_msg,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __5,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __6)
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor case_data_descriptor,
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor err_msg_descriptor)
         {
             int ncase_data;
             int nerr_msg;
-            ncase_data=__5.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=__6.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ncase_data=case_data_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int dim1casevalues;
             int case_line;
             int read_status=0;
@@ -661,13 +661,13 @@ namespace read_list_input
         }//get_cases
         [ProcedureAttribute(false,false,false,true)]
         internal static void get_positivity([ArgumentAttribute(ArgumentAttribute.Intent.In)]ref int num_modalities,[ArrayAttribute(ArrayAttribute.ArrayShape.Explicit,1,lower=new[]{1},upper=new[]{0},lowerkind=new[]{1},upperkind=new[]{3})][ArgumentAttribute(ArgumentAttribute.Intent.None)]bool[]positiveislarge,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierror,[ArgumentAttribute(ArgumentAttribute.Intent.None)][OriginalType(OriginalTypeAttribute.FortranType.Character,80)]byte[]err_msg,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __4,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __5)
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor positiveislarge_descriptor,
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor err_msg_descriptor)
         {
             int npositiveislarge;
             int nerr_msg;
-            npositiveislarge=__4.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=__5.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            npositiveislarge=positiveislarge_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int read_status=0;
             byte[]line=new byte[80];
             byte[]word=new byte[80];
@@ -737,13 +737,13 @@ namespace read_list_input
         }//get_positivity
         [ProcedureAttribute(false,false,false,true)]
         internal static void get_modality_names([ArrayAttribute(ArrayAttribute.ArrayShape.Explicit,1,lower=new[]{1},upper=new[]{0},lowerkind=new[]{1},upperkind=new[]{3})][ArgumentAttribute(ArgumentAttribute.Intent.None)][OriginalType(OriginalTypeAttribute.FortranType.Character,80)]byte[]modality_names,[ArgumentAttribute(ArgumentAttribute.Intent.InOut)]ref int num_modalities,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierror,[OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]err_msg,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __4,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __5)
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor modality_names_descriptor,
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor err_msg_descriptor)
         {
             int nmodality_names;
             int nerr_msg;
-            nmodality_names=__4.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=__5.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nmodality_names=modality_names_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int read_status=0;
             int quote_pos;
             byte[]line=new byte[80];
@@ -826,13 +826,13 @@ namespace read_list_input
         }//get_modality_names
         [ProcedureAttribute(false,false,false,true)]
         internal static void get_reader([OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]reader_name,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierror,[ArgumentAttribute(ArgumentAttribute.Intent.None)][OriginalType(OriginalTypeAttribute.FortranType.Character,80)]byte[]err_msg,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __3,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __4)
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor reader_name_descriptor,
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor err_msg_descriptor)
         {
             int nreader_name;
             int nerr_msg;
-            nreader_name=__3.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=__4.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nreader_name=reader_name_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int read_status=0;
             int first_char;
             int last_char;
@@ -888,13 +888,13 @@ namespace read_list_input
         }//get_reader
         [ProcedureAttribute(false,false,false,true)]
         internal static void get_title([OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]dataset_title,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierror,[ArgumentAttribute(ArgumentAttribute.Intent.None)][OriginalType(OriginalTypeAttribute.FortranType.Character,80)]byte[]err_msg,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __3,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __4)
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor dataset_title_descriptor,
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor err_msg_descriptor)
         {
             int ndataset_title;
             int nerr_msg;
-            ndataset_title=__3.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=__4.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int read_status=0;
             read_record(dataset_title,ndataset_title,738,ref read_status);
             // Result codes: -2 at end of file, -1 for an unreadable title, 1 for a blank title, 0
@@ -930,13 +930,13 @@ namespace read_list_input
         // 1 when the line is blank; otherwise ierror is not changed.
         [ProcedureAttribute(false,false,false,true)]
         internal static void get_word([OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.InOut)]byte[]input_line,[OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]word,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierror,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __3,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __4)
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor input_line_descriptor,
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor word_descriptor)
         {
             int ninput_line;
             int nword;
-            ninput_line=__3.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nword=__4.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ninput_line=input_line_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nword=word_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int first_char;
             int last_char;
             int shift;
@@ -980,18 +980,18 @@ namespace read_list_input
         }//get_word
         [ProcedureAttribute(false,false,false,true)]
         internal static int my_scan([ArgumentAttribute(ArgumentAttribute.Intent.In)][OriginalType(OriginalTypeAttribute.FortranType.Character,-1)]byte[]the_string,[OriginalType(OriginalTypeAttribute.FortranType.Character,-1)][ArgumentAttribute(ArgumentAttribute.Intent.In)]byte[]src_chars,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __2,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __3)
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor the_string_descriptor,
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor src_chars_descriptor)
         {
             int nthe_string;
             int nsrc_chars;
             int num_letters;
             int num_chars;
             int match_pos;
-            nthe_string=__2.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nsrc_chars=__3.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            num_letters=__2.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
-            num_chars=__3.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
+            nthe_string=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nsrc_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            num_letters=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
+            num_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
             match_pos=0;
             for(int i=1;i<=num_letters;i++)
             {
@@ -1013,8 +1013,8 @@ namespace read_list_input
         }//my_scan
         [ProcedureAttribute(false,false,false,true)]
         internal static int my_verify([OriginalType(OriginalTypeAttribute.FortranType.Character,-1)][ArgumentAttribute(ArgumentAttribute.Intent.In)]byte[]the_string,[OriginalType(OriginalTypeAttribute.FortranType.Character,-1)][ArgumentAttribute(ArgumentAttribute.Intent.In)]byte[]src_chars,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __2,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __3)
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor the_string_descriptor,
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor src_chars_descriptor)
         {
             int nthe_string;
             int nsrc_chars;
@@ -1022,10 +1022,10 @@ namespace read_list_input
             int num_chars;
             int match_pos;
             int j;
-            nthe_string=__2.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nsrc_chars=__3.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            num_letters=__2.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
-            num_chars=__3.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
+            nthe_string=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nsrc_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            num_letters=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
+            num_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
             match_pos=0;
             for(int i=1;i<=num_letters;i++)
             {
@@ -1055,16 +1055,16 @@ namespace read_list_input
         // then abnormal values up to '*'.
         [ProcedureAttribute(false,false,false,true)]
         public static void get_labroc_list_data([ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_normal_cases,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_abnormal_cases,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref bool positiveislarge,[OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]dataset_title,[ArrayAttribute(ArrayAttribute.ArrayShape.Explicit,2,lower=new[]{0,1},upper=new[]{1,20000},lowerkind=new[]{1,1},upperkind=new[]{1,1})][ArgumentAttribute(ArgumentAttribute.Intent.None)]double[]input_data,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierror,[OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]err_msg,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __7,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __8,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __9)
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor dataset_title_descriptor,
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor input_data_descriptor,
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor err_msg_descriptor)
         {
             int ndataset_title;
             int ninput_data;
             int nerr_msg;
-            ndataset_title=__7.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            ninput_data=__8.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=__9.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ninput_data=input_data_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             double[]input_data_temp;
             double[]casevalues_case_temp;
             read_header(ref positiveislarge,dataset_title,ref ierror,err_msg,new FortranVariableDescriptor(0,ndataset_title,80),new FortranVariableDescriptor(0,nerr_msg,80));
@@ -1123,13 +1123,13 @@ namespace read_list_input
         }//get_labroc_list_data
         [ProcedureAttribute(false,false,false,true)]
         internal static void read_header([ArgumentAttribute(ArgumentAttribute.Intent.None)]ref bool positiveislarge,[OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]dataset_title,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierror,[ArgumentAttribute(ArgumentAttribute.Intent.None)][OriginalType(OriginalTypeAttribute.FortranType.Character,80)]byte[]err_msg,
-        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor __4,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __5)
+        [ArgumentAttribute(ArgumentAttribute.Intent.Out)][OriginalType(OriginalTypeAttribute.FortranType.Other)]FortranVariableDescriptor dataset_title_descriptor,
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor err_msg_descriptor)
         {
             int ndataset_title;
             int nerr_msg;
-            ndataset_title=__4.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=__5.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int read_status=0;
             ierror=0;
             for(int i=0;i<80;i++)
@@ -1203,13 +1203,13 @@ namespace read_list_input
         // (success, ierror 0). Values go into consecutive slots, and number_of_cases counts them.
         [ProcedureAttribute(false,false,false,true)]
         internal static void readin([ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int number_of_cases,[ArrayAttribute(ArrayAttribute.ArrayShape.AssumedSize,1,lower=new[]{1},upper=new[]{0},lowerkind=new[]{1},upperkind=new[]{2})][ArgumentAttribute(ArgumentAttribute.Intent.None)]double[]test_result_values,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierror,[ArgumentAttribute(ArgumentAttribute.Intent.None)][OriginalType(OriginalTypeAttribute.FortranType.Character,80)]byte[]err_msg,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __4,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __5)
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor test_result_values_descriptor,
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor err_msg_descriptor)
         {
             int ntest_result_values;
             int nerr_msg;
-            ntest_result_values=__4.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=__5.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ntest_result_values=test_result_values_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int read_status=0;
             int no_more_words=0;
             int line_number;
@@ -1362,10 +1362,10 @@ namespace read_list_input
         // real.
         [ProcedureAttribute(false,false,false,true)]
         internal static void tonum([ArgumentAttribute(ArgumentAttribute.Intent.In)]ref int len,[ArgumentAttribute(ArgumentAttribute.Intent.In)][ArrayAttribute(ArrayAttribute.ArrayShape.Explicit,1,lower=new[]{1},upper=new[]{80},lowerkind=new[]{1},upperkind=new[]{1})][OriginalType(OriginalTypeAttribute.FortranType.Character,1)]byte[]linput,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref double rnum,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int ierr,
-        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor __4)
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor linput_descriptor)
         {
             int nlinput;
-            nlinput=__4.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nlinput=linput_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int exponent_pos;
             int point_pos;
             byte[]word=new byte[80];
