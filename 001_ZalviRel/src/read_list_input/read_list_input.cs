@@ -1072,13 +1072,13 @@ namespace read_list_input
             {
             }
             else{
-                input_data_temp=new double[20000];
-                for(int i=0;i<20000;i++)
+                input_data_temp=new double[array_dimensions.array_dimensions.ncase];
+                for(int i=0;i<array_dimensions.array_dimensions.ncase;i++)
                 {
                     input_data_temp[i]=input_data[ninput_data+i*2];
                 }
                 readin(ref num_normal_cases,input_data_temp,ref ierror,err_msg,new FortranVariableDescriptor(0,0,0),new FortranVariableDescriptor(0,nerr_msg,80));
-                for(int i=0;i<20000;i++)
+                for(int i=0;i<array_dimensions.array_dimensions.ncase;i++)
                 {
                     input_data[ninput_data+i*2]=input_data_temp[i];
                 }
@@ -1093,13 +1093,13 @@ namespace read_list_input
                     }
                 }
                 else{
-                    casevalues_case_temp=new double[20000];
-                    for(int i=0;i<20000;i++)
+                    casevalues_case_temp=new double[array_dimensions.array_dimensions.ncase];
+                    for(int i=0;i<array_dimensions.array_dimensions.ncase;i++)
                     {
                         casevalues_case_temp[i]=input_data[ninput_data+1+i*2];
                     }
                     readin(ref num_abnormal_cases,casevalues_case_temp,ref ierror,err_msg,new FortranVariableDescriptor(0,0,0),new FortranVariableDescriptor(0,nerr_msg,80));
-                    for(int i=0;i<20000;i++)
+                    for(int i=0;i<array_dimensions.array_dimensions.ncase;i++)
                     {
                         input_data[ninput_data+1+i*2]=casevalues_case_temp[i];
                     }
