@@ -197,18 +197,18 @@ namespace read_list_input
             nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             int mynum_modalities;
             int mynum_rdr;
-            int dim1data;
-            int dim2data;
+            int reader_stride;
+            int case_stride;
             int found_modalities;
             byte[]reader_found=new byte[80];
             byte[]end_line=new byte[80];
             message_writer message;
             mynum_modalities=num_modalities;
             mynum_rdr=num_rdr;
-            dim1data=mynum_modalities;
-            // dim2data is the distance between consecutive cases of the same reader: one value per
+            reader_stride=mynum_modalities;
+            // case_stride is the distance between consecutive cases of the same reader: one value per
             // modality per reader.
-            dim2data=mynum_rdr*dim1data;
+            case_stride=mynum_rdr*reader_stride;
             get_title(dataset_title,ref ierror,err_msg,new FortranVariableDescriptor(0,ndataset_title,80),new FortranVariableDescriptor(0,nerr_msg,80));
             if(ierror<0)
             {
@@ -257,7 +257,7 @@ namespace read_list_input
                             // For reader 1 only ierror 1 is treated as a failure. A count mismatch
                             // (ierror 2) lets reading go on, whereas for readers 2 and later any
                             // nonzero code below stops the read.
-                            read_case_block(ref num_modalities,mynum_modalities,input_data,ninput_data,dim2data,num_normal_cases,ref ierror,err_msg,nerr_msg);
+                            read_case_block(ref num_modalities,mynum_modalities,input_data,ninput_data,case_stride,num_normal_cases,ref ierror,err_msg,nerr_msg);
                             if(ierror==1)
                             {
                                 ierror=-3;
@@ -265,8 +265,8 @@ namespace read_list_input
                             }
                             else{
                                 // Abnormal cases start after all normal cases of all readers, that
-                                // is dim2data*num_normal_cases entries past the start.
-                                read_case_block(ref num_modalities,mynum_modalities,input_data,ninput_data+dim2data*num_normal_cases,dim2data,num_abnormal_cases,ref ierror,err_msg,nerr_msg);
+                                // is case_stride*num_normal_cases entries past the start.
+                                read_case_block(ref num_modalities,mynum_modalities,input_data,ninput_data+case_stride*num_normal_cases,case_stride,num_abnormal_cases,ref ierror,err_msg,nerr_msg);
                                 if(ierror==1)
                                 {
                                     ierror=-3;
@@ -290,7 +290,7 @@ namespace read_list_input
                                             message.finish();
                                             return;
                                         }
-                                        read_case_block(ref num_modalities,mynum_modalities,input_data,ninput_data+(reader-1)*dim1data,dim2data,num_normal_cases,ref ierror,err_msg,nerr_msg);
+                                        read_case_block(ref num_modalities,mynum_modalities,input_data,ninput_data+(reader-1)*reader_stride,case_stride,num_normal_cases,ref ierror,err_msg,nerr_msg);
                                         if(ierror!=0)
                                         {
                                             ierror=-3;
@@ -307,7 +307,7 @@ namespace read_list_input
                                             message.finish();
                                             return;
                                         }
-                                        read_case_block(ref num_modalities,mynum_modalities,input_data,ninput_data+(reader-1)*dim1data+dim2data*num_normal_cases,dim2data,num_abnormal_cases,ref ierror,err_msg,nerr_msg);
+                                        read_case_block(ref num_modalities,mynum_modalities,input_data,ninput_data+(reader-1)*reader_stride+case_stride*num_normal_cases,case_stride,num_abnormal_cases,ref ierror,err_msg,nerr_msg);
                                         if(ierror!=0)
                                         {
                                             ierror=-3;
@@ -747,7 +747,7 @@ namespace read_list_input
             int read_status=0;
             int quote_pos;
             byte[]line=new byte[80];
-            byte[]tempname=new byte[80];
+            byte[]shifted_line=new byte[80];
             byte[]blank_text=FChar.GetBytes(" ");
             int name_count=num_modalities;
             for(int i=0;i<name_count;i++)
@@ -783,7 +783,7 @@ namespace read_list_input
                 num_modalities=0;
                 while(true)
                 {
-                    FChar.CopyOverlapping(tempname,0,80,iblank,0,1);
+                    FChar.CopyOverlapping(shifted_line,0,80,iblank,0,1);
                     quote_pos=IChar.Index(line,0,80,FChar.GetBytes("\""),0,1,false);
                     if(quote_pos==0)
                     {
@@ -792,9 +792,9 @@ namespace read_list_input
                     num_modalities=1+num_modalities;
                     // Drops everything up to and including the opening quote. For the line "A"
                     // "B", the line becomes A" "B".
-                    FChar.CopyOverlapping(tempname,0,80,line,quote_pos,Math.Max(80-quote_pos,0));
-                    FChar.CopyOverlapping(line,0,80,tempname,0,80);
-                    FChar.CopyOverlapping(tempname,0,80,iblank,0,1);
+                    FChar.CopyOverlapping(shifted_line,0,80,line,quote_pos,Math.Max(80-quote_pos,0));
+                    FChar.CopyOverlapping(line,0,80,shifted_line,0,80);
+                    FChar.CopyOverlapping(shifted_line,0,80,iblank,0,1);
                     quote_pos=IChar.Index(line,0,80,FChar.GetBytes("\""),0,1,false);
                     // A name with no closing quote, or an empty name like "", is rejected.
                     // num_modalities has already been counted up for this name at that point.
@@ -809,8 +809,8 @@ namespace read_list_input
                     FChar.CopyOverlapping(modality_names,nmodality_names+80*(num_modalities-1),80,line,0,Math.Max(quote_pos-1,0));
                     // Drops the name and its closing quote so the next pass begins at the
                     // following opening quote. The loop ends when no quote is left.
-                    FChar.CopyOverlapping(tempname,0,80,line,quote_pos,Math.Max(80-quote_pos,0));
-                    FChar.CopyOverlapping(line,0,80,tempname,0,80);
+                    FChar.CopyOverlapping(shifted_line,0,80,line,quote_pos,Math.Max(80-quote_pos,0));
+                    FChar.CopyOverlapping(line,0,80,shifted_line,0,80);
                 }
                 if(num_modalities==0)
                 {
@@ -837,9 +837,9 @@ namespace read_list_input
             int first_char;
             int last_char;
             byte[]line=new byte[80];
-            byte[]testvalue=new byte[2];
-            FChar.CopyOverlapping(testvalue,0,1,FChar.GetBytes(" "),0,1);
-            FChar.CopyOverlapping(testvalue,1,1,FChar.GetBytes("\t"),0,1);
+            byte[]blank_and_tab=new byte[2];
+            FChar.CopyOverlapping(blank_and_tab,0,1,FChar.GetBytes(" "),0,1);
+            FChar.CopyOverlapping(blank_and_tab,1,1,FChar.GetBytes("\t"),0,1);
             read_record(line,0,675,ref read_status);
             // Result codes: 1 for a missing or blank line, 2 for an unreadable line or the '#'
             // marker, 0 for a valid name.
@@ -859,7 +859,7 @@ namespace read_list_input
             else{
                 // The name starts at the first character that is neither a blank nor a tab and
                 // runs to the last non-blank column. The leading blanks and tabs are dropped.
-                first_char=my_verify(line,testvalue,new FortranVariableDescriptor(0,0,80),new FortranVariableDescriptor(0,0,2));
+                first_char=my_verify(line,blank_and_tab,new FortranVariableDescriptor(0,0,80),new FortranVariableDescriptor(0,0,2));
                 last_char=IChar.Len_Trim(line,0,80);
                 if(first_char==0)
                 {
@@ -940,22 +940,22 @@ namespace read_list_input
             int first_char;
             int last_char;
             int shift;
-            byte[]testvalue=new byte[2];
+            byte[]blank_and_tab=new byte[2];
             byte[]temp_line;
-            FChar.CopyOverlapping(testvalue,0,1,FChar.GetBytes(" "),0,1);
-            FChar.CopyOverlapping(testvalue,1,1,FChar.GetBytes("\t"),0,1);
+            FChar.CopyOverlapping(blank_and_tab,0,1,FChar.GetBytes(" "),0,1);
+            FChar.CopyOverlapping(blank_and_tab,1,1,FChar.GetBytes("\t"),0,1);
             if(IChar.Len_Trim(input_line,ninput_line,80)==0)
             {
                 ierror=1;
             }
             else{
-                first_char=my_verify(input_line,testvalue,new FortranVariableDescriptor(0,ninput_line,80),new FortranVariableDescriptor(0,0,2));
+                first_char=my_verify(input_line,blank_and_tab,new FortranVariableDescriptor(0,ninput_line,80),new FortranVariableDescriptor(0,0,2));
                 // last_char is the 1-based end of the first word. my_scan searches from first_char
                 // onward and returns a position relative to first_char. For "12 ab", first_char=1
                 // and the blank is found at relative position 3, so last_char=1-2+3=2. When no
                 // blank or tab follows, my_scan returns 0, last_char drops below first_char, and
                 // the word is taken to run to column 80.
-                last_char=first_char-2+my_scan(input_line,testvalue,new FortranVariableDescriptor(0,first_char-1+ninput_line,Math.Max(81-first_char,0)),new FortranVariableDescriptor(0,0,2));
+                last_char=first_char-2+my_scan(input_line,blank_and_tab,new FortranVariableDescriptor(0,first_char-1+ninput_line,Math.Max(81-first_char,0)),new FortranVariableDescriptor(0,0,2));
                 if(last_char<first_char)
                 {
                     last_char=80;
@@ -1065,22 +1065,22 @@ namespace read_list_input
             ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             ninput_data=input_data_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
             nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            double[]input_data_temp;
-            double[]casevalues_case_temp;
+            double[]normal_values;
+            double[]abnormal_values;
             read_header(ref positiveislarge,dataset_title,ref ierror,err_msg,new FortranVariableDescriptor(0,ndataset_title,80),new FortranVariableDescriptor(0,nerr_msg,80));
             if(ierror>0)
             {
             }
             else{
-                input_data_temp=new double[array_dimensions.array_dimensions.ncase];
+                normal_values=new double[array_dimensions.array_dimensions.ncase];
                 for(int i=0;i<array_dimensions.array_dimensions.ncase;i++)
                 {
-                    input_data_temp[i]=input_data[ninput_data+i*2];
+                    normal_values[i]=input_data[ninput_data+i*2];
                 }
-                readin(ref num_normal_cases,input_data_temp,ref ierror,err_msg,new FortranVariableDescriptor(0,0,0),new FortranVariableDescriptor(0,nerr_msg,80));
+                readin(ref num_normal_cases,normal_values,ref ierror,err_msg,new FortranVariableDescriptor(0,0,0),new FortranVariableDescriptor(0,nerr_msg,80));
                 for(int i=0;i<array_dimensions.array_dimensions.ncase;i++)
                 {
-                    input_data[ninput_data+i*2]=input_data_temp[i];
+                    input_data[ninput_data+i*2]=normal_values[i];
                 }
                 if(ierror>0)
                 {
@@ -1093,15 +1093,15 @@ namespace read_list_input
                     }
                 }
                 else{
-                    casevalues_case_temp=new double[array_dimensions.array_dimensions.ncase];
+                    abnormal_values=new double[array_dimensions.array_dimensions.ncase];
                     for(int i=0;i<array_dimensions.array_dimensions.ncase;i++)
                     {
-                        casevalues_case_temp[i]=input_data[ninput_data+1+i*2];
+                        abnormal_values[i]=input_data[ninput_data+1+i*2];
                     }
-                    readin(ref num_abnormal_cases,casevalues_case_temp,ref ierror,err_msg,new FortranVariableDescriptor(0,0,0),new FortranVariableDescriptor(0,nerr_msg,80));
+                    readin(ref num_abnormal_cases,abnormal_values,ref ierror,err_msg,new FortranVariableDescriptor(0,0,0),new FortranVariableDescriptor(0,nerr_msg,80));
                     for(int i=0;i<array_dimensions.array_dimensions.ncase;i++)
                     {
-                        input_data[ninput_data+1+i*2]=casevalues_case_temp[i];
+                        input_data[ninput_data+1+i*2]=abnormal_values[i];
                     }
                     if(ierror>0)
                     {
