@@ -509,17 +509,17 @@ namespace MRMC_Input {
             while (keepTrying) {
                 if (askForName) {
                     // prompt the user for another file name
-                    SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-                    saveFileDialog1.Filter = filter;
+                    SaveFileDialog saveFileDialog = new SaveFileDialog();
+                    saveFileDialog.Filter = filter;
                     // Index 2 selects "All files", so the dialog does not hide or force an
                     // extension.
-                    saveFileDialog1.FilterIndex = 2;
-                    saveFileDialog1.RestoreDirectory = true;
+                    saveFileDialog.FilterIndex = 2;
+                    saveFileDialog.RestoreDirectory = true;
                     // If the dialog is cancelled, the label stays the same, the NEW open fails
                     // again, and the overwrite question repeats. The loop only ends once the unit
                     // is open.
-                    if (saveFileDialog1.ShowDialog() == DialogResult.OK) {
-                        string chosenName = saveFileDialog1.FileName;
+                    if (saveFileDialog.ShowDialog() == DialogResult.OK) {
+                        string chosenName = saveFileDialog.FileName;
                         byte[] chosenBytes = Character.GetBytes(chosenName);
                         byte[] padded = new byte[128];
                         // The chosen path is cut to 128 bytes, so a longer full path from the
@@ -527,8 +527,8 @@ namespace MRMC_Input {
                         Character.CopyOverlapping(padded, 0, 128, chosenBytes, 0, chosenName.Length);
                         Character.CopyOverlapping(label, 0, 128, padded, 0, 128);
                     }
-                    saveFileDialog1.Dispose();
-                    saveFileDialog1 = null;
+                    saveFileDialog.Dispose();
+                    saveFileDialog = null;
                 }
 
                 //check whether or not file can be opened as a new file
@@ -575,7 +575,7 @@ namespace MRMC_Input {
         public static void PromptForOverwrite(byte[] FileName, ref bool overWrite, FortranVariableDescriptor fileNameDescriptor) {
             int nameOffset = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
             int nameLength = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Length, 1);
-            byte[] tempcharvar = new byte[255];
+            byte[] promptText = new byte[255];
             int trimmedLength = Pelvitia.Fortran.Intrinsic.Character.Len_Trim(FileName, nameOffset, nameLength);
 
             // format: (" " A<n> " already exists. Do you want to overwrite it?" )
@@ -591,14 +591,14 @@ namespace MRMC_Input {
             long ioPosition = 0;
             long ioRecord = 0;
             byte[] noBuffer = null;
-            // Formats the prompt into the 255-byte tempcharvar through an internal write. A
+            // Formats the prompt into the 255-byte promptText through an internal write. A
             // trimmed name plus the fixed text longer than that is cut off.
-            Pelvitia.Fortran.IO.InternalFile.jwe_iinf((byte)32, (byte)1, (byte)2, (object)tempcharvar, (byte)3, format, 0, 830, 0, ref ioState, 0L, ref ioPosition, noBuffer, ref ioRecord, 0L, 0L, 255, 0L, 57);
+            Pelvitia.Fortran.IO.InternalFile.jwe_iinf((byte)32, (byte)1, (byte)2, (object)promptText, (byte)3, format, 0, 830, 0, ref ioState, 0L, ref ioPosition, noBuffer, ref ioRecord, 0L, 0L, 255, 0L, 57);
             Pelvitia.Fortran.IO.InternalFile.jwe_iinf((byte)96, (byte)17, false, FileName, (long)nameOffset, 0L, nameLength, ref ioState, ref ioPosition, ref ioRecord);
             Pelvitia.Fortran.IO.InternalFile.jwe_iinf((byte)0, ref ioState, ref ioPosition, ref ioRecord);
 
             bool answer = false;
-            FortranMessageBox.FortranMessageBox.DisplayYesNoWarningBox(tempcharvar, Character.GetBytes("Overwrite File?"), ref answer, new FortranVariableDescriptor(0, 0, 255), new FortranVariableDescriptor(0, 0, 15));
+            FortranMessageBox.FortranMessageBox.DisplayYesNoWarningBox(promptText, Character.GetBytes("Overwrite File?"), ref answer, new FortranVariableDescriptor(0, 0, 255), new FortranVariableDescriptor(0, 0, 15));
             if (answer) {
                 overWrite = true;
             } else {
@@ -619,53 +619,53 @@ namespace MRMC_Input {
             if (InputData!=null) {
                 err = 1001;
             } else {
-                int verb_limit = Math.Max((NumberOfTreatments), 0);
-                int verb_limit2 = Math.Max((NumberOfReaders), 0);
+                int inputTreatments = Math.Max((NumberOfTreatments), 0);
+                int inputReaders = Math.Max((NumberOfReaders), 0);
                 // The 3-D arrays are indexed (treatment, reader, case), all 1-based, with
                 // treatment varying fastest. For 2 treatments, 3 readers and 10 cases that is 60
                 // doubles.
-                InputData = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((NumberOfCases), 0) * Math.Max((verb_limit * verb_limit2), 0));
+                InputData = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((NumberOfCases), 0) * Math.Max((inputTreatments * inputReaders), 0));
                 MRMC_Input._FVD_for_InputData = new FortranVariableDescriptor(3,0,0);
-                MRMC_Input._FVD_for_InputData.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,verb_limit,1,NumberOfCases,NumberOfCases,verb_limit * verb_limit2);
+                MRMC_Input._FVD_for_InputData.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,inputTreatments,1,NumberOfCases,NumberOfCases,inputTreatments * inputReaders);
                 if (Ratings!=null) {
                     err = 1001;
                 } else {
-                    int caseLimit = Math.Max((NumberOfCases), 0);
-                    Ratings = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((1 * caseLimit), 0));
+                    int ratingsCases = Math.Max((NumberOfCases), 0);
+                    Ratings = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((1 * ratingsCases), 0));
                     MRMC_Input._FVD_for_Ratings = new FortranVariableDescriptor(1,0,0);
                     MRMC_Input._FVD_for_Ratings.SetInfoDirect(1,NumberOfCases,NumberOfCases,1);
                     if (CollapsedData!=null) {
                         err = 1001;
                     } else {
-                        int verb_limit3 = Math.Max((NumberOfTreatments), 0);
-                        int verb_limit4 = Math.Max((NumberOfReaders), 0);
-                        int verb_limit5 = Math.Max((NumberOfCases), 0);
-                        CollapsedData = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((verb_limit5), 0) * Math.Max((verb_limit3 * verb_limit4), 0));
+                        int collapsedTreatments = Math.Max((NumberOfTreatments), 0);
+                        int collapsedReaders = Math.Max((NumberOfReaders), 0);
+                        int collapsedCases = Math.Max((NumberOfCases), 0);
+                        CollapsedData = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((collapsedCases), 0) * Math.Max((collapsedTreatments * collapsedReaders), 0));
                         MRMC_Input._FVD_for_CollapsedData = new FortranVariableDescriptor(3,0,0);
-                        MRMC_Input._FVD_for_CollapsedData.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,verb_limit3,1,NumberOfCases,NumberOfCases,verb_limit3 * verb_limit4);
+                        MRMC_Input._FVD_for_CollapsedData.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,collapsedTreatments,1,NumberOfCases,NumberOfCases,collapsedTreatments * collapsedReaders);
                         if (RecategorizedData!=null) {
                             err = 1001;
                         } else {
-                            int verb_limit6 = Math.Max((NumberOfTreatments), 0);
-                            int verb_limit7 = Math.Max((NumberOfReaders), 0);
-                            int verb_limit8 = Math.Max((NumberOfCases), 0);
-                            RecategorizedData = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((verb_limit8), 0) * Math.Max((verb_limit6 * verb_limit7), 0));
+                            int recategorizedTreatments = Math.Max((NumberOfTreatments), 0);
+                            int recategorizedReaders = Math.Max((NumberOfReaders), 0);
+                            int recategorizedCases = Math.Max((NumberOfCases), 0);
+                            RecategorizedData = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((recategorizedCases), 0) * Math.Max((recategorizedTreatments * recategorizedReaders), 0));
                             MRMC_Input._FVD_for_RecategorizedData = new FortranVariableDescriptor(3,0,0);
-                            MRMC_Input._FVD_for_RecategorizedData.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,verb_limit6,1,NumberOfCases,NumberOfCases,verb_limit6 * verb_limit7);
+                            MRMC_Input._FVD_for_RecategorizedData.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,recategorizedTreatments,1,NumberOfCases,NumberOfCases,recategorizedTreatments * recategorizedReaders);
                             if (PseudoValueData!=null) {
                                 err = 1001;
                             } else {
-                                int verb_limit9 = Math.Max((NumberOfTreatments), 0);
-                                int verb_limit10 = Math.Max((NumberOfReaders), 0);
-                                int verb_limit11 = Math.Max((NumberOfCases), 0);
-                                PseudoValueData = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((verb_limit11), 0) * Math.Max((verb_limit9 * verb_limit10), 0));
+                                int pseudoValueDataTreatments = Math.Max((NumberOfTreatments), 0);
+                                int pseudoValueDataReaders = Math.Max((NumberOfReaders), 0);
+                                int pseudoValueDataCases = Math.Max((NumberOfCases), 0);
+                                PseudoValueData = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((pseudoValueDataCases), 0) * Math.Max((pseudoValueDataTreatments * pseudoValueDataReaders), 0));
                                 MRMC_Input._FVD_for_PseudoValueData = new FortranVariableDescriptor(3,0,0);
-                                MRMC_Input._FVD_for_PseudoValueData.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,verb_limit9,1,NumberOfCases,NumberOfCases,verb_limit9 * verb_limit10);
+                                MRMC_Input._FVD_for_PseudoValueData.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,pseudoValueDataTreatments,1,NumberOfCases,NumberOfCases,pseudoValueDataTreatments * pseudoValueDataReaders);
                                 if (PseudoValues!=null) {
                                     err = 1001;
                                 } else {
-                                    int caseLimit2 = Math.Max((NumberOfCases), 0);
-                                    PseudoValues = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((1 * caseLimit2), 0));
+                                    int pseudoValuesCases = Math.Max((NumberOfCases), 0);
+                                    PseudoValues = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((1 * pseudoValuesCases), 0));
                                     MRMC_Input._FVD_for_PseudoValues = new FortranVariableDescriptor(1,0,0);
                                     MRMC_Input._FVD_for_PseudoValues.SetInfoDirect(1,NumberOfCases,NumberOfCases,1);
                                     if (CategoryNames!=null) {
@@ -679,58 +679,58 @@ namespace MRMC_Input {
                                         if (Pool_Results!=null) {
                                             err = 1001;
                                         } else {
-                                            int verb_limit12 = Math.Max((NumberOfTreatments), 0);
-                                            int verb_limit13 = Math.Max((NumberOfReaders), 0);
-                                            Pool_Results = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((verb_limit12 * verb_limit13), 0));
+                                            int poolTreatments = Math.Max((NumberOfTreatments), 0);
+                                            int poolReaders = Math.Max((NumberOfReaders), 0);
+                                            Pool_Results = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((poolTreatments * poolReaders), 0));
                                             MRMC_Input._FVD_for_Pool_Results = new FortranVariableDescriptor(2,0,0);
-                                            MRMC_Input._FVD_for_Pool_Results.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,verb_limit12);
+                                            MRMC_Input._FVD_for_Pool_Results.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,poolTreatments);
                                             if (InitialRatings!=null) {
                                                 err = 1001;
                                             } else {
-                                                int verb_limit14 = Math.Max((NumberOfCases), 0);
-                                                InitialRatings = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((1 * verb_limit14), 0));
+                                                int initialRatingsCases = Math.Max((NumberOfCases), 0);
+                                                InitialRatings = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((1 * initialRatingsCases), 0));
                                                 MRMC_Input._FVD_for_InitialRatings = new FortranVariableDescriptor(1,0,0);
                                                 MRMC_Input._FVD_for_InitialRatings.SetInfoDirect(1,NumberOfCases,NumberOfCases,1);
                                                 if (UsedNumberOfCategories!=null) {
                                                     err = 1001;
                                                 } else {
-                                                    int verb_limit15 = Math.Max((NumberOfTreatments), 0);
-                                                    int verb_limit16 = Math.Max((NumberOfReaders), 0);
-                                                    UsedNumberOfCategories = (int[])Array.CreateInstance(typeof(System.Int32), Math.Max((verb_limit15 * verb_limit16), 0));
+                                                    int usedCategoriesTreatments = Math.Max((NumberOfTreatments), 0);
+                                                    int usedCategoriesReaders = Math.Max((NumberOfReaders), 0);
+                                                    UsedNumberOfCategories = (int[])Array.CreateInstance(typeof(System.Int32), Math.Max((usedCategoriesTreatments * usedCategoriesReaders), 0));
                                                     MRMC_Input._FVD_for_UsedNumberOfCategories = new FortranVariableDescriptor(2,0,0);
-                                                    MRMC_Input._FVD_for_UsedNumberOfCategories.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,verb_limit15);
+                                                    MRMC_Input._FVD_for_UsedNumberOfCategories.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,usedCategoriesTreatments);
                                                     if (RawPSVMeans!=null) {
                                                         err = 1001;
                                                     } else {
-                                                        int verb_limit17 = Math.Max((NumberOfTreatments), 0);
-                                                        int verb_limit18 = Math.Max((NumberOfReaders), 0);
-                                                        RawPSVMeans = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((verb_limit17 * verb_limit18), 0));
+                                                        int rawMeansTreatments = Math.Max((NumberOfTreatments), 0);
+                                                        int rawMeansReaders = Math.Max((NumberOfReaders), 0);
+                                                        RawPSVMeans = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((rawMeansTreatments * rawMeansReaders), 0));
                                                         MRMC_Input._FVD_for_RawPSVMeans = new FortranVariableDescriptor(2,0,0);
-                                                        MRMC_Input._FVD_for_RawPSVMeans.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,verb_limit17);
+                                                        MRMC_Input._FVD_for_RawPSVMeans.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,rawMeansTreatments);
                                                         if (AdjPSVMeans!=null) {
                                                             err = 1001;
                                                         } else {
-                                                            int verb_limit19 = Math.Max((NumberOfTreatments), 0);
-                                                            int verb_limit20 = Math.Max((NumberOfReaders), 0);
-                                                            AdjPSVMeans = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((verb_limit19 * verb_limit20), 0));
+                                                            int adjMeansTreatments = Math.Max((NumberOfTreatments), 0);
+                                                            int adjMeansReaders = Math.Max((NumberOfReaders), 0);
+                                                            AdjPSVMeans = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((adjMeansTreatments * adjMeansReaders), 0));
                                                             MRMC_Input._FVD_for_AdjPSVMeans = new FortranVariableDescriptor(2,0,0);
-                                                            MRMC_Input._FVD_for_AdjPSVMeans.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,verb_limit19);
+                                                            MRMC_Input._FVD_for_AdjPSVMeans.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,adjMeansTreatments);
                                                             if (Param1!=null) {
                                                                 err = 1001;
                                                             } else {
-                                                                int verb_limit21 = Math.Max((NumberOfTreatments), 0);
-                                                                int verb_limit22 = Math.Max((NumberOfReaders), 0);
-                                                                Param1 = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((verb_limit21 * verb_limit22), 0));
+                                                                int param1Treatments = Math.Max((NumberOfTreatments), 0);
+                                                                int param1Readers = Math.Max((NumberOfReaders), 0);
+                                                                Param1 = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((param1Treatments * param1Readers), 0));
                                                                 MRMC_Input._FVD_for_Param1 = new FortranVariableDescriptor(2,0,0);
-                                                                MRMC_Input._FVD_for_Param1.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,verb_limit21);
+                                                                MRMC_Input._FVD_for_Param1.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,param1Treatments);
                                                                 if (Param2!=null) {
                                                                     err = 1001;
                                                                 } else {
-                                                                    int verb_limit23 = Math.Max((NumberOfTreatments), 0);
-                                                                    int verb_limit24 = Math.Max((NumberOfReaders), 0);
-                                                                    Param2 = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((verb_limit23 * verb_limit24), 0));
+                                                                    int param2Treatments = Math.Max((NumberOfTreatments), 0);
+                                                                    int param2Readers = Math.Max((NumberOfReaders), 0);
+                                                                    Param2 = (double[])Array.CreateInstance(typeof(System.Double), Math.Max((param2Treatments * param2Readers), 0));
                                                                     MRMC_Input._FVD_for_Param2 = new FortranVariableDescriptor(2,0,0);
-                                                                    MRMC_Input._FVD_for_Param2.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,verb_limit23);
+                                                                    MRMC_Input._FVD_for_Param2.SetInfoDirect(1,NumberOfTreatments,NumberOfTreatments,1,1,NumberOfReaders,NumberOfReaders,param2Treatments);
                                                                     err = 0;
                                                                 }
                                                             }
@@ -799,10 +799,10 @@ namespace MRMC_Input {
                 System.Windows.Forms.Application.Exit();
             } else if (parseStatus==0) {
                 inputFileError = 1;
-                byte[] tempcharvar1 = new byte[123];
-                Character.CopyOverlapping(tempcharvar1, 0, 80, err_msg, errorOffset, 80);
-                Character.CopyOverlapping(tempcharvar1, 80, 43, Character.GetBytes(" Input file is of unknown kind: check file "), 0, 43);
-                FortranMessageBox.FortranMessageBox.DisplayErrorMessageBox(tempcharvar1, Character.GetBytes("LABMRMC File Error 4"), new FortranVariableDescriptor(0, 0, 123), new FortranVariableDescriptor(0, 0, 20));
+                byte[] message = new byte[123];
+                Character.CopyOverlapping(message, 0, 80, err_msg, errorOffset, 80);
+                Character.CopyOverlapping(message, 80, 43, Character.GetBytes(" Input file is of unknown kind: check file "), 0, 43);
+                FortranMessageBox.FortranMessageBox.DisplayErrorMessageBox(message, Character.GetBytes("LABMRMC File Error 4"), new FortranVariableDescriptor(0, 0, 123), new FortranVariableDescriptor(0, 0, 20));
                 System.Windows.Forms.Application.Exit();
             } else if (parseStatus==1) {
                 io.io.print_log_line(err_msg, new FortranVariableDescriptor(0, errorOffset, 80));
@@ -816,9 +816,9 @@ namespace MRMC_Input {
         /// An empty descriptor gives offset 0 for both the label and the message.
         /// </summary>
         public static void process_labmrmc_input(byte[] fileLabel, ref int num_rdr, ref int num_modalities, ref int num_normal_cases, ref int num_abnormal_cases, byte[] err_msg)  {
-            FortranVariableDescriptor chartempvar = new FortranVariableDescriptor(0,0,0);
-            FortranVariableDescriptor chartempvar0 = new FortranVariableDescriptor(0,0,0);
-            process_labmrmc_input(fileLabel, ref num_rdr, ref num_modalities, ref num_normal_cases, ref num_abnormal_cases, err_msg, chartempvar, chartempvar0);
+            FortranVariableDescriptor fileLabelDescriptor = new FortranVariableDescriptor(0,0,0);
+            FortranVariableDescriptor errorMessageDescriptor = new FortranVariableDescriptor(0,0,0);
+            process_labmrmc_input(fileLabel, ref num_rdr, ref num_modalities, ref num_normal_cases, ref num_abnormal_cases, err_msg, fileLabelDescriptor, errorMessageDescriptor);
         }
 
         /// <summary>
