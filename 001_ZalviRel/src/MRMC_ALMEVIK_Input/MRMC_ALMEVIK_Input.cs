@@ -199,7 +199,7 @@ namespace MRMC_ALMEVIK_Input
             long endRecord = 0L, endHandle = 0L;
             if (Debugging.Debugging.DebugInput)
             {
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, 1954, (byte)1, noName, 0, 594, 0, ref beginStatus, 0L, ref beginRecord, noName, ref beginHandle, 0L, 0L, 0, 0L, 0);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, Debugging.Debugging.DebugUnit, (byte)1, noName, 0, 594, 0, ref beginStatus, 0L, ref beginRecord, noName, ref beginHandle, 0L, 0L, 0, 0L, 0);
                 Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, Character.GetBytes("Begin checking InputData ..."), 0L, 0L, 28, ref beginStatus, ref beginRecord, ref beginHandle);
                 Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref beginStatus, ref beginRecord, ref beginHandle);
             }
@@ -225,7 +225,7 @@ namespace MRMC_ALMEVIK_Input
                             + stride3 * inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_LBOUND, 3));
                         if (Debugging.Debugging.DebugInput)
                         {
-                            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, 1954, (byte)1, noName, 0, 601, 0, ref entryStatus, 0L, ref entryRecord, noName, ref entryHandle, 0L, 0L, 0, 0L, 0);
+                            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, Debugging.Debugging.DebugUnit, (byte)1, noName, 0, 601, 0, ref entryStatus, 0L, ref entryRecord, noName, ref entryHandle, 0L, 0L, 0, 0L, 0);
                             double entryValue = inputData[index];
                             Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)10, false, ref entryValue, 0L, 0L, 8, ref entryStatus, ref entryRecord, ref entryHandle);
                             Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref entryStatus, ref entryRecord, ref entryHandle);
@@ -246,7 +246,7 @@ namespace MRMC_ALMEVIK_Input
             }
             if (Debugging.Debugging.DebugInput)
             {
-                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, 1954, (byte)1, noName, 0, 614, 0, ref endStatus, 0L, ref endRecord, noName, ref endHandle, 0L, 0L, 0, 0L, 0);
+                Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, Debugging.Debugging.DebugUnit, (byte)1, noName, 0, 614, 0, ref endStatus, 0L, ref endRecord, noName, ref endHandle, 0L, 0L, 0, 0L, 0);
                 Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, Character.GetBytes("... finished checking InputData"), 0L, 0L, 31, ref endStatus, ref endRecord, ref endHandle);
                 Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref endStatus, ref endRecord, ref endHandle);
             }

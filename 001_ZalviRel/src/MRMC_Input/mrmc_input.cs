@@ -777,7 +777,7 @@ namespace MRMC_Input {
             int fileStatus = 0;
             // Unit 5 is the unit the parser reads from. The open status is not checked here, so a
             // missing file shows up only through the parse result.
-            OpenFortranUnit(1380, 0, 5, ref fileStatus, Character.GetBytes("old"), labFileName, Character.GetBytes("formatted"));
+            OpenFortranUnit(1380, 0, read_list_input.read_list_input.input_file, ref fileStatus, Character.GetBytes("old"), labFileName, Character.GetBytes("formatted"));
 
             read_list_input.read_list_input.parse_labmrmc_file(ref parseStatus, ref num_rdr, ref num_modalities, ref num_normal_cases, ref num_abnormal_cases, err_msg, new FortranVariableDescriptor(0, errorOffset, 80));
             if (parseStatus==-1) {
@@ -855,7 +855,7 @@ namespace MRMC_Input {
             long ioRecord = 0;
             byte[] noBuffer = null;
             // list-directed write to the debug unit
-            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, (object)1954, (byte)1, noBuffer, 0, sourceLine, 0, ref ioState, 0L, ref ioPosition, noBuffer, ref ioRecord, 0L, 0L, 0, 0L, 0);
+            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, (object)Debugging.Debugging.DebugUnit, (byte)1, noBuffer, 0, sourceLine, 0, ref ioState, 0L, ref ioPosition, noBuffer, ref ioRecord, 0L, 0L, 0, 0L, 0);
             byte[] textBytes = Character.GetBytes(text);
             Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)17, false, textBytes, 0L, 0L, textBytes.Length, ref ioState, ref ioPosition, ref ioRecord);
             Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref ioState, ref ioPosition, ref ioRecord);
@@ -867,7 +867,7 @@ namespace MRMC_Input {
             long ioRecord = 0;
             byte[] noBuffer = null;
             // list-directed write to the debug unit
-            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, (object)1954, (byte)1, noBuffer, 0, sourceLine, 0, ref ioState, 0L, ref ioPosition, noBuffer, ref ioRecord, 0L, 0L, 0, 0L, 0);
+            Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, (object)Debugging.Debugging.DebugUnit, (byte)1, noBuffer, 0, sourceLine, 0, ref ioState, 0L, ref ioPosition, noBuffer, ref ioRecord, 0L, 0L, 0, 0L, 0);
             Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)96, (byte)10, false, ref value, 0L, 0L, 8, ref ioState, ref ioPosition, ref ioRecord);
             Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)0, ref ioState, ref ioPosition, ref ioRecord);
         }
