@@ -752,8 +752,7 @@ namespace MRMC_Input {
                 // stop "ERR :NOT ENOUGH MEMORY TO ALLOCATE INPUT ARRAYS"
                 Pelvitia.Fortran.IO.StopPause.Initialization();
                 Pelvitia.Fortran.IO.StopPause.SetInfo_fix((byte)4, 0, 1315);
-                byte[] stopMessage = Character.GetBytes("ERR :NOT ENOUGH MEMORY TO ALLOCATE INPUT ARRAYS");
-                Pelvitia.Fortran.IO.StopPause.SetInfo_variable(stopMessage);
+                Pelvitia.Fortran.IO.StopPause.SetInfo_variable(Character.GetBytes("ERR :NOT ENOUGH MEMORY TO ALLOCATE INPUT ARRAYS"));
                 Pelvitia.Fortran.IO.Stop.jwe_xstp();
             }
             // The stop call does not return, so this flag is set only after a complete allocation.
@@ -896,8 +895,7 @@ namespace MRMC_Input {
                     // stop "INPUT DEALLOCATION ERROR"
                     Pelvitia.Fortran.IO.StopPause.Initialization();
                     Pelvitia.Fortran.IO.StopPause.SetInfo_fix((byte)4, 0, 1502);
-                    byte[] stopMessage = Character.GetBytes("INPUT DEALLOCATION ERROR");
-                    Pelvitia.Fortran.IO.StopPause.SetInfo_variable(stopMessage);
+                    Pelvitia.Fortran.IO.StopPause.SetInfo_variable(Character.GetBytes("INPUT DEALLOCATION ERROR"));
                     Pelvitia.Fortran.IO.Stop.jwe_xstp();
                 }
                 inputAllocated = false;
