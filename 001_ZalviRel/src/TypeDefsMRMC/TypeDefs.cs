@@ -58,10 +58,10 @@ namespace TypeDefsMRMC
             {
                 // A fresh three-dimensional descriptor is built for To and then filled from From's
                 // descriptor. To's old descriptor is dropped rather than written into.
-                FortranVariableDescriptor __S = From._FVD_for_InputData;
+                FortranVariableDescriptor FromDescriptor = From._FVD_for_InputData;
                 To._FVD_for_InputData = 
                    new FortranVariableDescriptor(3, 0, 0);
-                To._FVD_for_InputData.CopyFrom(__S);
+                To._FVD_for_InputData.CopyFrom(FromDescriptor);
                 // Only the array reference is assigned. Both records then point at the same rating
                 // table, so writing through either one changes the data the other sees.
                 double[] __T = From.InputData;
@@ -70,7 +70,7 @@ namespace TypeDefsMRMC
         }
 
         /// <summary>
-        /// Copies one record into every element of a record array, from the offset given by __2
+        /// Copies one record into every element of a record array, from the offset given by ToDescriptor
         /// to the end.
         /// </summary>
         [Procedure(false, false, false, true)]
@@ -86,11 +86,11 @@ namespace TypeDefsMRMC
            ref DataFileRecTypeMRMC From,
            [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
            [Argument(ArgumentAttribute.Intent.Unspecified)]
-           FortranVariableDescriptor __2
+           FortranVariableDescriptor ToDescriptor
        )
         {
             int TargetOffset, FromIter, ToIter, Count;
-            TargetOffset = __2.GetInfo(FortranVariableDescriptor.Request.Offset,
+            TargetOffset = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset,
                1);
             // The count comes from the target's length past the offset, so every element of To
             // from there is overwritten, whatever the shape of the single source record.
@@ -107,7 +107,7 @@ namespace TypeDefsMRMC
         }
 
         /// <summary>
-        /// Copies a record array element by element, using __2 for the target's offset and __3 for
+        /// Copies a record array element by element, using ToDescriptor for the target's offset and FromDescriptor for
         /// the source's offset.
         /// </summary>
         [Procedure(false, false, false, true)]
@@ -126,16 +126,16 @@ namespace TypeDefsMRMC
             DataFileRecTypeMRMC[] From,
             [Argument(ArgumentAttribute.Intent.Unspecified)]
             [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
-            FortranVariableDescriptor __2,
+            FortranVariableDescriptor ToDescriptor,
             [Argument(ArgumentAttribute.Intent.Unspecified)]
             [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
-            FortranVariableDescriptor __3
+            FortranVariableDescriptor FromDescriptor
         )
         {
             int TargetOffset, SourceOffset, FromIter, ToIter, Count;
-            TargetOffset = __2.GetInfo(FortranVariableDescriptor.Request.Offset,
+            TargetOffset = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset,
                1);
-            SourceOffset = __3.GetInfo(FortranVariableDescriptor.Request.Offset,
+            SourceOffset = FromDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset,
                1);
             // The count comes from the source's length past its offset, so To needs at least as
             // many elements past its own offset, or the indexer throws.
@@ -153,7 +153,7 @@ namespace TypeDefsMRMC
         }
 
         /// <summary>
-        /// Builds a record from separate values, taking the array descriptor from __10.
+        /// Builds a record from separate values, taking the array descriptor from InputDataDescriptor.
         /// </summary>
         [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
         [Procedure(false, false, false, true)]
@@ -173,29 +173,29 @@ namespace TypeDefsMRMC
             ref double[] InputData,
             [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
             [Argument(ArgumentAttribute.Intent.Unspecified)]
-            ref FortranVariableDescriptor __10
+            ref FortranVariableDescriptor InputDataDescriptor
         )
         {
-            FortranVariableDescriptor __S;
-            DataFileRecTypeMRMC __T;
-            __T.ReverseConfidencePolarity = ReverseConfidencePolarity;
-            __T.HighValue = HighValue;
-            __T.LowValue = LowValue;
-            __T.NumberOfNormalCases = NumberOfNormalCases;
-            __T.NumberOfAbnormalCases = NumberOfAbnormalCases;
-            __T.NumberOfTreatments = NumberOfTreatments;
-            __T.NumberOfReaders = NumberOfReaders;
-            __T.NumberOfCases = NumberOfCases;
-            __T.NumberOfCategories = NumberOfCategories;
+            FortranVariableDescriptor RecordDescriptor;
+            DataFileRecTypeMRMC Record;
+            Record.ReverseConfidencePolarity = ReverseConfidencePolarity;
+            Record.HighValue = HighValue;
+            Record.LowValue = LowValue;
+            Record.NumberOfNormalCases = NumberOfNormalCases;
+            Record.NumberOfAbnormalCases = NumberOfAbnormalCases;
+            Record.NumberOfTreatments = NumberOfTreatments;
+            Record.NumberOfReaders = NumberOfReaders;
+            Record.NumberOfCases = NumberOfCases;
+            Record.NumberOfCategories = NumberOfCategories;
             // The new descriptor is stored in the record first and only filled afterwards, so the
-            // stored copy has to come out with the contents of __10. The caller's __10 is read and
+            // stored copy has to come out with the contents of InputDataDescriptor. The caller's InputDataDescriptor is read and
             // never replaced.
-            __S = new FortranVariableDescriptor(3, 0, 0);
-            __T._FVD_for_InputData = __S;
-            __S.CopyFrom(__10);
+            RecordDescriptor = new FortranVariableDescriptor(3, 0, 0);
+            Record._FVD_for_InputData = RecordDescriptor;
+            RecordDescriptor.CopyFrom(InputDataDescriptor);
             // The record holds the caller's array reference, not a copy of its elements.
-            __T.InputData = InputData;
-            return __T;
+            Record.InputData = InputData;
+            return Record;
         }
 
         [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
@@ -219,11 +219,11 @@ namespace TypeDefsMRMC
             // This overload supplies a new, empty three-dimensional descriptor for callers that
             // have none. The record that comes back therefore carries no bounds taken from
             // InputData.
-            FortranVariableDescriptor __10 = new FortranVariableDescriptor(3, 0, 0);
+            FortranVariableDescriptor InputDataDescriptor = new FortranVariableDescriptor(3, 0, 0);
             DataFileRecTypeMRMC result = Construct(ReverseConfidencePolarity, 
                HighValue, LowValue, NumberOfNormalCases, NumberOfAbnormalCases,
                NumberOfTreatments, NumberOfReaders, NumberOfCases,
-               NumberOfCategories, ref InputData, ref __10);
+               NumberOfCategories, ref InputData, ref InputDataDescriptor);
 
             return result;
         }
