@@ -64,8 +64,7 @@ namespace TypeDefsMRMC
                 To._FVD_for_InputData.CopyFrom(FromDescriptor);
                 // Only the array reference is assigned. Both records then point at the same rating
                 // table, so writing through either one changes the data the other sees.
-                double[] __T = From.InputData;
-                To.InputData = __T;
+                To.InputData = From.InputData;
             }
         }
 
