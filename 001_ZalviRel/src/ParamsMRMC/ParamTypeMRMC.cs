@@ -6,7 +6,7 @@ using Pelvitia.Fortran.Attributes;
 namespace ParamsMRMC
 {
     /// <summary>
-    /// Value type, so an assignment copies the fields but shares the fileName array until n copies
+    /// Value type, so an assignment copies the fields but shares the fileName array until Assign copies
     /// the bytes into it.
     /// </summary>
     [StructLayout(LayoutKind.Auto)]
@@ -32,7 +32,7 @@ namespace ParamsMRMC
         public double partialAreaUpperBoundary;
         public int pseudoMethod;
         /// <summary>
-        /// fileName must be allocated as a 64-byte array before the n overloads or o copy into it.
+        /// fileName must be allocated as a 64-byte array before the Assign overloads or Construct copy into it.
         /// </summary>
         [Procedure(false, false, false, true)]
         private void InitializeFields()
@@ -84,13 +84,13 @@ namespace ParamsMRMC
             , [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
                     [Argument(ArgumentAttribute.Intent.In)] ref ParamTypeMRMC From
             , [OriginalType(OriginalTypeAttribute.FortranType.Object)]
-                    [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor __2
+                    [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor ToDescriptor
         )
         {
             int lastIndex;
             int remaining;
             int i;
-            int start_index = __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int start_index = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
             lastIndex = To.Length - 1 - start_index;
 
             for (i = 0, remaining = lastIndex + 1; (remaining > 0); remaining = remaining + -1, i = i + 1)
@@ -114,22 +114,22 @@ namespace ParamsMRMC
             , [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
                     [Argument(ArgumentAttribute.Intent.In)]
                     [Array(ArrayAttribute.ArrayShape.UnknownShape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 2 })] ParamTypeMRMC[] From
-            , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor __2
-            , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor __3
+            , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor ToDescriptor
+            , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor FromDescriptor
         )
         {
             int lastIndex;
             int remaining;
             int i;
-            int start_index = __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            int start_index_0 = __3.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            lastIndex = From.Length - 1 - start_index_0;
+            int start_index = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int from_start_index = FromDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            lastIndex = From.Length - 1 - from_start_index;
 
             for (i = 0, remaining = lastIndex + 1; (remaining > 0); remaining = remaining + -1, i = i + 1)
             {
                 Assign(ref
                      To[i + start_index],
-                    ref From[i + start_index_0]);
+                    ref From[i + from_start_index]);
             }
 
         }
@@ -152,35 +152,35 @@ namespace ParamsMRMC
             , [Argument(ArgumentAttribute.Intent.Unspecified)] double partialAreaLowerBoundary
             , [Argument(ArgumentAttribute.Intent.Unspecified)] double partialAreaUpperBoundary
             , [Argument(ArgumentAttribute.Intent.Unspecified)] int pseudoMethod
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor __12
+            , [Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor fileNameDescriptor
             )
         {
-            int start_index = __12.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            int stop_index = __12.GetInfo(FortranVariableDescriptor.Request.Length, 1);
-            var o = new ParamTypeMRMC();
+            int start_index = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int fileNameLength = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Length, 1);
+            var record = new ParamTypeMRMC();
 
-            byte[] target = o.fileName;
+            byte[] target = record.fileName;
             byte[] source = fileName;
             // Names shorter than 64 bytes are blank-padded by the copy, and longer ones are cut
             // off at 64.
-            Character.CopyOverlapping(target, 0, 64, source, start_index, stop_index);
-            o.analysisType = analysisType;
-            o.methodology = methodology;
-            o.specificity = specificity;
-            o.sensitivity = sensitivity;
-            o.whenOneParameter = whenOneParameter;
-            o.chanceCrossingThreshold = chanceCrossingThreshold;
-            o.desiredDeltaRatio = desiredDeltaRatio;
-            o.partialAreaType = partialAreaType;
-            o.partialAreaLowerBoundary = partialAreaLowerBoundary;
-            o.partialAreaUpperBoundary = partialAreaUpperBoundary;
-            o.pseudoMethod = pseudoMethod;
+            Character.CopyOverlapping(target, 0, 64, source, start_index, fileNameLength);
+            record.analysisType = analysisType;
+            record.methodology = methodology;
+            record.specificity = specificity;
+            record.sensitivity = sensitivity;
+            record.whenOneParameter = whenOneParameter;
+            record.chanceCrossingThreshold = chanceCrossingThreshold;
+            record.desiredDeltaRatio = desiredDeltaRatio;
+            record.partialAreaType = partialAreaType;
+            record.partialAreaLowerBoundary = partialAreaLowerBoundary;
+            record.partialAreaUpperBoundary = partialAreaUpperBoundary;
+            record.pseudoMethod = pseudoMethod;
 
 
 
 
 
-            return o;
+            return record;
 
         }
 
