@@ -57,9 +57,7 @@ namespace ParamsMRMC
                 [Argument(ArgumentAttribute.Intent.Out)] ref ParamTypeMRMC To, [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
                 [Argument(ArgumentAttribute.Intent.In)] ref ParamTypeMRMC From)
         {
-            byte[] toName = To.fileName;
-            byte[] fromName = From.fileName;
-            Character.CopyOverlapping(toName, 0, 64, fromName, 0, 64);
+            Character.CopyOverlapping(To.fileName, 0, 64, From.fileName, 0, 64);
             To.analysisType = From.analysisType;
             To.methodology = From.methodology;
             To.specificity = From.specificity;
@@ -159,11 +157,9 @@ namespace ParamsMRMC
             int fileNameLength = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Length, 1);
             var record = new ParamTypeMRMC();
 
-            byte[] target = record.fileName;
-            byte[] source = fileName;
             // Names shorter than 64 bytes are blank-padded by the copy, and longer ones are cut
             // off at 64.
-            Character.CopyOverlapping(target, 0, 64, source, start_index, fileNameLength);
+            Character.CopyOverlapping(record.fileName, 0, 64, fileName, start_index, fileNameLength);
             record.analysisType = analysisType;
             record.methodology = methodology;
             record.specificity = specificity;
@@ -205,8 +201,7 @@ namespace ParamsMRMC
             )
         {
             FortranVariableDescriptor descriptor;
-            int temp_fileName_len = fileName.Length;
-            descriptor = new FortranVariableDescriptor(0, 0, temp_fileName_len);
+            descriptor = new FortranVariableDescriptor(0, 0, fileName.Length);
 
             ParamTypeMRMC result = Construct(fileName, analysisType,
                 methodology, specificity, sensitivity, whenOneParameter, chanceCrossingThreshold,
