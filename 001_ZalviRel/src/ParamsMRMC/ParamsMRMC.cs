@@ -53,7 +53,7 @@ namespace ParamsMRMC
 			ParamsMRMC.ParamRecMRMC.partialAreaLowerBoundary = 0.00f;
 			// Together with the lower boundary of 0.00, the default partial area spans 0.00 to
 			// 0.10.
-			ParamsMRMC.ParamRecMRMC.partialAreaUpperBoundary = (float)0.10f;
+			ParamsMRMC.ParamRecMRMC.partialAreaUpperBoundary = 0.10f;
 			ParamsMRMC.ParamRecMRMC.pseudoMethod = 1;
 			ParamsMRMC.analysisTypeUnlocked = true;
 			ParamsMRMC.methodologyUnlocked = true;
