@@ -41,7 +41,7 @@ namespace INI_Handler_NET
         /// Reads the settings file line by line and applies each key=value pair to the shared
         /// globals. On return, parseError is true if any line carried an unknown file type.
         /// </summary>
-        public static void GetOptions(ref bool parseError, byte[] errorList, FortranVariableDescriptor __2)
+        public static void GetOptions(ref bool parseError, byte[] errorList, FortranVariableDescriptor errorListDescriptor)
         {
             FortranVariableDescriptor emptyDescriptor;
             string nextLine;
@@ -56,7 +56,7 @@ namespace INI_Handler_NET
             FortranVariableDescriptor lineDescriptor;
             FortranVariableDescriptor readerDescriptor;
 
-            __2.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1);
+            errorListDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1);
             parseError = false;
             nameBytes = INI_NAME;
             fileName = Character.GetString(nameBytes, 0, 11);
@@ -92,8 +92,8 @@ namespace INI_Handler_NET
 
         public static void GetOptions(ref bool parseError, byte[] errorList)
         {
-            FortranVariableDescriptor __ = new FortranVariableDescriptor(0, 0, 0);
-            GetOptions(ref parseError, errorList, __);
+            FortranVariableDescriptor errorListDescriptor = new FortranVariableDescriptor(0, 0, 0);
+            GetOptions(ref parseError, errorList, errorListDescriptor);
         }
 
         /// <summary>
@@ -277,7 +277,7 @@ namespace INI_Handler_NET
         /// Splits a line on EntryDelimiter and publishes the parts through the shared EntryStrings
         /// fields for ParseOptionEntry.
         /// </summary>
-        public static void ParseOptionString(ref string input, ref bool optionError, ref FortranVariableDescriptor __2)
+        public static void ParseOptionString(ref string input, ref bool optionError, ref FortranVariableDescriptor inputDescriptor)
         {
             char[] delimiters;
             string[] parts;
@@ -329,8 +329,8 @@ namespace INI_Handler_NET
 
         public static void ParseOptionString(ref string input, ref bool optionError)
         {
-            FortranVariableDescriptor __ = new FortranVariableDescriptor(0, 0, 0);
-            ParseOptionString(ref input, ref optionError, ref __);
+            FortranVariableDescriptor inputDescriptor = new FortranVariableDescriptor(0, 0, 0);
+            ParseOptionString(ref input, ref optionError, ref inputDescriptor);
         }
 
         /// <summary>
