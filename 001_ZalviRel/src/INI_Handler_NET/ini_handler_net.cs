@@ -32,8 +32,7 @@ namespace INI_Handler_NET
             // of "ixvenix.ini". Both GetOptions and SetOptions rebuild the string from exactly
             // these 11 bytes.
             INI_NAME = new byte[11];
-            byte[] sourcePtr = Character.GetBytes("ixvenix.ini");
-            Character.CopyOverlapping(INI_NAME, 0, 11, sourcePtr, 0, 11);
+            Character.CopyOverlapping(INI_NAME, 0, 11, Character.GetBytes("ixvenix.ini"), 0, 11);
             _set_DATA();
         }
 
@@ -50,7 +49,6 @@ namespace INI_Handler_NET
             FortranVariableDescriptor fileDescriptor;
             StreamReader reader;
             string fileName;
-            byte[] nameBytes;
             bool lineError = false;
             string line;
             FortranVariableDescriptor lineDescriptor;
@@ -58,8 +56,7 @@ namespace INI_Handler_NET
 
             errorListDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1);
             parseError = false;
-            nameBytes = INI_NAME;
-            fileName = Character.GetString(nameBytes, 0, 11);
+            fileName = Character.GetString(INI_NAME, 0, 11);
             // The name is relative, so the file is looked up in the current working directory. If
             // it is absent, OpenText throws and no settings change.
             reader = File.OpenText(fileName);
@@ -371,12 +368,10 @@ namespace INI_Handler_NET
             FortranVariableDescriptor writerDescriptor;
             StreamWriter writer;
             string fileName;
-            byte[] nameBytes;
             byte[] line;
 
             line = new byte[0xff];
-            nameBytes = INI_NAME;
-            fileName = Character.GetString(nameBytes, 0, 11);
+            fileName = Character.GetString(INI_NAME, 0, 11);
             writer = File.CreateText(fileName);
             descriptor = new FortranVariableDescriptor(0, 0, 0);
             writerDescriptor = new FortranVariableDescriptor(0, 0, 0);
