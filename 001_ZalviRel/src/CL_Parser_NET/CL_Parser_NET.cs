@@ -102,21 +102,21 @@ haveCLParams = false;
         public static void ParseParamEntry(
   	ref   bool parseError
 		)
-{byte[] localName = new byte[MaxFieldNameLength];
-byte[] paramName = new byte[MaxFieldNameLength];
+{byte[] entryName = new byte[MaxFieldNameLength];
+byte[] entryValue = new byte[MaxFieldNameLength];
 	parseError = false;
 
 	// Names and values are copied into fixed 10-byte fields. Longer text is cut off at 10 bytes
 	// and shorter text is padded with blanks, so "methodology" compares as "methodolog".
-	Character.CopyOverlapping(localName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[0]), 0, EntryStrings[0].Length);
-	Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+	Character.CopyOverlapping(entryName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[0]), 0, EntryStrings[0].Length);
+	Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 	
 	// The keyword is compared only over its own length, so any name that starts with "file" (for
 	// example "filename") also matches. The same prefix rule holds for every name below, which is
 	// why "spec" and "sens" are compared as names here and separately as values under "type".
-	if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("file"), 0, 4) == 0) 
+	if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("file"), 0, 4) == 0) 
 	{
-		Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+		Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 		// The file name is kept in a 64-byte field, so a longer name is cut off at 64 bytes before
 		// the existence check.
 		Character.CopyOverlapping(ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName, 0, 64, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
@@ -127,43 +127,43 @@ byte[] paramName = new byte[MaxFieldNameLength];
 	}
 	else 
 	{
-		if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("type"), 0, 4) == 0) 
+		if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("type"), 0, 4) == 0) 
 		{
-			Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+			Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 			
 			// Value words are compared over the full 10-byte padded field, so a value must match
 			// exactly, apart from trailing blanks. For example "areas" does not match "area".
-			if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("area      "), 0, MaxFieldNameLength) == 0) 
+			if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("area      "), 0, MaxFieldNameLength) == 0) 
 			{
 				ParamsMRMC.ParamsMRMC.ParamRecMRMC.analysisType = 0;
 			}
 			else 
 			{
-				if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("sens      "), 0, MaxFieldNameLength) == 0) 
+				if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("sens      "), 0, MaxFieldNameLength) == 0) 
 				{
 					ParamsMRMC.ParamsMRMC.ParamRecMRMC.analysisType = 1;
 				}
 				else 
 				{
-					if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("spec      "), 0, MaxFieldNameLength) == 0) 
+					if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("spec      "), 0, MaxFieldNameLength) == 0) 
 					{
 						ParamsMRMC.ParamsMRMC.ParamRecMRMC.analysisType = 2;
 					}
 					else 
 					{
-						if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("pa_fp     "), 0, MaxFieldNameLength) == 0) 
+						if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("pa_fp     "), 0, MaxFieldNameLength) == 0) 
 						{
 							ParamsMRMC.ParamsMRMC.ParamRecMRMC.analysisType = 3;
 						}
 						else 
 						{
-							if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("pa_tp     "), 0, MaxFieldNameLength) == 0) 
+							if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("pa_tp     "), 0, MaxFieldNameLength) == 0) 
 							{
 								ParamsMRMC.ParamsMRMC.ParamRecMRMC.analysisType = 4;
 							}
 							else 
 							{
-								if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("thresh    "), 0, MaxFieldNameLength) == 0) 
+								if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("thresh    "), 0, MaxFieldNameLength) == 0) 
 								{
 									ParamsMRMC.ParamsMRMC.ParamRecMRMC.analysisType = 5;
 								}
@@ -180,27 +180,27 @@ byte[] paramName = new byte[MaxFieldNameLength];
 			}
 			// In debug mode the raw value text is shown, not the numeric code it maps to.
 			if (Debugging.Debugging.Debug)
-			Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%analysisType"), paramName, new FortranVariableDescriptor (0,0,25), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+			Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%analysisType"), entryValue, new FortranVariableDescriptor (0,0,25), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 		}
 		else 
 		{
-			if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("method"), 0, 6) == 0) 
+			if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("method"), 0, 6) == 0) 
 			{
-				Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+				Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 			
-				if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("proproc   "), 0, MaxFieldNameLength) == 0) 
+				if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("proproc   "), 0, MaxFieldNameLength) == 0) 
 				{
 					ParamsMRMC.ParamsMRMC.ParamRecMRMC.methodology = 1;
 				}
 				else 
 				{
-					if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("cbm       "), 0, MaxFieldNameLength) == 0) 
+					if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("cbm       "), 0, MaxFieldNameLength) == 0) 
 					{
 						ParamsMRMC.ParamsMRMC.ParamRecMRMC.methodology = 2;
 					}
 					else 
 					{
-						if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("bigamma   "), 0, MaxFieldNameLength) == 0) 
+						if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("bigamma   "), 0, MaxFieldNameLength) == 0) 
 						{
 							// The codes are not in the order of the tests: bigamma maps to 4 and
 							// rscore maps to 3.
@@ -208,13 +208,13 @@ byte[] paramName = new byte[MaxFieldNameLength];
 						}
 						else 
 						{
-							if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("rscore    "), 0, MaxFieldNameLength) == 0) 
+							if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("rscore    "), 0, MaxFieldNameLength) == 0) 
 							{
 								ParamsMRMC.ParamsMRMC.ParamRecMRMC.methodology = 3;
 							}
 							else 
 							{
-								if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("trap      "), 0, MaxFieldNameLength) == 0) 
+								if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("trap      "), 0, MaxFieldNameLength) == 0) 
 								{
 									ParamsMRMC.ParamsMRMC.ParamRecMRMC.methodology = 0;
 								}
@@ -227,13 +227,13 @@ byte[] paramName = new byte[MaxFieldNameLength];
 					}
 				}
 				if (Debugging.Debugging.Debug)
-				Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%methodology"), paramName, new FortranVariableDescriptor (0,0,24), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+				Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%methodology"), entryValue, new FortranVariableDescriptor (0,0,24), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 			}
 			else 
 			{
-				if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("spec"), 0, 4) == 0) 
+				if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("spec"), 0, 4) == 0) 
 				{
-					Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+					Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 					// This parses the full value text, not the 10-byte copy, so long numbers keep
 					// all their digits. The decimal mark is a point in any culture. A malformed
 					// number sets parseError and leaves the setting as it was. The same holds for
@@ -243,39 +243,39 @@ byte[] paramName = new byte[MaxFieldNameLength];
 					else
 						parseError = true;
 					if (Debugging.Debugging.Debug)
-					Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%specificity"), paramName, new FortranVariableDescriptor (0,0,24), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+					Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%specificity"), entryValue, new FortranVariableDescriptor (0,0,24), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 				}
 				else 
 				{
-					if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("sens"), 0, 4) == 0) 
+					if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("sens"), 0, 4) == 0) 
 					{
-						Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+						Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 						if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double sensitivityValue))
 							ParamsMRMC.ParamsMRMC.ParamRecMRMC.sensitivity = sensitivityValue;
 						else
 							parseError = true;
 						if (Debugging.Debugging.Debug)
-						Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%sensitivity"), paramName, new FortranVariableDescriptor (0,0,24), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+						Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%sensitivity"), entryValue, new FortranVariableDescriptor (0,0,24), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 					}
 					else 
 					{
-						if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("when1p"), 0, 6) == 0) 
+						if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("when1p"), 0, 6) == 0) 
 						{
-							Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+							Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 			
-							if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("never     "), 0, MaxFieldNameLength) == 0) 
+							if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("never     "), 0, MaxFieldNameLength) == 0) 
 							{
 								ParamsMRMC.ParamsMRMC.ParamRecMRMC.whenOneParameter = 0;
 							}
 							else 
 							{
-								if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("always    "), 0, MaxFieldNameLength) == 0) 
+								if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("always    "), 0, MaxFieldNameLength) == 0) 
 								{
 									ParamsMRMC.ParamsMRMC.ParamRecMRMC.whenOneParameter = 1;
 								}
 								else 
 								{
-									if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("needed    "), 0, MaxFieldNameLength) == 0) 
+									if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("needed    "), 0, MaxFieldNameLength) == 0) 
 									{
 										ParamsMRMC.ParamsMRMC.ParamRecMRMC.whenOneParameter = 2;
 									}
@@ -286,37 +286,37 @@ byte[] paramName = new byte[MaxFieldNameLength];
 								}
 							}
 							if (Debugging.Debugging.Debug)
-							Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%whenOneParameter"), paramName, new FortranVariableDescriptor (0,0,29), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+							Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%whenOneParameter"), entryValue, new FortranVariableDescriptor (0,0,29), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 						}
 						else 
 						{
-							if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("ccthresh"), 0, 8) == 0) 
+							if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("ccthresh"), 0, 8) == 0) 
 							{
-								Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+								Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 								if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double chanceCrossingThresholdValue))
 									ParamsMRMC.ParamsMRMC.ParamRecMRMC.chanceCrossingThreshold = chanceCrossingThresholdValue;
 								else
 									parseError = true;
 								if (Debugging.Debugging.Debug)
-								Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%chanceCrossingThreshold"), paramName, new FortranVariableDescriptor (0,0,36), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+								Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%chanceCrossingThreshold"), entryValue, new FortranVariableDescriptor (0,0,36), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 							}
 							else 
 							{
-								if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("1pdelta"), 0, 7) == 0) 
+								if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("1pdelta"), 0, 7) == 0) 
 								{
-									Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+									Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 									if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double desiredDeltaRatioValue))
 										ParamsMRMC.ParamsMRMC.ParamRecMRMC.desiredDeltaRatio = desiredDeltaRatioValue;
 									else
 										parseError = true;
 									if (Debugging.Debugging.Debug)
-									Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%desiredDeltaRatio"), paramName, new FortranVariableDescriptor (0,0,30), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+									Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%desiredDeltaRatio"), entryValue, new FortranVariableDescriptor (0,0,30), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 								}
 								else 
 								{
-									if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("patype"), 0, 6) == 0) 
+									if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("patype"), 0, 6) == 0) 
 									{
-										Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+										Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 										// This is read as an integer. A decimal value such as
 										// "1.5" is a parse error.
 										if (int.TryParse(EntryStrings[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out int partialAreaTypeValue))
@@ -324,44 +324,44 @@ byte[] paramName = new byte[MaxFieldNameLength];
 										else
 											parseError = true;
 										if (Debugging.Debugging.Debug)
-										Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%partialAreaType"), paramName, new FortranVariableDescriptor (0,0,28), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+										Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%partialAreaType"), entryValue, new FortranVariableDescriptor (0,0,28), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 									}
 									else 
 									{
-										if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("palowb"), 0, 6) == 0) 
+										if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("palowb"), 0, 6) == 0) 
 										{
-											Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+											Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 											if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double partialAreaLowerBoundaryValue))
 												ParamsMRMC.ParamsMRMC.ParamRecMRMC.partialAreaLowerBoundary = partialAreaLowerBoundaryValue;
 											else
 												parseError = true;
 											if (Debugging.Debugging.Debug)
-											Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%partialAreaLowerBoundary"), paramName, new FortranVariableDescriptor (0,0,37), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+											Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%partialAreaLowerBoundary"), entryValue, new FortranVariableDescriptor (0,0,37), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 										}
 										else 
 										{
-											if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("pahighb"), 0, 7) == 0) 
+											if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("pahighb"), 0, 7) == 0) 
 											{
-												Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+												Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
 												if (double.TryParse(EntryStrings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double partialAreaUpperBoundaryValue))
 													ParamsMRMC.ParamsMRMC.ParamRecMRMC.partialAreaUpperBoundary = partialAreaUpperBoundaryValue;
 												else
 													parseError = true;
 												if (Debugging.Debugging.Debug)
-												Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%partialAreaUpperBoundary"), paramName, new FortranVariableDescriptor (0,0,37), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+												Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%partialAreaUpperBoundary"), entryValue, new FortranVariableDescriptor (0,0,37), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 											}
 											else 
 											{
-												if (Character.Compare(localName, 0, MaxFieldNameLength, Character.GetBytes("pseudo"), 0, 6) == 0) 
+												if (Character.Compare(entryName, 0, MaxFieldNameLength, Character.GetBytes("pseudo"), 0, 6) == 0) 
 												{
-													Character.CopyOverlapping(paramName, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
-													if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("raw       "), 0, MaxFieldNameLength) == 0) 
+													Character.CopyOverlapping(entryValue, 0, MaxFieldNameLength, Character.GetBytes(EntryStrings[1]), 0, EntryStrings[1].Length);
+													if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("raw       "), 0, MaxFieldNameLength) == 0) 
 													{
 														ParamsMRMC.ParamsMRMC.ParamRecMRMC.pseudoMethod = 0;
 													}
 													else 
 													{
-														if (Character.Compare(paramName, 0, MaxFieldNameLength, Character.GetBytes("norm      "), 0, MaxFieldNameLength) == 0) 
+														if (Character.Compare(entryValue, 0, MaxFieldNameLength, Character.GetBytes("norm      "), 0, MaxFieldNameLength) == 0) 
 														{
 															ParamsMRMC.ParamsMRMC.ParamRecMRMC.pseudoMethod = 1;
 														}
@@ -371,7 +371,7 @@ byte[] paramName = new byte[MaxFieldNameLength];
 														}
 													}
 													if (Debugging.Debugging.Debug)
-													Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%pseudoMethod"), paramName, new FortranVariableDescriptor (0,0,25), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
+													Debugging.Debugging.DisplayStateText(Character.GetBytes("ParamRecMRMC%pseudoMethod"), entryValue, new FortranVariableDescriptor (0,0,25), new FortranVariableDescriptor (0,0,MaxFieldNameLength));
 												}
 											}
 										}
@@ -405,18 +405,18 @@ int FullFileLength;
 	// status stays -1.
 	if (Character.Compare(ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName, 0, 64, Constants.Constants.DEFAULT_CHAR_80, 0, 80) != 0)
 	{
-		string tempDir0;
-tempDir0	=	 System.IO.Directory.GetCurrentDirectory();
-FullFileLength	=	tempDir0.Length;
-Character.CopyOverlapping(fullFlagFileName, 0, 255, Character.GetBytes(tempDir0), 0, FullFileLength);
-string tempFile1;
-tempFile1	=	 Character.GetString(ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName, 0, 64).TrimEnd();
-		Character.CopyOverlapping(origFlagFileName, 0, 255, Character.GetBytes(tempFile1), 0, tempFile1.Length);
+		string currentDirectory;
+currentDirectory	=	 System.IO.Directory.GetCurrentDirectory();
+FullFileLength	=	currentDirectory.Length;
+Character.CopyOverlapping(fullFlagFileName, 0, 255, Character.GetBytes(currentDirectory), 0, FullFileLength);
+string fileName;
+fileName	=	 Character.GetString(ParamsMRMC.ParamsMRMC.ParamRecMRMC.fileName, 0, 64).TrimEnd();
+		Character.CopyOverlapping(origFlagFileName, 0, 255, Character.GetBytes(fileName), 0, fileName.Length);
 		// The path is built from the current working directory, not from the folder of the
 		// executable.
-		FullFileLength =	(tempDir0+"\\"+tempFile1).Length;
-		Character.CopyOverlapping(checkFlagFileName, 0, 255, Character.GetBytes(tempDir0+"\\"+tempFile1), 0, FullFileLength);
-		if (System.IO.File.Exists(tempDir0+"\\"+tempFile1))
+		FullFileLength =	(currentDirectory+"\\"+fileName).Length;
+		Character.CopyOverlapping(checkFlagFileName, 0, 255, Character.GetBytes(currentDirectory+"\\"+fileName), 0, FullFileLength);
+		if (System.IO.File.Exists(currentDirectory+"\\"+fileName))
 		{
 			fileStatus	=	1;
 		}
