@@ -45,8 +45,7 @@ namespace CL_Parser_NET
         [Procedure(false,false,false,true)]
         static CL_Parser_NET()
         {
-            byte[] temp0 = new byte[256];
-CommandLineString = temp0;
+            CommandLineString = new byte[256];
             _set_DATA();
 
             return;
