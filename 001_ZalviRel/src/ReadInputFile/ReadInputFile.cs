@@ -11,13 +11,13 @@ public sealed class ReadInputFile
     /// and reports the result through inputFileErrorFlag.
     /// </summary>
     [Procedure(false, false, false, false)]
-    public static void ReadFile([OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 256), Argument(ArgumentAttribute.Intent.InOut)] byte[] tempFileName, [OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.InOut)] byte[] extLabel, [Argument(ArgumentAttribute.Intent.InOut)] ref int inputFileErrorFlag, [OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor tempFileNameDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor extLabelDescriptor)
+    public static void ReadFile([OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 256), Argument(ArgumentAttribute.Intent.InOut)] byte[] fileName, [OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.InOut)] byte[] extLabel, [Argument(ArgumentAttribute.Intent.InOut)] ref int inputFileErrorFlag, [OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor fileNameDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor extLabelDescriptor)
     {
         bool lengthCodewordNotFound = default;
-        int tempFileNameOffset = tempFileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int fileNameOffset = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
         int extLabelOffset = extLabelDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
 
-        byte[] tempLabel = new byte[128];
+        byte[] errorList = new byte[128];
         if (Debugging.Debugging.DebugInput)
         {
             Debugging.Debugging.DisplayStateMsg(Pelvitia.Fortran.Character.GetBytes(@"***** Entering ReadInputFile *****"), new FortranVariableDescriptor(0, 0, 34));
@@ -25,9 +25,9 @@ public sealed class ReadInputFile
         }
         // Copies the stored 256-byte file name into the caller's buffer at its descriptor offset,
         // overwriting whatever the caller passed in.
-        Pelvitia.Fortran.Character.CopyOverlapping(FileNameData.FileNameData.fileName, 0, 256, tempFileName, tempFileNameOffset, 256);
-        // tempLabel is a 128-byte scratch buffer for the parser; its contents are not read here.
-        MRMC_ALMEVIK_Input.MRMC_ALMEVIK_Input.GetData(extLabel, ref lengthCodewordNotFound, tempLabel, new FortranVariableDescriptor(0, extLabelOffset, 4), new FortranVariableDescriptor(0, 0, 128));
+        Pelvitia.Fortran.Character.CopyOverlapping(FileNameData.FileNameData.fileName, 0, 256, fileName, fileNameOffset, 256);
+        // errorList is a 128-byte scratch buffer for the parser; its contents are not read here.
+        MRMC_ALMEVIK_Input.MRMC_ALMEVIK_Input.GetData(extLabel, ref lengthCodewordNotFound, errorList, new FortranVariableDescriptor(0, extLabelOffset, 4), new FortranVariableDescriptor(0, 0, 128));
         if (Debugging.Debugging.DebugInput)
         {
             Debugging.Debugging.DisplayStateInt(Pelvitia.Fortran.Character.GetBytes($"DataFileRec%ReverseConfidencePolarity"), ref TypeDefsMRMC.TypeDefsMRMC.DataFileRec.ReverseConfidencePolarity, new FortranVariableDescriptor(0, 0, 37));
@@ -49,7 +49,7 @@ public sealed class ReadInputFile
             Debugging.Debugging.DisplayStateMsg(Pelvitia.Fortran.Character.GetBytes(@" "), new FortranVariableDescriptor(0, 0, 1));
             Debugging.Debugging.DisplayStateMsg(Pelvitia.Fortran.Character.GetBytes(@"***** Exiting ReadInputFile *****"), new FortranVariableDescriptor(0, 0, 33));
         }
-        tempLabel = null;
+        errorList = null;
     }
 
     /// <summary>
@@ -57,10 +57,10 @@ public sealed class ReadInputFile
     /// first byte.
     /// </summary>
     [Procedure(false, false, false, false)]
-    public static void ReadFile([Argument(ArgumentAttribute.Intent.InOut), OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 256)] byte[] tempFileName, [Argument(ArgumentAttribute.Intent.InOut), OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4)] byte[] extLabel, [Argument(ArgumentAttribute.Intent.InOut)] ref int inputFileErrorFlag)
+    public static void ReadFile([Argument(ArgumentAttribute.Intent.InOut), OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 256)] byte[] fileName, [Argument(ArgumentAttribute.Intent.InOut), OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4)] byte[] extLabel, [Argument(ArgumentAttribute.Intent.InOut)] ref int inputFileErrorFlag)
     {
-        FortranVariableDescriptor tempFileNameDescriptor = new FortranVariableDescriptor(0, 0, 0);
+        FortranVariableDescriptor fileNameDescriptor = new FortranVariableDescriptor(0, 0, 0);
         FortranVariableDescriptor extLabelDescriptor = new FortranVariableDescriptor(0, 0, 0);
-        ReadFile(tempFileName, extLabel, ref inputFileErrorFlag, tempFileNameDescriptor, extLabelDescriptor);
+        ReadFile(fileName, extLabel, ref inputFileErrorFlag, fileNameDescriptor, extLabelDescriptor);
     }
 }
