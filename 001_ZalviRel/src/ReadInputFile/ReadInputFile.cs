@@ -23,8 +23,8 @@ public sealed class ReadInputFile
             Debugging.Debugging.DisplayStateMsg(Pelvitia.Fortran.Character.GetBytes(@"***** Entering ReadInputFile *****"), new FortranVariableDescriptor(0, 0, 34));
             Debugging.Debugging.DisplayStateMsg(Pelvitia.Fortran.Character.GetBytes(@" "), new FortranVariableDescriptor(0, 0, 1));
         }
-        // Copies the stored 256-byte file name into the caller's buffer at its descriptor offset,
-        // overwriting whatever the caller passed in.
+        // Copies the caller's file name, from its descriptor offset, into the stored 256-byte
+        // FileNameData.fileName, overwriting what was stored there.
         Pelvitia.Fortran.Character.CopyOverlapping(FileNameData.FileNameData.fileName, 0, 256, fileName, fileNameOffset, 256);
         // errorList is a 128-byte scratch buffer for the parser; its contents are not read here.
         MRMC_ALMEVIK_Input.MRMC_ALMEVIK_Input.GetData(extLabel, ref lengthCodewordNotFound, errorList, new FortranVariableDescriptor(0, extLabelOffset, 4), new FortranVariableDescriptor(0, 0, 128));
