@@ -7,8 +7,7 @@ namespace io{
         public
         static readonly byte[] line_format=new byte[6];
         static io(){
-            var source=Pelvitia.Fortran.Character.GetBytes("(80a) ");
-            Pelvitia.Fortran.Character.CopyOverlapping(line_format, 0, 6, source, 0, 6);
+            Pelvitia.Fortran.Character.CopyOverlapping(line_format, 0, 6, Pelvitia.Fortran.Character.GetBytes("(80a) "), 0, 6);
         }
         public
         const int log_file=16;
