@@ -21,15 +21,13 @@ namespace data_types
         [Procedure(true, true, false, true)]
         public static bool eqsingle([Argument(ArgumentAttribute.Intent.In)] ref float a, [Argument(ArgumentAttribute.Intent.In)] ref float b)
         {
-            bool eqsingle = !nesingle(ref a, ref b);
-            return eqsingle;
+            return !nesingle(ref a, ref b);
         }
 
         [Procedure(true, true, false, true)]
         public static bool eqdouble([Argument(ArgumentAttribute.Intent.In)] ref double a, [Argument(ArgumentAttribute.Intent.In)] ref double b)
         {
-            bool eqdouble = !nedouble(ref a, ref b);
-            return eqdouble;
+            return !nedouble(ref a, ref b);
         }
         // The tolerance is two units of spacing at the larger-magnitude operand. Values close to
         // 1.0f may therefore differ by about 2.4e-7 and still count as equal.
@@ -41,8 +39,7 @@ namespace data_types
 
             //number is considered not equal if difference between scaled ints is > 2
 
-            bool nesingle = Numeric.Abs(a - b) > scl + scl;
-            return nesingle;
+            return Numeric.Abs(a - b) > scl + scl;
 
         }
 
@@ -56,8 +53,7 @@ namespace data_types
 
             //number is considered not equal if difference between scaled ints is > 2
 
-            bool nedouble = Numeric.Abs(a - b) > scl + scl;
-            return nedouble;
+            return Numeric.Abs(a - b) > scl + scl;
 
 
 
@@ -71,15 +67,13 @@ namespace data_types
 
 
             //number is not an inf or a NaN
-            bool check_number;
             double zero = 0.0;
             // NaN fails this comparison, and so does infinity, so both drop through to false.
             if (Numeric.Abs(a) < double.MaxValue)
                 if (eqdouble(ref a, ref zero) || Numeric.Abs(a) > 2.2250738585072014e-308)
                     return true;
 
-            check_number = false;
-            return check_number;
+            return false;
 
 
         }
