@@ -547,23 +547,23 @@ namespace read_list_input
             int value_length;
             int trimmed_length=0;
             double value=0.0;
-            byte[]temp_line=new byte[80];
+            byte[]case_text=new byte[80];
             byte[]word=new byte[80];
             byte[]word_temp=new byte[80];
             byte[]trimmed_word;
             message_writer message;
             dim1casevalues=num_modalities;
             ierror=0;
-            FChar.CopyOverlapping(temp_line,0,80,FChar.GetBytes(" "),0,1);
+            FChar.CopyOverlapping(case_text,0,80,FChar.GetBytes(" "),0,1);
             case_line=0;
             while(true)
             {
                 case_line+=1;
-                read_record(temp_line,0,429,ref read_status);
-                adjust_left(temp_line);
+                read_record(case_text,0,429,ref read_status);
+                adjust_left(case_text);
                 // A blank line is an error, not a separator. Cases of one block must sit on
                 // consecutive non-blank lines up to the '*' line.
-                if(read_status==-1||IChar.Len_Trim(temp_line,0,80)==0)
+                if(read_status==-1||IChar.Len_Trim(case_text,0,80)==0)
                 {
                     ierror=1;
                     message=new message_writer(err_msg,nerr_msg,435);
@@ -585,7 +585,7 @@ namespace read_list_input
                 }
                 // A '*' anywhere on a case line ends the block. The counter is stepped back so the
                 // terminator line is not counted as a case.
-                if(my_scan(temp_line,FChar.GetBytes("*"),new FortranVariableDescriptor(0,0,1),new FortranVariableDescriptor(0,0,1))!=0)
+                if(my_scan(case_text,FChar.GetBytes("*"),new FortranVariableDescriptor(0,0,1),new FortranVariableDescriptor(0,0,1))!=0)
                 {
                     case_line-=1;
                     break;
@@ -595,7 +595,7 @@ namespace read_list_input
                 int modality_count=num_modalities;
                 for(int modality=1;modality<=modality_count;modality++)
                 {
-                    get_word(temp_line,word_temp,ref ierror,new FortranVariableDescriptor(0,0,80),new FortranVariableDescriptor(0,0,80));
+                    get_word(case_text,word_temp,ref ierror,new FortranVariableDescriptor(0,0,80),new FortranVariableDescriptor(0,0,80));
                     if(ierror==1)
                     {
                         message=new message_writer(err_msg,nerr_msg,453);
@@ -941,7 +941,7 @@ namespace read_list_input
             int last_char;
             int shift;
             byte[]blank_and_tab=new byte[2];
-            byte[]temp_line;
+            byte[]rest_of_line;
             FChar.CopyOverlapping(blank_and_tab,0,1,FChar.GetBytes(" "),0,1);
             FChar.CopyOverlapping(blank_and_tab,1,1,FChar.GetBytes("\t"),0,1);
             if(IChar.Len_Trim(input_line,ninput_line,80)==0)
@@ -961,12 +961,12 @@ namespace read_list_input
                     last_char=80;
                 }
                 FChar.CopyOverlapping(word,nword,80,input_line,first_char-1+ninput_line,Math.Max(1+last_char-first_char,0));
-                temp_line=new byte[80];
+                rest_of_line=new byte[80];
                 // Moves the rest of the line after the word to the front. With last_char=2,
                 // columns 3..80 become 1..78. The line gets shorter on each call, so repeated
                 // calls walk through the words in order.
-                FChar.CopyOverlapping(temp_line,0,80,input_line,last_char+ninput_line,Math.Max(80-last_char,0));
-                FChar.CopyOverlapping(input_line,ninput_line,80,temp_line,0,80);
+                FChar.CopyOverlapping(rest_of_line,0,80,input_line,last_char+ninput_line,Math.Max(80-last_char,0));
+                FChar.CopyOverlapping(input_line,ninput_line,80,rest_of_line,0,80);
                 shift=80-last_char;
                 // Blanks the freed tail. With last_char=2, shift=78 and columns 79..80 become
                 // blank, so text left over from the old line is never read as a word again.
