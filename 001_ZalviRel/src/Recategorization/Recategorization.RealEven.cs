@@ -13,21 +13,21 @@ namespace Recategorization {
 		{
 			double categorySize = Recategorization.categorySize;
 
-			for (int iit = 1, eit___1 = MRMC_Input.MRMC_Input.NumberOfReaders; iit <= eit___1; iit++)
+			for (int reader = 1, readerCount = MRMC_Input.MRMC_Input.NumberOfReaders; reader <= readerCount; reader++)
 			{
-				for (int isit = 1, eit___0 = MRMC_Input.MRMC_Input.NumberOfCases; isit <= eit___0; isit++)
+				for (int caseIndex = 1, caseCount = MRMC_Input.MRMC_Input.NumberOfCases; caseIndex <= caseCount; caseIndex++)
 				{
-					for (int jrt = 1, eit__ = MRMC_Input.MRMC_Input.NumberOfTreatments; jrt <= eit__; jrt++)
+					for (int treatment = 1, treatmentCount = MRMC_Input.MRMC_Input.NumberOfTreatments; treatment <= treatmentCount; treatment++)
 					{
 						// Indices go in the order treatment, reader, case.
-						double x = MRMC_Input.MRMC_Input.InputData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_InputData,jrt,iit,isit)];
+						double x = MRMC_Input.MRMC_Input.InputData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_InputData,treatment,reader,caseIndex)];
 
 						x = (int)(1.0+x/categorySize);
 						// The remainder is taken on the raw rating because x has already been
 						// scaled. A rating on a boundary drops to the lower category. With size
 						// 0.5, a rating of 1.5 gives 1+3=4 and is lowered to 3, while 1.2 gives
 						// 3.4 and is truncated to 3.
-						if (Numeric.Mod(MRMC_Input.MRMC_Input.InputData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_InputData,jrt,iit,isit)],categorySize) == 0.0)
+						if (Numeric.Mod(MRMC_Input.MRMC_Input.InputData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_InputData,treatment,reader,caseIndex)],categorySize) == 0.0)
 						{
 							x = x-1.0;
 						}
@@ -37,12 +37,12 @@ namespace Recategorization {
 						{
 							x = 1.0;
 						}
-						MRMC_Input.MRMC_Input.RecategorizedData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_RecategorizedData,jrt,iit,isit)] = x;
-					} // for (int jrt = 1, ...
+						MRMC_Input.MRMC_Input.RecategorizedData[ElementIndex(MRMC_Input.MRMC_Input._FVD_for_RecategorizedData,treatment,reader,caseIndex)] = x;
+					} // for (int treatment = 1, ...
 
-				} // for (int isit = 1, ...
+				} // for (int caseIndex = 1, ...
 
-			} // for (int iit = 1, ...
+			} // for (int reader = 1, ...
 
 		} // procedure RecatRealEvenMRMC
 

@@ -45,21 +45,21 @@ namespace Recategorization
             //as opposed to having the program figure it out on its own
             
             {
-                double[] _0=MRMC_Input.MRMC_Input.RecategorizedData;
-                FortranVariableDescriptor _1=MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
-                int l_adest = _1.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1);
-                int l_ext1 = _1.GetInfo(FortranVariableDescriptor.Request.UpperBound, 1) - _1.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + 1;
-                int l_ext2 = _1.GetInfo(FortranVariableDescriptor.Request.UpperBound, 2) - _1.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + 1;
-                int l_ext3 = _1.GetInfo(FortranVariableDescriptor.Request.UpperBound, 3) - _1.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3) + 1;
-                int l_dim1 = _1.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
-                int l_dim2 = _1.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
-                int l_dim3 = _1.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
-                double[] _2=MRMC_Input.MRMC_Input.InputData;
-                FortranVariableDescriptor _3=MRMC_Input.MRMC_Input._FVD_for_InputData;
-                int l_ib=_3.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1);
-                int l_dim1_1=_3.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
-                int l_dim2_1=_3.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
-                int l_dim3_1=_3.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
+                double[] recategorizedData=MRMC_Input.MRMC_Input.RecategorizedData;
+                FortranVariableDescriptor recategorizedDescriptor=MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
+                int l_adest = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1);
+                int l_ext1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.UpperBound, 1) - recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + 1;
+                int l_ext2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.UpperBound, 2) - recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + 1;
+                int l_ext3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.UpperBound, 3) - recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3) + 1;
+                int l_dim1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
+                int l_dim2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
+                int l_dim3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
+                double[] inputData=MRMC_Input.MRMC_Input.InputData;
+                FortranVariableDescriptor inputDescriptor=MRMC_Input.MRMC_Input._FVD_for_InputData;
+                int l_ib=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1);
+                int l_dim1_1=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
+                int l_dim2_1=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
+                int l_dim3_1=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
                 int l_step1 = 1 * l_ext1;
                 int l_step2 = l_ext2 * l_step1;
                 int l_isize = l_ext3 * l_step2;
@@ -70,7 +70,7 @@ namespace Recategorization
                     {
                         for(k = 0;k < l_ext1;k++)
                         {
-                            l_rp[i * l_step2 + j * l_step1 + k] = _2[l_ib + i * l_dim3_1 + j * l_dim2_1 + k * l_dim1_1];
+                            l_rp[i * l_step2 + j * l_step1 + k] = inputData[l_ib + i * l_dim3_1 + j * l_dim2_1 + k * l_dim1_1];
                         }
                     }
                 }
@@ -80,7 +80,7 @@ namespace Recategorization
                     {
                         for(k = 0;k < l_ext1;k++)
                         {
-                            _0[l_adest + i * l_dim3 + j * l_dim2 + k * l_dim1]=l_rp[i * l_step2 + j * l_step1 + k];
+                            recategorizedData[l_adest + i * l_dim3 + j * l_dim2 + k * l_dim1]=l_rp[i * l_step2 + j * l_step1 + k];
                         }
                     }
                 }
@@ -159,69 +159,69 @@ namespace Recategorization
             if(Debugging.Debugging.Debug)
             {
                 {
-                    FortranVariableDescriptor _4=new FortranVariableDescriptor(0, 0, 27);
-                    byte[] _5=Character.GetBytes("---------------------------");
-                    Debugging.Debugging.DisplayStateMsg(_5, _4);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 27);
+                    byte[] label=Character.GetBytes("---------------------------");
+                    Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _6=new FortranVariableDescriptor(0, 0, 27);
-                    byte[] _7=Character.GetBytes("InitializeRecategorization:");
-                    Debugging.Debugging.DisplayStateMsg(_7, _6);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 27);
+                    byte[] label=Character.GetBytes("InitializeRecategorization:");
+                    Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _8=new FortranVariableDescriptor(0, 0, 9);
-                    byte[] _9=Character.GetBytes("recatType");
-                    Debugging.Debugging.DisplayStateInt(_9, ref recatType, _8);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 9);
+                    byte[] label=Character.GetBytes("recatType");
+                    Debugging.Debugging.DisplayStateInt(label, ref recatType, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _10=new FortranVariableDescriptor(0, 0, 14);
-                    byte[] _11=Character.GetBytes("recatHighValue");
-                    Debugging.Debugging.DisplayStateInt(_11, ref recatHighValue, _10);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 14);
+                    byte[] label=Character.GetBytes("recatHighValue");
+                    Debugging.Debugging.DisplayStateInt(label, ref recatHighValue, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _12=new FortranVariableDescriptor(0, 0, 13);
-                    byte[] _13=Character.GetBytes("recatLowValue");
-                    Debugging.Debugging.DisplayStateInt(_13, ref recatLowValue, _12);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 13);
+                    byte[] label=Character.GetBytes("recatLowValue");
+                    Debugging.Debugging.DisplayStateInt(label, ref recatLowValue, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _14=new FortranVariableDescriptor(0, 0, 15);
-                    byte[] _15=Character.GetBytes("minAllowedValue");
-                    Debugging.Debugging.DisplayStateInt(_15, ref minAllowedValue, _14);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 15);
+                    byte[] label=Character.GetBytes("minAllowedValue");
+                    Debugging.Debugging.DisplayStateInt(label, ref minAllowedValue, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _16=new FortranVariableDescriptor(0, 0, 15);
-                    byte[] _17=Character.GetBytes("maxAllowedValue");
-                    Debugging.Debugging.DisplayStateInt(_17, ref maxAllowedValue, _16);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 15);
+                    byte[] label=Character.GetBytes("maxAllowedValue");
+                    Debugging.Debugging.DisplayStateInt(label, ref maxAllowedValue, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _18=new FortranVariableDescriptor(0, 0, 20);
-                    byte[] _19=Character.GetBytes("maxAllowedCategories");
-                    Debugging.Debugging.DisplayStateInt(_19, ref maxAllowedCategories, _18);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 20);
+                    byte[] label=Character.GetBytes("maxAllowedCategories");
+                    Debugging.Debugging.DisplayStateInt(label, ref maxAllowedCategories, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _20=new FortranVariableDescriptor(0, 0, 11);
-                    byte[] _21=Character.GetBytes("recatNumCat");
-                    Debugging.Debugging.DisplayStateInt(_21, ref recatNumCat, _20);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 11);
+                    byte[] label=Character.GetBytes("recatNumCat");
+                    Debugging.Debugging.DisplayStateInt(label, ref recatNumCat, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _22=new FortranVariableDescriptor(0, 0, 11);
-                    byte[] _23=Character.GetBytes("recatNeeded");
-                    Debugging.Debugging.DisplayStateLog(_23, ref recatNeeded, _22);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 11);
+                    byte[] label=Character.GetBytes("recatNeeded");
+                    Debugging.Debugging.DisplayStateLog(label, ref recatNeeded, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _24=new FortranVariableDescriptor(0, 0, 27);
-                    byte[] _25=Character.GetBytes("---------------------------");
-                    Debugging.Debugging.DisplayStateMsg(_25, _24);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 27);
+                    byte[] label=Character.GetBytes("---------------------------");
+                    Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                 }
             }
         } // end of subroutine InitializeRecategorization
@@ -285,57 +285,57 @@ namespace Recategorization
             if(Debugging.Debugging.Debug)
             {
                 {
-                    FortranVariableDescriptor _0=new FortranVariableDescriptor(0, 0, 19);
-                    byte[] _1=Character.GetBytes("CheckIfRecatNeeded:");
-                    Debugging.Debugging.DisplayStateMsg(_1, _0);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 19);
+                    byte[] label=Character.GetBytes("CheckIfRecatNeeded:");
+                    Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _2=new FortranVariableDescriptor(0, 0, 9);
-                    byte[] _3=Character.GetBytes("recatType");
-                    Debugging.Debugging.DisplayStateInt(_3, ref recatType, _2);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 9);
+                    byte[] label=Character.GetBytes("recatType");
+                    Debugging.Debugging.DisplayStateInt(label, ref recatType, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _4=new FortranVariableDescriptor(0, 0, 14);
-                    byte[] _5=Character.GetBytes("recatHighValue");
-                    Debugging.Debugging.DisplayStateInt(_5, ref recatHighValue, _4);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 14);
+                    byte[] label=Character.GetBytes("recatHighValue");
+                    Debugging.Debugging.DisplayStateInt(label, ref recatHighValue, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _6=new FortranVariableDescriptor(0, 0, 13);
-                    byte[] _7=Character.GetBytes("recatLowValue");
-                    Debugging.Debugging.DisplayStateInt(_7, ref recatLowValue, _6);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 13);
+                    byte[] label=Character.GetBytes("recatLowValue");
+                    Debugging.Debugging.DisplayStateInt(label, ref recatLowValue, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _8=new FortranVariableDescriptor(0, 0, 15);
-                    byte[] _9=Character.GetBytes("minAllowedValue");
-                    Debugging.Debugging.DisplayStateInt(_9, ref minAllowedValue, _8);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 15);
+                    byte[] label=Character.GetBytes("minAllowedValue");
+                    Debugging.Debugging.DisplayStateInt(label, ref minAllowedValue, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _10=new FortranVariableDescriptor(0, 0, 15);
-                    byte[] _11=Character.GetBytes("maxAllowedValue");
-                    Debugging.Debugging.DisplayStateInt(_11, ref maxAllowedValue, _10);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 15);
+                    byte[] label=Character.GetBytes("maxAllowedValue");
+                    Debugging.Debugging.DisplayStateInt(label, ref maxAllowedValue, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _12=new FortranVariableDescriptor(0, 0, 20);
-                    byte[] _13=Character.GetBytes("maxAllowedCategories");
-                    Debugging.Debugging.DisplayStateInt(_13, ref maxAllowedCategories, _12);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 20);
+                    byte[] label=Character.GetBytes("maxAllowedCategories");
+                    Debugging.Debugging.DisplayStateInt(label, ref maxAllowedCategories, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _14=new FortranVariableDescriptor(0, 0, 11);
-                    byte[] _15=Character.GetBytes("recatNumCat");
-                    Debugging.Debugging.DisplayStateInt(_15, ref recatNumCat, _14);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 11);
+                    byte[] label=Character.GetBytes("recatNumCat");
+                    Debugging.Debugging.DisplayStateInt(label, ref recatNumCat, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _16=new FortranVariableDescriptor(0, 0, 11);
-                    byte[] _17=Character.GetBytes("recatNeeded");
-                    Debugging.Debugging.DisplayStateLog(_17, ref recatNeeded, _16);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 11);
+                    byte[] label=Character.GetBytes("recatNeeded");
+                    Debugging.Debugging.DisplayStateLog(label, ref recatNeeded, labelDescriptor);
                 }
             }
         } // end of subroutine CheckIfRecatNeeded
@@ -345,15 +345,15 @@ namespace Recategorization
             if(Debugging.Debugging.Debug)
             {
                 {
-                    FortranVariableDescriptor _0=new FortranVariableDescriptor(0, 0, 17);
-                    byte[] _1=Character.GetBytes("RecategorizeData:");
-                    Debugging.Debugging.DisplayStateMsg(_1, _0);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 17);
+                    byte[] label=Character.GetBytes("RecategorizeData:");
+                    Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _2=new FortranVariableDescriptor(0, 0, 9);
-                    byte[] _3=Character.GetBytes("recatType");
-                    Debugging.Debugging.DisplayStateInt(_3, ref recatType, _2);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 9);
+                    byte[] label=Character.GetBytes("recatType");
+                    Debugging.Debugging.DisplayStateInt(label, ref recatType, labelDescriptor);
                 }
             }
             
@@ -399,27 +399,27 @@ namespace Recategorization
                 if(Debugging.Debugging.Debug)
                 {
                     {
-                        FortranVariableDescriptor _4=new FortranVariableDescriptor(0, 0, 17);
-                        byte[] _5=Character.GetBytes("RecategorizeData:");
-                        Debugging.Debugging.DisplayStateMsg(_5, _4);
+                        FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 17);
+                        byte[] label=Character.GetBytes("RecategorizeData:");
+                        Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                     }
                     
                     {
-                        FortranVariableDescriptor _6=new FortranVariableDescriptor(0, 0, 12);
-                        byte[] _7=Character.GetBytes("categorySize");
-                        Debugging.Debugging.DisplayStateInt(_7, ref categorySize, _6);
+                        FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 12);
+                        byte[] label=Character.GetBytes("categorySize");
+                        Debugging.Debugging.DisplayStateInt(label, ref categorySize, labelDescriptor);
                     }
                     
                     {
-                        FortranVariableDescriptor _8=new FortranVariableDescriptor(0, 0, 14);
-                        byte[] _9=Character.GetBytes("recatHighValue");
-                        Debugging.Debugging.DisplayStateInt(_9, ref recatHighValue, _8);
+                        FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 14);
+                        byte[] label=Character.GetBytes("recatHighValue");
+                        Debugging.Debugging.DisplayStateInt(label, ref recatHighValue, labelDescriptor);
                     }
                     
                     {
-                        FortranVariableDescriptor _10=new FortranVariableDescriptor(0, 0, 11);
-                        byte[] _11=Character.GetBytes("recatNumCat");
-                        Debugging.Debugging.DisplayStateInt(_11, ref recatNumCat, _10);
+                        FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 11);
+                        byte[] label=Character.GetBytes("recatNumCat");
+                        Debugging.Debugging.DisplayStateInt(label, ref recatNumCat, labelDescriptor);
                     }
                 }
                 
@@ -430,17 +430,17 @@ namespace Recategorization
         
         internal static void RecatEvenMRMC()
         {
-            int i, j, k;
-            long l_ios = 0L;
-            long l_stat = 0L;
+            int reader, caseIndex, treatment;
+            long l_statement = 0L;
+            long l_record = 0L;
             long l_pos = 0L;
-            byte[] l_err = null;
-            int l_v2 = 0;
-            int l_v3;
-            int l_v4;
-            int l_v5;
-            int l_v6;
-            int l_v7;
+            byte[] l_advance = null;
+            int l_status = 0;
+            int l_recatOut;
+            int l_initOut;
+            int l_treatmentOut;
+            int l_caseOut;
+            int l_readerOut;
             int l_numReaders;
             int l_numCases;
             int l_numTreatments;
@@ -448,42 +448,42 @@ namespace Recategorization
             if(Debugging.Debugging.Debug)
             {
                 {
-                    FortranVariableDescriptor _0=new FortranVariableDescriptor(0, 0, 22);
-                    byte[] _1=Character.GetBytes("======================");
-                    Debugging.Debugging.DisplayStateMsg(_1, _0);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 22);
+                    byte[] label=Character.GetBytes("======================");
+                    Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _2=new FortranVariableDescriptor(0, 0, 22);
-                    byte[] _3=Character.GetBytes("Entering RecatEvenMRMC");
-                    Debugging.Debugging.DisplayStateMsg(_3, _2);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 22);
+                    byte[] label=Character.GetBytes("Entering RecatEvenMRMC");
+                    Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _4=new FortranVariableDescriptor(0, 0, 26);
-                    byte[] _5=Character.GetBytes(" RDR CAS TRT Init -> Recat");
-                    Debugging.Debugging.DisplayStateMsg(_5, _4);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 26);
+                    byte[] label=Character.GetBytes(" RDR CAS TRT Init -> Recat");
+                    Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                 }
             }
             
             l_numReaders = MRMC_Input.MRMC_Input.NumberOfReaders;
-            for(i = 1;l_numReaders-- > 0;i++)
+            for(reader = 1;l_numReaders-- > 0;reader++)
             {
                 l_numCases = MRMC_Input.MRMC_Input.NumberOfCases;
-                for(j = 1;l_numCases-- > 0;j++)
+                for(caseIndex = 1;l_numCases-- > 0;caseIndex++)
                 {
                     l_numTreatments = MRMC_Input.MRMC_Input.NumberOfTreatments;
-                    for(k = 1;l_numTreatments-- > 0;k++)
+                    for(treatment = 1;l_numTreatments-- > 0;treatment++)
                     {
-                        double[] _6=MRMC_Input.MRMC_Input.InputData;
-                        FortranVariableDescriptor _7=MRMC_Input.MRMC_Input._FVD_for_InputData;
-                        int l_dim1 = _7.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
-                        int l_dim2 = _7.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
-                        int l_dim3 = _7.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
-                        int l_in = _7.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1) + (k * l_dim1 + i * l_dim2 + j * l_dim3) - (l_dim1 * _7.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + l_dim2 * _7.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + l_dim3 * _7.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3));
-                        int l_init = (int)_6[l_in];
-                        int l_recat = (int)(1d + _6[l_in] / categorySize);
-                        if(Pelvitia.Fortran.Intrinsic.Numeric.Mod(_6[l_in], (double)categorySize) == 0d)
+                        double[] inputData=MRMC_Input.MRMC_Input.InputData;
+                        FortranVariableDescriptor inputDescriptor=MRMC_Input.MRMC_Input._FVD_for_InputData;
+                        int l_dim1 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
+                        int l_dim2 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
+                        int l_dim3 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
+                        int l_in = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1) + (treatment * l_dim1 + reader * l_dim2 + caseIndex * l_dim3) - (l_dim1 * inputDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + l_dim2 * inputDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + l_dim3 * inputDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3));
+                        int l_init = (int)inputData[l_in];
+                        int l_recat = (int)(1d + inputData[l_in] / categorySize);
+                        if(Pelvitia.Fortran.Intrinsic.Numeric.Mod(inputData[l_in], (double)categorySize) == 0d)
                         {
                             l_recat--;
                         }
@@ -494,29 +494,29 @@ namespace Recategorization
                         
                         if(Debugging.Debugging.Debug)
                         {
-                            object l_fmt = (object)1954;
-                            byte[] l_fmtText = Character.GetBytes("");
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x1, (byte)0x0, l_fmt, (byte)0x0, l_fmtText, (int)0, (int)354, (int)0, ref l_v2, l_pos, ref l_ios, l_err, ref l_stat, (long)0L, (long)0L, (int)0, (long)0L, 19);
-                            l_v7 = i;
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_v7, (long)0L, (long)0L, (int)4, ref l_v2, ref l_ios, ref l_stat);
-                            l_v6 = j;
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_v6, (long)0L, (long)0L, (int)4, ref l_v2, ref l_ios, ref l_stat);
-                            l_v5 = k;
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_v5, (long)0L, (long)0L, (int)4, ref l_v2, ref l_ios, ref l_stat);
-                            l_v4 = l_init;
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_v4, (long)0L, (long)0L, (int)4, ref l_v2, ref l_ios, ref l_stat);
-                            l_v3 = l_recat;
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x60, (byte)0x3, false, ref l_v3, (long)0L, (long)0L, (int)4, ref l_v2, ref l_ios, ref l_stat);
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x0, ref l_v2, ref l_ios, ref l_stat);
+                            object l_unit = (object)1954;
+                            byte[] l_format = Character.GetBytes("");
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x1, (byte)0x0, l_unit, (byte)0x0, l_format, (int)0, (int)354, (int)0, ref l_status, l_pos, ref l_statement, l_advance, ref l_record, (long)0L, (long)0L, (int)0, (long)0L, 19);
+                            l_readerOut = reader;
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_readerOut, (long)0L, (long)0L, (int)4, ref l_status, ref l_statement, ref l_record);
+                            l_caseOut = caseIndex;
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_caseOut, (long)0L, (long)0L, (int)4, ref l_status, ref l_statement, ref l_record);
+                            l_treatmentOut = treatment;
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_treatmentOut, (long)0L, (long)0L, (int)4, ref l_status, ref l_statement, ref l_record);
+                            l_initOut = l_init;
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_initOut, (long)0L, (long)0L, (int)4, ref l_status, ref l_statement, ref l_record);
+                            l_recatOut = l_recat;
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x60, (byte)0x3, false, ref l_recatOut, (long)0L, (long)0L, (int)4, ref l_status, ref l_statement, ref l_record);
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x0, ref l_status, ref l_statement, ref l_record);
                         }
                         
                         {
-                            double[] _8=MRMC_Input.MRMC_Input.RecategorizedData;
-                            FortranVariableDescriptor _9=MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
-                            int l_rdim1 = _9.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
-                            int l_rdim2 = _9.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
-                            int l_rdim3 = _9.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
-                            _8[k * l_rdim1 + i * l_rdim2 + j * l_rdim3 + _9.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1) - (l_rdim1 * _9.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + l_rdim2 * _9.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + l_rdim3 * _9.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))]=l_recat;
+                            double[] recategorizedData=MRMC_Input.MRMC_Input.RecategorizedData;
+                            FortranVariableDescriptor recategorizedDescriptor=MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
+                            int l_rdim1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
+                            int l_rdim2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
+                            int l_rdim3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
+                            recategorizedData[treatment * l_rdim1 + reader * l_rdim2 + caseIndex * l_rdim3 + recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1) - (l_rdim1 * recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + l_rdim2 * recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + l_rdim3 * recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))]=l_recat;
                         }
                     }
                 }
@@ -524,15 +524,15 @@ namespace Recategorization
             if(Debugging.Debugging.Debug)
             {
                 {
-                    FortranVariableDescriptor _10=new FortranVariableDescriptor(0, 0, 21);
-                    byte[] _11=Character.GetBytes("Exiting RecatEvenMRMC");
-                    Debugging.Debugging.DisplayStateMsg(_11, _10);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 21);
+                    byte[] label=Character.GetBytes("Exiting RecatEvenMRMC");
+                    Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                 }
                 
                 {
-                    FortranVariableDescriptor _12=new FortranVariableDescriptor(0, 0, 21);
-                    byte[] _13=Character.GetBytes("=====================");
-                    Debugging.Debugging.DisplayStateMsg(_13, _12);
+                    FortranVariableDescriptor labelDescriptor=new FortranVariableDescriptor(0, 0, 21);
+                    byte[] label=Character.GetBytes("=====================");
+                    Debugging.Debugging.DisplayStateMsg(label, labelDescriptor);
                 }
             }
         } // end of subroutine RecatEvenMRMC
