@@ -43,14 +43,14 @@ namespace Recategorization
                 CategoryLabels[i] = 0;
             }
 
-            for (int i = 0, _end = recatNumCatArray.Length; i < _end; i += 1)
+            for (int i = 0, count = recatNumCatArray.Length; i < count; i += 1)
             {
                 recatNumCatArray[i] = 0;
             }
 
             int tempMaxCatMinus1 = maxCat - 1;
 
-            bool tempRating_c = false;
+            bool zeroPoint = false;
 
             if(Debugging.Debugging.Debug)
             {
@@ -62,9 +62,9 @@ namespace Recategorization
                 Debugging.Debugging.DisplayStateIntArray2(Character.GetBytes("recatNumCatArray"), recatNumCatArray, ref NumberOfReaders, ref NumberOfTreatments, new FortranVariableDescriptor(0, 0, 16), new FortranVariableDescriptor(0, 0, 0));
             }
 
-            for (int Reader = 1, _end = NumberOfReaders; Reader <= _end; ++Reader)
+            for (int reader = 1, readerCount = NumberOfReaders; reader <= readerCount; ++reader)
             {
-                for (int treatment1 = 1, _end1 = NumberOfTreatments; treatment1 <= _end1; ++treatment1)
+                for (int treatment = 1, treatmentCount = NumberOfTreatments; treatment <= treatmentCount; ++treatment)
                 {
                     // The tables, labels and ratings are rebuilt for every reader/treatment pair
                     // because the collapse call rewrites them in place.
@@ -83,24 +83,24 @@ namespace Recategorization
                         TempRatings[i] = 0.0;
                     }
 
-                    for (int Case = 1, _end4 = NumberOfCases; Case <= _end4; ++Case)
+                    for (int caseIndex = 1, caseCount = NumberOfCases; caseIndex <= caseCount; ++caseIndex)
                     {
                         // InputData is indexed as (treatment, reader, case), which puts the
                         // treatment first even though the loops nest with the reader outermost.
-                        TempRatings[Case - 1] = InputData[ElementIndex(_FVD_for_InputData, treatment1, Reader, Case)];
+                        TempRatings[caseIndex - 1] = InputData[ElementIndex(_FVD_for_InputData, treatment, reader, caseIndex)];
                         // The first NumberOfNormalCases cases count as normal and every later case
                         // counts as signal, so InputData must list the normal cases first.
-                        if (Case <= NumNormalCases)
+                        if (caseIndex <= NumNormalCases)
                         {
                             // The slot is the rating truncated toward zero: (int)(1.0 + r) - 1, so
                             // 3.7 goes to slot 3. Ratings must lie in [0, maxSignal + 1). A rating
                             // of -0.5 would give slot -1, and 101 would give slot 101, and either
                             // one throws.
-                            FreqNormal[-1 + ( int )( 1.0 + TempRatings[Case - 1] )] = 1.0 + FreqNormal[-1 + ( int )( 1.0 + TempRatings[Case - 1] )];
+                            FreqNormal[-1 + ( int )( 1.0 + TempRatings[caseIndex - 1] )] = 1.0 + FreqNormal[-1 + ( int )( 1.0 + TempRatings[caseIndex - 1] )];
                         }
                         else
                         {
-                            FreqSignal[-1 + ( int )( 1.0 + TempRatings[Case - 1] )] = 1.0 + FreqSignal[-1 + ( int )( 1.0 + TempRatings[Case - 1] )];
+                            FreqSignal[-1 + ( int )( 1.0 + TempRatings[caseIndex - 1] )] = 1.0 + FreqSignal[-1 + ( int )( 1.0 + TempRatings[caseIndex - 1] )];
                         }
                     }
 
@@ -130,8 +130,8 @@ namespace Recategorization
                         int normalLower = 1;
                         int signalLower = 1;
                         Debugging.Debugging.DisplayStateMsg(Character.GetBytes("In RecatValrotec(): before collapse"), new FortranVariableDescriptor(0, 0, 34));
-                        Debugging.Debugging.DisplayStateInt(Character.GetBytes("Reader"), ref Reader, new FortranVariableDescriptor(0, 0, 6));
-                        Debugging.Debugging.DisplayStateInt(Character.GetBytes("Treatment"), ref treatment1, new FortranVariableDescriptor(0, 0, 9));
+                        Debugging.Debugging.DisplayStateInt(Character.GetBytes("Reader"), ref reader, new FortranVariableDescriptor(0, 0, 6));
+                        Debugging.Debugging.DisplayStateInt(Character.GetBytes("Treatment"), ref treatment, new FortranVariableDescriptor(0, 0, 9));
                         Debugging.Debugging.DisplayStateInt(Character.GetBytes("tempMaxCat"), ref tempMaxCat, new FortranVariableDescriptor(0, 0, 10));
                         Debugging.Debugging.DisplayStateRL8Array1(Character.GetBytes("TempRating"), TempRatings, ref NumberOfCases, new FortranVariableDescriptor(0, 0, 10), new FortranVariableDescriptor(0, 0, 0));
                         Debugging.Debugging.DisplayStateIntArray01(Character.GetBytes("CategoryLabels"), CategoryLabels, ref labelsLower, ref labelsUpper, new FortranVariableDescriptor(0, 0, 14), new FortranVariableDescriptor(0, 0, 0));
@@ -141,32 +141,32 @@ namespace Recategorization
 
 
 
-                    bool tempMaxCat_c = true;
+                    bool collapseDebug = true;
 
-                    var _p = new FortranVariableDescriptor( 0,0,0);
-                    var _p1 = new FortranVariableDescriptor( 0,0,0);
-                    var _p2 = new FortranVariableDescriptor( 0,0,0);
-                    var _p3 = new FortranVariableDescriptor( 0,0,0);
+                    var normalDescriptor = new FortranVariableDescriptor( 0,0,0);
+                    var signalDescriptor = new FortranVariableDescriptor( 0,0,0);
+                    var ratingsDescriptor = new FortranVariableDescriptor( 0,0,0);
+                    var labelsDescriptor = new FortranVariableDescriptor( 0,0,0);
 
                     // The collapse updates FreqNormal, FreqSignal, TempRatings, CategoryLabels and
                     // tempMaxCat in place. TempRatings then holds the regrouped ratings, and
                     // tempMaxCat holds the categories left for this pair.
-                    ValrotecCollapseMRMC.Run( FreqNormal , FreqSignal ,ref tempMaxCatMinus1 , ref tempMaxCat , TempRatings , ref NumberOfCases , CategoryLabels , ref tempMaxCat_c , ref tempRating_c , 
-                        _p, _p1, _p2, _p3);
+                    ValrotecCollapseMRMC.Run( FreqNormal , FreqSignal ,ref tempMaxCatMinus1 , ref tempMaxCat , TempRatings , ref NumberOfCases , CategoryLabels , ref collapseDebug , ref zeroPoint , 
+                        normalDescriptor, signalDescriptor, ratingsDescriptor, labelsDescriptor);
                        
 
 
                     // The ratings are copied back only after the collapse, so RecategorizedData
                     // receives the collapsed values and InputData is left untouched.
-                    for (int Case = 1, _end15 = NumberOfCases; Case <= _end15; ++Case)
+                    for (int caseIndex = 1, caseCount = NumberOfCases; caseIndex <= caseCount; ++caseIndex)
                     {
-                        RecategorizedData[ElementIndex(_FVD_for_RecategorizedData, treatment1, Reader, Case)] = TempRatings[Case - 1];
+                        RecategorizedData[ElementIndex(_FVD_for_RecategorizedData, treatment, reader, caseIndex)] = TempRatings[caseIndex - 1];
                     }
 
                     // Column-major layout with the reader varying fastest. With 3 readers, reader
                     // 2 and treatment 2 go to slot 1 + 1*3 = 4. This must match the descriptor
                     // built below for Maxval.
-                    recatNumCatArray[(Reader - 1) + (treatment1 - 1) * NumReaders] = tempMaxCat;
+                    recatNumCatArray[(reader - 1) + (treatment - 1) * NumReaders] = tempMaxCat;
 
                     if(Debugging.Debugging.Debug)
                     {
@@ -175,8 +175,8 @@ namespace Recategorization
                         int normalLower = 1;
                         int signalLower = 1;
                         Debugging.Debugging.DisplayStateMsg(Character.GetBytes("In RecatValrotec(): after collapse"), new FortranVariableDescriptor(0, 0, 33));
-                        Debugging.Debugging.DisplayStateInt(Character.GetBytes("Reader"), ref Reader, new FortranVariableDescriptor(0, 0, 6));
-                        Debugging.Debugging.DisplayStateInt(Character.GetBytes("Treatment"), ref treatment1, new FortranVariableDescriptor(0, 0, 9));
+                        Debugging.Debugging.DisplayStateInt(Character.GetBytes("Reader"), ref reader, new FortranVariableDescriptor(0, 0, 6));
+                        Debugging.Debugging.DisplayStateInt(Character.GetBytes("Treatment"), ref treatment, new FortranVariableDescriptor(0, 0, 9));
                         Debugging.Debugging.DisplayStateInt(Character.GetBytes("tempMaxCat"), ref tempMaxCat, new FortranVariableDescriptor(0, 0, 10));
                         Debugging.Debugging.DisplayStateRL8Array1(Character.GetBytes("TempRating"), TempRatings, ref NumberOfCases, new FortranVariableDescriptor(0, 0, 10), new FortranVariableDescriptor(0, 0, 0));
                         Debugging.Debugging.DisplayStateIntArray01(Character.GetBytes("CategoryLabels"), CategoryLabels, ref labelsLower, ref labelsUpper, new FortranVariableDescriptor(0, 0, 14), new FortranVariableDescriptor(0, 0, 0));
@@ -191,17 +191,17 @@ namespace Recategorization
                 // The descriptor describes recatNumCatArray as a 2-D array with bounds
                 // 1..NumReaders and 1..NumTreatments. The second dimension has stride NumReaders,
                 // matching the layout used when the array was filled.
-                var _f = new FortranVariableDescriptor(2,0,4); // recatNumCatArray is Integer*4
-                _f.SetInfoDirect(1, NumReaders, NumReaders, 1, 1, NumTreatments, NumTreatments, NumReaders);
+                var countsDescriptor = new FortranVariableDescriptor(2,0,4); // recatNumCatArray is Integer*4
+                countsDescriptor.SetInfoDirect(1, NumReaders, NumReaders, 1, 1, NumTreatments, NumTreatments, NumReaders);
 
-                var _f1 = new FortranVariableDescriptor(1,0,0);
+                var resultDescriptor = new FortranVariableDescriptor(1,0,0);
 
-                FortranVariableDescriptor _p = null;
+                FortranVariableDescriptor maskDescriptor = null;
                 int dim = 0;
-                bool maxval_c = false;
+                bool mask = false;
                 // Maxval reduces over the whole array because dim is 0. The result is the largest
                 // category count left for any reader/treatment pair.
-                var maxValResult = ArrayReduction.Maxval(_f1, _f, recatNumCatArray, ref dim, 0, false, false, _p, ref maxval_c);
+                var maxValResult = ArrayReduction.Maxval(resultDescriptor, countsDescriptor, recatNumCatArray, ref dim, 0, false, false, maskDescriptor, ref mask);
 
                 // Only the maximum is kept, so pairs that collapsed to fewer categories still
                 // report recatNumCat as the largest count across pairs.
