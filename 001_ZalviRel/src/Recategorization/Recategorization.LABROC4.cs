@@ -10,49 +10,49 @@ namespace Recategorization
         internal static void RecatLABROC4()
         {
             {
-                int K;
-                bool lfcons;
+                int caseIndex;
+                bool zeroPoint;
                 int IREADER;
                 int ITREAT;
-                int TempRZero;
-                int Kfirst;
-                int TempRLast;
-                int[] temVecInt;
-                double[] temVecReal;
-                int[] label;
-                double[] p_norm;
-                double[] p_sig;
+                int tempMaxCatMinus1;
+                int dim;
+                int tempMaxCat;
+                int[] recatNumCatArray;
+                double[] tempRatings;
+                int[] categoryLabels;
+                double[] freqNormal;
+                double[] freqSignal;
 
-                int locVar1;
-                int locVar3;
-                int locVar4;
-                int locVar5;
-                int locVar6;
-                int locVar7;
-                int locVar14;
-                int locVar15;
-                int friend1;
-                int friend2;
-                int friend3;
-                int friend4;
-                int friend5;
-                int friend6;
-                int friend7;
-                int friend8;
-                int friend16;
-                int friend17;
-                int friend18;
-                int friend19;
-                int friend22;
-                int friend23;
-                int friend24;
-                int friend25;
-                int index1A;
-                int index1B;
-                int indexA;
-                int tempA;
-                int tempB;
-                double realtempA;
+                int numReaders;
+                int numTreatments;
+                int numCases;
+                int readerCount;
+                int treatmentCount;
+                int caseCount;
+                int highestLabel;
+                int labelCount;
+                int labelSlot;
+                int treatmentSlot;
+                int readerSlot;
+                int signalSlot;
+                int normalSlot;
+                int caseSlot;
+                int ratingSlot;
+                int labelNumber;
+                int labelsLowerBefore;
+                int labelsUpperBefore;
+                int normalLowerBefore;
+                int signalLowerBefore;
+                int labelsLowerAfter;
+                int labelsUpperAfter;
+                int normalLowerAfter;
+                int signalLowerAfter;
+                int treatmentExtent;
+                int countsSize;
+                int casesExtent;
+                int readersExtent;
+                int countsLength;
+                double normalCases;
 
                 int strideA;
                 int strideB;
@@ -67,44 +67,44 @@ namespace Recategorization
                 int indexA18, indexB18, indexA19, indexB19, indexA20, indexB20, indexA21, indexB21;
                 int indexA23, indexB23, indexA24, indexB24, indexA25, indexB25, indexA26, indexB26;
 
-                bool newSetApproach;
-                bool lfcons_n1;
-                int[] ret_val;
+                bool collapseDebug;
+                bool mask;
+                int[] maxValResult;
 
 
-                locVar1 = MRMC_Input.MRMC_Input.NumberOfReaders;
-                locVar3 = MRMC_Input.MRMC_Input.NumberOfTreatments;
-                locVar4 = MRMC_Input.MRMC_Input.NumberOfCases;
-                index1A = locVar3 < 0 ? 0 : locVar3;
-                tempA = locVar1 * 1;
-                tempB = tempA * index1A;
-                index1B = tempB < 0 ? 0 : tempB;
-                indexA = locVar4 < 0 ? 0 : locVar4;
-                // 101 slots fix the maximum number of categories for the frequency and label
+                numReaders = MRMC_Input.MRMC_Input.NumberOfReaders;
+                numTreatments = MRMC_Input.MRMC_Input.NumberOfTreatments;
+                numCases = MRMC_Input.MRMC_Input.NumberOfCases;
+                treatmentExtent = numTreatments < 0 ? 0 : numTreatments;
+                readersExtent = numReaders * 1;
+                countsLength = readersExtent * treatmentExtent;
+                countsSize = countsLength < 0 ? 0 : countsLength;
+                casesExtent = numCases < 0 ? 0 : numCases;
+                // 101 slots fix the maximum number of categories for the frequency and categoryLabels
                 // arrays.
-                p_norm = new double [101];
-                p_sig = new double [101];
-                label = new int [101];
-                // temVecInt holds one category count per (reader, treatment), stored reader-major
+                freqNormal = new double [101];
+                freqSignal = new double [101];
+                categoryLabels = new int [101];
+                // recatNumCatArray holds one category count per (reader, treatment), stored reader-major
                 // within each treatment: index = (reader-1) + (treat-1)*NumberOfReaders. For 3
                 // readers, the entry for reader 2 and treatment 2 is at index 4.
-                temVecInt = new int [index1B];
-                temVecReal = new double [indexA];
+                recatNumCatArray = new int [countsSize];
+                tempRatings = new double [casesExtent];
                 // Number of normal cases as a double, so it can be compared against the case index
-                // K.
-                realtempA = (double)(MRMC_Input.MRMC_Input.NumberOfNormalCases);
-                for (friend1 = 0; friend1 < 101; ++friend1)
+                // caseIndex.
+                normalCases = (double)(MRMC_Input.MRMC_Input.NumberOfNormalCases);
+                for (labelSlot = 0; labelSlot < 101; ++labelSlot)
                 {
-                    label[friend1] = (int)(0);
+                    categoryLabels[labelSlot] = (int)(0);
                 }
-                for (friend2 = 0; friend2 < locVar3; ++friend2)
+                for (treatmentSlot = 0; treatmentSlot < numTreatments; ++treatmentSlot)
                 {
-                    for (friend3 = 0; friend3 < locVar1; ++friend3)
+                    for (readerSlot = 0; readerSlot < numReaders; ++readerSlot)
                     {
-                        temVecInt[friend2 * tempA + friend3] = (int)(0);
+                        recatNumCatArray[treatmentSlot * readersExtent + readerSlot] = (int)(0);
                     }
                 }
-                lfcons = false;
+                zeroPoint = false;
                 if (Debugging.Debugging.Debug == true)
                 {
                     indexA0 = 0;
@@ -124,43 +124,43 @@ namespace Recategorization
                     Debugging.Debugging.DisplayStateInt(Pelvitia.Fortran.Character.GetBytes("recatNumCat"), ref recatNumCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA4, 0, indexB4));
                     indexA5 = 0;
                     indexB5 = 16;
-                    Debugging.Debugging.DisplayStateIntArray2(Pelvitia.Fortran.Character.GetBytes("recatNumCatArray"), temVecInt, ref MRMC_Input.MRMC_Input.NumberOfReaders, ref MRMC_Input.MRMC_Input.NumberOfTreatments, new Pelvitia.Fortran.FortranVariableDescriptor(indexA5, 0, indexB5), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+                    Debugging.Debugging.DisplayStateIntArray2(Pelvitia.Fortran.Character.GetBytes("recatNumCatArray"), recatNumCatArray, ref MRMC_Input.MRMC_Input.NumberOfReaders, ref MRMC_Input.MRMC_Input.NumberOfTreatments, new Pelvitia.Fortran.FortranVariableDescriptor(indexA5, 0, indexB5), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                 }
 
                 // Readers and treatments are 1-based here so the descriptor arithmetic below can
                 // use them directly as Fortran subscripts.
-                locVar5 = MRMC_Input.MRMC_Input.NumberOfReaders;
-                for (IREADER = 1; IREADER <= locVar5; ++IREADER)
+                readerCount = MRMC_Input.MRMC_Input.NumberOfReaders;
+                for (IREADER = 1; IREADER <= readerCount; ++IREADER)
                 {
-                    locVar6 = MRMC_Input.MRMC_Input.NumberOfTreatments;
-                    for (ITREAT = 1; ITREAT <= locVar6; ++ITREAT)
+                    treatmentCount = MRMC_Input.MRMC_Input.NumberOfTreatments;
+                    for (ITREAT = 1; ITREAT <= treatmentCount; ++ITREAT)
                     {
-                        for (friend4 = 0; friend4 < 101; ++friend4)
+                        for (signalSlot = 0; signalSlot < 101; ++signalSlot)
                         {
-                            p_sig[friend4] = ((double)(0));
+                            freqSignal[signalSlot] = ((double)(0));
                         }
-                        for (friend5 = 0; friend5 < 101; ++friend5)
+                        for (normalSlot = 0; normalSlot < 101; ++normalSlot)
                         {
-                            p_norm[friend5] = ((double)(0));
+                            freqNormal[normalSlot] = ((double)(0));
                         }
-                        for (friend6 = 0; friend6 < locVar4; ++friend6)
+                        for (caseSlot = 0; caseSlot < numCases; ++caseSlot)
                         {
-                            temVecReal[friend6] = ((double)(0));
+                            tempRatings[caseSlot] = ((double)(0));
                         }
 
-                        locVar7 = MRMC_Input.MRMC_Input.NumberOfCases;
-                        for (K = 1; K <= locVar7; ++K)
+                        caseCount = MRMC_Input.MRMC_Input.NumberOfCases;
+                        for (caseIndex = 1; caseIndex <= caseCount; ++caseIndex)
                         {
                             dataDescriptor = MRMC_Input.MRMC_Input._FVD_for_InputData;
                             strideA = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 1);
                             strideB = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 2);
                             strideC = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 3);
-                            // Maps the 1-based Fortran subscript (ITREAT, IREADER, K) to a flat
+                            // Maps the 1-based Fortran subscript (ITREAT, IREADER, caseIndex) to a flat
                             // index: offset plus each subscript times its stride, minus the
                             // contribution of the lower bounds. With lower bounds of 1 and strides
                             // 1, 2 and 6, the element (1,1,1) lands on the offset itself.
-                            temVecReal[K - 1] = MRMC_Input.MRMC_Input.InputData[dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Offset, 1)
-                                + (ITREAT * strideA + IREADER * strideB + K * strideC)
+                            tempRatings[caseIndex - 1] = MRMC_Input.MRMC_Input.InputData[dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Offset, 1)
+                                + (ITREAT * strideA + IREADER * strideB + caseIndex * strideC)
                                 - (strideA * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 1)
                                 + strideB * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 2)
                                 + strideC * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 3))];
@@ -168,34 +168,34 @@ namespace Recategorization
                             // rating of 0 goes to index 0. A fractional rating is truncated toward
                             // zero. A negative rating, or one of 100 or more, indexes outside the
                             // 101-slot arrays and throws.
-                            friend7 = (int)((double)(1) + temVecReal[K - 1]);
+                            ratingSlot = (int)((double)(1) + tempRatings[caseIndex - 1]);
                             // The first NumberOfNormalCases cases are counted as normal and the
                             // rest as abnormal, so the input must list all normal cases before the
                             // abnormal ones.
-                            if (K <= realtempA)
+                            if (caseIndex <= normalCases)
                             {
-                                p_norm[friend7 - 1] = (double)(1) + p_norm[friend7 - 1];
+                                freqNormal[ratingSlot - 1] = (double)(1) + freqNormal[ratingSlot - 1];
                             }
                             else
                             {
-                                p_sig[friend7 - 1] = (double)(1) + p_sig[friend7 - 1];
+                                freqSignal[ratingSlot - 1] = (double)(1) + freqSignal[ratingSlot - 1];
                             }
                         }
 
                         // Labels 0..maxCat are written fresh for each pair. Entries above maxCat
                         // keep whatever an earlier pass or the collapse routine left there,
-                        // because label is zeroed only once, before the loops. A maxCat of 100 or
+                        // because categoryLabels is zeroed only once, before the loops. A maxCat of 100 or
                         // more overruns the 101-slot array.
-                        locVar14 = maxCat;
-                        locVar15 = locVar14 + 1;
-                        for (friend8 = 1; friend8 <= locVar15; ++friend8)
+                        highestLabel = maxCat;
+                        labelCount = highestLabel + 1;
+                        for (labelNumber = 1; labelNumber <= labelCount; ++labelNumber)
                         {
-                            label[friend8 - 1] = (int)(friend8 - 1);
+                            categoryLabels[labelNumber - 1] = (int)(labelNumber - 1);
                         }
                         // Every pair starts from the same recatNumCat, not from the previous
-                        // pair's result. TempRZero is one below that category count.
-                        TempRLast = recatNumCat;
-                        TempRZero = TempRLast - 1;
+                        // pair's result. tempMaxCatMinus1 is one below that category count.
+                        tempMaxCat = recatNumCat;
+                        tempMaxCatMinus1 = tempMaxCat - 1;
                         if (Debugging.Debugging.Debug == true)
                         {
                             indexA6 = 0;
@@ -209,37 +209,37 @@ namespace Recategorization
                             Debugging.Debugging.DisplayStateInt(Pelvitia.Fortran.Character.GetBytes("Treatment"), ref ITREAT, new Pelvitia.Fortran.FortranVariableDescriptor(indexA8, 0, indexB8));
                             indexA9 = 0;
                             indexB9 = 10;
-                            Debugging.Debugging.DisplayStateInt(Pelvitia.Fortran.Character.GetBytes("tempMaxCat"), ref TempRLast, new Pelvitia.Fortran.FortranVariableDescriptor(indexA9, 0, indexB9));
+                            Debugging.Debugging.DisplayStateInt(Pelvitia.Fortran.Character.GetBytes("tempMaxCat"), ref tempMaxCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA9, 0, indexB9));
                             indexA10 = 0;
                             indexB10 = 10;
-                            Debugging.Debugging.DisplayStateRL8Array1(Pelvitia.Fortran.Character.GetBytes("TempRating"), temVecReal, ref MRMC_Input.MRMC_Input.NumberOfCases, new Pelvitia.Fortran.FortranVariableDescriptor(indexA10, 0, indexB10), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+                            Debugging.Debugging.DisplayStateRL8Array1(Pelvitia.Fortran.Character.GetBytes("TempRating"), tempRatings, ref MRMC_Input.MRMC_Input.NumberOfCases, new Pelvitia.Fortran.FortranVariableDescriptor(indexA10, 0, indexB10), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA11 = 0;
                             indexB11 = 14;
-                            friend16 = (int)(1);
-                            friend17 = (int)(101);
-                            Debugging.Debugging.DisplayStateIntArray01(Pelvitia.Fortran.Character.GetBytes("CategoryLabels"), label, ref friend16, ref friend17, new Pelvitia.Fortran.FortranVariableDescriptor(indexA11, 0, indexB11), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+                            labelsLowerBefore = (int)(1);
+                            labelsUpperBefore = (int)(101);
+                            Debugging.Debugging.DisplayStateIntArray01(Pelvitia.Fortran.Character.GetBytes("CategoryLabels"), categoryLabels, ref labelsLowerBefore, ref labelsUpperBefore, new Pelvitia.Fortran.FortranVariableDescriptor(indexA11, 0, indexB11), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA12 = 0;
                             indexB12 = 10;
-                            friend18 = (int)(1);
-                            Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqNormal"), p_norm, ref friend18, ref TempRLast, new Pelvitia.Fortran.FortranVariableDescriptor(indexA12, 0, indexB12), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+                            normalLowerBefore = (int)(1);
+                            Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqNormal"), freqNormal, ref normalLowerBefore, ref tempMaxCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA12, 0, indexB12), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA13 = 0;
                             indexB13 = 10;
-                            friend19 = (int)(1);
-                            Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqSignal"), p_sig, ref friend19, ref TempRLast, new Pelvitia.Fortran.FortranVariableDescriptor(indexA13, 0, indexB13), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+                            signalLowerBefore = (int)(1);
+                            Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqSignal"), freqSignal, ref signalLowerBefore, ref tempMaxCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA13, 0, indexB13), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                         }
                         // Reset before every call because it is passed by ref and the routine may
                         // change it.
-                        newSetApproach = true;
+                        collapseDebug = true;
                         // Passes the frequencies, the category bounds, the ratings and the labels
-                        // by reference. After the call, temVecReal holds the recoded ratings and
-                        // TempRLast the resulting category count. lfcons is shared by ref across
+                        // by reference. After the call, tempRatings holds the recoded ratings and
+                        // tempMaxCat the resulting category count. zeroPoint is shared by ref across
                         // all pairs and is never reset inside the loops.
-                        LABROC4CollapseMRMC.Run(p_norm, p_sig, ref TempRZero, ref TempRLast, temVecReal, ref MRMC_Input.MRMC_Input.NumberOfCases, label, ref newSetApproach, ref lfcons,
+                        LABROC4CollapseMRMC.Run(freqNormal, freqSignal, ref tempMaxCatMinus1, ref tempMaxCat, tempRatings, ref MRMC_Input.MRMC_Input.NumberOfCases, categoryLabels, ref collapseDebug, ref zeroPoint,
                             new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0),
                             new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
 
-                        locVar7 = MRMC_Input.MRMC_Input.NumberOfCases;
-                        for (K = 1; K <= locVar7; ++K)
+                        caseCount = MRMC_Input.MRMC_Input.NumberOfCases;
+                        for (caseIndex = 1; caseIndex <= caseCount; ++caseIndex)
                         {
                             // Uses the RecategorizedData descriptor and not InputData's, since the
                             // two arrays may differ in bounds or strides.
@@ -248,15 +248,15 @@ namespace Recategorization
                             strideB = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 2);
                             strideC = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 3);
                             MRMC_Input.MRMC_Input.RecategorizedData[dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Offset, 1)
-                                + (ITREAT * strideA + IREADER * strideB + K * strideC)
+                                + (ITREAT * strideA + IREADER * strideB + caseIndex * strideC)
                                 - (strideA * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 1)
                                 + strideB * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 2)
-                                + strideC * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 3))] = (double)(temVecReal[K - 1]);
+                                + strideC * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 3))] = (double)(tempRatings[caseIndex - 1]);
                         }
 
                         // Stores the category count left by the collapse for this reader/treatment
                         // pair, using the same reader-major layout as the zeroing loop above.
-                        temVecInt[(IREADER - 1) + (ITREAT - 1) * tempA] = (int)(TempRLast);
+                        recatNumCatArray[(IREADER - 1) + (ITREAT - 1) * readersExtent] = (int)(tempMaxCat);
                         if (Debugging.Debugging.Debug == true)
                         {
                             indexA14 = 0;
@@ -270,42 +270,42 @@ namespace Recategorization
                             Debugging.Debugging.DisplayStateInt(Pelvitia.Fortran.Character.GetBytes("Treatment"), ref ITREAT, new Pelvitia.Fortran.FortranVariableDescriptor(indexA16, 0, indexB16));
                             indexA17 = 0;
                             indexB17 = 10;
-                            Debugging.Debugging.DisplayStateInt(Pelvitia.Fortran.Character.GetBytes("tempMaxCat"), ref TempRLast, new Pelvitia.Fortran.FortranVariableDescriptor(indexA17, 0, indexB17));
+                            Debugging.Debugging.DisplayStateInt(Pelvitia.Fortran.Character.GetBytes("tempMaxCat"), ref tempMaxCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA17, 0, indexB17));
                             indexA18 = 0;
                             indexB18 = 10;
-                            Debugging.Debugging.DisplayStateRL8Array1(Pelvitia.Fortran.Character.GetBytes("TempRating"), temVecReal, ref MRMC_Input.MRMC_Input.NumberOfCases, new Pelvitia.Fortran.FortranVariableDescriptor(indexA18, 0, indexB18), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+                            Debugging.Debugging.DisplayStateRL8Array1(Pelvitia.Fortran.Character.GetBytes("TempRating"), tempRatings, ref MRMC_Input.MRMC_Input.NumberOfCases, new Pelvitia.Fortran.FortranVariableDescriptor(indexA18, 0, indexB18), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA19 = 0;
                             indexB19 = 14;
-                            friend22 = (int)(1);
-                            friend23 = (int)(101);
-                            Debugging.Debugging.DisplayStateIntArray01(Pelvitia.Fortran.Character.GetBytes("CategoryLabels"), label, ref friend22, ref friend23, new Pelvitia.Fortran.FortranVariableDescriptor(indexA19, 0, indexB19), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+                            labelsLowerAfter = (int)(1);
+                            labelsUpperAfter = (int)(101);
+                            Debugging.Debugging.DisplayStateIntArray01(Pelvitia.Fortran.Character.GetBytes("CategoryLabels"), categoryLabels, ref labelsLowerAfter, ref labelsUpperAfter, new Pelvitia.Fortran.FortranVariableDescriptor(indexA19, 0, indexB19), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA20 = 0;
                             indexB20 = 10;
-                            friend24 = (int)(1);
-                            Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqNormal"), p_norm, ref friend24, ref TempRLast, new Pelvitia.Fortran.FortranVariableDescriptor(indexA20, 0, indexB20), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+                            normalLowerAfter = (int)(1);
+                            Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqNormal"), freqNormal, ref normalLowerAfter, ref tempMaxCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA20, 0, indexB20), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA21 = 0;
                             indexB21 = 10;
-                            friend25 = (int)(1);
-                            Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqSignal"), p_sig, ref friend25, ref TempRLast, new Pelvitia.Fortran.FortranVariableDescriptor(indexA21, 0, indexB21), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+                            signalLowerAfter = (int)(1);
+                            Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqSignal"), freqSignal, ref signalLowerAfter, ref tempMaxCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA21, 0, indexB21), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                         }
                     }
                 }
 
-                // Describes temVecInt to the intrinsic as a rank-2 array, NumberOfReaders by
+                // Describes recatNumCatArray to the intrinsic as a rank-2 array, NumberOfReaders by
                 // NumberOfTreatments, whose second dimension has a stride of NumberOfReaders,
                 // matching the layout used when the counts were stored.
                 arrayDescriptor = new Pelvitia.Fortran.FortranVariableDescriptor(2, 0, 4);
-                arrayDescriptor.SetInfoDirect(1, locVar1, locVar1, 1, 1, locVar3, locVar3, tempA);
+                arrayDescriptor.SetInfoDirect(1, numReaders, numReaders, 1, 1, numTreatments, numTreatments, readersExtent);
                 resultDescriptor = new Pelvitia.Fortran.FortranVariableDescriptor(1, 0, 0);
-                Kfirst = 0;
-                lfcons_n1 = false;
+                dim = 0;
+                mask = false;
                 // MAXVAL over the whole array with no mask. It runs after all pairs are done, so
                 // recatNumCat changes only here and the per-pair collapses all saw the incoming
                 // value.
-                ret_val = Pelvitia.Fortran.Intrinsic.ArrayReduction.Maxval(resultDescriptor, arrayDescriptor, temVecInt, ref Kfirst, (byte)0, false, false, default(Pelvitia.Fortran.FortranVariableDescriptor), ref lfcons_n1);
+                maxValResult = Pelvitia.Fortran.Intrinsic.ArrayReduction.Maxval(resultDescriptor, arrayDescriptor, recatNumCatArray, ref dim, (byte)0, false, false, default(Pelvitia.Fortran.FortranVariableDescriptor), ref mask);
                 // With zero readers or treatments the array is empty, and Fortran MAXVAL then
                 // yields the most negative integer.
-                recatNumCat = ret_val[0];
+                recatNumCat = maxValResult[0];
                 if (Debugging.Debugging.Debug == true)
                 {
                     indexA23 = 0;
@@ -316,18 +316,18 @@ namespace Recategorization
                     Debugging.Debugging.DisplayStateInt(Pelvitia.Fortran.Character.GetBytes("recatNumCat"), ref recatNumCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA24, 0, indexB24));
                     indexA25 = 0;
                     indexB25 = 16;
-                    Debugging.Debugging.DisplayStateIntArray2(Pelvitia.Fortran.Character.GetBytes("recatNumCatArray"), temVecInt, ref MRMC_Input.MRMC_Input.NumberOfReaders, ref MRMC_Input.MRMC_Input.NumberOfTreatments, new Pelvitia.Fortran.FortranVariableDescriptor(indexA25, 0, indexB25), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
+                    Debugging.Debugging.DisplayStateIntArray2(Pelvitia.Fortran.Character.GetBytes("recatNumCatArray"), recatNumCatArray, ref MRMC_Input.MRMC_Input.NumberOfReaders, ref MRMC_Input.MRMC_Input.NumberOfTreatments, new Pelvitia.Fortran.FortranVariableDescriptor(indexA25, 0, indexB25), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                     indexA26 = 0;
                     indexB26 = 20;
                     Debugging.Debugging.DisplayStateMsg(Pelvitia.Fortran.Character.GetBytes("Leaving RecatLABROC4"), new Pelvitia.Fortran.FortranVariableDescriptor(indexA26, 0, indexB26));
                 }
                 // Dropping the references lets the collector reclaim the work arrays, as the
                 // Fortran deallocation would.
-                p_norm = null;
-                p_sig = null;
-                label = null;
-                temVecInt = null;
-                temVecReal = null;
+                freqNormal = null;
+                freqSignal = null;
+                categoryLabels = null;
+                recatNumCatArray = null;
+                tempRatings = null;
             }
             return;
         }
