@@ -8,9 +8,9 @@ namespace Recategorization {
 
         [ProcedureAttribute(false, false, false, true)]
         internal static void WriteCSVMRMC([ArgumentAttribute(ArgumentAttribute.Intent.In)] ref int csvUnit, [ArgumentAttribute(ArgumentAttribute.Intent.In)] ref int highCat) {
-            double scalar_double;
-            int index_2, index_1, index_0, scalar_integer, scalar_integer0;
-            double[] temporary;
+            double rating;
+            int treatment, caseIndex, reader, scalar_integer, scalar_integer0;
+            double[] recategorizedData;
             byte[] noAdvance = null;
 
             int headerStatus0 = 0;
@@ -50,7 +50,7 @@ namespace Recategorization {
             FormattedSequential.jwe_isfm(96, 3, false, ref scalar_integer0, 0L, 0L, 4, ref headerStatus4, ref headerContext4, ref headerRecord4);
             FormattedSequential.jwe_isfm(0, ref headerStatus4, ref headerContext4, ref headerRecord4);
 
-            int for_limit_0, for_limit_1, for_limit_2;
+            int readerCount, caseCount, treatmentCount;
             FortranVariableDescriptor _FVD_RecategorizedData0;
             int lastStatus = 0;
             long lastLength = 0L, lastContext = 0L, lastRecord = 0L;
@@ -58,32 +58,32 @@ namespace Recategorization {
             long cellLength = 0L, cellContext = 0L, cellRecord = 0L;
             byte[] advanceNo;
 
-            for_limit_0 = MRMC_Input.MRMC_Input.NumberOfReaders;
-            for (index_0 = 1; index_0 <= for_limit_0; index_0++) {
-                for_limit_1 = MRMC_Input.MRMC_Input.NumberOfCases;
-                for (index_1 = 1; index_1 <= for_limit_1; index_1++) {
-                    for_limit_2 = MRMC_Input.MRMC_Input.NumberOfTreatments;
-                    for (index_2 = 1; index_2 <= for_limit_2; index_2++) {
-                        if (index_2 % MRMC_Input.MRMC_Input.NumberOfTreatments == 0) {
+            readerCount = MRMC_Input.MRMC_Input.NumberOfReaders;
+            for (reader = 1; reader <= readerCount; reader++) {
+                caseCount = MRMC_Input.MRMC_Input.NumberOfCases;
+                for (caseIndex = 1; caseIndex <= caseCount; caseIndex++) {
+                    treatmentCount = MRMC_Input.MRMC_Input.NumberOfTreatments;
+                    for (treatment = 1; treatment <= treatmentCount; treatment++) {
+                        if (treatment % MRMC_Input.MRMC_Input.NumberOfTreatments == 0) {
                             FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 895, 0, ref lastStatus, lastLength, ref lastContext, noAdvance, ref lastRecord, 0L, 0L, 0, 0L, 4);
                             _FVD_RecategorizedData0 = MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
-                            temporary = MRMC_Input.MRMC_Input.RecategorizedData;
+                            recategorizedData = MRMC_Input.MRMC_Input.RecategorizedData;
                             _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 1);
                             _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 2);
                             _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 3);
-                            scalar_double = temporary[_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Offset, 1) + index_2 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) + index_0 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) + index_1 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) - (_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))];
-                            FormattedSequential.jwe_isfm(96, 10, false, ref scalar_double, 0L, 0L, 8, ref lastStatus, ref lastContext, ref lastRecord);
+                            rating = recategorizedData[_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Offset, 1) + treatment * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) + reader * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) + caseIndex * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) - (_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))];
+                            FormattedSequential.jwe_isfm(96, 10, false, ref rating, 0L, 0L, 8, ref lastStatus, ref lastContext, ref lastRecord);
                             FormattedSequential.jwe_isfm(0, ref lastStatus, ref lastContext, ref lastRecord);
                         } else {
                             advanceNo = Pelvitia.Fortran.Character.GetBytes("no");
                             FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 897, 0, ref cellStatus, cellLength, ref cellContext, advanceNo, ref cellRecord, 0L, 0L, 0, 0L, 8);
                             _FVD_RecategorizedData0 = MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
-                            temporary = MRMC_Input.MRMC_Input.RecategorizedData;
+                            recategorizedData = MRMC_Input.MRMC_Input.RecategorizedData;
                             _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 1);
                             _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 2);
                             _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 3);
-                            scalar_double = temporary[_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Offset, 1) + index_2 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) + index_0 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) + index_1 * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) - (_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))];
-                            FormattedSequential.jwe_isfm(96, 10, false, ref scalar_double, 0L, 0L, 8, ref cellStatus, ref cellContext, ref cellRecord);
+                            rating = recategorizedData[_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Offset, 1) + treatment * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) + reader * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) + caseIndex * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) - (_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))];
+                            FormattedSequential.jwe_isfm(96, 10, false, ref rating, 0L, 0L, 8, ref cellStatus, ref cellContext, ref cellRecord);
                             FormattedSequential.jwe_isfm(0, ref cellStatus, ref cellContext, ref cellRecord);
                         }
                     }
