@@ -68,9 +68,6 @@ namespace Recategorization {
                             FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 895, 0, ref lastStatus, lastLength, ref lastContext, noAdvance, ref lastRecord, 0L, 0L, 0, 0L, 4);
                             _FVD_RecategorizedData0 = MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
                             recategorizedData = MRMC_Input.MRMC_Input.RecategorizedData;
-                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 1);
-                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 2);
-                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 3);
                             rating = recategorizedData[_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Offset, 1) + treatment * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) + reader * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) + caseIndex * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) - (_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))];
                             FormattedSequential.jwe_isfm(96, 10, false, ref rating, 0L, 0L, 8, ref lastStatus, ref lastContext, ref lastRecord);
                             FormattedSequential.jwe_isfm(0, ref lastStatus, ref lastContext, ref lastRecord);
@@ -79,9 +76,6 @@ namespace Recategorization {
                             FormattedSequential.jwe_isfm(32, 1, 0, csvUnit, 0, Pelvitia.Fortran.Character.GetBytes(""), 0, 897, 0, ref cellStatus, cellLength, ref cellContext, advanceNo, ref cellRecord, 0L, 0L, 0, 0L, 8);
                             _FVD_RecategorizedData0 = MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
                             recategorizedData = MRMC_Input.MRMC_Input.RecategorizedData;
-                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 1);
-                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 2);
-                            _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.UpperBound, 3);
                             rating = recategorizedData[_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Offset, 1) + treatment * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) + reader * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) + caseIndex * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) - (_FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 1) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 2) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.Multiplier, 3) * _FVD_RecategorizedData0.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))];
                             FormattedSequential.jwe_isfm(96, 10, false, ref rating, 0L, 0L, 8, ref cellStatus, ref cellContext, ref cellRecord);
                             FormattedSequential.jwe_isfm(0, ref cellStatus, ref cellContext, ref cellRecord);
