@@ -494,20 +494,20 @@ namespace Recategorization
                         
                         if(Debugging.Debugging.Debug)
                         {
-                            object l_unit = (object)1954;
+                            object l_unit = Debugging.Debugging.DebugUnit;
                             byte[] l_format = Character.GetBytes("");
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x1, (byte)0x0, l_unit, (byte)0x0, l_format, (int)0, (int)354, (int)0, ref l_status, l_pos, ref l_statement, l_advance, ref l_record, (long)0L, (long)0L, (int)0, (long)0L, 19);
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm(0x20, 0x1, 0x0, l_unit, 0x0, l_format, 0, 354, 0, ref l_status, l_pos, ref l_statement, l_advance, ref l_record, 0L, 0L, 0, 0L, 19);
                             l_readerOut = reader;
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_readerOut, (long)0L, (long)0L, (int)4, ref l_status, ref l_statement, ref l_record);
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm(0x20, 0x3, false, ref l_readerOut, 0L, 0L, 4, ref l_status, ref l_statement, ref l_record);
                             l_caseOut = caseIndex;
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_caseOut, (long)0L, (long)0L, (int)4, ref l_status, ref l_statement, ref l_record);
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm(0x20, 0x3, false, ref l_caseOut, 0L, 0L, 4, ref l_status, ref l_statement, ref l_record);
                             l_treatmentOut = treatment;
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_treatmentOut, (long)0L, (long)0L, (int)4, ref l_status, ref l_statement, ref l_record);
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm(0x20, 0x3, false, ref l_treatmentOut, 0L, 0L, 4, ref l_status, ref l_statement, ref l_record);
                             l_initOut = l_init;
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x20, (byte)0x3, false, ref l_initOut, (long)0L, (long)0L, (int)4, ref l_status, ref l_statement, ref l_record);
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm(0x20, 0x3, false, ref l_initOut, 0L, 0L, 4, ref l_status, ref l_statement, ref l_record);
                             l_recatOut = l_recat;
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x60, (byte)0x3, false, ref l_recatOut, (long)0L, (long)0L, (int)4, ref l_status, ref l_statement, ref l_record);
-                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm((byte)0x0, ref l_status, ref l_statement, ref l_record);
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm(0x60, 0x3, false, ref l_recatOut, 0L, 0L, 4, ref l_status, ref l_statement, ref l_record);
+                            Pelvitia.Fortran.IO.FormattedSequential.jwe_isfm(0x0, ref l_status, ref l_statement, ref l_record);
                         }
                         
                         {
