@@ -179,7 +179,7 @@ public sealed class CategorizeContinuousData
         long ioStatus = default;
         byte[] controlData = default;
         byte[] formatData = default;
-        Pelvitia.Fortran.IO.ListDirected.jwe_ilst(96, 1, 0, 1954, 1, controlData, 0, sourceLine, 0, ref ioState, ioUnit, ref ioHandle, formatData, ref ioStatus, 0L, 0L, 0, 0L, 0);
+        Pelvitia.Fortran.IO.ListDirected.jwe_ilst(96, 1, 0, Debugging.Debugging.DebugUnit, 1, controlData, 0, sourceLine, 0, ref ioState, ioUnit, ref ioHandle, formatData, ref ioStatus, 0L, 0L, 0, 0L, 0);
         // Closes the I/O statement opened by the call above; the two calls have to be made as a
         // pair.
         Pelvitia.Fortran.IO.ListDirected.jwe_ilst(0, ref ioState, ref ioHandle, ref ioStatus);
