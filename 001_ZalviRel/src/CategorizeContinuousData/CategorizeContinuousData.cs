@@ -173,15 +173,15 @@ public sealed class CategorizeContinuousData
     /// </summary>
     private static void WriteEmptyRecord(int sourceLine)
     {
-        int ioState = default;
-        long ioUnit = default;
-        long ioHandle = default;
-        long ioStatus = default;
-        byte[] controlData = default;
-        byte[] formatData = default;
-        Pelvitia.Fortran.IO.ListDirected.jwe_ilst(96, 1, 0, Debugging.Debugging.DebugUnit, 1, controlData, 0, sourceLine, 0, ref ioState, ioUnit, ref ioHandle, formatData, ref ioStatus, 0L, 0L, 0, 0L, 0);
+        int status = default;
+        long unused = default;
+        long statement = default;
+        long record = default;
+        byte[] format = default;
+        byte[] advance = default;
+        Pelvitia.Fortran.IO.ListDirected.jwe_ilst(96, 1, 0, Debugging.Debugging.DebugUnit, 1, format, 0, sourceLine, 0, ref status, unused, ref statement, advance, ref record, 0L, 0L, 0, 0L, 0);
         // Closes the I/O statement opened by the call above; the two calls have to be made as a
         // pair.
-        Pelvitia.Fortran.IO.ListDirected.jwe_ilst(0, ref ioState, ref ioHandle, ref ioStatus);
+        Pelvitia.Fortran.IO.ListDirected.jwe_ilst(0, ref status, ref statement, ref record);
     }
 }
