@@ -40,12 +40,12 @@ public sealed class ANOVA {
         [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpTreatments,
         [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpCases,
         [Argument(ArgumentAttribute.Intent.Unspecified)] ref bool inpDebug,
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor __6,
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor __7) {
+        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor psvDescriptor,
+        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor mleDescriptor) {
         // The descriptor gives the position of the first element, so a caller's array can start
         // partway into its backing buffer.
-        int psvPosition = __6.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
-        int mlePosition = __7.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
+        int psvPosition = psvDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
+        int mlePosition = mleDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
         int treatmentStride = inpTreatments;
         // This is the stride of the third index in the input. It is the size of one full
         // treatments-by-readers slab.
