@@ -11,9 +11,9 @@ using Anova = MRMC_ANOVA.MRMC_ANOVA;
 /// </summary>
 [Class(ClassKind.Module)]
 public sealed partial class ComputeANOVA {
-    private const FortranVariableDescriptor.Request BaseIndex = (FortranVariableDescriptor.Request)2;
-    private const FortranVariableDescriptor.Request LowerBound = (FortranVariableDescriptor.Request)5;
-    private const FortranVariableDescriptor.Request Stride = (FortranVariableDescriptor.Request)8;
+    private const FortranVariableDescriptor.Request BaseIndex = FortranVariableDescriptor.Request.Offset;
+    private const FortranVariableDescriptor.Request LowerBound = FortranVariableDescriptor.Request.LowerBound;
+    private const FortranVariableDescriptor.Request Stride = FortranVariableDescriptor.Request.Stride;
 
     /// <summary>
     /// Empty parameterless constructor; it sets no state, so anything the analysis-of-variance

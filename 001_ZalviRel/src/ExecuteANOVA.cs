@@ -10,8 +10,8 @@ using Pelvitia.Fortran.IO;
 [Class(ExecuteANOVA.UnitKind)]
 public sealed class ExecuteANOVA
     {
-        internal const ClassAttribute.ClassKind UnitKind = (ClassAttribute.ClassKind)2;
-        private const FortranVariableDescriptor.Request ArgumentInfoRequest = (FortranVariableDescriptor.Request)2;
+        internal const ClassAttribute.ClassKind UnitKind = ClassAttribute.ClassKind.ExternalSubroutine;
+        private const FortranVariableDescriptor.Request OffsetRequest = FortranVariableDescriptor.Request.Offset;
 
         [Procedure(false, false, false, false)]
         public static void Run()
@@ -60,10 +60,10 @@ public sealed class ExecuteANOVA
                 pseudoValueDescriptor = MRMC_Input.MRMC_Input._FVD_for_PseudoValueData;
                 // Argument descriptors are built from the module's own descriptors so the callee
                 // sees the array bounds of the pseudo-value and pool-result arrays.
-                pseudoValueArgDescriptor = new FortranVariableDescriptor(0, pseudoValueDescriptor.GetInfo(ArgumentInfoRequest, 1), 0);
+                pseudoValueArgDescriptor = new FortranVariableDescriptor(0, pseudoValueDescriptor.GetInfo(OffsetRequest, 1), 0);
                 poolResults = MRMC_Input.MRMC_Input.Pool_Results;
                 poolResultsDescriptor = MRMC_Input.MRMC_Input._FVD_for_Pool_Results;
-                poolResultsArgDescriptor = new FortranVariableDescriptor(0, poolResultsDescriptor.GetInfo(ArgumentInfoRequest, 1), 0);
+                poolResultsArgDescriptor = new FortranVariableDescriptor(0, poolResultsDescriptor.GetInfo(OffsetRequest, 1), 0);
                 // Reader, treatment and case counts are passed by reference and must match the
                 // shape of the pseudo-value array.
                 ANOVA.Run(pseudoValues, poolResults, ref MRMC_Input.MRMC_Input.NumberOfReaders, ref MRMC_Input.MRMC_Input.NumberOfTreatments, ref MRMC_Input.MRMC_Input.NumberOfCases, ref Debugging.Debugging.Debug, pseudoValueArgDescriptor, poolResultsArgDescriptor);
