@@ -65,7 +65,7 @@ namespace AIF_Format
         // descriptor argument is not read.
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 2)]
         [Procedure(false, false, false, true)]
-        public static byte[] ICode([Argument(ArgumentAttribute.Intent.In)] ref int intVal, [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor __1)
+        public static byte[] ICode([Argument(ArgumentAttribute.Intent.In)] ref int intVal, [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor resultDescriptor)
         {
             // The result is a fresh two-byte buffer, so callers never hold a reference into the
             // shared IFMT table.
@@ -101,7 +101,7 @@ namespace AIF_Format
         // descriptor argument is not read.
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 5)]
         [Procedure(false, false, false, true)]
-        public static byte[] FCode([Argument(ArgumentAttribute.Intent.In)] ref double rl8Val, [Argument(ArgumentAttribute.Intent.In)] ref int numDecimal, [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor __2)
+        public static byte[] FCode([Argument(ArgumentAttribute.Intent.In)] ref double rl8Val, [Argument(ArgumentAttribute.Intent.In)] ref int numDecimal, [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor resultDescriptor)
         {
             // Left as zero bytes when numDecimal falls outside 0..5, and the default branch
             // returns it in that state.
@@ -168,8 +168,8 @@ namespace AIF_Format
         public static byte[] ACode
                                  ([OriginalType(OriginalTypeAttribute.FortranType.Character, -1)]
                                   [Argument(ArgumentAttribute.Intent.Unspecified)] byte[] tempText
-                                 , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor __1
-                                 , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor __2
+                                 , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor textDescriptor
+                                 , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor resultDescriptor
                             )
         {
             byte[] aFmt;
@@ -177,13 +177,13 @@ namespace AIF_Format
             byte[] acodeTmp;
             int aCnt;
             int TempString_len = 0;
-            int start_index = __1.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            int stop_index = __1.GetInfo(FortranVariableDescriptor.Request.Length, 1);
+            int start_index = textDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int text_length = textDescriptor.GetInfo(FortranVariableDescriptor.Request.Length, 1);
             acodeTmp = new byte[80];
-            tempaCode = new byte[stop_index];
+            tempaCode = new byte[text_length];
             // Trailing blanks are stripped first, so padded and unpadded input of the same text
             // give the same code.
-            Pelvitia.Fortran.Intrinsic.Character.Trim(tempaCode, ref TempString_len, tempText, start_index, stop_index);
+            Pelvitia.Fortran.Intrinsic.Character.Trim(tempaCode, ref TempString_len, tempText, start_index, text_length);
             // The trimmed text is moved into a fixed 80-byte field, and Len_Trim then measures it
             // there. Text longer than 80 characters is measured as 80.
             Pelvitia.Fortran.Character.CopyOverlapping(acodeTmp, 0, 80, tempaCode, 0, TempString_len);
