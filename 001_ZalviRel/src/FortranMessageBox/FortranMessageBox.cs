@@ -18,17 +18,17 @@ namespace FortranMessageBox
         /// Shows an OK information box from two Fortran strings described by the trailing
         /// descriptors.
         /// </summary>
-        public static void DisplayInfoMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)] [Argument(Intent.UNREFERENCED)] FortranVariableDescriptor __2, [OriginalType(FortranType.INTEGER)] [Argument(Intent.UNREFERENCED)] FortranVariableDescriptor __3)
+        public static void DisplayInfoMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)] [Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)] [Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
         {
             int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
             FortranVariableDescriptor infoMessage_desc, boxCaption_desc;
             
             // The descriptors carry the lower bound and declared length of each string, which the
             // byte arrays alone do not give once the caller passes a Fortran CHARACTER(*) slice.
-            infoMessage_lb = __2.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-            boxCaption_lb = __3.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-            infoMessage_len = __2.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
-            boxCaption_len = __3.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+            infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
+            boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
+            infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+            boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
 
             DialogResult dResult;
             // The trim buffer is sized to the full declared length because trimming can only
@@ -66,15 +66,15 @@ namespace FortranMessageBox
         /// <summary>
         /// Same trimming as the info box, but blocks for a Yes/No answer under a warning icon.
         /// </summary>
-        public static void DisplayYesNoWarningBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER,  -1)][Argument(Intent.IN)] byte[] boxCaption, [Argument(Intent.OUT)] ref bool pressedYes, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor __3, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor __4)
+        public static void DisplayYesNoWarningBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER,  -1)][Argument(Intent.IN)] byte[] boxCaption, [Argument(Intent.OUT)] ref bool pressedYes, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
         FortranVariableDescriptor infoMessage_desc, boxCaption_desc;
         
-        infoMessage_lb = __3.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        boxCaption_lb = __4.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        infoMessage_len = __3.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
-        boxCaption_len = __4.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
+        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
+        infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
                 
         DialogResult dResult;
         infoMessage_desc = new FortranVariableDescriptor(0, 0, 0); byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
@@ -107,15 +107,15 @@ namespace FortranMessageBox
         /// Matches the warning Yes/No box except for the question icon, so callers pick by tone
         /// alone.
         /// </summary>
-        public static void DisplayYesNoQuestionBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER,  -1)][Argument(Intent.IN)] byte[] boxCaption, [Argument(Intent.OUT)] ref bool pressedYes, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor __3, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor __4)
+        public static void DisplayYesNoQuestionBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER,  -1)][Argument(Intent.IN)] byte[] boxCaption, [Argument(Intent.OUT)] ref bool pressedYes, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
         FortranVariableDescriptor infoMessage_desc, boxCaption_desc;
         
-        infoMessage_lb = __3.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        boxCaption_lb = __4.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        infoMessage_len = __3.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
-        boxCaption_len = __4.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
+        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
+        infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
                 
         DialogResult dResult;
         infoMessage_desc = new FortranVariableDescriptor(0, 0, 0); byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
@@ -145,15 +145,15 @@ namespace FortranMessageBox
         /// <summary>
         /// Blocks until the user dismisses an error box; callers resume only after that.
         /// </summary>
-        public static void DisplayErrorMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] errorMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor __2, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor __3)
+        public static void DisplayErrorMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] errorMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
         {
         int errorMessage_lb, boxCaption_lb, errorMessage_len, boxCaption_len;
         FortranVariableDescriptor errorMessage_desc, boxCaption_desc;
         
-        errorMessage_lb = __2.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        boxCaption_lb = __3.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        errorMessage_len = __2.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
-        boxCaption_len = __3.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        errorMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
+        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
+        errorMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
                 
         DialogResult dResult;
         // The trimmed message may be shorter than the buffer; only the returned trim length is
@@ -183,15 +183,15 @@ namespace FortranMessageBox
         /// <summary>
         /// OK-only warning box; unlike DisplayYesNoWarningBox it returns no choice.
         /// </summary>
-        public static void DisplayWarningMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor __2, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor __3)
+        public static void DisplayWarningMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
         FortranVariableDescriptor infoMessage_desc, boxCaption_desc;
         
-        infoMessage_lb = __2.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        boxCaption_lb = __3.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        infoMessage_len = __2.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
-        boxCaption_len = __3.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
+        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
+        infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
                 
         DialogResult dResult;
         infoMessage_desc = new FortranVariableDescriptor(0, 0, 0); byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
