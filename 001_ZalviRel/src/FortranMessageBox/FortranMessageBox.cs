@@ -21,7 +21,6 @@ namespace FortranMessageBox
         public static void DisplayInfoMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)] [Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)] [Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
         {
             int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
-            FortranVariableDescriptor infoMessage_desc, boxCaption_desc;
             
             // The descriptors carry the lower bound and declared length of each string, which the
             // byte arrays alone do not give once the caller passes a Fortran CHARACTER(*) slice.
@@ -33,12 +32,12 @@ namespace FortranMessageBox
             DialogResult dResult;
             // The trim buffer is sized to the full declared length because trimming can only
             // shorten; a blank-only message trims to length zero and shows an empty dialog.
-            infoMessage_desc = new FortranVariableDescriptor(0, 0, 0); byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
+            byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
             // Trailing blanks from the fixed-length Fortran string are removed so the dialog does
             // not show padding.
             Pelvitia.Fortran.Intrinsic.Character.Trim(infoMessage_trim, ref infoMessage_trim_length, infoMessage, infoMessage_lb, infoMessage_len);
             String infoMsg = Pelvitia.Fortran.Character.GetString(infoMessage_trim, 0, infoMessage_trim_length);
-            boxCaption_desc = new FortranVariableDescriptor(0, 0, 0); byte[] boxCaption_trim = new byte[boxCaption_len]; int boxCaption_trim_length = 0;
+            byte[] boxCaption_trim = new byte[boxCaption_len]; int boxCaption_trim_length = 0;
             Pelvitia.Fortran.Intrinsic.Character.Trim(boxCaption_trim, ref boxCaption_trim_length, boxCaption, boxCaption_lb, boxCaption_len);
             String boxCap = Pelvitia.Fortran.Character.GetString(boxCaption_trim, 0, boxCaption_trim_length);
             // The result is read but not used; an OK-only box gives the caller nothing to act on.
@@ -69,7 +68,6 @@ namespace FortranMessageBox
         public static void DisplayYesNoWarningBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER,  -1)][Argument(Intent.IN)] byte[] boxCaption, [Argument(Intent.OUT)] ref bool pressedYes, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
-        FortranVariableDescriptor infoMessage_desc, boxCaption_desc;
         
         infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
         boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
@@ -77,10 +75,10 @@ namespace FortranMessageBox
         boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
                 
         DialogResult dResult;
-        infoMessage_desc = new FortranVariableDescriptor(0, 0, 0); byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
+        byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
         Pelvitia.Fortran.Intrinsic.Character.Trim(infoMessage_trim, ref infoMessage_trim_length, infoMessage, infoMessage_lb, infoMessage_len);
         String infoMsg = Pelvitia.Fortran.Character.GetString(infoMessage_trim, 0, infoMessage_trim_length);       
-        boxCaption_desc = new FortranVariableDescriptor(0, 0, 0); byte[] boxCaption_trim = new byte[boxCaption_len]; int boxCaption_trim_length = 0;
+        byte[] boxCaption_trim = new byte[boxCaption_len]; int boxCaption_trim_length = 0;
         Pelvitia.Fortran.Intrinsic.Character.Trim(boxCaption_trim, ref boxCaption_trim_length, boxCaption, boxCaption_lb, boxCaption_len);
         String boxCap = Pelvitia.Fortran.Character.GetString(boxCaption_trim, 0, boxCaption_trim_length);   
         dResult = MessageBox.Show(infoMsg, boxCap, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
@@ -110,7 +108,6 @@ namespace FortranMessageBox
         public static void DisplayYesNoQuestionBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER,  -1)][Argument(Intent.IN)] byte[] boxCaption, [Argument(Intent.OUT)] ref bool pressedYes, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
-        FortranVariableDescriptor infoMessage_desc, boxCaption_desc;
         
         infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
         boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
@@ -118,10 +115,10 @@ namespace FortranMessageBox
         boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
                 
         DialogResult dResult;
-        infoMessage_desc = new FortranVariableDescriptor(0, 0, 0); byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
+        byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
         Pelvitia.Fortran.Intrinsic.Character.Trim(infoMessage_trim, ref infoMessage_trim_length, infoMessage, infoMessage_lb, infoMessage_len);
         String infoMsg = Pelvitia.Fortran.Character.GetString(infoMessage_trim, 0, infoMessage_trim_length);       
-        boxCaption_desc = new FortranVariableDescriptor(0, 0, 0); byte[] boxCaption_trim = new byte[boxCaption_len]; int boxCaption_trim_length = 0;
+        byte[] boxCaption_trim = new byte[boxCaption_len]; int boxCaption_trim_length = 0;
         Pelvitia.Fortran.Intrinsic.Character.Trim(boxCaption_trim, ref boxCaption_trim_length, boxCaption, boxCaption_lb, boxCaption_len);
         String boxCap = Pelvitia.Fortran.Character.GetString(boxCaption_trim, 0, boxCaption_trim_length);   
         dResult = MessageBox.Show(infoMsg, boxCap, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -148,7 +145,6 @@ namespace FortranMessageBox
         public static void DisplayErrorMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] errorMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
         {
         int errorMessage_lb, boxCaption_lb, errorMessage_len, boxCaption_len;
-        FortranVariableDescriptor errorMessage_desc, boxCaption_desc;
         
         errorMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
         boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
@@ -158,10 +154,10 @@ namespace FortranMessageBox
         DialogResult dResult;
         // The trimmed message may be shorter than the buffer; only the returned trim length is
         // read.
-        errorMessage_desc = new FortranVariableDescriptor(0, 0, 0); byte[] errorMessage_trim = new byte[errorMessage_len]; int errorMessage_trim_length = 0;
+        byte[] errorMessage_trim = new byte[errorMessage_len]; int errorMessage_trim_length = 0;
         Pelvitia.Fortran.Intrinsic.Character.Trim(errorMessage_trim, ref errorMessage_trim_length, errorMessage, errorMessage_lb, errorMessage_len);
         String errorMsg = Pelvitia.Fortran.Character.GetString(errorMessage_trim, 0, errorMessage_trim_length);       
-        boxCaption_desc = new FortranVariableDescriptor(0, 0, 0); byte[] boxCaption_trim = new byte[boxCaption_len]; int boxCaption_trim_length = 0;
+        byte[] boxCaption_trim = new byte[boxCaption_len]; int boxCaption_trim_length = 0;
         Pelvitia.Fortran.Intrinsic.Character.Trim(boxCaption_trim, ref boxCaption_trim_length, boxCaption, boxCaption_lb, boxCaption_len);
         String boxCap = Pelvitia.Fortran.Character.GetString(boxCaption_trim, 0, boxCaption_trim_length);   
         dResult = MessageBox.Show(errorMsg, boxCap, MessageBoxButtons.OK, MessageBoxIcon.Error);       
@@ -186,7 +182,6 @@ namespace FortranMessageBox
         public static void DisplayWarningMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
-        FortranVariableDescriptor infoMessage_desc, boxCaption_desc;
         
         infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
         boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
@@ -194,10 +189,10 @@ namespace FortranMessageBox
         boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
                 
         DialogResult dResult;
-        infoMessage_desc = new FortranVariableDescriptor(0, 0, 0); byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
+        byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
         Pelvitia.Fortran.Intrinsic.Character.Trim(infoMessage_trim, ref infoMessage_trim_length, infoMessage, infoMessage_lb, infoMessage_len);
         String infoMsg = Pelvitia.Fortran.Character.GetString(infoMessage_trim, 0, infoMessage_trim_length);       
-        boxCaption_desc = new FortranVariableDescriptor(0, 0, 0); byte[] boxCaption_trim = new byte[boxCaption_len]; int boxCaption_trim_length = 0;
+        byte[] boxCaption_trim = new byte[boxCaption_len]; int boxCaption_trim_length = 0;
         Pelvitia.Fortran.Intrinsic.Character.Trim(boxCaption_trim, ref boxCaption_trim_length, boxCaption, boxCaption_lb, boxCaption_len);
         String boxCap = Pelvitia.Fortran.Character.GetString(boxCaption_trim, 0, boxCaption_trim_length);   
         dResult = MessageBox.Show(infoMsg, boxCap, MessageBoxButtons.OK, MessageBoxIcon.Warning);        
