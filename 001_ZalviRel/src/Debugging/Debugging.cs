@@ -28,81 +28,81 @@ namespace Debugging
         public static bool DebugCBM = true;
         public static bool DebugANOVA = true;
 
-        public static void DisplayStateMsg(byte[] msg, FortranVariableDescriptor __1)
+        public static void DisplayStateMsg(byte[] msg, FortranVariableDescriptor msgDescriptor)
         {
-            Line(msg, __1, null);
+            Line(msg, msgDescriptor, null);
         }
 
-        public static void DisplayStateText(byte[] name, byte[] text, FortranVariableDescriptor __1, FortranVariableDescriptor __2)
+        public static void DisplayStateText(byte[] name, byte[] text, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor textDescriptor)
         {
-            Line(name, __1, new object[] { Character.GetString(text, __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1), __2.GetInfo(FortranVariableDescriptor.Request.Length, 1)) });
+            Line(name, nameDescriptor, new object[] { Character.GetString(text, textDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), textDescriptor.GetInfo(FortranVariableDescriptor.Request.Length, 1)) });
         }
 
-        public static void DisplayStateInt(byte[] name, ref int value, FortranVariableDescriptor __1)
+        public static void DisplayStateInt(byte[] name, ref int value, FortranVariableDescriptor nameDescriptor)
         {
-            Line(name, __1, new object[] { value });
+            Line(name, nameDescriptor, new object[] { value });
         }
 
-        public static void DisplayStateLog(byte[] name, ref bool value, FortranVariableDescriptor __1)
+        public static void DisplayStateLog(byte[] name, ref bool value, FortranVariableDescriptor nameDescriptor)
         {
-            Line(name, __1, new object[] { value ? "T" : "F" });
+            Line(name, nameDescriptor, new object[] { value ? "T" : "F" });
         }
 
-        public static void DisplayStateRL8(byte[] name, ref double value, FortranVariableDescriptor __1)
+        public static void DisplayStateRL8(byte[] name, ref double value, FortranVariableDescriptor nameDescriptor)
         {
-            Line(name, __1, new object[] { value });
+            Line(name, nameDescriptor, new object[] { value });
         }
 
         /// <summary>
         /// values(1:count).
         /// </summary>
-        public static void DisplayStateRL8Array1(byte[] name, double[] values, ref int count, FortranVariableDescriptor __1, FortranVariableDescriptor __2)
+        public static void DisplayStateRL8Array1(byte[] name, double[] values, ref int count, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
             int low = 1;
-            DisplayStateRL8Array01(name, values, ref low, ref count, __1, __2);
+            DisplayStateRL8Array01(name, values, ref low, ref count, nameDescriptor, valuesDescriptor);
         }
 
         /// <summary>
         /// values(low:high), the first element at the descriptor's start.
         /// </summary>
-        public static void DisplayStateRL8Array01(byte[] name, double[] values, ref int low, ref int high, FortranVariableDescriptor __1, FortranVariableDescriptor __2)
+        public static void DisplayStateRL8Array01(byte[] name, double[] values, ref int low, ref int high, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
-            Line(name, __1, Slice(values, __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1), System.Math.Max(high - low + 1, 0)));
+            Line(name, nameDescriptor, Slice(values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), System.Math.Max(high - low + 1, 0)));
         }
 
-        public static void DisplayStateIntArray01(byte[] name, int[] values, ref int low, ref int high, FortranVariableDescriptor __1, FortranVariableDescriptor __2)
+        public static void DisplayStateIntArray01(byte[] name, int[] values, ref int low, ref int high, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
-            Line(name, __1, Slice(values, __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1), System.Math.Max(high - low + 1, 0)));
+            Line(name, nameDescriptor, Slice(values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), System.Math.Max(high - low + 1, 0)));
         }
 
         /// <summary>
         /// values(rows, columns) in column order, one line a row.
         /// </summary>
-        public static void DisplayStateRL8Array2(byte[] name, double[] values, ref int rows, ref int columns, FortranVariableDescriptor __1, FortranVariableDescriptor __2)
+        public static void DisplayStateRL8Array2(byte[] name, double[] values, ref int rows, ref int columns, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
             int first = 1;
-            DisplayStateRL8Array02(name, values, ref rows, ref first, ref columns, __1, __2);
+            DisplayStateRL8Array02(name, values, ref rows, ref first, ref columns, nameDescriptor, valuesDescriptor);
         }
 
         /// <summary>
         /// values(rows, low:high) in column order, one line a row.
         /// </summary>
-        public static void DisplayStateRL8Array02(byte[] name, double[] values, ref int rows, ref int low, ref int high, FortranVariableDescriptor __1, FortranVariableDescriptor __2)
+        public static void DisplayStateRL8Array02(byte[] name, double[] values, ref int rows, ref int low, ref int high, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
-            Matrix(name, __1, values, __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1), rows, high - low + 1, false);
+            Matrix(name, nameDescriptor, values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), rows, high - low + 1, false);
         }
 
         /// <summary>
         /// values(rows, columns), stored row after row when byRow is set.
         /// </summary>
-        public static void DisplayStateRL8Array2R(byte[] name, double[] values, ref int rows, ref int columns, ref bool byRow, FortranVariableDescriptor __1, FortranVariableDescriptor __2)
+        public static void DisplayStateRL8Array2R(byte[] name, double[] values, ref int rows, ref int columns, ref bool byRow, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
-            Matrix(name, __1, values, __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1), rows, columns, byRow);
+            Matrix(name, nameDescriptor, values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), rows, columns, byRow);
         }
 
-        public static void DisplayStateIntArray2(byte[] name, int[] values, ref int rows, ref int columns, FortranVariableDescriptor __1, FortranVariableDescriptor __2)
+        public static void DisplayStateIntArray2(byte[] name, int[] values, ref int rows, ref int columns, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
-            Matrix(name, __1, values, __2.GetInfo(FortranVariableDescriptor.Request.Offset, 1), rows, columns, false);
+            Matrix(name, nameDescriptor, values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), rows, columns, false);
         }
 
         private static object[] Slice(System.Array values, int start, int count)
@@ -115,9 +115,9 @@ namespace Debugging
             return items;
         }
 
-        private static void Matrix(byte[] name, FortranVariableDescriptor __1, System.Array values, int start, int rows, int columns, bool byRow)
+        private static void Matrix(byte[] name, FortranVariableDescriptor nameDescriptor, System.Array values, int start, int rows, int columns, bool byRow)
         {
-            Line(name, __1, null);
+            Line(name, nameDescriptor, null);
             for (int i = 0; i < rows; i++)
             {
                 object[] items = new object[System.Math.Max(columns, 0)];
