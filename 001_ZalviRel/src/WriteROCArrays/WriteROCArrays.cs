@@ -102,7 +102,7 @@ namespace WriteROCArrays
             WriteFormatted(unit: outputUnit, format: "");
             for (j = 1; j <= highIndex; j += ColumnsPerLine)
             {
-                if (highIndex - (j) >= 10)
+                if (highIndex - (j) >= ColumnsPerLine)
                 {
                     SPAN_BEGIN = j;
                     SPAN_END = j + ColumnsPerLine - 1;
