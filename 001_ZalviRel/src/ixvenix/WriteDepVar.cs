@@ -24,8 +24,8 @@ namespace ixvenix
                         object unit = 16;
                         byte[] format = Character.GetBytes("");
                         byte[] advance = Character.GetBytes("no");
-                        FormattedSequential.jwe_isfm((byte)96, (byte)1, (byte)0, unit, (byte)0, format, 0, 772, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 8);
-                        FormattedSequential.jwe_isfm((byte)0, ref ioStatus, ref ioPosition, ref ioLength);
+                        FormattedSequential.jwe_isfm(96, 1, 0, unit, 0, format, 0, 772, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 8);
+                        FormattedSequential.jwe_isfm(0, ref ioStatus, ref ioPosition, ref ioLength);
                         break;
                     }
                 case 1:
@@ -35,8 +35,8 @@ namespace ixvenix
                         object unit = 16;
                         byte[] format = Character.GetBytes("\x01 \0\x0BSENSITIVITY\x04");
                         byte[] advance = Character.GetBytes("no");
-                        FormattedSequential.jwe_isfm((byte)96, (byte)1, (byte)0, unit, (byte)0, format, 0, 774, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 16);
-                        FormattedSequential.jwe_isfm((byte)0, ref ioStatus, ref ioPosition, ref ioLength);
+                        FormattedSequential.jwe_isfm(96, 1, 0, unit, 0, format, 0, 774, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 16);
+                        FormattedSequential.jwe_isfm(0, ref ioStatus, ref ioPosition, ref ioLength);
                         break;
                     }
                 case 2:
@@ -46,8 +46,8 @@ namespace ixvenix
                         object unit = 16;
                         byte[] format = Character.GetBytes("\x01 \0\x0BSPECIFICITY\x04");
                         byte[] advance = Character.GetBytes("no");
-                        FormattedSequential.jwe_isfm((byte)96, (byte)1, (byte)0, unit, (byte)0, format, 0, 776, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 16);
-                        FormattedSequential.jwe_isfm((byte)0, ref ioStatus, ref ioPosition, ref ioLength);
+                        FormattedSequential.jwe_isfm(96, 1, 0, unit, 0, format, 0, 776, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 16);
+                        FormattedSequential.jwe_isfm(0, ref ioStatus, ref ioPosition, ref ioLength);
                         break;
                     }
             }

@@ -20,10 +20,10 @@ namespace ixvenix
                 long ioHandle = default, ioPosition = default, ioLength = default;
                 object unit = 16;
                 byte[] format = Character.GetBytes("");
-                FormattedSequential.jwe_isfm((byte)32, (byte)1, (byte)0, unit, (byte)0, format, 0, 756, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 8);
+                FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 756, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 8);
                 shownValue = PVal;
-                FormattedSequential.jwe_isfm((byte)96, (byte)10, false, ref shownValue, 0L, 0L, 8, ref ioStatus, ref ioPosition, ref ioLength);
-                FormattedSequential.jwe_isfm((byte)0, ref ioStatus, ref ioPosition, ref ioLength);
+                FormattedSequential.jwe_isfm(96, 10, false, ref shownValue, 0L, 0L, 8, ref ioStatus, ref ioPosition, ref ioLength);
+                FormattedSequential.jwe_isfm(0, ref ioStatus, ref ioPosition, ref ioLength);
             }
             else
             {
@@ -31,10 +31,10 @@ namespace ixvenix
                 long ioHandle = default, ioPosition = default, ioLength = default;
                 object unit = 16;
                 byte[] format = Character.GetBytes("");
-                FormattedSequential.jwe_isfm((byte)32, (byte)1, (byte)0, unit, (byte)0, format, 0, 758, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 12);
+                FormattedSequential.jwe_isfm(32, 1, 0, unit, 0, format, 0, 758, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 12);
                 shownValue = 9.999999747378752E-05;
-                FormattedSequential.jwe_isfm((byte)96, (byte)10, false, ref shownValue, 0L, 0L, 8, ref ioStatus, ref ioPosition, ref ioLength);
-                FormattedSequential.jwe_isfm((byte)0, ref ioStatus, ref ioPosition, ref ioLength);
+                FormattedSequential.jwe_isfm(96, 10, false, ref shownValue, 0L, 0L, 8, ref ioStatus, ref ioPosition, ref ioLength);
+                FormattedSequential.jwe_isfm(0, ref ioStatus, ref ioPosition, ref ioLength);
             }
         }
 

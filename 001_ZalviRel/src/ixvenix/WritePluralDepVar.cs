@@ -24,8 +24,8 @@ namespace ixvenix
                         object unit = 16;
                         byte[] format = Character.GetBytes("");
                         byte[] advance = Character.GetBytes("no");
-                        FormattedSequential.jwe_isfm((byte)96, (byte)1, (byte)0, unit, (byte)0, format, 0, 789, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 9);
-                        FormattedSequential.jwe_isfm((byte)0, ref ioStatus, ref ioPosition, ref ioLength);
+                        FormattedSequential.jwe_isfm(96, 1, 0, unit, 0, format, 0, 789, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 9);
+                        FormattedSequential.jwe_isfm(0, ref ioStatus, ref ioPosition, ref ioLength);
                         break;
                     }
                 case 1:
@@ -35,8 +35,8 @@ namespace ixvenix
                         object unit = 16;
                         byte[] format = Character.GetBytes("\x01 \0\rSENSITIVITIES\x04");
                         byte[] advance = Character.GetBytes("no");
-                        FormattedSequential.jwe_isfm((byte)96, (byte)1, (byte)0, unit, (byte)0, format, 0, 791, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 18);
-                        FormattedSequential.jwe_isfm((byte)0, ref ioStatus, ref ioPosition, ref ioLength);
+                        FormattedSequential.jwe_isfm(96, 1, 0, unit, 0, format, 0, 791, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 18);
+                        FormattedSequential.jwe_isfm(0, ref ioStatus, ref ioPosition, ref ioLength);
                         break;
                     }
                 case 2:
@@ -46,8 +46,8 @@ namespace ixvenix
                         object unit = 16;
                         byte[] format = Character.GetBytes("\x01 \0\rSPECIFICITIES\x04");
                         byte[] advance = Character.GetBytes("no");
-                        FormattedSequential.jwe_isfm((byte)96, (byte)1, (byte)0, unit, (byte)0, format, 0, 793, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 18);
-                        FormattedSequential.jwe_isfm((byte)0, ref ioStatus, ref ioPosition, ref ioLength);
+                        FormattedSequential.jwe_isfm(96, 1, 0, unit, 0, format, 0, 793, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 18);
+                        FormattedSequential.jwe_isfm(0, ref ioStatus, ref ioPosition, ref ioLength);
                         break;
                     }
             }

@@ -43,12 +43,12 @@ namespace ixvenix
                 Character.CopyOverlapping(format, 15, 4, closePart, 0, 4);
                 unit = 16;
                 advance = Character.GetBytes("no");
-                FormattedSequential.jwe_isfm((byte)32, (byte)1, (byte)0, unit, (byte)3, format, 0, 809, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 19);
+                FormattedSequential.jwe_isfm(32, 1, 0, unit, 3, format, 0, 809, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 19);
                 numOut = (int)Numeric.Anint(DFnum);
-                FormattedSequential.jwe_isfm((byte)32, (byte)3, false, ref numOut, 0L, 0L, 4, ref ioStatus, ref ioPosition, ref ioLength);
+                FormattedSequential.jwe_isfm(32, 3, false, ref numOut, 0L, 0L, 4, ref ioStatus, ref ioPosition, ref ioLength);
                 denomValue = DFdenom;
-                FormattedSequential.jwe_isfm((byte)96, (byte)10, false, ref denomValue, 0L, 0L, 8, ref ioStatus, ref ioPosition, ref ioLength);
-                FormattedSequential.jwe_isfm((byte)0, ref ioStatus, ref ioPosition, ref ioLength);
+                FormattedSequential.jwe_isfm(96, 10, false, ref denomValue, 0L, 0L, 8, ref ioStatus, ref ioPosition, ref ioLength);
+                FormattedSequential.jwe_isfm(0, ref ioStatus, ref ioPosition, ref ioLength);
             }
             else
             {
@@ -71,12 +71,12 @@ namespace ixvenix
                 Character.CopyOverlapping(format, 12, 4, closePart, 0, 4);
                 unit = 16;
                 advance = Character.GetBytes("no");
-                FormattedSequential.jwe_isfm((byte)32, (byte)1, (byte)0, unit, (byte)3, format, 0, 813, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 16);
+                FormattedSequential.jwe_isfm(32, 1, 0, unit, 3, format, 0, 813, 0, ref ioStatus, ioHandle, ref ioPosition, advance, ref ioLength, 0L, 0L, 0, 0L, 16);
                 numOut = (int)Numeric.Anint(DFnum);
-                FormattedSequential.jwe_isfm((byte)32, (byte)3, false, ref numOut, 0L, 0L, 4, ref ioStatus, ref ioPosition, ref ioLength);
+                FormattedSequential.jwe_isfm(32, 3, false, ref numOut, 0L, 0L, 4, ref ioStatus, ref ioPosition, ref ioLength);
                 denomOut = (int)Numeric.Anint(DFdenom);
-                FormattedSequential.jwe_isfm((byte)96, (byte)3, false, ref denomOut, 0L, 0L, 4, ref ioStatus, ref ioPosition, ref ioLength);
-                FormattedSequential.jwe_isfm((byte)0, ref ioStatus, ref ioPosition, ref ioLength);
+                FormattedSequential.jwe_isfm(96, 3, false, ref denomOut, 0L, 0L, 4, ref ioStatus, ref ioPosition, ref ioLength);
+                FormattedSequential.jwe_isfm(0, ref ioStatus, ref ioPosition, ref ioLength);
             }
         }
 
