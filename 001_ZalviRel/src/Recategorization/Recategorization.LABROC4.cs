@@ -95,13 +95,13 @@ namespace Recategorization
                 normalCases = (double)(MRMC_Input.MRMC_Input.NumberOfNormalCases);
                 for (labelSlot = 0; labelSlot < 101; ++labelSlot)
                 {
-                    categoryLabels[labelSlot] = (int)(0);
+                    categoryLabels[labelSlot] = 0;
                 }
                 for (treatmentSlot = 0; treatmentSlot < numTreatments; ++treatmentSlot)
                 {
                     for (readerSlot = 0; readerSlot < numReaders; ++readerSlot)
                     {
-                        recatNumCatArray[treatmentSlot * readersExtent + readerSlot] = (int)(0);
+                        recatNumCatArray[treatmentSlot * readersExtent + readerSlot] = 0;
                     }
                 }
                 zeroPoint = false;
@@ -190,7 +190,7 @@ namespace Recategorization
                         labelCount = highestLabel + 1;
                         for (labelNumber = 1; labelNumber <= labelCount; ++labelNumber)
                         {
-                            categoryLabels[labelNumber - 1] = (int)(labelNumber - 1);
+                            categoryLabels[labelNumber - 1] = labelNumber - 1;
                         }
                         // Every pair starts from the same recatNumCat, not from the previous
                         // pair's result. tempMaxCatMinus1 is one below that category count.
@@ -215,16 +215,16 @@ namespace Recategorization
                             Debugging.Debugging.DisplayStateRL8Array1(Pelvitia.Fortran.Character.GetBytes("TempRating"), tempRatings, ref MRMC_Input.MRMC_Input.NumberOfCases, new Pelvitia.Fortran.FortranVariableDescriptor(indexA10, 0, indexB10), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA11 = 0;
                             indexB11 = 14;
-                            labelsLowerBefore = (int)(1);
-                            labelsUpperBefore = (int)(101);
+                            labelsLowerBefore = 1;
+                            labelsUpperBefore = 101;
                             Debugging.Debugging.DisplayStateIntArray01(Pelvitia.Fortran.Character.GetBytes("CategoryLabels"), categoryLabels, ref labelsLowerBefore, ref labelsUpperBefore, new Pelvitia.Fortran.FortranVariableDescriptor(indexA11, 0, indexB11), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA12 = 0;
                             indexB12 = 10;
-                            normalLowerBefore = (int)(1);
+                            normalLowerBefore = 1;
                             Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqNormal"), freqNormal, ref normalLowerBefore, ref tempMaxCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA12, 0, indexB12), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA13 = 0;
                             indexB13 = 10;
-                            signalLowerBefore = (int)(1);
+                            signalLowerBefore = 1;
                             Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqSignal"), freqSignal, ref signalLowerBefore, ref tempMaxCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA13, 0, indexB13), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                         }
                         // Reset before every call because it is passed by ref and the routine may
@@ -251,12 +251,12 @@ namespace Recategorization
                                 + (ITREAT * strideA + IREADER * strideB + caseIndex * strideC)
                                 - (strideA * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 1)
                                 + strideB * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 2)
-                                + strideC * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 3))] = (double)(tempRatings[caseIndex - 1]);
+                                + strideC * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 3))] = tempRatings[caseIndex - 1];
                         }
 
                         // Stores the category count left by the collapse for this reader/treatment
                         // pair, using the same reader-major layout as the zeroing loop above.
-                        recatNumCatArray[(IREADER - 1) + (ITREAT - 1) * readersExtent] = (int)(tempMaxCat);
+                        recatNumCatArray[(IREADER - 1) + (ITREAT - 1) * readersExtent] = tempMaxCat;
                         if (Debugging.Debugging.Debug == true)
                         {
                             indexA14 = 0;
@@ -276,16 +276,16 @@ namespace Recategorization
                             Debugging.Debugging.DisplayStateRL8Array1(Pelvitia.Fortran.Character.GetBytes("TempRating"), tempRatings, ref MRMC_Input.MRMC_Input.NumberOfCases, new Pelvitia.Fortran.FortranVariableDescriptor(indexA18, 0, indexB18), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA19 = 0;
                             indexB19 = 14;
-                            labelsLowerAfter = (int)(1);
-                            labelsUpperAfter = (int)(101);
+                            labelsLowerAfter = 1;
+                            labelsUpperAfter = 101;
                             Debugging.Debugging.DisplayStateIntArray01(Pelvitia.Fortran.Character.GetBytes("CategoryLabels"), categoryLabels, ref labelsLowerAfter, ref labelsUpperAfter, new Pelvitia.Fortran.FortranVariableDescriptor(indexA19, 0, indexB19), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA20 = 0;
                             indexB20 = 10;
-                            normalLowerAfter = (int)(1);
+                            normalLowerAfter = 1;
                             Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqNormal"), freqNormal, ref normalLowerAfter, ref tempMaxCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA20, 0, indexB20), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                             indexA21 = 0;
                             indexB21 = 10;
-                            signalLowerAfter = (int)(1);
+                            signalLowerAfter = 1;
                             Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("FreqSignal"), freqSignal, ref signalLowerAfter, ref tempMaxCat, new Pelvitia.Fortran.FortranVariableDescriptor(indexA21, 0, indexB21), new Pelvitia.Fortran.FortranVariableDescriptor(0, 0, 0));
                         }
                     }
