@@ -76,7 +76,7 @@ namespace Recategorization
                 numTreatments = MRMC_Input.MRMC_Input.NumberOfTreatments;
                 numCases = MRMC_Input.MRMC_Input.NumberOfCases;
                 treatmentExtent = numTreatments < 0 ? 0 : numTreatments;
-                readersExtent = numReaders * 1;
+                readersExtent = numReaders;
                 countsLength = readersExtent * treatmentExtent;
                 countsSize = countsLength < 0 ? 0 : countsLength;
                 casesExtent = numCases < 0 ? 0 : numCases;

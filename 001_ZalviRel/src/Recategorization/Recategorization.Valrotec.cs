@@ -70,12 +70,12 @@ namespace Recategorization
                     // because the collapse call rewrites them in place.
                     for (int i = 0; i <= maxSignal; i += 1)
                     {
-                        FreqNormal[0 + i] = 0.0;
+                        FreqNormal[i] = 0.0;
                     }
 
                     for (int i = 0; i <= maxSignal; i += 1)
                     {
-                        FreqSignal[0 + i] = 0.0;
+                        FreqSignal[i] = 0.0;
                     }
 
                     for (int i = 0; i < NumCases; i += 1)
