@@ -104,10 +104,10 @@ namespace Recategorization
                         }
                     }
 
-                    var shiftCats = 1 + maxCat;
+                    var labelCount = 1 + maxCat;
                     // Labels start as the identity 0..maxCat. This needs maxCat <= maxSignal, or
                     // CategoryLabels overflows.
-                    for (int i = 1; i <= shiftCats; i += 1)
+                    for (int i = 1; i <= labelCount; i += 1)
                     {
                         CategoryLabels[i - 1] = i - 1;
                     }
