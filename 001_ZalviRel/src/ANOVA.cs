@@ -44,8 +44,8 @@ public sealed class ANOVA {
         [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor mleDescriptor) {
         // The descriptor gives the position of the first element, so a caller's array can start
         // partway into its backing buffer.
-        int psvPosition = psvDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
-        int mlePosition = mleDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
+        int psvPosition = psvDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int mlePosition = mleDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
         int treatmentStride = inpTreatments;
         // This is the stride of the third index in the input. It is the size of one full
         // treatments-by-readers slab.
@@ -64,15 +64,15 @@ public sealed class ANOVA {
 
             double[] PSV = MRMC_ANOVA.MRMC_ANOVA.PSV;
             FortranVariableDescriptor _FVD_for_PSV = MRMC_ANOVA.MRMC_ANOVA._FVD_for_PSV;
-            int psvOffset = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
-            int psvStride1 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.CoefficientInElementComputation, 1);
-            int psvStride2 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.CoefficientInElementComputation, 2);
-            int psvStride3 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.CoefficientInElementComputation, 3);
+            int psvOffset = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            int psvStride1 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+            int psvStride2 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+            int psvStride3 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
             // The loops run over the allocated extents, not over the input counts, so the input
             // must hold at least that many elements past its start position.
-            int psvExtent1 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Extent, 1);
-            int psvExtent2 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Extent, 2);
-            int psvExtent3 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Extent, 3);
+            int psvExtent1 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Sizes, 1);
+            int psvExtent2 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Sizes, 2);
+            int psvExtent3 = _FVD_for_PSV.GetInfo(FortranVariableDescriptor.Request.Sizes, 3);
             for (int k = 0; k < psvExtent3; k++) {
                 for (int j = 0; j < psvExtent2; j++) {
                     for (int i = 0; i < psvExtent1; i++) {
@@ -90,11 +90,11 @@ public sealed class ANOVA {
 
             double[] MLE = MRMC_ANOVA.MRMC_ANOVA.MLE;
             FortranVariableDescriptor _FVD_for_MLE = MRMC_ANOVA.MRMC_ANOVA._FVD_for_MLE;
-            int mleOffset = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.OffsetForElement, 1);
-            int mleStride1 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.CoefficientInElementComputation, 1);
-            int mleStride2 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.CoefficientInElementComputation, 2);
-            int mleExtent1 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.Extent, 1);
-            int mleExtent2 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.Extent, 2);
+            int mleOffset = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            int mleStride1 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+            int mleStride2 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+            int mleExtent1 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.Sizes, 1);
+            int mleExtent2 = _FVD_for_MLE.GetInfo(FortranVariableDescriptor.Request.Sizes, 2);
             for (int j = 0; j < mleExtent2; j++) {
                 for (int i = 0; i < mleExtent1; i++) {
                     // MLE reuses the PSV second-index stride, inpTreatments, as its own

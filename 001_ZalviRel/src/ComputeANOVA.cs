@@ -11,9 +11,9 @@ using Anova = MRMC_ANOVA.MRMC_ANOVA;
 /// </summary>
 [Class(ClassKind.Module)]
 public sealed partial class ComputeANOVA {
-    private const FortranVariableDescriptor.Request BaseIndex = FortranVariableDescriptor.Request.Offset;
-    private const FortranVariableDescriptor.Request LowerBound = FortranVariableDescriptor.Request.LowerBound;
-    private const FortranVariableDescriptor.Request Stride = FortranVariableDescriptor.Request.Stride;
+    private const FortranVariableDescriptor.Request BaseIndex = FortranVariableDescriptor.Request.StartSubscript;
+    private const FortranVariableDescriptor.Request LowerBound = FortranVariableDescriptor.Request.Lowers;
+    private const FortranVariableDescriptor.Request Stride = FortranVariableDescriptor.Request.Factors;
 
     /// <summary>
     /// Empty parameterless constructor; it sets no state, so anything the analysis-of-variance

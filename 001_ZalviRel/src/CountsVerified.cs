@@ -37,8 +37,8 @@ public sealed class CountsVerified
 		double otherSum;
 	
 		{
-		int offsetF = descriptorF.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-		int offsetFP = descriptorFP.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+		int offsetF = descriptorF.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+		int offsetFP = descriptorFP.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 		normalSum = 0.0;
 		otherSum = 0.0;
 		total = 0;

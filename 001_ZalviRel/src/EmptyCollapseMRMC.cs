@@ -11,9 +11,9 @@ public sealed class EmptyCollapseMRMC
 
   public static void Run(double[] FreqNoise, double[] FreqSignalNoise, ref int NumberOfCutpoints, ref int NumberOfCategories, double[] Rating, ref int NumberOfCases, int[] CategoryNames, ref bool TempDebug, ref bool zeroPoint, FortranVariableDescriptor freqNoiseDescriptor, FortranVariableDescriptor freqSignalNoiseDescriptor, FortranVariableDescriptor ratingDescriptor, FortranVariableDescriptor categoryNamesDescriptor)
   {
-    int noiseBase = freqNoiseDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-    int signalNoiseBase = freqSignalNoiseDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-    int categoryBase = categoryNamesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+    int noiseBase = freqNoiseDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+    int signalNoiseBase = freqSignalNoiseDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+    int categoryBase = categoryNamesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
     zeroPoint = false;
     if (TempDebug)
     {

@@ -29,9 +29,9 @@ public sealed class Empty_Collapser {
         int state139 = 0; long size139 = 0, statement139 = 0, rec139 = 0; byte[] work139 = null;
         int state140 = 0; long size140 = 0, statement140 = 0, rec140 = 0; byte[] work140 = null;
         int state141 = 0; long size141 = 0, statement141 = 0, rec141 = 0; byte[] work141 = null;
-        int Freq_Noise_off = FreqNoiseDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int Freq_Signal_Noise_off = FreqSignalNoiseDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int Cat_Name_off = CategoryNamesDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int Freq_Noise_off = FreqNoiseDesc.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int Freq_Signal_Noise_off = FreqSignalNoiseDesc.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int Cat_Name_off = CategoryNamesDesc.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
         if (Debugging.Debugging.DebugCollapse) {
             unit = 1954;
             ListDirected.jwe_ilst(32, 1, 0, unit, 1, work69, 0, 69, 0, ref state69, size69, ref statement69, noBuffer, ref rec69, 0L, 0L, 0, 0L, 0);
@@ -154,7 +154,7 @@ public sealed class ForceUpperCase {
         int j;
         int Cint;
         byte[] Schar;
-        int Ext_off = ExtDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int Ext_off = ExtDesc.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
         Schar = new byte[1];
         Ext_Len_Trim = Pelvitia.Fortran.Intrinsic.Character.Len_Trim(Ext, Ext_off, 4);
         ExtLength = Ext_Len_Trim;

@@ -11,7 +11,7 @@ using Pelvitia.Fortran.IO;
 public sealed class ExecuteANOVA
     {
         internal const ClassAttribute.ClassKind UnitKind = ClassAttribute.ClassKind.ExternalSubroutine;
-        private const FortranVariableDescriptor.Request OffsetRequest = FortranVariableDescriptor.Request.Offset;
+        private const FortranVariableDescriptor.Request OffsetRequest = FortranVariableDescriptor.Request.StartSubscript;
 
         [Procedure(false, false, false, false)]
         public static void Run()

@@ -16,7 +16,7 @@ public sealed class ForceLowerCase
         int pos;
         int code;
         byte[] ch;
-        int offset = ExtDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int offset = ExtDesc.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
         ch = new byte[1];
         // Only the first 4 bytes at the descriptor offset are considered. Trailing blanks are
         // excluded by Len_Trim.

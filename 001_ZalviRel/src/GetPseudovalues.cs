@@ -10,10 +10,10 @@ using Params = ParamsMRMC.ParamsMRMC;
 
 public sealed class GetPseudovalues
 {
-	private const FortranVariableDescriptor.Request BaseIndex = FortranVariableDescriptor.Request.Offset;
-	private const FortranVariableDescriptor.Request LowerBound = FortranVariableDescriptor.Request.LowerBound;
-	private const FortranVariableDescriptor.Request Extent = FortranVariableDescriptor.Request.Extent;
-	private const FortranVariableDescriptor.Request Stride = FortranVariableDescriptor.Request.Stride;
+	private const FortranVariableDescriptor.Request BaseIndex = FortranVariableDescriptor.Request.StartSubscript;
+	private const FortranVariableDescriptor.Request LowerBound = FortranVariableDescriptor.Request.Lowers;
+	private const FortranVariableDescriptor.Request Extent = FortranVariableDescriptor.Request.Sizes;
+	private const FortranVariableDescriptor.Request Stride = FortranVariableDescriptor.Request.Factors;
 
 	private const byte EndOfRecord = 0;
 	private const byte StartOfStatement = 1;

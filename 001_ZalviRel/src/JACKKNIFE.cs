@@ -36,12 +36,12 @@ public sealed partial class JACKKNIFE
 
     public static void ComputePseudovalues(double[] RATING, double[] ROCPAR, ref int numCases, ref int numCat, ref int ReverseConfidencePolarity, ref double numNormal, int[] CategoryNames, ref double Pool_result, ref bool zeroPoint, ref double rawPseudoMean, ref double adjPseudoMean, ref bool CountsError, ref int TypeOfInput, double[] ObsROC, double[] TheorROC, double[] CurvePoints, ref double curveParam1, ref double curveParam2, FortranVariableDescriptor ratingInfo, FortranVariableDescriptor rocParInfo, FortranVariableDescriptor categoryNamesInfo, FortranVariableDescriptor obsRocInfo, FortranVariableDescriptor theorRocInfo, FortranVariableDescriptor curvePointsInfo)
     {
-        int ratingOffset = ratingInfo.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int rocParOffset = rocParInfo.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int categoryOffset = categoryNamesInfo.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int obsRocOffset = obsRocInfo.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int theorRocOffset = theorRocInfo.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int curvePointsOffset = curvePointsInfo.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int ratingOffset = ratingInfo.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int rocParOffset = rocParInfo.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int categoryOffset = categoryNamesInfo.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int obsRocOffset = obsRocInfo.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int theorRocOffset = theorRocInfo.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int curvePointsOffset = curvePointsInfo.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
         int caseCount = numCases;
         int cells = 2 * MaxCategories;
 

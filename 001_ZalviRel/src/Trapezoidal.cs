@@ -11,7 +11,7 @@ public sealed class TrapezoidalArea
     [Procedure(false, false, false, false)]
     public static void Run(double[] dataArray, ref int NO_CAT, ref double TrapArea, FortranVariableDescriptor dataArrayDescriptor)
     {
-        int start = dataArrayDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int start = dataArrayDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
         double x0 = 0, y0 = 0;
         TrapArea = 0;
         for (int j = 1; j <= NO_CAT; j++)
@@ -54,7 +54,7 @@ public sealed class TrapezoidalSensitivity
     [Procedure(false, false, false, false)]
     public static void Run(double[] dataArray, ref int NO_CAT, ref double TrapSens, FortranVariableDescriptor dataArrayDescriptor)
     {
-        TrapSens = TrapezoidalArea.Interpolate(dataArray, dataArrayDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), NO_CAT, 1 - ParamsMRMC.ParamsMRMC.ParamRecMRMC.specificity, false);
+        TrapSens = TrapezoidalArea.Interpolate(dataArray, dataArrayDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1), NO_CAT, 1 - ParamsMRMC.ParamsMRMC.ParamRecMRMC.specificity, false);
     }
 }
 
@@ -68,6 +68,6 @@ public sealed class TrapezoidalSpecificity
     [Procedure(false, false, false, false)]
     public static void Run(double[] dataArray, ref int NO_CAT, ref double TrapSpec, FortranVariableDescriptor dataArrayDescriptor)
     {
-        TrapSpec = 1 - TrapezoidalArea.Interpolate(dataArray, dataArrayDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), NO_CAT, ParamsMRMC.ParamsMRMC.ParamRecMRMC.sensitivity, true);
+        TrapSpec = 1 - TrapezoidalArea.Interpolate(dataArray, dataArrayDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1), NO_CAT, ParamsMRMC.ParamsMRMC.ParamRecMRMC.sensitivity, true);
     }
 }

@@ -18,10 +18,10 @@ public sealed class ValrotecCollapseMRMC {
 
     [Procedure(false, false, false, false)]
     public static void Run([Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] double[] FreqNoise, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] double[] FreqSignalNoise, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCutpoints, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCategories, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 3 }), Argument(ArgumentAttribute.Intent.InOut)] double[] Rating, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCases, [Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[] { 1 }, upper = new int[] { 101 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 }), Argument(ArgumentAttribute.Intent.InOut)] int[] CategoryNames, [Argument(ArgumentAttribute.Intent.InOut)] ref bool TempDebug, [Argument(ArgumentAttribute.Intent.InOut)] ref bool zeroPoint, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor noiseDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor signalNoiseDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor ratingDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor nameDescriptor) {
-        int noiseBase = noiseDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int signalNoiseBase = signalNoiseDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int ratingBase = ratingDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int nameBase = nameDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int noiseBase = noiseDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int signalNoiseBase = signalNoiseDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int ratingBase = ratingDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int nameBase = nameDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
         int removed;
         int category;
         int next;

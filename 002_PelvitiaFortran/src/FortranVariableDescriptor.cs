@@ -18,24 +18,7 @@ namespace Pelvitia.Fortran
 			Lowers,
 			Uppers,
 			Sizes,
-			Factors,
-			// Other names the callers ask under, each for one of the eight requests above.
-			ARRAY_RANK = DimensionNumber, DataDesignator = DimensionNumber,
-			Offset = StartSubscript, OFFSET = StartSubscript, OffsetForElement = StartSubscript,
-			OffsetElements = StartSubscript, OffsetN = StartSubscript, DataBegin = StartSubscript,
-			Start = StartSubscript, FORTRAN_START_ADDRESS = StartSubscript, VoidDataAddress = StartSubscript,
-			ELEMENT_SIZE = StartSubscript, DIMENSION = StartSubscript, OperationalLowerBound = StartSubscript,
-			LBOUND = StartSubscript, LBound = StartSubscript, CharLength = StartSubscript,
-			LENGTH = CharacterLength, Length = CharacterLength,
-			OperationalLength = CharacterLength,
-			LowerBound = Lowers, Lowerbound = Lowers, LOWER_BOUND = Lowers,
-			Lower = Lowers, Dim1LowerBound = Lowers, FORTRAN_LBOUND = Lowers, ARRAY_LBOUND = Lowers,
-			StepMultiphaser = Lowers,
-			UpperBound = Uppers, FORTRAN_UBOUND = Uppers, ARRAY_UBOUND = Uppers,
-			Extent = Sizes, FORTRAN_EXTENT = Sizes, Dim1Extent = Sizes, ARRAY_SIZE = Sizes,
-			Stride = Factors, Multiplier = Factors, MULTIPLIER = Factors, Dim1Multiplier = Factors,
-			CoefficientInElementComputation = Factors, FORTRAN_STRIDE = Factors, DataOffset = Factors,
-			DimensionSpace = Factors
+			Factors
 		};
 		
 		private int DimensionNumber;

@@ -15,7 +15,7 @@ namespace Pelvitia.Fortran.Intrinsic
             System.Int32 ia_rank;
 
             // DIM is 1-based, and rank is the upper limit of valid DIM values.
-            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_RANK, 0);
+            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.DimensionNumber, 0);
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
@@ -29,20 +29,20 @@ namespace Pelvitia.Fortran.Intrinsic
                 ret_val = new System.Int32[1];
 
                 // A zero or negative extent reports 0 as the upper bound, not the stored one.
-                if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, dim) <= 0) {
+                if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, dim) <= 0) {
                     ret_val[0] = 0;
                 } else {
-                    ret_val[0] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_UBOUND, dim);
+                    ret_val[0] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Uppers, dim);
                 }
             } else {
                 // Without DIM, the assumed-size check is never applied, so the last dimension is
                 // read as it is.
                 ret_val = new System.Int32[ia_rank];
                 for (System.Int32 k = 1; k <= ia_rank; k++) {
-                    if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, k) <= 0) {
+                    if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, k) <= 0) {
                         ret_val[k - 1] = 0;
                     } else {
-                        ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_UBOUND, k);
+                        ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Uppers, k);
                     }
                 }
             }
@@ -58,7 +58,7 @@ namespace Pelvitia.Fortran.Intrinsic
             System.Int64[] ret_val;
             System.Int32 ia_rank;
 
-            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_RANK, 0);
+            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.DimensionNumber, 0);
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
@@ -70,18 +70,18 @@ namespace Pelvitia.Fortran.Intrinsic
                 ret_val = new System.Int64[1];
 
                 // The cast is exact because dim was checked to lie in 1..rank.
-                if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, (System.Int32)dim) <= 0) {
+                if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, (System.Int32)dim) <= 0) {
                     ret_val[0] = 0;
                 } else {
-                    ret_val[0] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_UBOUND, (System.Int32)dim);
+                    ret_val[0] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Uppers, (System.Int32)dim);
                 }
             } else {
                 ret_val = new System.Int64[ia_rank];
                 for (System.Int32 k = 1; k <= ia_rank; k++) {
-                    if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, k) <= 0) {
+                    if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, k) <= 0) {
                         ret_val[k - 1] = 0;
                     } else {
-                        ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_UBOUND, k);
+                        ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Uppers, k);
                     }
                 }
             }
@@ -97,7 +97,7 @@ namespace Pelvitia.Fortran.Intrinsic
             System.Int32[] ret_val;
             System.Int32 ia_rank;
 
-            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_RANK, 0);
+            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.DimensionNumber, 0);
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
@@ -106,18 +106,18 @@ namespace Pelvitia.Fortran.Intrinsic
                 ret_val = new System.Int32[1];
 
                 // An empty dimension reports lower bound 1 rather than the declared one.
-                if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, dim) <= 0) {
+                if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, dim) <= 0) {
                     ret_val[0] = 1;
                 } else {
-                    ret_val[0] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_LBOUND, dim);
+                    ret_val[0] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Lowers, dim);
                 }
             } else {
                 ret_val = new System.Int32[ia_rank];
                 for (System.Int32 k = 1; k <= ia_rank; k++) {
-                    if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, k) <= 0) {
+                    if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, k) <= 0) {
                         ret_val[k - 1] = 1;
                     } else {
-                        ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_LBOUND, k);
+                        ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Lowers, k);
                     }
                 }
             }
@@ -133,7 +133,7 @@ namespace Pelvitia.Fortran.Intrinsic
             System.Int64[] ret_val;
             System.Int32 ia_rank;
 
-            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_RANK, 0);
+            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.DimensionNumber, 0);
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
@@ -141,18 +141,18 @@ namespace Pelvitia.Fortran.Intrinsic
                 }
                 ret_val = new System.Int64[1];
 
-                if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, (System.Int32)dim) <= 0) {
+                if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, (System.Int32)dim) <= 0) {
                     ret_val[0] = 1;
                 } else {
-                    ret_val[0] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_LBOUND, (System.Int32)dim);
+                    ret_val[0] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Lowers, (System.Int32)dim);
                 }
             } else {
                 ret_val = new System.Int64[ia_rank];
                 for (System.Int32 k = 1; k <= ia_rank; k++) {
-                    if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, k) <= 0) {
+                    if (fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, k) <= 0) {
                         ret_val[k - 1] = 1;
                     } else {
-                        ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_LBOUND, k);
+                        ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Lowers, k);
                     }
                 }
             }
@@ -168,7 +168,7 @@ namespace Pelvitia.Fortran.Intrinsic
             System.Int32 ret_val;
             System.Int32 ia_rank;
 
-            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_RANK, 0);
+            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.DimensionNumber, 0);
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
@@ -178,14 +178,14 @@ namespace Pelvitia.Fortran.Intrinsic
                     throw new Pelvitia.Fortran.AssumedSizeDimException("In SIZE intrinsic function, DIM must be present with a value less than the rank of ARRAY while it is an assumed-size array.");
                 }
 
-                return fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, dim);
+                return fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, dim);
             } else {
                 // A rank-0 descriptor gives size 1; any zero extent gives 0.
                 ret_val = 1;
                 for (System.Int32 k = 1; k <= ia_rank; k++) {
                     // Int32 product wraps silently on overflow; negative extents are multiplied as
                     // they are, not clamped.
-                    ret_val *= fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, k);
+                    ret_val *= fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, k);
                 }
             }
             return ret_val;
@@ -200,7 +200,7 @@ namespace Pelvitia.Fortran.Intrinsic
             System.Int64 ret_val;
             System.Int32 ia_rank;
 
-            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_RANK, 0);
+            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.DimensionNumber, 0);
 
             if (inquiry_existing_dim == true) {
                 if (0 >= dim || ia_rank < dim) {
@@ -210,11 +210,11 @@ namespace Pelvitia.Fortran.Intrinsic
                     throw new Pelvitia.Fortran.AssumedSizeDimException("In SIZE intrinsic function, DIM must be present with a value less than the rank of ARRAY while it is an assumed-size array.");
                 }
 
-                return fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, (System.Int32)dim);
+                return fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, (System.Int32)dim);
             } else {
                 ret_val = 1;
                 for (System.Int32 k = 1; k <= ia_rank; k++) {
-                    ret_val *= fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, k);
+                    ret_val *= fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, k);
                 }
             }
             return ret_val;
@@ -227,11 +227,11 @@ namespace Pelvitia.Fortran.Intrinsic
             System.Int32[] ret_val;
             System.Int32 ia_rank;
 
-            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_RANK, 0);
+            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.DimensionNumber, 0);
 
             ret_val = new System.Int32[ia_rank];
             for (System.Int32 k = 1; k <= ia_rank; k++) {
-                ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, k);
+                ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, k);
             }
 
             return ret_val;
@@ -243,11 +243,11 @@ namespace Pelvitia.Fortran.Intrinsic
             System.Int64[] ret_val;
             System.Int32 ia_rank;
 
-            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_RANK, 0);
+            ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.DimensionNumber, 0);
 
             ret_val = new System.Int64[ia_rank];
             for (System.Int32 k = 1; k <= ia_rank; k++) {
-                ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, k);
+                ret_val[k - 1] = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, k);
             }
 
             return ret_val;

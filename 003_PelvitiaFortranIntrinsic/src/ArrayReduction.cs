@@ -20,10 +20,10 @@ namespace Pelvitia.Fortran.Intrinsic
                System.Boolean inquiry_existing_mask,
                Pelvitia.Fortran.FortranVariableDescriptor mask_fvd,
                ref System.Boolean mask) {
-            System.Int32 ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_RANK, 0);
+            System.Int32 ia_rank = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.DimensionNumber, 0);
             System.Int32 count = 1;
             for (System.Int32 k = 1; k <= ia_rank; k++) {
-                count *= Math.Max(fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, k), 0);
+                count *= Math.Max(fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, k), 0);
             }
             System.Int32 ret_val = System.Int32.MinValue;
             for (System.Int32 n = 0; n < count; n++) {
@@ -31,7 +31,7 @@ namespace Pelvitia.Fortran.Intrinsic
                 System.Int32 position = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.StartSubscript, 0);
                 System.Int32 rest = n;
                 for (System.Int32 k = 1; k <= ia_rank; k++) {
-                    System.Int32 size = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.ARRAY_SIZE, k);
+                    System.Int32 size = fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Sizes, k);
                     position += (rest % size) * fvd.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Factors, k);
                     rest /= size;
                 }

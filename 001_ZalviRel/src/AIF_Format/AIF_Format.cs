@@ -177,8 +177,8 @@ namespace AIF_Format
             byte[] acodeTmp;
             int aCnt;
             int TempString_len = 0;
-            int start_index = textDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            int text_length = textDescriptor.GetInfo(FortranVariableDescriptor.Request.Length, 1);
+            int start_index = textDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            int text_length = textDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
             acodeTmp = new byte[80];
             tempaCode = new byte[text_length];
             // Trailing blanks are stripped first, so padded and unpadded input of the same text

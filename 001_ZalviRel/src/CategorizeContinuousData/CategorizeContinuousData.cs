@@ -83,9 +83,9 @@ public sealed class CategorizeContinuousData
                     }
                     //  Initialize ratings array...
                     ratingsDescriptor = MRMC_Input.MRMC_Input._FVD_for_Ratings;
-                    ratingsOffset = ratingsDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-                    ratingsStride = ratingsDescriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 1);
-                    ratingsExtent = ratingsDescriptor.GetInfo(FortranVariableDescriptor.Request.Extent, 1);
+                    ratingsOffset = ratingsDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+                    ratingsStride = ratingsDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+                    ratingsExtent = ratingsDescriptor.GetInfo(FortranVariableDescriptor.Request.Sizes, 1);
                     // Ratings is zeroed before every call so that no categories from the previous
                     // treatment and reader pair leak into this one.
                     for (j = 0; j < ratingsExtent; j += 1)
@@ -115,7 +115,7 @@ public sealed class CategorizeContinuousData
                     {
                         Debugging.Debugging.DisplayStateInt(Pelvitia.Fortran.Character.GetBytes("tempNumCat"), ref NumCatTemp, new FortranVariableDescriptor(0, 0, 10));
                         lowIndex = 1;
-                        Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("Ratings"), MRMC_Input.MRMC_Input.Ratings, ref lowIndex, ref MRMC_Input.MRMC_Input.NumberOfCases, new FortranVariableDescriptor(0, 0, 7), new FortranVariableDescriptor(0, MRMC_Input.MRMC_Input._FVD_for_Ratings.GetInfo(FortranVariableDescriptor.Request.Offset, 1), 0));
+                        Debugging.Debugging.DisplayStateRL8Array01(Pelvitia.Fortran.Character.GetBytes("Ratings"), MRMC_Input.MRMC_Input.Ratings, ref lowIndex, ref MRMC_Input.MRMC_Input.NumberOfCases, new FortranVariableDescriptor(0, 0, 7), new FortranVariableDescriptor(0, MRMC_Input.MRMC_Input._FVD_for_Ratings.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1), 0));
                     }
                     numCases = MRMC_Input.MRMC_Input.NumberOfCases;
                     // Overwrites the continuous scores for this pair with their categories, so
@@ -146,14 +146,14 @@ public sealed class CategorizeContinuousData
     private static int InputDataIndex(int nTrt, int nRdr, int nCase)
     {
         FortranVariableDescriptor descriptor = MRMC_Input.MRMC_Input._FVD_for_InputData;
-        int strideTrt = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 1);
-        int strideRdr = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 2);
-        int strideCase = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 3);
-        return descriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1)
+        int strideTrt = descriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+        int strideRdr = descriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+        int strideCase = descriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
+        return descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1)
             + (nTrt * strideTrt + nRdr * strideRdr + nCase * strideCase)
-            - (strideTrt * descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1)
-               + strideRdr * descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2)
-               + strideCase * descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3));
+            - (strideTrt * descriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1)
+               + strideRdr * descriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 2)
+               + strideCase * descriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 3));
     }
 
     /// <summary>
@@ -163,8 +163,8 @@ public sealed class CategorizeContinuousData
     private static int RatingsIndex(int nCase)
     {
         FortranVariableDescriptor descriptor = MRMC_Input.MRMC_Input._FVD_for_Ratings;
-        int stride = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 1);
-        return descriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1) + nCase * stride - stride * descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1);
+        int stride = descriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+        return descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1) + nCase * stride - stride * descriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1);
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ namespace CharFunc
 			int code;
 
 			// The position passed to Ichar is where the descriptor says the character starts.
-			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.CharLength, 1);
+			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 			code = Pelvitia.Fortran.Intrinsic.Character.Ichar(chr, ndx, 1);
 
 			// Codes 48 to 57 are the ASCII digits '0' to '9'; any other code, including a sign or
@@ -39,7 +39,7 @@ namespace CharFunc
 		{
 			int ndx;
 
-			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.CharLength, 1);
+			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 
 			// 46 is the ASCII period.
 			if (Pelvitia.Fortran.Intrinsic.Character.Ichar(chr, ndx, 1) == 46)
@@ -61,7 +61,7 @@ namespace CharFunc
 		{
 			int ndx;
 
-			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.CharLength, 1);
+			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 			if (Pelvitia.Fortran.Intrinsic.Character.Ichar(chr, ndx, 1) == (int)'-')
 			{
 				return true;
@@ -81,7 +81,7 @@ namespace CharFunc
 		{
 			int ndx;
 
-			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.CharLength, 1);
+			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 
 			if (Pelvitia.Fortran.Intrinsic.Character.Ichar(chr, ndx, 1) == (int)'\\')
 			{
@@ -102,7 +102,7 @@ namespace CharFunc
 		{
 			int ndx;
 
-			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.CharLength, 1);
+			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 
 			if (Pelvitia.Fortran.Intrinsic.Character.Ichar(chr, ndx, 1) == (int)'/')
 			{
@@ -123,7 +123,7 @@ namespace CharFunc
 		{
 			int ndx;
 
-			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.CharLength, 1);
+			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 
 			// 58 is the ASCII colon.
 			if (Pelvitia.Fortran.Intrinsic.Character.Ichar(chr, ndx, 1) == 58)
@@ -145,7 +145,7 @@ namespace CharFunc
 		{
 			int ndx;
 
-			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.CharLength, 1);
+			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 
 			// 32 is the ASCII space only; tabs and other blanks return false.
 			if (Pelvitia.Fortran.Intrinsic.Character.Ichar(chr, ndx, 1) == 32)
@@ -167,7 +167,7 @@ namespace CharFunc
 		{
 			int ndx;
 
-			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.CharLength, 1);
+			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 
 			// Code 0 is the NUL character, not a blank, so a space-padded string does not match.
 			if (Pelvitia.Fortran.Intrinsic.Character.Ichar(chr, ndx, 1) == 0)
@@ -189,7 +189,7 @@ namespace CharFunc
 		{
 			int ndx;
 
-			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.CharLength, 1);
+			ndx = descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 
 			// 34 is the ASCII double quote; a single quote returns false.
 			if (Pelvitia.Fortran.Intrinsic.Character.Ichar(chr, ndx, 1) == 34)

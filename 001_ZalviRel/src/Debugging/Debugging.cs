@@ -35,7 +35,7 @@ namespace Debugging
 
         public static void DisplayStateText(byte[] name, byte[] text, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor textDescriptor)
         {
-            Line(name, nameDescriptor, new object[] { Character.GetString(text, textDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), textDescriptor.GetInfo(FortranVariableDescriptor.Request.Length, 1)) });
+            Line(name, nameDescriptor, new object[] { Character.GetString(text, textDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1), textDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1)) });
         }
 
         public static void DisplayStateInt(byte[] name, ref int value, FortranVariableDescriptor nameDescriptor)
@@ -67,12 +67,12 @@ namespace Debugging
         /// </summary>
         public static void DisplayStateRL8Array01(byte[] name, double[] values, ref int low, ref int high, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
-            Line(name, nameDescriptor, Slice(values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), System.Math.Max(high - low + 1, 0)));
+            Line(name, nameDescriptor, Slice(values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1), System.Math.Max(high - low + 1, 0)));
         }
 
         public static void DisplayStateIntArray01(byte[] name, int[] values, ref int low, ref int high, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
-            Line(name, nameDescriptor, Slice(values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), System.Math.Max(high - low + 1, 0)));
+            Line(name, nameDescriptor, Slice(values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1), System.Math.Max(high - low + 1, 0)));
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace Debugging
         /// </summary>
         public static void DisplayStateRL8Array02(byte[] name, double[] values, ref int rows, ref int low, ref int high, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
-            Matrix(name, nameDescriptor, values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), rows, high - low + 1, false);
+            Matrix(name, nameDescriptor, values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1), rows, high - low + 1, false);
         }
 
         /// <summary>
@@ -97,12 +97,12 @@ namespace Debugging
         /// </summary>
         public static void DisplayStateRL8Array2R(byte[] name, double[] values, ref int rows, ref int columns, ref bool byRow, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
-            Matrix(name, nameDescriptor, values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), rows, columns, byRow);
+            Matrix(name, nameDescriptor, values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1), rows, columns, byRow);
         }
 
         public static void DisplayStateIntArray2(byte[] name, int[] values, ref int rows, ref int columns, FortranVariableDescriptor nameDescriptor, FortranVariableDescriptor valuesDescriptor)
         {
-            Matrix(name, nameDescriptor, values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1), rows, columns, false);
+            Matrix(name, nameDescriptor, values, valuesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1), rows, columns, false);
         }
 
         private static object[] Slice(System.Array values, int start, int count)
@@ -140,7 +140,7 @@ namespace Debugging
             ListDirected.jwe_ilst((byte)(count > 0 ? 32 : 96), 1, 0, DebugUnit, 1, null, 0, 0, 0, ref status, 0L, ref position, null, ref record, 0L, 0L, 0, 0L, 0);
             if (label != null)
             {
-                ListDirected.jwe_ilst((byte)(--count > 0 ? 32 : 96), 17, false, label, 0L, 0L, labelInfo.GetInfo(FortranVariableDescriptor.Request.Length, 1), ref status, ref position, ref record);
+                ListDirected.jwe_ilst((byte)(--count > 0 ? 32 : 96), 17, false, label, 0L, 0L, labelInfo.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1), ref status, ref position, ref record);
             }
             for (int i = 0; items != null && i < items.Length; i++)
             {

@@ -24,10 +24,10 @@ namespace FortranMessageBox
             
             // The descriptors carry the lower bound and declared length of each string, which the
             // byte arrays alone do not give once the caller passes a Fortran CHARACTER(*) slice.
-            infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-            boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-            infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
-            boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+            infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
+            boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
 
             DialogResult dResult;
             // The trim buffer is sized to the full declared length because trimming can only
@@ -69,10 +69,10 @@ namespace FortranMessageBox
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
         
-        infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
-        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
+        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
                 
         DialogResult dResult;
         byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
@@ -109,10 +109,10 @@ namespace FortranMessageBox
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
         
-        infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
-        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
+        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
                 
         DialogResult dResult;
         byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;
@@ -146,10 +146,10 @@ namespace FortranMessageBox
         {
         int errorMessage_lb, boxCaption_lb, errorMessage_len, boxCaption_len;
         
-        errorMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        errorMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
-        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        errorMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        errorMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
+        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
                 
         DialogResult dResult;
         // The trimmed message may be shorter than the buffer; only the returned trim length is
@@ -183,10 +183,10 @@ namespace FortranMessageBox
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
         
-        infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LBOUND, 1);
-        infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
-        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.LENGTH, 1);
+        infoMessage_lb = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        boxCaption_lb = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        infoMessage_len = messageDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
+        boxCaption_len = captionDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
                 
         DialogResult dResult;
         byte[] infoMessage_trim = new byte[infoMessage_len]; int infoMessage_trim_length = 0;

@@ -54,7 +54,7 @@ namespace INI_Handler_NET
             FortranVariableDescriptor lineDescriptor;
             FortranVariableDescriptor readerDescriptor;
 
-            errorListDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1);
+            errorListDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
             parseError = false;
             fileName = Character.GetString(INI_NAME, 0, 11);
             // The name is relative, so the file is looked up in the current working directory. If
@@ -123,12 +123,12 @@ namespace INI_Handler_NET
 
             entries = EntryStrings;
             entriesDescriptor = _FVD_for_EntryStrings;
-            entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetN, 1);
-            multiplier = entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1Multiplier, 1);
+            entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            multiplier = entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
             // The key is the element at the array's lower bound, i.e. the text before the first
             // "=". It is then blank-padded or truncated to MaxFieldNameLength bytes, so a key
             // longer than 10 characters is cut short before it is compared.
-            entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1) - (multiplier * entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1LowerBound, 1))];
+            entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1) - (multiplier * entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1))];
             entryBytes = Character.GetBytes(entry);
             paddedName = new byte[MaxFieldNameLength];
             Character.CopyOverlapping(paddedName, 0, MaxFieldNameLength, entryBytes, 0, entry.Length);
@@ -136,12 +136,12 @@ namespace INI_Handler_NET
 
             entries = EntryStrings;
             entriesDescriptor = _FVD_for_EntryStrings;
-            entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetN, 1);
-            multiplier = entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1Multiplier, 1);
+            entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            multiplier = entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
             // Subtracting one from the lower bound moves one element further, to the text after
             // the "=". ParseOptionString calls this method only when there are exactly two parts,
             // so this element always exists.
-            entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1) - (multiplier * (entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1LowerBound, 1) - 1))];
+            entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1) - (multiplier * (entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1) - 1))];
             entryBytes = Character.GetBytes(entry);
             paddedValue = new byte[0xff];
             Character.CopyOverlapping(paddedValue, 0, 0xff, entryBytes, 0, entry.Length);
@@ -160,9 +160,9 @@ namespace INI_Handler_NET
                 {
                     entries = EntryStrings;
                     entriesDescriptor = _FVD_for_EntryStrings;
-                    entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetN, 1);
-                    multiplier = entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1Multiplier, 1);
-                    entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1) - (multiplier * (entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1LowerBound, 1) - 1))];
+                    entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+                    multiplier = entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+                    entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1) - (multiplier * (entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1) - 1))];
                     entryBytes = Character.GetBytes(entry);
                     paddedValue = new byte[0xff];
                     Character.CopyOverlapping(paddedValue, 0, 0xff, entryBytes, 0, entry.Length);
@@ -243,9 +243,9 @@ namespace INI_Handler_NET
             {
                 entries = EntryStrings;
                 entriesDescriptor = _FVD_for_EntryStrings;
-                entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetN, 1);
-                multiplier = entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1Multiplier, 1);
-                entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1) - (multiplier * (entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Dim1LowerBound, 1) - 1))];
+                entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+                multiplier = entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+                entry = entries[entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1) - (multiplier * (entriesDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1) - 1))];
                 // Double quotes are stripped anywhere in the value, so datadir="C:\data" and
                 // datadir=C:\data store the same folder.
                 directory = entry.Replace("\"", "");
@@ -302,11 +302,11 @@ namespace INI_Handler_NET
             entryDescriptor.CopyFrom(partsDescriptor);
             EntryStrings = parts;
             entries = _FVD_for_EntryStrings;
-            entries.GetInfo(FortranVariableDescriptor.Request.OffsetElements, 1);
-            entries.GetInfo(FortranVariableDescriptor.Request.Dim1LowerBound, 1);
-            entries.GetInfo(FortranVariableDescriptor.Request.OffsetN, 1);
-            entries.GetInfo(FortranVariableDescriptor.Request.Dim1Multiplier, 1);
-            extent = entries.GetInfo(FortranVariableDescriptor.Request.Dim1Extent, 1);
+            entries.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            entries.GetInfo(FortranVariableDescriptor.Request.Lowers, 1);
+            entries.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            entries.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+            extent = entries.GetInfo(FortranVariableDescriptor.Request.Sizes, 1);
             sizeDescriptor = new FortranVariableDescriptor(1, 0, 0);
             // This is max(extent, 0) without a branch, so a negative extent never yields a
             // negative count. For example, extent -1 gives -1 & ~(-1) = 0, and extent 2 gives 2 &

@@ -74,8 +74,8 @@ namespace MRMC_ALMEVIK_Input
             , [Argument(ArgumentAttribute.Intent.INPUT)][OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_INFERRED)] FortranVariableDescriptor extLabelDescriptor
             , [Argument(ArgumentAttribute.Intent.INPUT)][OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_INFERRED)] FortranVariableDescriptor errorListDescriptor)
         {
-            int extLabelStart = extLabelDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_START_ADDRESS, 1);
-            int errorListStart = errorListDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_START_ADDRESS, 1);
+            int extLabelStart = extLabelDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            int errorListStart = errorListDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
             if (Debugging.Debugging.DebugInput)
             {
                 Debugging.Debugging.DisplayStateText(Character.GetBytes("extLabel"), extLabel, new FortranVariableDescriptor(0, 0, 8), new FortranVariableDescriptor(0, extLabelStart, 4));
@@ -148,19 +148,19 @@ namespace MRMC_ALMEVIK_Input
             // transfer input matrix data to the data file record
             double[] inputData = InputData;
             FortranVariableDescriptor inputDataDescriptor = _FVD_for_InputData;
-            int stride1 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_STRIDE, 1);
-            int stride2 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_STRIDE, 2);
-            int stride3 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_STRIDE, 3);
-            int extent1 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_EXTENT, 1);
-            int extent2 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_EXTENT, 2);
-            int extent3 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_EXTENT, 3);
-            int lbound1 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_LBOUND, 1);
-            int ubound1 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_UBOUND, 1);
-            int lbound2 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_LBOUND, 2);
-            int ubound2 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_UBOUND, 2);
-            int lbound3 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_LBOUND, 3);
-            int ubound3 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_UBOUND, 3);
-            FortranVariableDescriptor dataFileDescriptor = new FortranVariableDescriptor(3, inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_START_ADDRESS, 1), 0);
+            int stride1 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+            int stride2 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+            int stride3 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
+            int extent1 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Sizes, 1);
+            int extent2 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Sizes, 2);
+            int extent3 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Sizes, 3);
+            int lbound1 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1);
+            int ubound1 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Uppers, 1);
+            int lbound2 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 2);
+            int ubound2 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Uppers, 2);
+            int lbound3 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 3);
+            int ubound3 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Uppers, 3);
+            FortranVariableDescriptor dataFileDescriptor = new FortranVariableDescriptor(3, inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1), 0);
             TypeDefsMRMC.TypeDefsMRMC.DataFileRec._FVD_for_InputData = dataFileDescriptor;
             // The descriptor is stored in the record before its bounds are filled in. The record's
             // descriptor object is updated in place by this call.
@@ -212,17 +212,17 @@ namespace MRMC_ALMEVIK_Input
                     {
                         double[] inputData = InputData;
                         FortranVariableDescriptor inputDataDescriptor = _FVD_for_InputData;
-                        int stride1 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_STRIDE, 1);
-                        int stride2 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_STRIDE, 2);
-                        int stride3 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_STRIDE, 3);
+                        int stride1 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+                        int stride2 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+                        int stride3 = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
                         // This is the zero-based flat offset of element (i,j,k): the start address
                         // plus the sum of (index - lbound) * stride over all three dimensions. For
                         // i=j=k=1 it is the start address itself.
-                        int index = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_START_ADDRESS, 1)
+                        int index = inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1)
                             + (i * stride1 + j * stride2 + k * stride3)
-                            - (stride1 * inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_LBOUND, 1)
-                            + stride2 * inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_LBOUND, 2)
-                            + stride3 * inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.FORTRAN_LBOUND, 3));
+                            - (stride1 * inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1)
+                            + stride2 * inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 2)
+                            + stride3 * inputDataDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 3));
                         if (Debugging.Debugging.DebugInput)
                         {
                             Pelvitia.Fortran.IO.ListDirected.jwe_ilst((byte)32, (byte)1, (byte)0, Debugging.Debugging.DebugUnit, (byte)1, noName, 0, 601, 0, ref entryStatus, 0L, ref entryRecord, noName, ref entryHandle, 0L, 0L, 0, 0L, 0);

@@ -303,19 +303,19 @@ namespace MRMC_Input {
             // Both the target and source descriptors take offset and strides from dimension 1
             // onward, but the extents come from the target alone. The source must therefore be at
             // least as large in each dimension.
-            int targetOffset = target.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            int targetStride1 = target.GetInfo(FortranVariableDescriptor.Request.Stride, 1);
-            int targetStride2 = target.GetInfo(FortranVariableDescriptor.Request.Stride, 2);
-            int targetStride3 = target.GetInfo(FortranVariableDescriptor.Request.Stride, 3);
-            int extent1 = target.GetInfo(FortranVariableDescriptor.Request.Extent, 1);
-            int extent2 = target.GetInfo(FortranVariableDescriptor.Request.Extent, 2);
-            int extent3 = target.GetInfo(FortranVariableDescriptor.Request.Extent, 3);
+            int targetOffset = target.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            int targetStride1 = target.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+            int targetStride2 = target.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+            int targetStride3 = target.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
+            int extent1 = target.GetInfo(FortranVariableDescriptor.Request.Sizes, 1);
+            int extent2 = target.GetInfo(FortranVariableDescriptor.Request.Sizes, 2);
+            int extent3 = target.GetInfo(FortranVariableDescriptor.Request.Sizes, 3);
             double[] sourceData = TypeDefsMRMC.TypeDefsMRMC.DataFileRec.InputData;
             FortranVariableDescriptor source = TypeDefsMRMC.TypeDefsMRMC.DataFileRec._FVD_for_InputData;
-            int sourceOffset = source.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            int sourceStride1 = source.GetInfo(FortranVariableDescriptor.Request.Stride, 1);
-            int sourceStride2 = source.GetInfo(FortranVariableDescriptor.Request.Stride, 2);
-            int sourceStride3 = source.GetInfo(FortranVariableDescriptor.Request.Stride, 3);
+            int sourceOffset = source.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            int sourceStride1 = source.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+            int sourceStride2 = source.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+            int sourceStride3 = source.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
             double[] targetData = InputData;
             for (int third = 0; third < extent3; third++)
             {
@@ -356,14 +356,14 @@ namespace MRMC_Input {
         /// lower-bound info for dimensions it does not have.
         /// </summary>
         private static int ElementIndex(FortranVariableDescriptor descriptor, int first, int second, int third) {
-            int stride1 = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 1);
-            int stride2 = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 2);
-            int stride3 = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 3);
+            int stride1 = descriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+            int stride2 = descriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+            int stride3 = descriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
             // Converts 1-based Fortran subscripts to a flat index: offset plus each subscript
             // times its stride, minus the lower-bound terms. With treatments=2, readers=3 and all
             // lower bounds 1, strides are 1, 2 and 6, so (2,3,4) maps to offset + 2 + 6 + 24 - (1
             // + 2 + 6) = offset + 23.
-            return descriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1) + (first * stride1 + second * stride2 + third * stride3) - (stride1 * descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + stride2 * descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + stride3 * descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3));
+            return descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1) + (first * stride1 + second * stride2 + third * stride3) - (stride1 * descriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1) + stride2 * descriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 2) + stride3 * descriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 3));
         }
 
         /// <summary>
@@ -573,8 +573,8 @@ namespace MRMC_Input {
         }
 
         public static void PromptForOverwrite(byte[] FileName, ref bool overWrite, FortranVariableDescriptor fileNameDescriptor) {
-            int nameOffset = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            int nameLength = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Length, 1);
+            int nameOffset = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            int nameLength = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
             byte[] promptText = new byte[255];
             int trimmedLength = Pelvitia.Fortran.Intrinsic.Character.Len_Trim(FileName, nameOffset, nameLength);
 
@@ -765,8 +765,8 @@ namespace MRMC_Input {
         /// four set inputFileError and exit the application.
         /// </summary>
         public static void process_labmrmc_input(byte[] fileLabel, ref int num_rdr, ref int num_modalities, ref int num_normal_cases, ref int num_abnormal_cases, byte[] err_msg, FortranVariableDescriptor fileLabelDescriptor, FortranVariableDescriptor errorMessageDescriptor) {
-            int fileLabelOffset = fileLabelDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            int errorOffset = errorMessageDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int fileLabelOffset = fileLabelDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            int errorOffset = errorMessageDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
             int parseStatus = 0;
 
             io.io.connect_files();

@@ -88,7 +88,7 @@ namespace ParamsMRMC
             int lastIndex;
             int remaining;
             int i;
-            int start_index = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int start_index = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
             lastIndex = To.Length - 1 - start_index;
 
             for (i = 0, remaining = lastIndex + 1; (remaining > 0); remaining = remaining + -1, i = i + 1)
@@ -119,8 +119,8 @@ namespace ParamsMRMC
             int lastIndex;
             int remaining;
             int i;
-            int start_index = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            int from_start_index = FromDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int start_index = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            int from_start_index = FromDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
             lastIndex = From.Length - 1 - from_start_index;
 
             for (i = 0, remaining = lastIndex + 1; (remaining > 0); remaining = remaining + -1, i = i + 1)
@@ -153,8 +153,8 @@ namespace ParamsMRMC
             , [Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor fileNameDescriptor
             )
         {
-            int start_index = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-            int fileNameLength = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Length, 1);
+            int start_index = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+            int fileNameLength = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
             var record = new ParamTypeMRMC();
 
             // Names shorter than 64 bytes are blank-padded by the copy, and longer ones are cut

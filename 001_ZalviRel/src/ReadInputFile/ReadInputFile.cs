@@ -14,8 +14,8 @@ public sealed class ReadInputFile
     public static void ReadFile([OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 256), Argument(ArgumentAttribute.Intent.InOut)] byte[] fileName, [OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.InOut)] byte[] extLabel, [Argument(ArgumentAttribute.Intent.InOut)] ref int inputFileErrorFlag, [OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor fileNameDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor extLabelDescriptor)
     {
         bool lengthCodewordNotFound = default;
-        int fileNameOffset = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
-        int extLabelOffset = extLabelDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+        int fileNameOffset = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+        int extLabelOffset = extLabelDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 
         byte[] errorList = new byte[128];
         if (Debugging.Debugging.DebugInput)

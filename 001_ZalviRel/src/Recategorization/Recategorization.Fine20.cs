@@ -15,18 +15,18 @@ namespace Recategorization {
 						// latest values are always the ones used.
 						double[] inputData = MRMC_Input.MRMC_Input.InputData;
 						FortranVariableDescriptor inputDescriptor = MRMC_Input.MRMC_Input._FVD_for_InputData;
-						int inputStride1 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 1);
-						int inputStride2 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 2);
-						int inputStride3 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 3);
+						int inputStride1 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+						int inputStride2 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+						int inputStride3 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
 						// The element offset is Start plus each subscript times its stride, minus
 						// each lower bound times its stride. The subscript order is (treatment,
 						// reader, case), and the loops run from 1, so the array's declared bounds
 						// must cover 1..count on every axis.
-						double rating = inputData[inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Start, 1)
+						double rating = inputData[inputDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1)
 							+ (treatment*inputStride1+reader*inputStride2+caseIndex*inputStride3)
-							- (inputStride1*inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowerbound, 1)
-								+inputStride2*inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowerbound, 2)
-								+inputStride3*inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowerbound, 3))];
+							- (inputStride1*inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1)
+								+inputStride2*inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 2)
+								+inputStride3*inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 3))];
 
 						double category;
 						// The bands use exact double comparisons. For example, 5.0 maps to 3, 37.0
@@ -101,17 +101,17 @@ namespace Recategorization {
 
 						double[] recategorizedData = MRMC_Input.MRMC_Input.RecategorizedData;
 						FortranVariableDescriptor recategorizedDescriptor = MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
-						int outputStride1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 1);
-						int outputStride2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 2);
-						int outputStride3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 3);
+						int outputStride1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+						int outputStride2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+						int outputStride3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
 						// This uses the same offset formula as the read, but with
 						// RecategorizedData's own descriptor, so the two arrays may differ in
 						// layout.
-						recategorizedData[recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Start, 1)
+						recategorizedData[recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1)
 							+ (treatment*outputStride1+reader*outputStride2+caseIndex*outputStride3)
-							- (outputStride1*recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowerbound, 1)
-								+outputStride2*recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowerbound, 2)
-								+outputStride3*recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowerbound, 3))] = category;
+							- (outputStride1*recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1)
+								+outputStride2*recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 2)
+								+outputStride3*recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 3))] = category;
 					}
 				}
 			}

@@ -152,18 +152,18 @@ namespace Recategorization
                         for (caseIndex = 1; caseIndex <= caseCount; ++caseIndex)
                         {
                             dataDescriptor = MRMC_Input.MRMC_Input._FVD_for_InputData;
-                            strideA = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 1);
-                            strideB = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 2);
-                            strideC = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 3);
+                            strideA = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Factors, 1);
+                            strideB = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Factors, 2);
+                            strideC = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Factors, 3);
                             // Maps the 1-based Fortran subscript (ITREAT, IREADER, caseIndex) to a flat
                             // index: offset plus each subscript times its stride, minus the
                             // contribution of the lower bounds. With lower bounds of 1 and strides
                             // 1, 2 and 6, the element (1,1,1) lands on the offset itself.
-                            tempRatings[caseIndex - 1] = MRMC_Input.MRMC_Input.InputData[dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Offset, 1)
+                            tempRatings[caseIndex - 1] = MRMC_Input.MRMC_Input.InputData[dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.StartSubscript, 1)
                                 + (ITREAT * strideA + IREADER * strideB + caseIndex * strideC)
-                                - (strideA * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 1)
-                                + strideB * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 2)
-                                + strideC * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 3))];
+                                - (strideA * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Lowers, 1)
+                                + strideB * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Lowers, 2)
+                                + strideC * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Lowers, 3))];
                             // A rating r is counted in slot r (1-based), i.e. array index r. A
                             // rating of 0 goes to index 0. A fractional rating is truncated toward
                             // zero. A negative rating, or one of 100 or more, indexes outside the
@@ -244,14 +244,14 @@ namespace Recategorization
                             // Uses the RecategorizedData descriptor and not InputData's, since the
                             // two arrays may differ in bounds or strides.
                             dataDescriptor = MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
-                            strideA = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 1);
-                            strideB = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 2);
-                            strideC = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Stride, 3);
-                            MRMC_Input.MRMC_Input.RecategorizedData[dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Offset, 1)
+                            strideA = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Factors, 1);
+                            strideB = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Factors, 2);
+                            strideC = dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Factors, 3);
+                            MRMC_Input.MRMC_Input.RecategorizedData[dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.StartSubscript, 1)
                                 + (ITREAT * strideA + IREADER * strideB + caseIndex * strideC)
-                                - (strideA * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 1)
-                                + strideB * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 2)
-                                + strideC * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.LowerBound, 3))] = tempRatings[caseIndex - 1];
+                                - (strideA * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Lowers, 1)
+                                + strideB * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Lowers, 2)
+                                + strideC * dataDescriptor.GetInfo(Pelvitia.Fortran.FortranVariableDescriptor.Request.Lowers, 3))] = tempRatings[caseIndex - 1];
                         }
 
                         // Stores the category count left by the collapse for this reader/treatment

@@ -49,17 +49,17 @@ namespace Recategorization {
 		// Position of element (i,j,k) of a three-dimensional Fortran array in its backing storage
 		static private int ElementIndex(FortranVariableDescriptor descriptor, int i, int j, int k)
 		{
-			int stride1 = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 1);
-			int stride2 = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 2);
-			int stride3 = descriptor.GetInfo(FortranVariableDescriptor.Request.Stride, 3);
+			int stride1 = descriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+			int stride2 = descriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+			int stride3 = descriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
 
 			// Subtracting the lower bounds maps the first element to the descriptor's offset,
 			// whatever the bounds are.
-			return descriptor.GetInfo(FortranVariableDescriptor.Request.Offset, 1)
+			return descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1)
 				+ (i*stride1 + j*stride2 + k*stride3)
-				- (stride1*descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1)
-				 + stride2*descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2)
-				 + stride3*descriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3));
+				- (stride1*descriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1)
+				 + stride2*descriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 2)
+				 + stride3*descriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 3));
 		} // function ElementIndex
 
 	} // module Recategorization

@@ -47,19 +47,19 @@ namespace Recategorization
             {
                 double[] recategorizedData=MRMC_Input.MRMC_Input.RecategorizedData;
                 FortranVariableDescriptor recategorizedDescriptor=MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
-                int l_adest = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1);
-                int l_ext1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.UpperBound, 1) - recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + 1;
-                int l_ext2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.UpperBound, 2) - recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + 1;
-                int l_ext3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.UpperBound, 3) - recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3) + 1;
-                int l_dim1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
-                int l_dim2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
-                int l_dim3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
+                int l_adest = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+                int l_ext1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Uppers, 1) - recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1) + 1;
+                int l_ext2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Uppers, 2) - recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 2) + 1;
+                int l_ext3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Uppers, 3) - recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 3) + 1;
+                int l_dim1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+                int l_dim2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+                int l_dim3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
                 double[] inputData=MRMC_Input.MRMC_Input.InputData;
                 FortranVariableDescriptor inputDescriptor=MRMC_Input.MRMC_Input._FVD_for_InputData;
-                int l_ib=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1);
-                int l_dim1_1=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
-                int l_dim2_1=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
-                int l_dim3_1=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
+                int l_ib=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+                int l_dim1_1=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+                int l_dim2_1=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+                int l_dim3_1=inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
                 int l_step1 = 1 * l_ext1;
                 int l_step2 = l_ext2 * l_step1;
                 int l_isize = l_ext3 * l_step2;
@@ -477,10 +477,10 @@ namespace Recategorization
                     {
                         double[] inputData=MRMC_Input.MRMC_Input.InputData;
                         FortranVariableDescriptor inputDescriptor=MRMC_Input.MRMC_Input._FVD_for_InputData;
-                        int l_dim1 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
-                        int l_dim2 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
-                        int l_dim3 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
-                        int l_in = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1) + (treatment * l_dim1 + reader * l_dim2 + caseIndex * l_dim3) - (l_dim1 * inputDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + l_dim2 * inputDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + l_dim3 * inputDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3));
+                        int l_dim1 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+                        int l_dim2 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+                        int l_dim3 = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
+                        int l_in = inputDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1) + (treatment * l_dim1 + reader * l_dim2 + caseIndex * l_dim3) - (l_dim1 * inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1) + l_dim2 * inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 2) + l_dim3 * inputDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 3));
                         int l_init = (int)inputData[l_in];
                         int l_recat = (int)(1d + inputData[l_in] / categorySize);
                         if(Pelvitia.Fortran.Intrinsic.Numeric.Mod(inputData[l_in], (double)categorySize) == 0d)
@@ -513,10 +513,10 @@ namespace Recategorization
                         {
                             double[] recategorizedData=MRMC_Input.MRMC_Input.RecategorizedData;
                             FortranVariableDescriptor recategorizedDescriptor=MRMC_Input.MRMC_Input._FVD_for_RecategorizedData;
-                            int l_rdim1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 1);
-                            int l_rdim2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 2);
-                            int l_rdim3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.DimensionSpace, 3);
-                            recategorizedData[treatment * l_rdim1 + reader * l_rdim2 + caseIndex * l_rdim3 + recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.VoidDataAddress, 1) - (l_rdim1 * recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 1) + l_rdim2 * recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 2) + l_rdim3 * recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.LowerBound, 3))]=l_recat;
+                            int l_rdim1 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 1);
+                            int l_rdim2 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 2);
+                            int l_rdim3 = recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Factors, 3);
+                            recategorizedData[treatment * l_rdim1 + reader * l_rdim2 + caseIndex * l_rdim3 + recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1) - (l_rdim1 * recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 1) + l_rdim2 * recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 2) + l_rdim3 * recategorizedDescriptor.GetInfo(FortranVariableDescriptor.Request.Lowers, 3))]=l_recat;
                         }
                     }
                 }

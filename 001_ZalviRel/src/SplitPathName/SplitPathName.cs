@@ -28,9 +28,9 @@ public sealed class SplitPathName
 		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor PathStringDescriptor, 
 		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor FileStringDescriptor)
 	{
-		int fullBase = FullStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int pathBase = PathStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int fileBase = FileStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int fullBase = FullStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+		int pathBase = PathStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+		int fileBase = FileStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 		int i;
 		int j;
 		byte[] chr_one;
@@ -118,10 +118,10 @@ public sealed class SplitPathName
 		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor BaseStringDescriptor, 
 		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor ExtStringDescriptor)
 	{
-		int fullBase = FullStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int pathBase = PathStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int baseBase = BaseStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int extBase = ExtStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int fullBase = FullStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+		int pathBase = PathStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+		int baseBase = BaseStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+		int extBase = ExtStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 		byte[] file;
 		// The file name buffer matches the 128-character file field of SplitPath1 and SplitFile,
 		// and it starts at offset 0 in both calls.
@@ -179,9 +179,9 @@ public sealed class SplitPathName
 		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor BaseStringDescriptor, 
 		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor ExtStringDescriptor)
 	{
-		int fileBase = FileStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int baseBase = BaseStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
-		int extBase = ExtStringDescriptor.GetInfo(FortranVariableDescriptor.Request.ELEMENT_SIZE, 1);
+		int fileBase = FileStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+		int baseBase = BaseStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
+		int extBase = ExtStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 		int i;
 		int j;
 		byte[] chr_one;

@@ -89,7 +89,7 @@ namespace TypeDefsMRMC
        )
         {
             int TargetOffset, FromIter, ToIter, Count;
-            TargetOffset = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset,
+            TargetOffset = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,
                1);
             // The count comes from the target's length past the offset, so every element of To
             // from there is overwritten, whatever the shape of the single source record.
@@ -132,9 +132,9 @@ namespace TypeDefsMRMC
         )
         {
             int TargetOffset, SourceOffset, FromIter, ToIter, Count;
-            TargetOffset = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset,
+            TargetOffset = ToDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,
                1);
-            SourceOffset = FromDescriptor.GetInfo(FortranVariableDescriptor.Request.Offset,
+            SourceOffset = FromDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,
                1);
             // The count comes from the source's length past its offset, so To needs at least as
             // many elements past its own offset, or the indexer throws.

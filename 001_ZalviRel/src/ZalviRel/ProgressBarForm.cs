@@ -56,7 +56,7 @@ namespace ZalviRel
         public void setTitle([Argument((ArgumentAttribute.Intent)4), OriginalType((OriginalTypeAttribute.FortranType)3, -1)] byte[] newTitle, [OriginalType((OriginalTypeAttribute.FortranType)1), Argument((ArgumentAttribute.Intent)4)] FortranVariableDescriptor newTitleDesc)
         {
             string title;
-            int titleStart = newTitleDesc.GetInfo(FortranVariableDescriptor.Request.Offset, 1);
+            int titleStart = newTitleDesc.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
             int titleLength = newTitleDesc.GetInfo(FortranVariableDescriptor.Request.CharacterLength, 1);
             // Bytes of newTitle outside the titleStart/titleLength span never reach the caption.
             title = Pelvitia.Fortran.Character.GetString(newTitle, titleStart, titleLength);

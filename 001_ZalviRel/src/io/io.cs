@@ -79,7 +79,7 @@ namespace io{
             // reports; the next call moves the text and the last one ends the record.
             FormattedSequential.jwe_isfm((byte)32,(byte)1,(byte)0,target,(byte)2,line_format,0,line,0,ref state,unused,ref cursor,none,ref result,0L,0L,0,0L,6);
             // The text starts at the descriptor's offset and is written as a line_length field.
-            FormattedSequential.jwe_isfm((byte)96,(byte)17,false,text,(long)text_info.GetInfo(FortranVariableDescriptor.Request.Offset,1),0L,line_length,ref state,ref cursor,ref result);
+            FormattedSequential.jwe_isfm((byte)96,(byte)17,false,text,(long)text_info.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1),0L,line_length,ref state,ref cursor,ref result);
             FormattedSequential.jwe_isfm((byte)0,ref state,ref cursor,ref result);
         }
     }

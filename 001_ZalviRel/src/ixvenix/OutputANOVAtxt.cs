@@ -18,9 +18,9 @@ namespace ixvenix
         private const byte IntegerItem = 3;
         private const byte RealItem = 10;
         private const byte CharacterItem = 17;
-        private const FortranVariableDescriptor.Request BaseIndex = FortranVariableDescriptor.Request.Offset;
-        private const FortranVariableDescriptor.Request LowerBound = FortranVariableDescriptor.Request.LowerBound;
-        private const FortranVariableDescriptor.Request Stride = FortranVariableDescriptor.Request.Stride;
+        private const FortranVariableDescriptor.Request BaseIndex = FortranVariableDescriptor.Request.StartSubscript;
+        private const FortranVariableDescriptor.Request LowerBound = FortranVariableDescriptor.Request.Lowers;
+        private const FortranVariableDescriptor.Request Stride = FortranVariableDescriptor.Request.Factors;
         private const string Rule = "====================================================================";
 
         [Pelvitia.Fortran.Attributes.ProcedureAttribute(false, false, false, true)]

@@ -189,12 +189,12 @@ namespace read_list_input
             int nmodality_names;
             int npositiveislarge;
             int nerr_msg;
-            ninput_data=input_data_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nreader_names=reader_names_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nmodality_names=modality_names_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            npositiveislarge=positiveislarge_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ninput_data=input_data_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nreader_names=reader_names_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nmodality_names=modality_names_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            npositiveislarge=positiveislarge_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int mynum_modalities;
             int mynum_rdr;
             int reader_stride;
@@ -354,7 +354,7 @@ namespace read_list_input
         public static void parse_labmrmc_file([ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int file_type,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_rdr,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_modalities,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_normal_cases,[ArgumentAttribute(ArgumentAttribute.Intent.None)]ref int num_abnormal_cases,[OriginalType(OriginalTypeAttribute.FortranType.Character,80)][ArgumentAttribute(ArgumentAttribute.Intent.None)]byte[]err_msg,[OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor err_msg_descriptor)
         {
             int nerr_msg;
-            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int code_error=0;
             int found_normal;
             int found_abnormal;
@@ -539,8 +539,8 @@ namespace read_list_input
         {
             int ncase_data;
             int nerr_msg;
-            ncase_data=case_data_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ncase_data=case_data_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int dim1casevalues;
             int case_line;
             int read_status=0;
@@ -666,8 +666,8 @@ namespace read_list_input
         {
             int npositiveislarge;
             int nerr_msg;
-            npositiveislarge=positiveislarge_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            npositiveislarge=positiveislarge_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int read_status=0;
             byte[]line=new byte[80];
             byte[]word=new byte[80];
@@ -742,8 +742,8 @@ namespace read_list_input
         {
             int nmodality_names;
             int nerr_msg;
-            nmodality_names=modality_names_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nmodality_names=modality_names_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int read_status=0;
             int quote_pos;
             byte[]line=new byte[80];
@@ -831,8 +831,8 @@ namespace read_list_input
         {
             int nreader_name;
             int nerr_msg;
-            nreader_name=reader_name_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nreader_name=reader_name_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int read_status=0;
             int first_char;
             int last_char;
@@ -893,8 +893,8 @@ namespace read_list_input
         {
             int ndataset_title;
             int nerr_msg;
-            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int read_status=0;
             read_record(dataset_title,ndataset_title,738,ref read_status);
             // Result codes: -2 at end of file, -1 for an unreadable title, 1 for a blank title, 0
@@ -935,8 +935,8 @@ namespace read_list_input
         {
             int ninput_line;
             int nword;
-            ninput_line=input_line_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nword=word_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ninput_line=input_line_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nword=word_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int first_char;
             int last_char;
             int shift;
@@ -988,10 +988,10 @@ namespace read_list_input
             int num_letters;
             int num_chars;
             int match_pos;
-            nthe_string=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nsrc_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            num_letters=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
-            num_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
+            nthe_string=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nsrc_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            num_letters=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength,1);
+            num_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength,1);
             match_pos=0;
             for(int i=1;i<=num_letters;i++)
             {
@@ -1022,10 +1022,10 @@ namespace read_list_input
             int num_chars;
             int match_pos;
             int j;
-            nthe_string=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nsrc_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            num_letters=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
-            num_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLength,1);
+            nthe_string=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nsrc_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            num_letters=the_string_descriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength,1);
+            num_chars=src_chars_descriptor.GetInfo(FortranVariableDescriptor.Request.CharacterLength,1);
             match_pos=0;
             for(int i=1;i<=num_letters;i++)
             {
@@ -1062,9 +1062,9 @@ namespace read_list_input
             int ndataset_title;
             int ninput_data;
             int nerr_msg;
-            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            ninput_data=input_data_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            ninput_data=input_data_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             double[]normal_values;
             double[]abnormal_values;
             read_header(ref positiveislarge,dataset_title,ref ierror,err_msg,new FortranVariableDescriptor(0,ndataset_title,80),new FortranVariableDescriptor(0,nerr_msg,80));
@@ -1128,8 +1128,8 @@ namespace read_list_input
         {
             int ndataset_title;
             int nerr_msg;
-            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ndataset_title=dataset_title_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int read_status=0;
             ierror=0;
             for(int i=0;i<80;i++)
@@ -1208,8 +1208,8 @@ namespace read_list_input
         {
             int ntest_result_values;
             int nerr_msg;
-            ntest_result_values=test_result_values_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
-            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            ntest_result_values=test_result_values_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
+            nerr_msg=err_msg_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int read_status=0;
             int no_more_words=0;
             int line_number;
@@ -1365,7 +1365,7 @@ namespace read_list_input
         [OriginalType(OriginalTypeAttribute.FortranType.Other)][ArgumentAttribute(ArgumentAttribute.Intent.Out)]FortranVariableDescriptor linput_descriptor)
         {
             int nlinput;
-            nlinput=linput_descriptor.GetInfo(FortranVariableDescriptor.Request.OperationalLowerBound,1);
+            nlinput=linput_descriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript,1);
             int exponent_pos;
             int point_pos;
             byte[]word=new byte[80];
