@@ -2,7 +2,7 @@ using System;
 using Pelvitia.Fortran;
 using Pelvitia.Fortran.Attributes;
 
-[Class(ClassAttribute.ClassKind.FortranModule)]
+[Class(ClassAttribute.ClassKind.Module)]
 public sealed class ANOVA {
 
     [Procedure(false, false, false, true)]
@@ -17,12 +17,12 @@ public sealed class ANOVA {
     /// </summary>
     [Procedure(false, false, false, false)]
     public static void Run(
-        [Array(ArrayAttribute.ArrayShape.Explicit, 3, lower = new int[] { 1, 1, 1 }, upper = new int[] { 0, 0, 0 }, lowerkind = new int[] { 1, 1, 1 }, upperkind = new int[] { 3, 3, 3 })] [Argument(ArgumentAttribute.Intent.Unspecified)] double[] inpPSV,
-        [Argument(ArgumentAttribute.Intent.Unspecified)] [Array(ArrayAttribute.ArrayShape.Explicit, 2, lower = new int[] { 1, 1 }, upper = new int[] { 0, 0 }, lowerkind = new int[] { 1, 1 }, upperkind = new int[] { 3, 3 })] double[] inpMLE,
-        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpReaders,
-        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpTreatments,
-        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpCases,
-        [Argument(ArgumentAttribute.Intent.Unspecified)] ref bool inpDebug) {
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 3, lower = new int[] { 1, 1, 1 }, upper = new int[] { 0, 0, 0 }, lowerKind = new int[] { 1, 1, 1 }, upperKind = new int[] { 3, 3, 3 })] [Argument(ArgumentAttribute.Intent.None)] double[] inpPSV,
+        [Argument(ArgumentAttribute.Intent.None)] [Array(ArrayAttribute.ArrayShape.Explicitshape, 2, lower = new int[] { 1, 1 }, upper = new int[] { 0, 0 }, lowerKind = new int[] { 1, 1 }, upperKind = new int[] { 3, 3 })] double[] inpMLE,
+        [Argument(ArgumentAttribute.Intent.None)] ref int inpReaders,
+        [Argument(ArgumentAttribute.Intent.None)] ref int inpTreatments,
+        [Argument(ArgumentAttribute.Intent.None)] ref int inpCases,
+        [Argument(ArgumentAttribute.Intent.None)] ref bool inpDebug) {
         FortranVariableDescriptor psvDescriptor = new FortranVariableDescriptor(3, 0, 0);
         FortranVariableDescriptor mleDescriptor = new FortranVariableDescriptor(2, 0, 0);
         Run(inpPSV, inpMLE, ref inpReaders, ref inpTreatments, ref inpCases, ref inpDebug, psvDescriptor, mleDescriptor);
@@ -34,14 +34,14 @@ public sealed class ANOVA {
     /// </summary>
     [Procedure(false, false, false, false)]
     public static void Run(
-        [Argument(ArgumentAttribute.Intent.Unspecified)] [Array(ArrayAttribute.ArrayShape.Explicit, 3, lower = new int[] { 1, 1, 1 }, upper = new int[] { 0, 0, 0 }, lowerkind = new int[] { 1, 1, 1 }, upperkind = new int[] { 3, 3, 3 })] double[] inpPSV,
-        [Array(ArrayAttribute.ArrayShape.Explicit, 2, lower = new int[] { 1, 1 }, upper = new int[] { 0, 0 }, lowerkind = new int[] { 1, 1 }, upperkind = new int[] { 3, 3 })] [Argument(ArgumentAttribute.Intent.Unspecified)] double[] inpMLE,
-        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpReaders,
-        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpTreatments,
-        [Argument(ArgumentAttribute.Intent.Unspecified)] ref int inpCases,
-        [Argument(ArgumentAttribute.Intent.Unspecified)] ref bool inpDebug,
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor psvDescriptor,
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor mleDescriptor) {
+        [Argument(ArgumentAttribute.Intent.None)] [Array(ArrayAttribute.ArrayShape.Explicitshape, 3, lower = new int[] { 1, 1, 1 }, upper = new int[] { 0, 0, 0 }, lowerKind = new int[] { 1, 1, 1 }, upperKind = new int[] { 3, 3, 3 })] double[] inpPSV,
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 2, lower = new int[] { 1, 1 }, upper = new int[] { 0, 0 }, lowerKind = new int[] { 1, 1 }, upperKind = new int[] { 3, 3 })] [Argument(ArgumentAttribute.Intent.None)] double[] inpMLE,
+        [Argument(ArgumentAttribute.Intent.None)] ref int inpReaders,
+        [Argument(ArgumentAttribute.Intent.None)] ref int inpTreatments,
+        [Argument(ArgumentAttribute.Intent.None)] ref int inpCases,
+        [Argument(ArgumentAttribute.Intent.None)] ref bool inpDebug,
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] [Argument(ArgumentAttribute.Intent.None)] FortranVariableDescriptor psvDescriptor,
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] [Argument(ArgumentAttribute.Intent.None)] FortranVariableDescriptor mleDescriptor) {
         // The descriptor gives the position of the first element, so a caller's array can start
         // partway into its backing buffer.
         int psvPosition = psvDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);

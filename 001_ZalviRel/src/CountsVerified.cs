@@ -5,16 +5,16 @@ using Pelvitia.Fortran.Intrinsic;
 using Pelvitia.Fortran.IO;
 using System.Windows.Forms;
 
-[Class(ClassAttribute.ClassKind.NativeClass)]
+[Class(ClassAttribute.ClassKind.ExternalSubroutine)]
 public sealed class CountsVerified
 {
 	#region Procedures
 
 	[Procedure(false, false, false, false)]
 	public static bool Run(
-		[Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[]{1}, upper = new int[]{101}, lowerkind = new int[]{1}, upperkind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
+		[Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[]{1}, upper = new int[]{101}, lowerKind = new int[]{1}, upperKind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
 		double[] F, 
-		[Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[]{1}, upper = new int[]{101}, lowerkind = new int[]{1}, upperkind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
+		[Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[]{1}, upper = new int[]{101}, lowerKind = new int[]{1}, upperKind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
 		double[] FP, 
 		[Argument(ArgumentAttribute.Intent.InOut)]
 		ref int numCat, 
@@ -22,9 +22,9 @@ public sealed class CountsVerified
 		ref double numNormal, 
 		[Argument(ArgumentAttribute.Intent.InOut)]
 		ref int numCases, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER), Argument(ArgumentAttribute.Intent.InOut)]
+		[OriginalType(OriginalTypeAttribute.FortranType.Character), Argument(ArgumentAttribute.Intent.InOut)]
 		FortranVariableDescriptor descriptorF, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER), Argument(ArgumentAttribute.Intent.InOut)]
+		[OriginalType(OriginalTypeAttribute.FortranType.Character), Argument(ArgumentAttribute.Intent.InOut)]
 		FortranVariableDescriptor descriptorFP
 	)
 	{
@@ -83,9 +83,9 @@ public sealed class CountsVerified
 	
 	[Procedure(false, false, false, false)]
 	public static bool Run(
-		[Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[]{1}, upper = new int[]{101}, lowerkind = new int[]{1}, upperkind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
+		[Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[]{1}, upper = new int[]{101}, lowerKind = new int[]{1}, upperKind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
 		double[] F, 
-		[Array(ArrayAttribute.ArrayShape.Explicit, 1, lower = new int[]{1}, upper = new int[]{101}, lowerkind = new int[]{1}, upperkind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
+		[Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[]{1}, upper = new int[]{101}, lowerKind = new int[]{1}, upperKind = new int[]{1}), Argument(ArgumentAttribute.Intent.InOut)]
 		double[] FP, 
 		[Argument(ArgumentAttribute.Intent.InOut)]
 		ref int numCat, 

@@ -3,10 +3,10 @@ using Pelvitia.Fortran;
 using Pelvitia.Fortran.Attributes;
 using Pelvitia.Fortran.IO;
 
-[Class(ClassAttribute.ClassKind.TopLevel)]
+[Class(ClassAttribute.ClassKind.ExternalSubroutine)]
 public sealed class Empty_Collapser {
     [Procedure(false, false, false, false)]
-    public static void Convert([Array(ArrayAttribute.ArrayShape.AssumedSize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerkind = new int[] {1}, upperkind = new int[] {3})] [Argument(ArgumentAttribute.Intent.Inout)] double[] FreqNoise, [Array(ArrayAttribute.ArrayShape.AssumedSize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerkind = new int[] {1}, upperkind = new int[] {3})] [Argument(ArgumentAttribute.Intent.Inout)] double[] FreqSignalNoise, [Argument(ArgumentAttribute.Intent.Inout)] ref int NumberOfCategories, [Argument(ArgumentAttribute.Intent.Inout)] [Array(ArrayAttribute.ArrayShape.AssumedSize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerkind = new int[] {1}, upperkind = new int[] {3})] int[] CategoryNames, [Argument(ArgumentAttribute.Intent.Inout)] ref int NumberOfCutpoints, [OriginalType(OriginalTypeAttribute.FortranType.Integer)] [Argument(ArgumentAttribute.Intent.Inout)] FortranVariableDescriptor FreqNoiseDesc, [OriginalType(OriginalTypeAttribute.FortranType.Integer)] [Argument(ArgumentAttribute.Intent.Inout)] FortranVariableDescriptor FreqSignalNoiseDesc, [OriginalType(OriginalTypeAttribute.FortranType.Integer)] [Argument(ArgumentAttribute.Intent.Inout)] FortranVariableDescriptor CategoryNamesDesc) {
+    public static void Convert([Array(ArrayAttribute.ArrayShape.Assumedsize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerKind = new int[] {1}, upperKind = new int[] {3})] [Argument(ArgumentAttribute.Intent.InOut)] double[] FreqNoise, [Array(ArrayAttribute.ArrayShape.Assumedsize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerKind = new int[] {1}, upperKind = new int[] {3})] [Argument(ArgumentAttribute.Intent.InOut)] double[] FreqSignalNoise, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCategories, [Argument(ArgumentAttribute.Intent.InOut)] [Array(ArrayAttribute.ArrayShape.Assumedsize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerKind = new int[] {1}, upperKind = new int[] {3})] int[] CategoryNames, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCutpoints, [OriginalType(OriginalTypeAttribute.FortranType.Integer)] [Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor FreqNoiseDesc, [OriginalType(OriginalTypeAttribute.FortranType.Integer)] [Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor FreqSignalNoiseDesc, [OriginalType(OriginalTypeAttribute.FortranType.Integer)] [Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor CategoryNamesDesc) {
         int i;
         int j;
         int removed;
@@ -137,17 +137,17 @@ public sealed class Empty_Collapser {
     public Empty_Collapser() {
     }
     [Procedure(false, false, false, false)]
-    public static void Convert([Argument(ArgumentAttribute.Intent.Inout)] [Array(ArrayAttribute.ArrayShape.AssumedSize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerkind = new int[] {1}, upperkind = new int[] {3})] double[] FreqNoise, [Argument(ArgumentAttribute.Intent.Inout)] [Array(ArrayAttribute.ArrayShape.AssumedSize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerkind = new int[] {1}, upperkind = new int[] {3})] double[] FreqSignalNoise, [Argument(ArgumentAttribute.Intent.Inout)] ref int NumberOfCategories, [Argument(ArgumentAttribute.Intent.Inout)] [Array(ArrayAttribute.ArrayShape.AssumedSize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerkind = new int[] {1}, upperkind = new int[] {3})] int[] CategoryNames, [Argument(ArgumentAttribute.Intent.Inout)] ref int NumberOfCutpoints) {
+    public static void Convert([Argument(ArgumentAttribute.Intent.InOut)] [Array(ArrayAttribute.ArrayShape.Assumedsize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerKind = new int[] {1}, upperKind = new int[] {3})] double[] FreqNoise, [Argument(ArgumentAttribute.Intent.InOut)] [Array(ArrayAttribute.ArrayShape.Assumedsize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerKind = new int[] {1}, upperKind = new int[] {3})] double[] FreqSignalNoise, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCategories, [Argument(ArgumentAttribute.Intent.InOut)] [Array(ArrayAttribute.ArrayShape.Assumedsize, 1, lower = new int[] {1}, upper = new int[] {0}, lowerKind = new int[] {1}, upperKind = new int[] {3})] int[] CategoryNames, [Argument(ArgumentAttribute.Intent.InOut)] ref int NumberOfCutpoints) {
         FortranVariableDescriptor FreqNoiseDesc = new FortranVariableDescriptor(1, 0, 0);
         FortranVariableDescriptor FreqSignalNoiseDesc = new FortranVariableDescriptor(1, 0, 0);
         FortranVariableDescriptor CategoryNamesDesc = new FortranVariableDescriptor(1, 0, 0);
         Convert(FreqNoise, FreqSignalNoise, ref NumberOfCategories, CategoryNames, ref NumberOfCutpoints, FreqNoiseDesc, FreqSignalNoiseDesc, CategoryNamesDesc);
     }
 }
-[Class(ClassAttribute.ClassKind.TopLevel)]
+[Class(ClassAttribute.ClassKind.ExternalSubroutine)]
 public sealed class ForceUpperCase {
     [Procedure(false, false, false, false)]
-    public static void To_UpperCase([Argument(ArgumentAttribute.Intent.Inout)] [OriginalType(OriginalTypeAttribute.FortranType.Character, 4)] byte[] Ext, [Argument(ArgumentAttribute.Intent.Inout)] [OriginalType(OriginalTypeAttribute.FortranType.Integer)] FortranVariableDescriptor ExtDesc) {
+    public static void To_UpperCase([Argument(ArgumentAttribute.Intent.InOut)] [OriginalType(OriginalTypeAttribute.FortranType.Character, 4)] byte[] Ext, [Argument(ArgumentAttribute.Intent.InOut)] [OriginalType(OriginalTypeAttribute.FortranType.Integer)] FortranVariableDescriptor ExtDesc) {
         byte[] upperChar;
         int ExtLength;
         int Ext_Len_Trim;
@@ -174,7 +174,7 @@ public sealed class ForceUpperCase {
     public ForceUpperCase() {
     }
     [Procedure(false, false, false, false)]
-    public static void To_UpperCase([OriginalType(OriginalTypeAttribute.FortranType.Character, 4)] [Argument(ArgumentAttribute.Intent.Inout)] byte[] Ext) {
+    public static void To_UpperCase([OriginalType(OriginalTypeAttribute.FortranType.Character, 4)] [Argument(ArgumentAttribute.Intent.InOut)] byte[] Ext) {
         FortranVariableDescriptor ExtDesc = new FortranVariableDescriptor(0, 0, 0);
         To_UpperCase(Ext, ExtDesc);
     }

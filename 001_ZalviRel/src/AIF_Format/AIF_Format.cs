@@ -5,7 +5,7 @@ using Pelvitia.Fortran.Intrinsic;
 
 namespace AIF_Format
 {
-    [Class(ClassAttribute.ClassKind.Module1, ClassAttribute.Accessibility.Public, false, new byte[] { }, new string[] { }, BaseClassName = "Object")]
+    [Class(ClassAttribute.ClassKind.Module, ClassAttribute.Accessibility.Public, false, new byte[] { }, new string[] { }, BaseClassName = "Object")]
     public sealed partial class AIF_Format
     {
 
@@ -13,28 +13,28 @@ namespace AIF_Format
 
         //public data
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 4)]
-        [Array(ArrayAttribute.ArrayShape.IntegerShape, 1, lower = new int[] { 0 }, upper = new int[] { 255 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 })]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[] { 0 }, upper = new int[] { 255 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 1 })]
         public static byte[] AFMT;
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 2)]
-        [Array(ArrayAttribute.ArrayShape.IntegerShape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 })]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 1 })]
         public static byte[] IFMT;
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 5)]
-        [Array(ArrayAttribute.ArrayShape.IntegerShape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 })]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 1 })]
         public static byte[] FFMT0;
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 5)]
-        [Array(ArrayAttribute.ArrayShape.IntegerShape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 })]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 1 })]
         public static byte[] FFMT1;
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 5)]
-        [Array(ArrayAttribute.ArrayShape.IntegerShape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 })]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 1 })]
         public static byte[] FFMT2;
-        [Array(ArrayAttribute.ArrayShape.IntegerShape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 })]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 1 })]
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 5)]
         public static byte[] FFMT3;
-        [Array(ArrayAttribute.ArrayShape.IntegerShape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 })]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 1 })]
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 5)]
         public static byte[] FFMT4;
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 5)]
-        [Array(ArrayAttribute.ArrayShape.IntegerShape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 1 })]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower = new int[] { 0 }, upper = new int[] { 9 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 1 })]
         public static byte[] FFMT5;
 
         //public routines
@@ -65,7 +65,7 @@ namespace AIF_Format
         // descriptor argument is not read.
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 2)]
         [Procedure(false, false, false, true)]
-        public static byte[] ICode([Argument(ArgumentAttribute.Intent.In)] ref int intVal, [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor resultDescriptor)
+        public static byte[] ICode([Argument(ArgumentAttribute.Intent.In)] ref int intVal, [Argument(ArgumentAttribute.Intent.None), OriginalType(OriginalTypeAttribute.FortranType.Class)] FortranVariableDescriptor resultDescriptor)
         {
             // The result is a fresh two-byte buffer, so callers never hold a reference into the
             // shared IFMT table.
@@ -101,7 +101,7 @@ namespace AIF_Format
         // descriptor argument is not read.
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 5)]
         [Procedure(false, false, false, true)]
-        public static byte[] FCode([Argument(ArgumentAttribute.Intent.In)] ref double rl8Val, [Argument(ArgumentAttribute.Intent.In)] ref int numDecimal, [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor resultDescriptor)
+        public static byte[] FCode([Argument(ArgumentAttribute.Intent.In)] ref double rl8Val, [Argument(ArgumentAttribute.Intent.In)] ref int numDecimal, [Argument(ArgumentAttribute.Intent.None), OriginalType(OriginalTypeAttribute.FortranType.Class)] FortranVariableDescriptor resultDescriptor)
         {
             // Left as zero bytes when numDecimal falls outside 0..5, and the default branch
             // returns it in that state.
@@ -167,9 +167,9 @@ namespace AIF_Format
         [Procedure(false, false, false, true)]
         public static byte[] ACode
                                  ([OriginalType(OriginalTypeAttribute.FortranType.Character, -1)]
-                                  [Argument(ArgumentAttribute.Intent.Unspecified)] byte[] tempText
-                                 , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor textDescriptor
-                                 , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor resultDescriptor
+                                  [Argument(ArgumentAttribute.Intent.None)] byte[] tempText
+                                 , [Argument(ArgumentAttribute.Intent.None), OriginalType(OriginalTypeAttribute.FortranType.Class)] FortranVariableDescriptor textDescriptor
+                                 , [Argument(ArgumentAttribute.Intent.None), OriginalType(OriginalTypeAttribute.FortranType.Class)] FortranVariableDescriptor resultDescriptor
                             )
         {
             byte[] aFmt;
@@ -198,7 +198,7 @@ namespace AIF_Format
         }
         [Procedure(false, false, false, true)]
         [OriginalType(OriginalTypeAttribute.FortranType.Character, 4)]
-        public static byte[] ACode([Argument(ArgumentAttribute.Intent.Unspecified)][OriginalType(OriginalTypeAttribute.FortranType.Character, 0)] byte[] tempText)
+        public static byte[] ACode([Argument(ArgumentAttribute.Intent.None)][OriginalType(OriginalTypeAttribute.FortranType.Character, 0)] byte[] tempText)
         {
             FortranVariableDescriptor resultDescriptor, textDescriptor;
             int temp_aCode_len = tempText.Length;

@@ -8,11 +8,11 @@ namespace CL_Parser_NET
 {
     public sealed class CL_Parser_NET
     {
-        [OriginalType(OriginalTypeAttribute.FortranType.CHARACTER,256)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character,256)]
         	public static byte[]    CommandLineString;
         /*	---------------------------------	*/
         [PointerAttribute	]
-        [Array(ArrayAttribute.ArrayShape.ONE_DIMENSIONAL, 1)]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1)]
         public static string[] CL_Array	;
         /*	--------------------------------------------	*/
         [PointerAttribute	]
@@ -22,20 +22,20 @@ namespace CL_Parser_NET
         internal static string EntryDelimiter	;
         /*	---------------------------------------------	*/
         [PointerAttribute	]
-        [Array(ArrayAttribute.ArrayShape.ONE_DIMENSIONAL, 1)]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1)]
         internal static string[] EntryStrings	;
         /*	-------------------------------------------	*/
         public const  int MaxFieldNameLength	=	10;
         /*	--------------------------------	*/
         public const  bool CLP_Debug	=	false;
         /*	-----------------------------	*/
-    [OriginalType(OriginalTypeAttribute.FortranType.UNKNOWN)]
+    [OriginalType(OriginalTypeAttribute.FortranType.Other)]
     public static FortranVariableDescriptor _FVD_for_CL_Array;
-    [OriginalType(OriginalTypeAttribute.FortranType.UNKNOWN)]
+    [OriginalType(OriginalTypeAttribute.FortranType.Other)]
     public static FortranVariableDescriptor _FVD_for_CL_String;
-    [OriginalType(OriginalTypeAttribute.FortranType.UNKNOWN)]
+    [OriginalType(OriginalTypeAttribute.FortranType.Other)]
     internal static FortranVariableDescriptor _FVD_for_EntryDelimiter;
-    [OriginalType(OriginalTypeAttribute.FortranType.UNKNOWN)]
+    [OriginalType(OriginalTypeAttribute.FortranType.Other)]
     internal static FortranVariableDescriptor _FVD_for_EntryStrings;
         
         /// <summary>

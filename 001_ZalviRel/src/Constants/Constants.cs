@@ -10,7 +10,7 @@ namespace Constants
     /// Program-wide constants. Only the names the program reads are held here; character values
     /// are fixed-length blank-padded Fortran buffers.
     /// </summary>
-    [Class(ClassKind.MODULE, Access.PUBLIC)]
+    [Class(ClassKind.Module, Access.Public)]
     public sealed class Constants
     {
         /// <summary>
@@ -18,13 +18,13 @@ namespace Constants
         /// </summary>
         public static bool normalizePseudo = true;
 
-        [OriginalType(FortranType.CHARACTER, 4)] public static readonly byte[] VersionNumber = Character.GetBytes("1.0 ");
-        [OriginalType(FortranType.CHARACTER, 7)] public static readonly byte[] Suffix = Character.GetBytes("       ");
-        [OriginalType(FortranType.CHARACTER, 29)] public static readonly byte[] USER_GUIDE_NAME = Character.GetBytes("MRMC_ANOVA_Users_Guide_v1.pdf");
+        [OriginalType(FortranType.Character, 4)] public static readonly byte[] VersionNumber = Character.GetBytes("1.0 ");
+        [OriginalType(FortranType.Character, 7)] public static readonly byte[] Suffix = Character.GetBytes("       ");
+        [OriginalType(FortranType.Character, 29)] public static readonly byte[] USER_GUIDE_NAME = Character.GetBytes("MRMC_ANOVA_Users_Guide_v1.pdf");
 
         /// <summary>
         /// The file name a run starts with; a command line that names no file leaves it unchanged.
         /// </summary>
-        [OriginalType(FortranType.CHARACTER, 80)] public static readonly byte[] DEFAULT_CHAR_80 = Character.GetBytes(new string(' ', 80));
+        [OriginalType(FortranType.Character, 80)] public static readonly byte[] DEFAULT_CHAR_80 = Character.GetBytes(new string(' ', 80));
     }
 }

@@ -11,7 +11,7 @@ namespace Debugging
     /// which the start opens when the marker file is present. The detail switches start on; the
     /// start clears them all when debugging is off.
     /// </summary>
-    [Class(ClassKind.MODULE, Access.PUBLIC)]
+    [Class(ClassKind.Module, Access.Public)]
     public sealed class Debugging
     {
         public const int DebugUnit = 1954;

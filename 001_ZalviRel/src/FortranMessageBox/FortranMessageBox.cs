@@ -11,14 +11,14 @@ using Intent = Pelvitia.Fortran.Attributes.ArgumentAttribute.Intent;
 
 namespace FortranMessageBox
 {
-    [Class(ClassKind.STATIC, Access.PUBLIC)]
+    [Class(ClassKind.Module, Access.Public)]
     public sealed class FortranMessageBox
     {
         /// <summary>
         /// Shows an OK information box from two Fortran strings described by the trailing
         /// descriptors.
         /// </summary>
-        public static void DisplayInfoMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)] [Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)] [Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
+        public static void DisplayInfoMessageBox([OriginalType(FortranType.Character, -1)][Argument(Intent.In)] byte[] infoMessage, [OriginalType(FortranType.Character, -1)][Argument(Intent.In)] byte[] boxCaption, [OriginalType(FortranType.Integer)] [Argument(Intent.None)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.Integer)] [Argument(Intent.None)] FortranVariableDescriptor captionDescriptor)
         {
             int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
             
@@ -47,7 +47,7 @@ namespace FortranMessageBox
         /// Builds descriptors from the whole array length, so every byte in the array, padding
         /// included, counts until trimmed; a null array throws before any dialog opens.
         /// </summary>
-        public static void DisplayInfoMessageBox([Argument(Intent.IN)][OriginalType(FortranType.CHARACTER, 0)] byte[] infoMessage, [Argument(Intent.IN)][OriginalType(FortranType.CHARACTER, 0)] byte[] boxCaption)
+        public static void DisplayInfoMessageBox([Argument(Intent.In)][OriginalType(FortranType.Character, 0)] byte[] infoMessage, [Argument(Intent.In)][OriginalType(FortranType.Character, 0)] byte[] boxCaption)
         {
         int messageLength, captionLength;
         FortranVariableDescriptor captionDesc, messageDesc;
@@ -65,7 +65,7 @@ namespace FortranMessageBox
         /// <summary>
         /// Same trimming as the info box, but blocks for a Yes/No answer under a warning icon.
         /// </summary>
-        public static void DisplayYesNoWarningBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER,  -1)][Argument(Intent.IN)] byte[] boxCaption, [Argument(Intent.OUT)] ref bool pressedYes, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
+        public static void DisplayYesNoWarningBox([OriginalType(FortranType.Character, -1)][Argument(Intent.In)] byte[] infoMessage, [OriginalType(FortranType.Character,  -1)][Argument(Intent.In)] byte[] boxCaption, [Argument(Intent.Out)] ref bool pressedYes, [OriginalType(FortranType.Integer)][Argument(Intent.None)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.Integer)][Argument(Intent.None)] FortranVariableDescriptor captionDescriptor)
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
         
@@ -90,7 +90,7 @@ namespace FortranMessageBox
         /// Descriptor-free form for callers passing whole arrays; pressedYes is set only by the
         /// callee.
         /// </summary>
-        public static void DisplayYesNoWarningBox([Argument(Intent.IN)][OriginalType(FortranType.CHARACTER, 0)] byte[] infoMessage, [Argument(Intent.IN)][OriginalType(FortranType.CHARACTER, 0)] byte[] boxCaption, [Argument(Intent.OUT)] ref bool pressedYes)
+        public static void DisplayYesNoWarningBox([Argument(Intent.In)][OriginalType(FortranType.Character, 0)] byte[] infoMessage, [Argument(Intent.In)][OriginalType(FortranType.Character, 0)] byte[] boxCaption, [Argument(Intent.Out)] ref bool pressedYes)
         {
         int messageLength, captionLength;
         FortranVariableDescriptor captionDesc, messageDesc;
@@ -105,7 +105,7 @@ namespace FortranMessageBox
         /// Matches the warning Yes/No box except for the question icon, so callers pick by tone
         /// alone.
         /// </summary>
-        public static void DisplayYesNoQuestionBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER,  -1)][Argument(Intent.IN)] byte[] boxCaption, [Argument(Intent.OUT)] ref bool pressedYes, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
+        public static void DisplayYesNoQuestionBox([OriginalType(FortranType.Character, -1)][Argument(Intent.In)] byte[] infoMessage, [OriginalType(FortranType.Character,  -1)][Argument(Intent.In)] byte[] boxCaption, [Argument(Intent.Out)] ref bool pressedYes, [OriginalType(FortranType.Integer)][Argument(Intent.None)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.Integer)][Argument(Intent.None)] FortranVariableDescriptor captionDescriptor)
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
         
@@ -128,7 +128,7 @@ namespace FortranMessageBox
         /// <summary>
         /// Forwards whole arrays with descriptors built from their lengths.
         /// </summary>
-        public static void DisplayYesNoQuestionBox([OriginalType(FortranType.CHARACTER, 0)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER, 0)][Argument(Intent.IN)] byte[] boxCaption, [Argument(Intent.OUT)] ref bool pressedYes)
+        public static void DisplayYesNoQuestionBox([OriginalType(FortranType.Character, 0)][Argument(Intent.In)] byte[] infoMessage, [OriginalType(FortranType.Character, 0)][Argument(Intent.In)] byte[] boxCaption, [Argument(Intent.Out)] ref bool pressedYes)
         {
         int messageLength, captionLength;
         FortranVariableDescriptor captionDesc, messageDesc;
@@ -142,7 +142,7 @@ namespace FortranMessageBox
         /// <summary>
         /// Blocks until the user dismisses an error box; callers resume only after that.
         /// </summary>
-        public static void DisplayErrorMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] errorMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
+        public static void DisplayErrorMessageBox([OriginalType(FortranType.Character, -1)][Argument(Intent.In)] byte[] errorMessage, [OriginalType(FortranType.Character, -1)][Argument(Intent.In)] byte[] boxCaption, [OriginalType(FortranType.Integer)][Argument(Intent.None)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.Integer)][Argument(Intent.None)] FortranVariableDescriptor captionDescriptor)
         {
         int errorMessage_lb, boxCaption_lb, errorMessage_len, boxCaption_len;
         
@@ -165,7 +165,7 @@ namespace FortranMessageBox
         /// <summary>
         /// Descriptor-free error box entry point built from full array lengths.
         /// </summary>
-        public static void DisplayErrorMessageBox([Argument(Intent.IN)][OriginalType(FortranType.CHARACTER, 0)] byte[] errorMessage, [OriginalType(FortranType.CHARACTER, 0)][Argument(Intent.IN)] byte[] boxCaption)
+        public static void DisplayErrorMessageBox([Argument(Intent.In)][OriginalType(FortranType.Character, 0)] byte[] errorMessage, [OriginalType(FortranType.Character, 0)][Argument(Intent.In)] byte[] boxCaption)
         {
         int messageLength, captionLength;
         FortranVariableDescriptor captionDesc, messageDesc;
@@ -179,7 +179,7 @@ namespace FortranMessageBox
         /// <summary>
         /// OK-only warning box; unlike DisplayYesNoWarningBox it returns no choice.
         /// </summary>
-        public static void DisplayWarningMessageBox([OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER, -1)][Argument(Intent.IN)] byte[] boxCaption, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.INTEGER)][Argument(Intent.UNREFERENCED)] FortranVariableDescriptor captionDescriptor)
+        public static void DisplayWarningMessageBox([OriginalType(FortranType.Character, -1)][Argument(Intent.In)] byte[] infoMessage, [OriginalType(FortranType.Character, -1)][Argument(Intent.In)] byte[] boxCaption, [OriginalType(FortranType.Integer)][Argument(Intent.None)] FortranVariableDescriptor messageDescriptor, [OriginalType(FortranType.Integer)][Argument(Intent.None)] FortranVariableDescriptor captionDescriptor)
         {
         int infoMessage_lb, boxCaption_lb, infoMessage_len, boxCaption_len;
         
@@ -200,7 +200,7 @@ namespace FortranMessageBox
         /// <summary>
         /// Forwards whole arrays to the descriptor overload, with lengths taken from the arrays.
         /// </summary>
-        public static void DisplayWarningMessageBox([Argument(Intent.IN)][OriginalType(FortranType.CHARACTER, 0)] byte[] infoMessage, [OriginalType(FortranType.CHARACTER, 0)][Argument(Intent.IN)] byte[] boxCaption)
+        public static void DisplayWarningMessageBox([Argument(Intent.In)][OriginalType(FortranType.Character, 0)] byte[] infoMessage, [OriginalType(FortranType.Character, 0)][Argument(Intent.In)] byte[] boxCaption)
         {
         int messageLength, captionLength;
         FortranVariableDescriptor captionDesc, messageDesc;

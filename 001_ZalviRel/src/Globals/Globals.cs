@@ -11,7 +11,7 @@ namespace Globals
     /// One static instance of this state exists per process; nothing guards concurrent writes.
     /// </summary>
     [Use("System")]
-    [Class(ClassKind.STATIC, Access.PUBLIC)]
+    [Class(ClassKind.Module, Access.Public)]
     public sealed class Globals
     {
         public static double Specificity;
@@ -21,12 +21,12 @@ namespace Globals
         /// Each name is a fixed 256-byte Fortran CHARACTER buffer, so a shorter value is padded and
         /// a longer one cannot fit; readers must trim before use.
         /// </summary>
-        [OriginalType(FortranType.CHARACTER,256)] public static byte[] inputName = new byte[256];
-        [OriginalType(FortranType.CHARACTER,256)] public static byte[] pseudoName = new byte[256];
-        [OriginalType(FortranType.CHARACTER,256)] public static byte[] anovaName = new byte[256];
-        [OriginalType(FortranType.CHARACTER,256)] public static byte[] pooledName= new byte[256];
-        [OriginalType(FortranType.CHARACTER,256)] public static byte[] plotName = new byte[256];
-        [OriginalType(FortranType.CHARACTER,256)] public static byte[] pathName = new byte[256];
+        [OriginalType(FortranType.Character,256)] public static byte[] inputName = new byte[256];
+        [OriginalType(FortranType.Character,256)] public static byte[] pseudoName = new byte[256];
+        [OriginalType(FortranType.Character,256)] public static byte[] anovaName = new byte[256];
+        [OriginalType(FortranType.Character,256)] public static byte[] pooledName= new byte[256];
+        [OriginalType(FortranType.Character,256)] public static byte[] plotName = new byte[256];
+        [OriginalType(FortranType.Character,256)] public static byte[] pathName = new byte[256];
         public static bool runANOVA;
         /// <summary>
         /// Study sizes are held as plain ints shared by every routine, so a change here is seen at
@@ -43,7 +43,7 @@ namespace Globals
         /// Same fixed 256-byte layout as the file names, so copies between them need no length
         /// check.
         /// </summary>
-        [OriginalType(FortranType.CHARACTER,256)] public static byte[] defaultDirectory = new byte[256];
+        [OriginalType(FortranType.Character,256)] public static byte[] defaultDirectory = new byte[256];
         public static int defaultFileType;
     }
 }

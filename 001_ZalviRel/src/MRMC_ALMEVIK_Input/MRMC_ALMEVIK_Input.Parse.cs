@@ -18,11 +18,11 @@ namespace MRMC_ALMEVIK_Input
         /// </summary>
         [Procedure(false, false, false, true)]
         public static void ParseData(
-            [Argument(ArgumentAttribute.Intent.INPUT)][Pointer] ref string input,
-            [Argument(ArgumentAttribute.Intent.INPUT)] ref int parseLine,
-            [Argument(ArgumentAttribute.Intent.INPUT)] ref int fileLine,
-            [Argument(ArgumentAttribute.Intent.INPUT)] ref int dataLine,
-            [Argument(ArgumentAttribute.Intent.INPUT)] ref FortranVariableDescriptor inputDescriptor)
+            [Argument(ArgumentAttribute.Intent.In)][Pointer] ref string input,
+            [Argument(ArgumentAttribute.Intent.In)] ref int parseLine,
+            [Argument(ArgumentAttribute.Intent.In)] ref int fileLine,
+            [Argument(ArgumentAttribute.Intent.In)] ref int dataLine,
+            [Argument(ArgumentAttribute.Intent.In)] ref FortranVariableDescriptor inputDescriptor)
         {
             string line = input.Trim();
             int lineType = line.Length == 0 || line[0] == '#' ? COMMENT_LINE : char.IsDigit(line[0]) || line[0] == '-' || line[0] == '.' ? DATA_LINE : STRING_LINE;

@@ -5,7 +5,7 @@ using Pelvitia.Fortran.Attributes;
 
 namespace MRMC_ALMEVIK_Input
 {
-    [Class(ClassAttribute.ClassKind.PUBLIC_FINAL, ClassAttribute.Accessibility.PUBLIC, false, new byte[] { }, new string[] { }, BaseClassName = "Object")]
+    [Class(ClassAttribute.ClassKind.Module, ClassAttribute.Accessibility.Public, false, new byte[] { }, new string[] { }, BaseClassName = "Object")]
     [Use("System", 1, false, new byte[] { }, new string[] { }, new string[] { })]
     public sealed partial class MRMC_ALMEVIK_Input
     {
@@ -19,7 +19,7 @@ namespace MRMC_ALMEVIK_Input
         public static int NumberOfCases; 
         public static int NumberOfCategories;
         [Target]
-        [Array(ArrayAttribute.ArrayShape.SHAPE_ARRAY, 3)]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 3)]
         public static double[] InputData;
         public static bool inputError;
         public static int inputFileError;
@@ -28,10 +28,10 @@ namespace MRMC_ALMEVIK_Input
         internal static int C;
         [Pointer]
         internal static string DelimiterString;
-        [Array(ArrayAttribute.ArrayShape.SHAPE_ARRAY, 1)]
+        [Array(ArrayAttribute.ArrayShape.Explicitshape, 1)]
         [Pointer]
         internal static string[] TokenStrings;
-        [OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_INFERRED)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)]
         [Pointer]
         internal static Exception exception;
         public static bool almevikAllocated;
@@ -41,13 +41,13 @@ namespace MRMC_ALMEVIK_Input
         internal const int STRING_LINE = 2;
 
         #region Fortran declared shared variables descriptors
-        [OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_INFERRED)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)]
         public static FortranVariableDescriptor _FVD_for_InputData;
-        [OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_INFERRED)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)]
         internal static FortranVariableDescriptor _FVD_for_DelimiterString;
-        [OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_INFERRED)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)]
         internal static FortranVariableDescriptor _FVD_for_TokenStrings;
-        [OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_INFERRED)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Other)]
         internal static FortranVariableDescriptor _FVD_for_exception;
         #endregion
 
@@ -58,9 +58,9 @@ namespace MRMC_ALMEVIK_Input
         }
         [Procedure(false, false, false, true)]
         public static void GetData(
-            [Argument(ArgumentAttribute.Intent.INPUT)][OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_CHARACTER, 4)] byte[] extLabel,
-            [Argument(ArgumentAttribute.Intent.INPUT)] ref bool parseError, // : by reference
-            [OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_CHARACTER, 128)][Argument(ArgumentAttribute.Intent.INPUT)] byte[] errorList)
+            [Argument(ArgumentAttribute.Intent.In)][OriginalType(OriginalTypeAttribute.FortranType.Character, 4)] byte[] extLabel,
+            [Argument(ArgumentAttribute.Intent.In)] ref bool parseError, // : by reference
+            [OriginalType(OriginalTypeAttribute.FortranType.Character, 128)][Argument(ArgumentAttribute.Intent.In)] byte[] errorList)
         {
             FortranVariableDescriptor extLabelDescriptor = new FortranVariableDescriptor(0, 0, 0);
             FortranVariableDescriptor errorListDescriptor = new FortranVariableDescriptor(0, 0, 0);
@@ -68,11 +68,11 @@ namespace MRMC_ALMEVIK_Input
         }
         [Procedure(false, false, false, true)]
         public static void GetData(
-            [Argument(ArgumentAttribute.Intent.INPUT)][OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_CHARACTER, 4)] byte[] extLabel,
-            [Argument(ArgumentAttribute.Intent.INPUT)] ref bool parseError, // : by reference
-            [OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_CHARACTER, 128)][Argument(ArgumentAttribute.Intent.INPUT)] byte[] errorList
-            , [Argument(ArgumentAttribute.Intent.INPUT)][OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_INFERRED)] FortranVariableDescriptor extLabelDescriptor
-            , [Argument(ArgumentAttribute.Intent.INPUT)][OriginalType(OriginalTypeAttribute.FortranType.FORTRAN_INFERRED)] FortranVariableDescriptor errorListDescriptor)
+            [Argument(ArgumentAttribute.Intent.In)][OriginalType(OriginalTypeAttribute.FortranType.Character, 4)] byte[] extLabel,
+            [Argument(ArgumentAttribute.Intent.In)] ref bool parseError, // : by reference
+            [OriginalType(OriginalTypeAttribute.FortranType.Character, 128)][Argument(ArgumentAttribute.Intent.In)] byte[] errorList
+            , [Argument(ArgumentAttribute.Intent.In)][OriginalType(OriginalTypeAttribute.FortranType.Other)] FortranVariableDescriptor extLabelDescriptor
+            , [Argument(ArgumentAttribute.Intent.In)][OriginalType(OriginalTypeAttribute.FortranType.Other)] FortranVariableDescriptor errorListDescriptor)
         {
             int extLabelStart = extLabelDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
             int errorListStart = errorListDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
@@ -178,10 +178,10 @@ namespace MRMC_ALMEVIK_Input
         }
         [Procedure(false, false, false, true)]
         public static void ParseData(
-            [Argument(ArgumentAttribute.Intent.INPUT)][Pointer] ref string input,
-            [Argument(ArgumentAttribute.Intent.INPUT)] ref int parseLine, // : by reference
-            [Argument(ArgumentAttribute.Intent.INPUT)] ref int fileLine, // : by reference
-            [Argument(ArgumentAttribute.Intent.INPUT)] ref int dataLine) // : by reference
+            [Argument(ArgumentAttribute.Intent.In)][Pointer] ref string input,
+            [Argument(ArgumentAttribute.Intent.In)] ref int parseLine, // : by reference
+            [Argument(ArgumentAttribute.Intent.In)] ref int fileLine, // : by reference
+            [Argument(ArgumentAttribute.Intent.In)] ref int dataLine) // : by reference
         {
             FortranVariableDescriptor inputDescriptor = new FortranVariableDescriptor(0, 0, 0);
             ParseData(ref input, ref parseLine, ref fileLine, ref dataLine, ref inputDescriptor);

@@ -12,7 +12,7 @@ namespace MRMC_ANOVA
     /// indexed from 1 through their descriptors, treatment fastest. Pair p runs over the treatment
     /// pairs (1,2), (1,3) ... (1,t), (2,3) ... (t-1,t).
     /// </summary>
-    [Class(ClassKind.MODULE, Access.PUBLIC)]
+    [Class(ClassKind.Module, Access.Public)]
     public sealed class MRMC_ANOVA
     {
         // analyses requested: random readers and cases, fixed readers, fixed cases

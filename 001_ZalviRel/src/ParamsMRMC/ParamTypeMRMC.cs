@@ -10,7 +10,7 @@ namespace ParamsMRMC
     /// the bytes into it.
     /// </summary>
     [StructLayout(LayoutKind.Auto)]
-    [Class(ClassAttribute.ClassKind.Type, false, BaseClassName = "System.ValueType")]
+    [Class(ClassAttribute.ClassKind.DerivedType, false, BaseClassName = "System.ValueType")]
     public struct ParamTypeMRMC
     {
         //a type holding all the information required by the AIF common library
@@ -53,8 +53,8 @@ namespace ParamsMRMC
         /// To.fileName must already hold 64 bytes, and the two records keep separate name arrays.
         /// </summary>
         [Procedure(false, false, false, true)]
-        public static void Assign([OriginalType(OriginalTypeAttribute.FortranType.Derived)]
-                [Argument(ArgumentAttribute.Intent.Out)] ref ParamTypeMRMC To, [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+        public static void Assign([OriginalType(OriginalTypeAttribute.FortranType.Type)]
+                [Argument(ArgumentAttribute.Intent.Out)] ref ParamTypeMRMC To, [OriginalType(OriginalTypeAttribute.FortranType.Type)]
                 [Argument(ArgumentAttribute.Intent.In)] ref ParamTypeMRMC From)
         {
             Character.CopyOverlapping(To.fileName, 0, 64, From.fileName, 0, 64);
@@ -76,13 +76,13 @@ namespace ParamsMRMC
         /// </summary>
         [Procedure(false, false, false, true)]
         public static void Assign(
-               [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+               [OriginalType(OriginalTypeAttribute.FortranType.Type)]
                     [Argument(ArgumentAttribute.Intent.Out)]
-                    [Array(ArrayAttribute.ArrayShape.UnknownShape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 2 })] ParamTypeMRMC[] To
-            , [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+                    [Array(ArrayAttribute.ArrayShape.Assumedshape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 2 })] ParamTypeMRMC[] To
+            , [OriginalType(OriginalTypeAttribute.FortranType.Type)]
                     [Argument(ArgumentAttribute.Intent.In)] ref ParamTypeMRMC From
-            , [OriginalType(OriginalTypeAttribute.FortranType.Object)]
-                    [Argument(ArgumentAttribute.Intent.Unspecified)] FortranVariableDescriptor ToDescriptor
+            , [OriginalType(OriginalTypeAttribute.FortranType.Class)]
+                    [Argument(ArgumentAttribute.Intent.None)] FortranVariableDescriptor ToDescriptor
         )
         {
             int lastIndex;
@@ -106,14 +106,14 @@ namespace ParamsMRMC
         /// </summary>
         [Procedure(false, false, false, true)]
         public static void Assign(
-               [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+               [OriginalType(OriginalTypeAttribute.FortranType.Type)]
                     [Argument(ArgumentAttribute.Intent.Out)]
-                    [Array(ArrayAttribute.ArrayShape.UnknownShape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 2 })] ParamTypeMRMC[] To
-            , [OriginalType(OriginalTypeAttribute.FortranType.Derived)]
+                    [Array(ArrayAttribute.ArrayShape.Assumedshape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 2 })] ParamTypeMRMC[] To
+            , [OriginalType(OriginalTypeAttribute.FortranType.Type)]
                     [Argument(ArgumentAttribute.Intent.In)]
-                    [Array(ArrayAttribute.ArrayShape.UnknownShape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerkind = new int[] { 1 }, upperkind = new int[] { 2 })] ParamTypeMRMC[] From
-            , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor ToDescriptor
-            , [Argument(ArgumentAttribute.Intent.Unspecified), OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor FromDescriptor
+                    [Array(ArrayAttribute.ArrayShape.Assumedshape, 1, lower = new int[] { 0 }, upper = new int[] { 0 }, lowerKind = new int[] { 1 }, upperKind = new int[] { 2 })] ParamTypeMRMC[] From
+            , [Argument(ArgumentAttribute.Intent.None), OriginalType(OriginalTypeAttribute.FortranType.Class)] FortranVariableDescriptor ToDescriptor
+            , [Argument(ArgumentAttribute.Intent.None), OriginalType(OriginalTypeAttribute.FortranType.Class)] FortranVariableDescriptor FromDescriptor
         )
         {
             int lastIndex;
@@ -137,20 +137,20 @@ namespace ParamsMRMC
         /// a 64-byte field.
         /// </summary>
         [Procedure(false, false, false, true)]
-        [OriginalType(OriginalTypeAttribute.FortranType.Object)]
-        public static ParamTypeMRMC Construct([Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Character, -1)] byte[] fileName
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] int analysisType
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] int methodology
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double specificity
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double sensitivity
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] int whenOneParameter
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double chanceCrossingThreshold
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double desiredDeltaRatio
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] int partialAreaType
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double partialAreaLowerBoundary
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double partialAreaUpperBoundary
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] int pseudoMethod
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Object)] FortranVariableDescriptor fileNameDescriptor
+        [OriginalType(OriginalTypeAttribute.FortranType.Class)]
+        public static ParamTypeMRMC Construct([Argument(ArgumentAttribute.Intent.None)] [OriginalType(OriginalTypeAttribute.FortranType.Character, -1)] byte[] fileName
+            , [Argument(ArgumentAttribute.Intent.None)] int analysisType
+            , [Argument(ArgumentAttribute.Intent.None)] int methodology
+            , [Argument(ArgumentAttribute.Intent.None)] double specificity
+            , [Argument(ArgumentAttribute.Intent.None)] double sensitivity
+            , [Argument(ArgumentAttribute.Intent.None)] int whenOneParameter
+            , [Argument(ArgumentAttribute.Intent.None)] double chanceCrossingThreshold
+            , [Argument(ArgumentAttribute.Intent.None)] double desiredDeltaRatio
+            , [Argument(ArgumentAttribute.Intent.None)] int partialAreaType
+            , [Argument(ArgumentAttribute.Intent.None)] double partialAreaLowerBoundary
+            , [Argument(ArgumentAttribute.Intent.None)] double partialAreaUpperBoundary
+            , [Argument(ArgumentAttribute.Intent.None)] int pseudoMethod
+            , [Argument(ArgumentAttribute.Intent.None)] [OriginalType(OriginalTypeAttribute.FortranType.Class)] FortranVariableDescriptor fileNameDescriptor
             )
         {
             int start_index = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
@@ -185,19 +185,19 @@ namespace ParamsMRMC
         /// length.
         /// </summary>
         [Procedure(false, false, false, true)]
-        [OriginalType(OriginalTypeAttribute.FortranType.Object)]
-        public static ParamTypeMRMC Construct([Argument(ArgumentAttribute.Intent.Unspecified)] [OriginalType(OriginalTypeAttribute.FortranType.Character, 0)] byte[] fileName
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] int analysisType
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] int methodology
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double specificity
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double sensitivity
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] int whenOneParameter
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double chanceCrossingThreshold
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double desiredDeltaRatio
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] int partialAreaType
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double partialAreaLowerBoundary
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] double partialAreaUpperBoundary
-            , [Argument(ArgumentAttribute.Intent.Unspecified)] int pseudoMethod
+        [OriginalType(OriginalTypeAttribute.FortranType.Class)]
+        public static ParamTypeMRMC Construct([Argument(ArgumentAttribute.Intent.None)] [OriginalType(OriginalTypeAttribute.FortranType.Character, 0)] byte[] fileName
+            , [Argument(ArgumentAttribute.Intent.None)] int analysisType
+            , [Argument(ArgumentAttribute.Intent.None)] int methodology
+            , [Argument(ArgumentAttribute.Intent.None)] double specificity
+            , [Argument(ArgumentAttribute.Intent.None)] double sensitivity
+            , [Argument(ArgumentAttribute.Intent.None)] int whenOneParameter
+            , [Argument(ArgumentAttribute.Intent.None)] double chanceCrossingThreshold
+            , [Argument(ArgumentAttribute.Intent.None)] double desiredDeltaRatio
+            , [Argument(ArgumentAttribute.Intent.None)] int partialAreaType
+            , [Argument(ArgumentAttribute.Intent.None)] double partialAreaLowerBoundary
+            , [Argument(ArgumentAttribute.Intent.None)] double partialAreaUpperBoundary
+            , [Argument(ArgumentAttribute.Intent.None)] int pseudoMethod
             )
         {
             FortranVariableDescriptor descriptor;

@@ -11,7 +11,7 @@ public sealed class ReadInputFile
     /// and reports the result through inputFileErrorFlag.
     /// </summary>
     [Procedure(false, false, false, false)]
-    public static void ReadFile([OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 256), Argument(ArgumentAttribute.Intent.InOut)] byte[] fileName, [OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.InOut)] byte[] extLabel, [Argument(ArgumentAttribute.Intent.InOut)] ref int inputFileErrorFlag, [OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor fileNameDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor extLabelDescriptor)
+    public static void ReadFile([OriginalType(OriginalTypeAttribute.FortranType.Character, 256), Argument(ArgumentAttribute.Intent.InOut)] byte[] fileName, [OriginalType(OriginalTypeAttribute.FortranType.Character, 4), Argument(ArgumentAttribute.Intent.InOut)] byte[] extLabel, [Argument(ArgumentAttribute.Intent.InOut)] ref int inputFileErrorFlag, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor fileNameDescriptor, [OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.InOut)] FortranVariableDescriptor extLabelDescriptor)
     {
         bool lengthCodewordNotFound = default;
         int fileNameOffset = fileNameDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
@@ -57,7 +57,7 @@ public sealed class ReadInputFile
     /// first byte.
     /// </summary>
     [Procedure(false, false, false, false)]
-    public static void ReadFile([Argument(ArgumentAttribute.Intent.InOut), OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 256)] byte[] fileName, [Argument(ArgumentAttribute.Intent.InOut), OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4)] byte[] extLabel, [Argument(ArgumentAttribute.Intent.InOut)] ref int inputFileErrorFlag)
+    public static void ReadFile([Argument(ArgumentAttribute.Intent.InOut), OriginalType(OriginalTypeAttribute.FortranType.Character, 256)] byte[] fileName, [Argument(ArgumentAttribute.Intent.InOut), OriginalType(OriginalTypeAttribute.FortranType.Character, 4)] byte[] extLabel, [Argument(ArgumentAttribute.Intent.InOut)] ref int inputFileErrorFlag)
     {
         FortranVariableDescriptor fileNameDescriptor = new FortranVariableDescriptor(0, 0, 0);
         FortranVariableDescriptor extLabelDescriptor = new FortranVariableDescriptor(0, 0, 0);

@@ -8,7 +8,7 @@ using Pelvitia.Fortran.Attributes;
 using CharFunc;
 namespace SplitPathName
 {
-[Interface(0, "SplitPath", 0U, new InterfaceAttribute.ProcedureKind[] { InterfaceAttribute.ProcedureKind.ModuleProcedure, InterfaceAttribute.ProcedureKind.ModuleProcedure, InterfaceAttribute.ProcedureKind.ModuleProcedure }, new string[] { "SplitPathName.SplitPathName::SplitPath1", "SplitPathName.SplitPathName::SplitPath2", "SplitPathName.SplitPathName::SplitFile" })]
+[Interface(0, "SplitPath", 0U, new InterfaceAttribute.ProcedureKind[] { InterfaceAttribute.ProcedureKind.ModuleSubroutine, InterfaceAttribute.ProcedureKind.ModuleSubroutine, InterfaceAttribute.ProcedureKind.ModuleSubroutine }, new string[] { "SplitPathName.SplitPathName::SplitPath1", "SplitPathName.SplitPathName::SplitPath2", "SplitPathName.SplitPathName::SplitFile" })]
 [Use("CharFunc", 1, false, new byte[] { }, new string[] { }, new string[] { })]
 [Class(ClassAttribute.ClassKind.Module, ClassAttribute.Accessibility.Public, false, new byte[] { 47, 47, 47, 47, 47, 47, 47, 47, 47 }, new string[] { "IsPeriod", "IsForwardSlash", "IsBackSlash", "IsDigit", "IsColon", "IsNull", "IsMinus", "IsSpace", "IsDoubleQuote" }, BaseClassName = "Object")]
 public sealed class SplitPathName
@@ -21,12 +21,12 @@ public sealed class SplitPathName
 	#region split_path1
 	[Procedure(false, false, false, true)]
 	public static void SplitPath1(
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] FullString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] PathString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 128), Argument(ArgumentAttribute.Intent.IN)] byte[] FileString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor FullStringDescriptor, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor PathStringDescriptor, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor FileStringDescriptor)
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 255), Argument(ArgumentAttribute.Intent.In)] byte[] FullString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 255), Argument(ArgumentAttribute.Intent.In)] byte[] PathString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 128), Argument(ArgumentAttribute.Intent.In)] byte[] FileString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.In)] FortranVariableDescriptor FullStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.In)] FortranVariableDescriptor PathStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.In)] FortranVariableDescriptor FileStringDescriptor)
 	{
 		int fullBase = FullStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 		int pathBase = PathStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
@@ -87,9 +87,9 @@ public sealed class SplitPathName
 	/// </remarks>
 	[Procedure(false, false, false, true)]
 	public static void SplitPath1(
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] FullString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] PathString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 128), Argument(ArgumentAttribute.Intent.IN)] byte[] FileString)
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 255), Argument(ArgumentAttribute.Intent.In)] byte[] FullString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 255), Argument(ArgumentAttribute.Intent.In)] byte[] PathString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 128), Argument(ArgumentAttribute.Intent.In)] byte[] FileString)
 	{
 		// Every descriptor here is built with zeros and handed to the full overload, which reads
 		// each string's start offset from its descriptor.
@@ -109,14 +109,14 @@ public sealed class SplitPathName
 	// SplitFile on a local 128-character file name.
 	[Procedure(false, false, false, true)]
 	public static void SplitPath2(
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] FullString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] PathString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 124), Argument(ArgumentAttribute.Intent.IN)] byte[] BaseString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.IN)] byte[] ExtString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor FullStringDescriptor, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor PathStringDescriptor, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor BaseStringDescriptor, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor ExtStringDescriptor)
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 255), Argument(ArgumentAttribute.Intent.In)] byte[] FullString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 255), Argument(ArgumentAttribute.Intent.In)] byte[] PathString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 124), Argument(ArgumentAttribute.Intent.In)] byte[] BaseString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 4), Argument(ArgumentAttribute.Intent.In)] byte[] ExtString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.In)] FortranVariableDescriptor FullStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.In)] FortranVariableDescriptor PathStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.In)] FortranVariableDescriptor BaseStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.In)] FortranVariableDescriptor ExtStringDescriptor)
 	{
 		int fullBase = FullStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 		int pathBase = PathStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
@@ -149,10 +149,10 @@ public sealed class SplitPathName
 	/// </remarks>
 	[Procedure(false, false, false, true)]
 	public static void SplitPath2(
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] FullString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 255), Argument(ArgumentAttribute.Intent.IN)] byte[] PathString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 124), Argument(ArgumentAttribute.Intent.IN)] byte[] BaseString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.IN)] byte[] ExtString)
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 255), Argument(ArgumentAttribute.Intent.In)] byte[] FullString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 255), Argument(ArgumentAttribute.Intent.In)] byte[] PathString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 124), Argument(ArgumentAttribute.Intent.In)] byte[] BaseString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 4), Argument(ArgumentAttribute.Intent.In)] byte[] ExtString)
 	{
 		FortranVariableDescriptor FullStringDescriptor;
 		FortranVariableDescriptor PathStringDescriptor;
@@ -172,12 +172,12 @@ public sealed class SplitPathName
 	// with the extension.
 	[Procedure(false, false, false, true)]
 	public static void SplitFile(
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 128), Argument(ArgumentAttribute.Intent.IN)] byte[] FileString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 124), Argument(ArgumentAttribute.Intent.IN)] byte[] BaseString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.IN)] byte[] ExtString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor FileStringDescriptor, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor BaseStringDescriptor, 
-		[OriginalType(OriginalTypeAttribute.FortranType.INTEGER), Argument(ArgumentAttribute.Intent.IN)] FortranVariableDescriptor ExtStringDescriptor)
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 128), Argument(ArgumentAttribute.Intent.In)] byte[] FileString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 124), Argument(ArgumentAttribute.Intent.In)] byte[] BaseString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 4), Argument(ArgumentAttribute.Intent.In)] byte[] ExtString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.In)] FortranVariableDescriptor FileStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.In)] FortranVariableDescriptor BaseStringDescriptor, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Integer), Argument(ArgumentAttribute.Intent.In)] FortranVariableDescriptor ExtStringDescriptor)
 	{
 		int fileBase = FileStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
 		int baseBase = BaseStringDescriptor.GetInfo(FortranVariableDescriptor.Request.StartSubscript, 1);
@@ -232,9 +232,9 @@ public sealed class SplitPathName
 	/// </remarks>
 	[Procedure(false, false, false, true)]
 	public static void SplitFile(
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 128), Argument(ArgumentAttribute.Intent.IN)] byte[] FileString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 124), Argument(ArgumentAttribute.Intent.IN)] byte[] BaseString, 
-		[OriginalType(OriginalTypeAttribute.FortranType.CHARACTER, 4), Argument(ArgumentAttribute.Intent.IN)] byte[] ExtString)
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 128), Argument(ArgumentAttribute.Intent.In)] byte[] FileString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 124), Argument(ArgumentAttribute.Intent.In)] byte[] BaseString, 
+		[OriginalType(OriginalTypeAttribute.FortranType.Character, 4), Argument(ArgumentAttribute.Intent.In)] byte[] ExtString)
 	{
 		FortranVariableDescriptor FileStringDescriptor;
 		FortranVariableDescriptor BaseStringDescriptor;

@@ -5,7 +5,7 @@ using Pelvitia.Fortran.Attributes;
 namespace TypeDefsMRMC
 {
     [StructLayout(LayoutKind.Auto)]
-    [Class(ClassAttribute.ClassKind.TYPE, false, BaseClassName = "System.ValueType")]
+    [Class(ClassAttribute.ClassKind.DerivedType, false, BaseClassName = "System.ValueType")]
     public struct DataFileRecTypeMRMC
     {
         /// <summary>
@@ -26,10 +26,10 @@ namespace TypeDefsMRMC
         /// and strides live in _FVD_for_InputData, not in the flat .NET array, so the two fields
         /// must always be copied together.
         /// </summary>
-        [Array(ArrayAttribute.ArrayShape.DeferredShape, 3)]
+        [Array(ArrayAttribute.ArrayShape.Deferredshape, 3)]
         [Pointer]
         public double[] InputData;
-        [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Type)]
         public FortranVariableDescriptor _FVD_for_InputData;
 
         /// <summary>
@@ -39,10 +39,10 @@ namespace TypeDefsMRMC
         [Procedure(false, false, false, true)]
         public static void Assign(
             [Argument(ArgumentAttribute.Intent.InOut)]
-            [OriginalType(OriginalTypeAttribute.FortranType.RECORD)]
+            [OriginalType(OriginalTypeAttribute.FortranType.Type)]
             ref DataFileRecTypeMRMC To,
             [Argument(ArgumentAttribute.Intent.In)]
-            [OriginalType(OriginalTypeAttribute.FortranType.RECORD)]
+            [OriginalType(OriginalTypeAttribute.FortranType.Type)]
             ref DataFileRecTypeMRMC From
         )
         {
@@ -74,17 +74,17 @@ namespace TypeDefsMRMC
         /// </summary>
         [Procedure(false, false, false, true)]
         public static void Assign(
-           [Array(ArrayAttribute.ArrayShape.ExplicitShape, 1, lower=new int[] { 0 }, upper=new int[] { 0 }, 
-                  lowerkind=new int[] { 1 }, 
-                  upperkind=new int[] { 2 })]
-           [OriginalType(OriginalTypeAttribute.FortranType.RECORD)]
+           [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower=new int[] { 0 }, upper=new int[] { 0 }, 
+                  lowerKind=new int[] { 1 }, 
+                  upperKind=new int[] { 2 })]
+           [OriginalType(OriginalTypeAttribute.FortranType.Type)]
            [Argument(ArgumentAttribute.Intent.InOut)]
            DataFileRecTypeMRMC[] To,
            [Argument(ArgumentAttribute.Intent.In)]
-           [OriginalType(OriginalTypeAttribute.FortranType.RECORD)]
+           [OriginalType(OriginalTypeAttribute.FortranType.Type)]
            ref DataFileRecTypeMRMC From,
-           [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
-           [Argument(ArgumentAttribute.Intent.Unspecified)]
+           [OriginalType(OriginalTypeAttribute.FortranType.Type)]
+           [Argument(ArgumentAttribute.Intent.None)]
            FortranVariableDescriptor ToDescriptor
        )
         {
@@ -111,23 +111,23 @@ namespace TypeDefsMRMC
         /// </summary>
         [Procedure(false, false, false, true)]
         public static void Assign(
-            [Array(ArrayAttribute.ArrayShape.ExplicitShape, 1, lower=new int[] { 0 }, upper=new int[] { 0 }, 
-                   lowerkind=new int[] { 1 }, 
-                   upperkind=new int[] { 2 })]
-            [OriginalType(OriginalTypeAttribute.FortranType.RECORD)]
+            [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower=new int[] { 0 }, upper=new int[] { 0 }, 
+                   lowerKind=new int[] { 1 }, 
+                   upperKind=new int[] { 2 })]
+            [OriginalType(OriginalTypeAttribute.FortranType.Type)]
             [Argument(ArgumentAttribute.Intent.InOut)]
             DataFileRecTypeMRMC[] To,
-            [OriginalType(OriginalTypeAttribute.FortranType.RECORD)]
+            [OriginalType(OriginalTypeAttribute.FortranType.Type)]
             [Argument(ArgumentAttribute.Intent.In)]
-            [Array(ArrayAttribute.ArrayShape.ExplicitShape, 1, lower=new int[] { 0 }, upper=new int[] { 0 }, 
-                   lowerkind=new int[] { 1 }, 
-                   upperkind=new int[] { 2 })]
+            [Array(ArrayAttribute.ArrayShape.Explicitshape, 1, lower=new int[] { 0 }, upper=new int[] { 0 }, 
+                   lowerKind=new int[] { 1 }, 
+                   upperKind=new int[] { 2 })]
             DataFileRecTypeMRMC[] From,
-            [Argument(ArgumentAttribute.Intent.Unspecified)]
-            [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
+            [Argument(ArgumentAttribute.Intent.None)]
+            [OriginalType(OriginalTypeAttribute.FortranType.Type)]
             FortranVariableDescriptor ToDescriptor,
-            [Argument(ArgumentAttribute.Intent.Unspecified)]
-            [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
+            [Argument(ArgumentAttribute.Intent.None)]
+            [OriginalType(OriginalTypeAttribute.FortranType.Type)]
             FortranVariableDescriptor FromDescriptor
         )
         {
@@ -154,24 +154,24 @@ namespace TypeDefsMRMC
         /// <summary>
         /// Builds a record from separate values, taking the array descriptor from InputDataDescriptor.
         /// </summary>
-        [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Type)]
         [Procedure(false, false, false, true)]
         public static DataFileRecTypeMRMC Construct(
-            [Argument(ArgumentAttribute.Intent.Unspecified)] int ReverseConfidencePolarity,
-            [Argument(ArgumentAttribute.Intent.Unspecified)] int HighValue,
-            [Argument(ArgumentAttribute.Intent.Unspecified)] int LowValue,
-            [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfNormalCases,
-            [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfAbnormalCases,
-            [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfTreatments,
-            [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfReaders,
-            [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfCases,
-            [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfCategories,
-            [Array(ArrayAttribute.ArrayShape.DeferredShape, 3)]
-            [Argument(ArgumentAttribute.Intent.Unspecified)]
+            [Argument(ArgumentAttribute.Intent.None)] int ReverseConfidencePolarity,
+            [Argument(ArgumentAttribute.Intent.None)] int HighValue,
+            [Argument(ArgumentAttribute.Intent.None)] int LowValue,
+            [Argument(ArgumentAttribute.Intent.None)] int NumberOfNormalCases,
+            [Argument(ArgumentAttribute.Intent.None)] int NumberOfAbnormalCases,
+            [Argument(ArgumentAttribute.Intent.None)] int NumberOfTreatments,
+            [Argument(ArgumentAttribute.Intent.None)] int NumberOfReaders,
+            [Argument(ArgumentAttribute.Intent.None)] int NumberOfCases,
+            [Argument(ArgumentAttribute.Intent.None)] int NumberOfCategories,
+            [Array(ArrayAttribute.ArrayShape.Deferredshape, 3)]
+            [Argument(ArgumentAttribute.Intent.None)]
             [Pointer]
             ref double[] InputData,
-            [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
-            [Argument(ArgumentAttribute.Intent.Unspecified)]
+            [OriginalType(OriginalTypeAttribute.FortranType.Type)]
+            [Argument(ArgumentAttribute.Intent.None)]
             ref FortranVariableDescriptor InputDataDescriptor
         )
         {
@@ -197,20 +197,20 @@ namespace TypeDefsMRMC
             return Record;
         }
 
-        [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Type)]
         [Procedure(false, false, false, true)]
         public static DataFileRecTypeMRMC Construct(
-          [Argument(ArgumentAttribute.Intent.Unspecified)] int ReverseConfidencePolarity,
-          [Argument(ArgumentAttribute.Intent.Unspecified)] int HighValue,
-          [Argument(ArgumentAttribute.Intent.Unspecified)] int LowValue,
-          [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfNormalCases,
-          [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfAbnormalCases,
-          [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfTreatments,
-          [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfReaders,
-          [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfCases,
-          [Argument(ArgumentAttribute.Intent.Unspecified)] int NumberOfCategories,
-          [Argument(ArgumentAttribute.Intent.Unspecified)]
-          [Array(ArrayAttribute.ArrayShape.DeferredShape, 3)]
+          [Argument(ArgumentAttribute.Intent.None)] int ReverseConfidencePolarity,
+          [Argument(ArgumentAttribute.Intent.None)] int HighValue,
+          [Argument(ArgumentAttribute.Intent.None)] int LowValue,
+          [Argument(ArgumentAttribute.Intent.None)] int NumberOfNormalCases,
+          [Argument(ArgumentAttribute.Intent.None)] int NumberOfAbnormalCases,
+          [Argument(ArgumentAttribute.Intent.None)] int NumberOfTreatments,
+          [Argument(ArgumentAttribute.Intent.None)] int NumberOfReaders,
+          [Argument(ArgumentAttribute.Intent.None)] int NumberOfCases,
+          [Argument(ArgumentAttribute.Intent.None)] int NumberOfCategories,
+          [Argument(ArgumentAttribute.Intent.None)]
+          [Array(ArrayAttribute.ArrayShape.Deferredshape, 3)]
           [Pointer]
           ref double[] InputData
          )
@@ -229,7 +229,7 @@ namespace TypeDefsMRMC
     }
 
     [Use("Constants", 1, false, new byte[] { }, new string[] { }, new string[] { })]
-    [Class(ClassAttribute.ClassKind.MODULE, ClassAttribute.Accessibility.PUBLIC, false,
+    [Class(ClassAttribute.ClassKind.Module, ClassAttribute.Accessibility.Public, false,
         new byte[] {
             47, 47, 47, 47, 47, 47, 47, 47, 47, 47,
             47, 47, 47, 47, 47, 47, 47, 47, 47, 47,
@@ -273,7 +273,7 @@ namespace TypeDefsMRMC
     {
         // This is a single shared record for the whole process. Every reader and writer sees the
         // same instance, and any change made through it is visible everywhere.
-        [OriginalType(OriginalTypeAttribute.FortranType.DERIVED)]
+        [OriginalType(OriginalTypeAttribute.FortranType.Type)]
         public static DataFileRecTypeMRMC DataFileRec;
 
         [Procedure(false, false, false, true)]

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Pelvitia.Fortran;
 using Pelvitia.Fortran.Attributes;
 namespace ZalviRel {
-	[Class(Pelvitia.Fortran.Attributes.ClassAttribute.ClassKind.TypeDecl, true, BaseClassName = "System.Windows.Forms.Form")]
+	[Class(Pelvitia.Fortran.Attributes.ClassAttribute.ClassKind.DerivedType, true, BaseClassName = "System.Windows.Forms.Form")]
 	public partial class AboutForm : System.Windows.Forms.Form {
 		[OriginalType(Pelvitia.Fortran.Attributes.OriginalTypeAttribute.FortranType.Class)]
 		[Pointer]

@@ -17,61 +17,61 @@ namespace ZalviRel
     /// ANOVA check boxes are different: they write to MRMC_ANOVA as soon as they change, so neither
     /// OK nor Cancel touches them.
     /// </summary>
-    [ClassAttribute(ClassAttribute.ClassKind.Form, true, BaseClassName="System.Windows.Forms.Form")] public partial class AnalysisOptionsForm : Form
+    [ClassAttribute(ClassAttribute.ClassKind.DerivedType, true, BaseClassName="System.Windows.Forms.Form")] public partial class AnalysisOptionsForm : Form
     {
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.GroupBox methodBox;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton trapButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton proprocButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton cbmButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton oneparamRSButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton bigammaButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton rscoreButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.GroupBox analysisBox;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton areaButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton sensButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton specButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton partAreaButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.TextBox paLowBoundTextBox;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton cutPointButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.GroupBox anovaBox;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.CheckBox rdrcaseBox;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.CheckBox caseBox;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.CheckBox rdrBox;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.Label anovaLabel;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.Button okOptionButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.Button cancelOptionButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton dcbmButton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.TextBox sensTextBox;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.TextBox specTextBox;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.TextBox paHighBoundTextBox;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.ErrorProvider errorProvider1;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.ComponentModel.IContainer components;
         /// <summary>
         /// Staged analysis-type code. The handlers below use 0 for area, 1 for sensitivity, 2 for
@@ -111,21 +111,21 @@ namespace ZalviRel
         /// enabled. Nothing in this class clears it again.
         /// </summary>
         public bool curveFittingSet;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.Label paLowLabel;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.Label paHighLabel;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton paFPrbutton;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.GroupBox paButtonGroup;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.RadioButton paTPrbutton;
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] [Pointer]
         internal System.Windows.Forms.ToolTip toolTip1;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.Label otherANOVALabel;
-        [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Pointer]
+        [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Pointer]
         internal System.Windows.Forms.CheckBox orCheckBox;
         /// <summary>
         /// Set by an analysis-type button. Once both flags are true, OK is enabled. Nothing in this
@@ -133,109 +133,109 @@ namespace ZalviRel
         /// </summary>
         public bool analysisSet;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_methodBox;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_trapButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_proprocButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_cbmButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_oneparamRSButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_bigammaButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_rscoreButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_analysisBox;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_areaButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_sensButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_specButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_partAreaButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_paLowBoundTextBox;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_cutPointButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_anovaBox;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_rdrcaseBox;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_caseBox;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_rdrBox;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_anovaLabel;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_okOptionButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_cancelOptionButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_dcbmButton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_sensTextBox;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_specTextBox;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_paHighBoundTextBox;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_errorProvider1;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_components;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_paLowLabel;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_paHighLabel;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_paFPrbutton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_paButtonGroup;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_paTPrbutton;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_toolTip1;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_otherANOVALabel;
 
-        [OriginalType(OriginalTypeAttribute.FortranType.INTEGER)] 
+        [OriginalType(OriginalTypeAttribute.FortranType.Integer)] 
         internal FortranVariableDescriptor _FVD_for_orCheckBox; 
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace ZalviRel
         /// Commits every staged value to the shared parameter record, then closes the dialog. Each
         /// temp* field still holds its initial value unless a handler has set it.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void okOptionButton_Click([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void okOptionButton_Click([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
         {
             // Partial-area bounds and the sensitivity and specificity values reach the temp*
             // fields only through the Validated handlers. Text that never passed validation is
@@ -285,7 +285,7 @@ namespace ZalviRel
         /// Restores the shared record from the saved* copies and closes the dialog. The MRMC_ANOVA
         /// flags set by the check boxes are not restored here.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void cancelOptionButton_Click([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void cancelOptionButton_Click([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
         {
             ParamsMRMC.ParamsMRMC.ParamRecMRMC.analysisType = savedAnalysisType;
             ParamsMRMC.ParamsMRMC.ParamRecMRMC.chanceCrossingThreshold = savedChanceCrossingThreshold;
@@ -305,7 +305,7 @@ namespace ZalviRel
         /// CheckedChanged fires both when the button becomes checked and when it becomes unchecked.
         /// The code and flag are set in both cases, and only the enabling is guarded by Checked.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void proprocButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void proprocButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
         {
             this.tempMethodology = 1;
             this.curveFittingSet = true;
@@ -329,7 +329,7 @@ namespace ZalviRel
         /// <summary>
         /// Selecting cbm removes partial area from the available measures.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void cbmButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void cbmButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             this.tempMethodology = 2;
             this.curveFittingSet = true;
@@ -348,12 +348,12 @@ namespace ZalviRel
             return;
         }
 
-        [Procedure(false, false, false, true)] internal void dcbmButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void dcbmButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             return;
         }
 
-        [Procedure(false, false, false, true)] internal void oneparamRSButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void oneparamRSButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
         {
             return;
         }
@@ -361,7 +361,7 @@ namespace ZalviRel
         /// <summary>
         /// Trapezoidal fitting, code 0. Like cbm and rscore, it disables partial area.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void trapButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void trapButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             this.tempMethodology = 0;
             this.curveFittingSet = true;
@@ -385,7 +385,7 @@ namespace ZalviRel
         /// Sets code 4 and re-checks whether OK can be enabled. Unlike the other fitting handlers,
         /// it does not change which measures are enabled.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void bigammaButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void bigammaButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             this.tempMethodology = 4;
             this.curveFittingSet = true;
@@ -399,7 +399,7 @@ namespace ZalviRel
         /// <summary>
         /// Rscore, code 3. Partial area is disabled while it is selected.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void rscoreButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void rscoreButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             this.tempMethodology = 3;
             this.curveFittingSet = true;
@@ -423,7 +423,7 @@ namespace ZalviRel
         /// Area, code 0. Every curve-fitting choice stays valid with area, so all four fitting
         /// buttons are re-enabled. This undoes the restriction that partial area imposes.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void areaButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void areaButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
         {
             this.tempAnalysisType = 0;
             this.analysisSet = true;
@@ -444,7 +444,7 @@ namespace ZalviRel
         /// neither checked, tempAnalysisType and analysisSet keep their previous values, so OK may
         /// stay disabled.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void partAreaButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void partAreaButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
         {
             if (partAreaButton.Checked == true)
             {
@@ -488,7 +488,7 @@ namespace ZalviRel
         /// is read, so the specificity box is enabled and focused. The sensitivity box and the
         /// partial-area bounds are disabled.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void sensButton_CheckedChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void sensButton_CheckedChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
         {
             this.tempAnalysisType = 1;
             this.analysisSet = true;
@@ -515,7 +515,7 @@ namespace ZalviRel
         /// Specificity, code 2. This mirrors the sensitivity handler: the sensitivity box becomes
         /// the input and receives focus.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void specButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void specButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
         {
             this.tempAnalysisType = 2;
             this.analysisSet = true;
@@ -541,7 +541,7 @@ namespace ZalviRel
         /// <summary>
         /// Cut point, code 5.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void cutPointButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void cutPointButton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             this.tempAnalysisType = 5;
             this.analysisSet = true;
@@ -556,7 +556,7 @@ namespace ZalviRel
         /// Writes straight to the shared MRMC_ANOVA flag and bypasses the temp/saved staging. Only
         /// Checked counts as on; an Indeterminate state counts as off.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void rdrcaseBox_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void rdrcaseBox_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             if (rdrcaseBox.CheckState == CheckState.Checked)
             {
@@ -572,7 +572,7 @@ namespace ZalviRel
         /// <summary>
         /// Same immediate write as rdrcaseBox, for the doFRRC flag.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void caseBox_CheckedChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void caseBox_CheckedChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             if (caseBox.CheckState == CheckState.Checked)
             {
@@ -588,7 +588,7 @@ namespace ZalviRel
         /// <summary>
         /// Same immediate write as rdrcaseBox, for the doRRFC flag.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void rdrBox_CheckedChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void rdrBox_CheckedChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             if (rdrBox.CheckState == CheckState.Checked)
             {
@@ -601,27 +601,27 @@ namespace ZalviRel
             return;
         }
 
-        [Procedure(false, false, false, true)] internal void paHighBoundTextBox_TextChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void paHighBoundTextBox_TextChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             return;
         }
 
-        [Procedure(false, false, false, true)] internal void sensTextBox_TextChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void sensTextBox_TextChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             return;
         }
 
-        [Procedure(false, false, false, true)] internal void specTextBox_TextChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void specTextBox_TextChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             return;
         }
 
-        [Procedure(false, false, false, true)] internal void AnalysisOptionsForm_Load([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void AnalysisOptionsForm_Load([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             return;
         }
 
-        [Procedure(false, false, false, true)] internal void paLowBoundTextBox_TextChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void paLowBoundTextBox_TextChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.EventArgs e)
         {
             return;
         }
@@ -630,7 +630,7 @@ namespace ZalviRel
         /// Windows Forms raises Validated only when Validating did not cancel. The Parse here
         /// therefore sees text already accepted as a number between 0 and 1.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void paLowBoundTextBox_Validated([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void paLowBoundTextBox_Validated([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             // double.Parse follows the current culture, so the decimal separator must match the
             // one used in Validating. Both handlers parse the same way.
@@ -643,7 +643,7 @@ namespace ZalviRel
         /// focus in the box until the text is valid. SelectAll highlights the text so typing
         /// replaces it.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void paLowBoundTextBox_Validating([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.ComponentModel.CancelEventArgs e)
+        [Procedure(false, false, false, true)] internal void paLowBoundTextBox_Validating([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.ComponentModel.CancelEventArgs e)
         {
             double value=0.0;
             try
@@ -673,7 +673,7 @@ namespace ZalviRel
             return;
         }
 
-        [Procedure(false, false, false, true)] internal void paHighBoundTextBox_Validated([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void paHighBoundTextBox_Validated([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             this.tempPartialAreaUpperBoundary = double.Parse(paHighBoundTextBox.Text);
             return;
@@ -683,7 +683,7 @@ namespace ZalviRel
         /// Same 0 to 1 rule as the lower bound. Each bound is checked only against that range, not
         /// against the other bound.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void paHighBoundTextBox_Validating([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.ComponentModel.CancelEventArgs e)
+        [Procedure(false, false, false, true)] internal void paHighBoundTextBox_Validating([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.ComponentModel.CancelEventArgs e)
         {
             double value;
             try
@@ -714,7 +714,7 @@ namespace ZalviRel
         /// Runs only after specTextBox_Validating accepts the text, so the value is already within
         /// 0 to 1.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void specTextBox_Validated([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void specTextBox_Validated([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             this.tempSpecificity = double.Parse(specTextBox.Text);
             return;
@@ -724,7 +724,7 @@ namespace ZalviRel
         /// Same inclusive 0 to 1 check as the partial-area bounds. While this box is enabled, a bad
         /// entry keeps focus here.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void specTextBox_Validating([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.ComponentModel.CancelEventArgs e)
+        [Procedure(false, false, false, true)] internal void specTextBox_Validating([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.ComponentModel.CancelEventArgs e)
         {
             double value=0.0;
             try
@@ -753,7 +753,7 @@ namespace ZalviRel
         /// <summary>
         /// Runs only after sensTextBox_Validating accepts the text.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void sensTextBox_Validated([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void sensTextBox_Validated([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             this.tempSensitivity = double.Parse(sensTextBox.Text);
             return;
@@ -763,7 +763,7 @@ namespace ZalviRel
         /// Same inclusive 0 to 1 check, for the sensitivity entered when specificity is the chosen
         /// measure.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void sensTextBox_Validating([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.ComponentModel.CancelEventArgs e)
+        [Procedure(false, false, false, true)] internal void sensTextBox_Validating([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] System.ComponentModel.CancelEventArgs e)
         {
             double value=0.0;
             try
@@ -793,7 +793,7 @@ namespace ZalviRel
         /// Partial-area sub-option, code 3. It sets the code only while partial area itself is the
         /// selected measure.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void paFPrbutton_CheckedChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void paFPrbutton_CheckedChanged([Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             if (partAreaButton.Checked == true)
             {
@@ -810,7 +810,7 @@ namespace ZalviRel
         /// <summary>
         /// Partial-area sub-option, code 4, with the same behaviour as the other sub-option.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void paTPrbutton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void paTPrbutton_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] [Target] object sender,  [OriginalType(OriginalTypeAttribute.FortranType.Character)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
             if (partAreaButton.Checked == true)
             {
@@ -828,7 +828,7 @@ namespace ZalviRel
         /// Like the other ANOVA check boxes, it writes showORVarComp immediately, outside the
         /// OK/Cancel staging.
         /// </summary>
-        [Procedure(false, false, false, true)] internal void orCheckBox_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.STRING)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.STRING)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
+        [Procedure(false, false, false, true)] internal void orCheckBox_CheckedChanged([OriginalType(OriginalTypeAttribute.FortranType.Character)] [Target] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] object sender,  [Target] [OriginalType(OriginalTypeAttribute.FortranType.Character)] [ArgumentAttribute(ArgumentAttribute.Intent.InOut)] System.EventArgs e)
         {
            if (orCheckBox.CheckState == CheckState.Checked)
             {

@@ -5,7 +5,7 @@ using Pelvitia.Fortran.Intrinsic;
 
 namespace data_types
 {
-    [Class(ClassAttribute.ClassKind.Module1, ClassAttribute.Accessibility.Default, false, new byte[] { }, new string[] { }, BaseClassName = "Object")]
+    [Class(ClassAttribute.ClassKind.Module, ClassAttribute.Accessibility.Public, false, new byte[] { }, new string[] { }, BaseClassName = "Object")]
     internal sealed class data_types
     {
         // Kind numbers given as byte widths: 4 for single precision, 8 for double.

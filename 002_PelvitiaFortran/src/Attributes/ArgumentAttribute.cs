@@ -17,9 +17,7 @@ namespace Pelvitia.Fortran.Attributes
             /// <summary>
             /// None is a separate value, distinct from the default 0, which no enum member covers.
             /// </summary>
-            None   = 4,
-            IN = In, INPUT = In, INOUT = InOut, Inout = InOut, OUT = Out,
-            Unspecified = None, UNREFERENCED = None
+            None   = 4
         }
 
         private Intent intent;

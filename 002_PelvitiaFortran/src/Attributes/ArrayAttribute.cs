@@ -18,10 +18,7 @@ namespace Pelvitia.Fortran.Attributes
             Explicitshape = 1,
             Deferredshape = 2,
             Assumedsize   = 3,
-            Assumedshape  = 4,
-            Explicit = Explicitshape, ExplicitShape = Explicitshape, Rank1 = Explicitshape,
-            ONE_DIMENSIONAL = Explicitshape, IntegerShape = Explicitshape, SHAPE_ARRAY = Explicitshape,
-            AssumedSize = Assumedsize, DeferredShape = Deferredshape, UnknownShape = Assumedshape
+            Assumedshape  = 4
         }
 
         /// <summary>
@@ -77,16 +74,6 @@ namespace Pelvitia.Fortran.Attributes
             set { LowerKind = value; }
         }
         public Int32[] upperKind
-        {
-            get { return UpperKind; }
-            set { UpperKind = value; }
-        }
-        public Int32[] lowerkind
-        {
-            get { return LowerKind; }
-            set { LowerKind = value; }
-        }
-        public Int32[] upperkind
         {
             get { return UpperKind; }
             set { UpperKind = value; }

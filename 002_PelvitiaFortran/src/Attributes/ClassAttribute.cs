@@ -20,17 +20,13 @@ namespace Pelvitia.Fortran.Attributes
             Module             = 5,
             Common             = 6,
             Equivalence        = 7,
-            SavedObject        = 8,
-            MODULE = Module, FortranModule = Module, Module1 = Module, STATIC = Module, PUBLIC_FINAL = Module,
-            TYPE = DerivedType, Type = DerivedType, TypeDecl = DerivedType, Form = DerivedType,
-            Subprogram = ExternalSubroutine, TopLevel = ExternalSubroutine, NativeClass = ExternalSubroutine
+            SavedObject        = 8
         }
 
         public enum Accessibility
         {
             Private = 1,
-            Public  = 2,
-            PUBLIC = Public, Default = Public
+            Public  = 2
         }
 
         private ClassKind kind;

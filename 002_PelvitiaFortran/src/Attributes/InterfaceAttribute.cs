@@ -16,8 +16,7 @@ namespace Pelvitia.Fortran.Attributes
             ExternalSubroutine = 1,
             ExternalFunction   = 2,
             ModuleSubroutine   = 3,
-            ModuleFunction     = 4,
-            ModuleProcedure    = ModuleSubroutine
+            ModuleFunction     = 4
         }
         /// <summary>
         /// Kind is a raw byte and not the nested ProcedureKind enum, which classifies only the body

@@ -18,10 +18,7 @@ namespace Pelvitia.Fortran.Attributes
             Class     = 2,
             Character = 3,
             Integer   = 4,
-            Other     = 5,
-            CHARACTER = Character, STRING = Character, FORTRAN_CHARACTER = Character,
-            DERIVED = Type, Derived = Type, RECORD = Type, INTEGER = Integer, Object = Class,
-            UNKNOWN = Other, FORTRAN_INFERRED = Other
+            Other     = 5
         }
 
 
